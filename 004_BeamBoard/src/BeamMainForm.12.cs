@@ -1,0 +1,867 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using RalneVo.OptiCutterBase;
+using RalneVo.CadLibrary.v2;
+using RalneVo.ProgList.v2;
+using System.Xml;
+using System.Security.Principal;
+using Microsoft.Win32;
+
+
+namespace BeamBoard
+{
+	public partial class BeamMainForm : Office2007RibbonForm
+	{
+		private void cmdOpenList_Executed(object sender, EventArgs e)
+		{
+			try
+			{
+				bool in_start = false;
+				if (_listsManager != null && _listsManager.GetListByIndex(0) != null && _listsManager.GetListByIndex(0).programList != null)
+				{
+					if (_listsManager.GetListByIndex(0).programList.ListInStart)
+					{
+						in_start = true;
+					}
+				}
+				if (in_start)
+				{
+					string sMessage = "";
+					Funzioni.RisorsaStringa(62, AG_sLingua, out sMessage);
+					MessageBox.Show(this, sMessage, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+				if (AG_bDebug)
+				{
+					this.Funzioni.ScriveDebug("BeamMainForm", 1, 0, "cmdOpenList_Executed", "", "", 1, AG_sLingua, false);
+				}
+				ListUserCtrl listUserCtrl = this._listsManager.GetActiveList();
+				if (listUserCtrl != null && listUserCtrl.programList != null && listUserCtrl.AG_bModificaLister)
+				{
+					string sMessage = "";
+					Funzioni.RisorsaStringa(341, AG_sLingua, out sMessage);
+                    string value = listUserCtrl.FileName;
+					if (value == "")
+					{
+						string lstText = this.Text;
+						int num = lstText.ToUpperInvariant().IndexOf(": ");
+						if (num >= 0 && lstText.Length > num + 2)
+						{
+							lstText = lstText.Substring(num + 2);
+						}
+
+						num = lstText.ToUpperInvariant().IndexOf("_");
+						if (num >= 0)
+						{
+							lstText = lstText.Substring(0, num);
+							
+							num = lstText.ToUpperInvariant().IndexOf(".XML");
+							if (num >= 0)
+							{
+								lstText = lstText.Substring(0, num);
+							}
+
+							lstText += ".Xmlst";
+							value = lstText;
+						}
+					}
+
+					if (MessageBox.Show(this, sMessage, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes && !listUserCtrl.SaveListAs5(value))
+					{
+						return;
+					}
+				}
+				if (AG_bDebug)
+				{
+					this.Funzioni.ScriveDebug("BeamMainForm", 2, 0, "cmdOpenList_Executed", "", "", 1, AG_sLingua, false);
+				}
+
+				if (openList.ShowDialog() == DialogResult.OK)
+				{
+					if (AG_bDebug)
+					{
+						this.Funzioni.ScriveDebug("BeamMainForm", 3, 0, "cmdOpenList_Executed", "", "", 1, AG_sLingua, false);
+					}
+					if (openList.FileName != "")
+					{
+						OpenFileList(openList.FileName);
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Funzioni.ScriveDebug("BeamMainForm", 1, 0, "cmdOpenList_Executed-" + ex.Message + ex.StackTrace, "", "", 0, AG_sLingua, false);
+			}
+		}
+
+		private void cmdCloseList_Executed(object sender, EventArgs e)
+		{
+			try
+			{
+				bool in_start = false;
+				if (_listsManager != null && _listsManager.GetListByIndex(0) != null && _listsManager.GetListByIndex(0).programList != null)
+				{
+					if (_listsManager.GetListByIndex(0).programList.ListInStart)
+					{
+						in_start = true;
+					}
+				}
+				if (in_start)
+				{
+					return;
+				}
+				CloseExeList();
+			}
+			catch (Exception ex)
+			{
+				Funzioni.ScriveDebug("BeamMainForm", 1, 0, "cmdCloseList_Executed-" + ex.Message + ex.StackTrace, "", "", 0, AG_sLingua, false);
+			}
+		}
+
+		private void cmdCutLines_Executed(object sender, EventArgs e)
+		{
+			ListUserCtrl listUserCtrl = this._listsManager.GetActiveList();
+			if (listUserCtrl != null && !listUserCtrl.ListInRun)
+			{
+				listUserCtrl.programList.CutRows();
+			}
+		}
+
+		private void cmdCopyLines_Executed(object sender, EventArgs e)
+		{
+			ListUserCtrl listUserCtrl = this._listsManager.GetActiveList();
+			if (listUserCtrl != null && !listUserCtrl.ListInRun)
+			{
+				listUserCtrl.programList.CopyRows();
+			}
+		}
+
+		private void cmdPasteLines_Executed(object sender, EventArgs e)
+		{
+			ListUserCtrl listUserCtrl = this._listsManager.GetActiveList();
+			if (listUserCtrl != null && !listUserCtrl.ListInRun)
+			{
+				listUserCtrl.programList.PasteRows();
+			}
+		}
+
+		private void cmdAddLineBefore_Executed(object sender, EventArgs e)
+		{
+			ListUserCtrl listUserCtrl = this._listsManager.GetActiveList();
+			if (listUserCtrl != null && !listUserCtrl.ListInRun)
+			{
+				listUserCtrl.programList.AddRowBefore();
+			}
+		}
+
+		private void cmdAddLineAfter_Executed(object sender, EventArgs e)
+		{
+			ListUserCtrl listUserCtrl = this._listsManager.GetActiveList();
+			if (listUserCtrl != null && !listUserCtrl.ListInRun)
+			{
+				listUserCtrl.programList.AddRowAfter();
+			}
+		}
+
+		private void cmdMelvara_Executed(object sender, EventArgs e)
+		{
+			base.Focus();
+			this.btnMelvara.Checked = !this.btnMelvara.Checked;
+			Program.CncOleInitialization.AlbatrosVisible = this.btnMelvara.Checked;
+		}
+		private void cmdSimul_Executed(object sender, EventArgs e)
+		{
+		}
+
+		private void cmdSetPoint_Executed(object sender, EventArgs e)
+		{
+			if (this.btnSetPoint.Enabled && !this.btnSetPoint.Checked)
+			{
+				if (!this.AG_bIpc)
+				{
+					return;
+				}
+				this._moduleIpcComm.SendSetpoint();
+			}
+		}
+
+		private void cmdLaser_Executed(object sender, EventArgs e)
+		{
+			if (this.btnLaser.Enabled && this.btnLaser.Checked)
+			{
+				if (!this.AG_bIpc)
+				{
+					return;
+				}
+				this._moduleIpcComm.SendLaser();
+			}
+		}
+
+		private void cmdEnd_Executed(object sender, EventArgs e)
+		{
+			if (((this.btnEnd.Enabled && !this.btnEnd.Checked) || (this.btnEnd5.Enabled && !this.btnEnd5.Checked)) || (this.btnEnd10.Enabled && !this.btnEnd10.Checked) || (this.AG_sTagliRipetuti == "2" && this.btnSimul5Stop.Enabled && !this.btnSimul5Stop.Checked))
+			{
+				if (!this.AG_bIpc)
+				{
+					return;
+				}
+				this._moduleIpcComm.SendEnd();
+			}
+		}
+
+		private void cmdHold_Executed(object sender, EventArgs e)
+		{
+			if (((this.btnHold.Enabled && !this.btnHold.Checked) || (this.btnHold5.Enabled && !this.btnHold5.Checked)) || (this.AG_sTagliRipetuti == "2" && this.btnSimul5Pause.Enabled && !this.btnSimul5Pause.Checked))
+			{
+				if (!this.AG_bIpc)
+				{
+					return;
+				}
+				this._moduleIpcComm.SendHold();
+			}
+		}
+
+		private void cmdStart_Executed(object sender, EventArgs e)
+		{
+			if (((this.btnStart.Enabled && !this.btnStart.Checked) || (this.btnStart5.Enabled && !this.btnStart5.Checked)) || (this.AG_sTagliRipetuti == "2" && this.btnSimul5.Enabled && this.btnSimul5.Checked && this.AG_sSplitInPresa == "EDITOR"))
+			{
+				if (!this.AG_bIpc)
+				{
+					return;
+				}
+				this._moduleIpcComm.SendStart();
+			}
+		}
+
+		internal void MaxAlbatros()
+		{
+			if (_albatrosConnection)
+			{
+				if (!this.btnMelvara.Checked)
+				{
+					this.btnMelvara.Checked = true;
+				}
+				base.WindowState = FormWindowState.Minimized;
+				Program.CncOleInitialization.MaximizeAlbatros();
+			}
+		}
+
+
+		internal void MaxCnC()
+		{
+			if (_albatrosConnection)
+			{
+				if (this.btnMelvara.Checked)
+				{
+                    Program.CncOleInitialization.MinimizeAlbatros();
+					this.btnMelvara.Checked = false;
+				}
+				base.WindowState = FormWindowState.Maximized;
+			}
+		}
+
+		internal void SimOnOk()
+		{
+		}
+
+		internal void SimOffOk()
+		{
+		}
+		internal void LaserOk()
+		{
+			this.btnLaser.Checked = true;
+		}
+		internal void StartOk()
+		{
+			if (this.AG_sSplitInPresa == "LISTER" || this.AG_sSplitInPresa == "SIMULATOR3D")
+			{
+				string text = "";
+				if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null)
+				{
+					int nextExeRowWithRep = this._listsManager.GetListByIndex(0).programList.GetNextExeRowWithRep(0);
+					if (nextExeRowWithRep <= 0)
+					{
+						return;
+					}
+					this._listsManager.GetListByIndex(0).programList.GetRow(nextExeRowWithRep, ref text);
+
+					RowData exeRow = _listsManager.GetListByIndex(0).programList.GetExeRow(nextExeRowWithRep);
+
+					string exeRowData = "";
+					if (exeRow != null)
+					{
+						exeRowData = exeRow.GetRowData();
+					}
+					if (text.Trim() != "")
+					{
+						string[] array = text.Split(new char[]
+						{
+							';'
+						});
+						for (int i = 0; i < array.Length; i++)
+						{
+							int num = array[i].IndexOf("#161=");
+							if (num >= 0)
+							{
+								text = array[i].Substring(num + "#161=".Length);
+								if (text.Trim() != "")
+								{
+									int num2;
+									if (int.TryParse(this.txtCutsManIndex.Text, out num2))
+									{
+										if (num2 > 0)
+										{
+											exeRow = _listsManager.GetListByIndex(0).programList.GetActiveRow();
+											string activeRowData = "";
+											if (exeRow != null)
+											{
+												activeRowData = exeRow.GetRowData();
+											}
+											if (exeRowData != activeRowData)
+                                            {
+                                                SetRigaMatriceEsecuzioneMan(0);
+                                                this.txtCutsManIndex.Invoke(new delTxtCutsManIndexValue(this.SetTxtCutsManIndexValue), new object[]
+											    {
+												    0
+											    });
+											    return;
+											}
+											int num3;
+											bool flag1, flag2;
+											this._edt.CaricaMatricePezzo(ref num2, 1, 0, out flag1, out num3, out flag2);
+											SetRigaMatriceEsecuzioneMan(num2);
+											this.txtCutsManIndex.Invoke(new delTxtCutsManIndexValue(this.SetTxtCutsManIndexValue), new object[]
+											{
+												num2
+											});
+										}
+										else
+										{
+											SetRigaMatriceEsecuzioneMan(0);
+											this.txtCutsManIndex.Invoke(new delTxtCutsManIndexValue(this.SetTxtCutsManIndexValue), new object[]
+											{
+												0
+											});
+										}
+										
+									}
+									if (this._stateMachine.IsSetPointInHold)
+									{
+										this._stateMachine.SetSetPoint();
+									}
+									else
+									{
+										this._stateMachine.SetStart();
+									}
+									this._listsManager.GetListByIndex(0).programList.StartList();
+								}
+							}
+						}
+					}
+				}
+			}
+			else
+			{
+				if (this.AG_sSplitInPresa == "EDITOR" && this.AG_bStartSemiAutomatici)
+				{
+					this._stateMachine.SetStart();
+				}
+			}
+			this.UpdateButtonsState();
+			if (this.AG_sSplitInPresa == "LISTER" || this.AG_sSplitInPresa == "SIMULATOR3D")
+			{
+				this._edt.lblSimulOper.Invoke(new delLblSimulOperVis(this.SetLblSimulOperVis), new object[]
+				{
+					true
+				});
+				this._edt.lblSimulPezzo.Invoke(new delLblSimulPezzoVis(this.SetLblSimulPezzoVis), new object[]
+				{
+					true
+				});
+				this._edt.lblSimulPannelli.Invoke(new delLblSimulPannelliVis(this.SetLblSimulPannelliVis), new object[]
+				{
+					true
+				});
+				this._edt.lblSimulDim.Invoke(new delLblSimulDimVis(this.SetLblSimulDimVis), new object[]
+				{
+					true
+				});
+				this._edt.lblSimulazione.Invoke(new delLblSimulazionePos(this.SetLblSimulazionePos), new object[]
+				{
+					0, 2000
+				});
+				this._edt.lblSimulazione.Invoke(new delLblSimulazioneVis(this.SetLblSimulazioneVis), new object[]
+				{
+					true
+				});
+				this.btnCutsManForward.Invoke(new delBtnCutsManForward(this.SetBtnCutsManForward), new object[]
+				{
+					false
+				});
+				this.btnCutsManBack.Invoke(new delBtnCutsManBack(this.SetBtnCutsManBack), new object[]
+				{
+					false
+				});
+				this._edt.AG_bPrimaRiga = true;
+				if (this.AG_sSplitInPresa == "LISTER")
+				{
+					this._edt.prev.Invoke(new delPrevPosDim(this.SetPrevPosDim), new object[]
+					{
+						0,
+						this._edt.lblSimulazione.Height,
+						this.splitListe.Panel2.Width,
+						this.splitListe.Panel2.Height - this._edt.lblSimulazione.Height
+					});
+					this.splitListe.Panel1.Invoke(new delSplitRefreshPanel1(this.SetSplitRefreshPanel1), new object[]
+					{
+						0
+					});
+					this.splitListe.Panel2.Invoke(new delSplitRefreshPanel2(this.SetSplitRefreshPanel2), new object[]
+					{
+						0
+					});
+				}
+				else
+				{
+					if (this.AG_sSplitInPresa == "SIMULATOR3D")
+					{
+						this._edt.prev.Invoke(new delPrevPosDim(this.SetPrevPosDim), new object[]
+						{
+							0,
+							this._edt.lblSimulazione.Height,
+							this.splitSimulator.Panel2.Width,
+							this.splitSimulator.Panel2.Height - this._edt.lblSimulazione.Height
+						});
+						this.splitSimulator.Panel1.Invoke(new delSplitRefreshPanel1(this.SetSplitRefreshPanel1), new object[]
+						{
+							1
+						});
+						this.splitSimulator.Panel2.Invoke(new delSplitRefreshPanel2(this.SetSplitRefreshPanel2), new object[]
+						{
+							1
+						});
+					}
+				}
+				if (this.AG_bVisualizzaTagli3D)
+				{
+					if (this.AG_aTagliLama != null)
+					{
+						this.AG_aTagliLama.Clear();
+					}
+					this.AG_aTagliLama = new ArrayList();
+					this.AG_bTagliLama = false;
+				}
+				this.AG_bUltimoPezzo = false;
+			}
+		}
+
+		internal void SetPointOK()
+		{
+			this._stateMachine.SetSetPoint();
+			this.UpdateButtonsState();
+		}
+
+        internal void SetEndOk()
+		{
+			bool in_start = false;
+			if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null)
+			{
+				if (this._listsManager.GetListByIndex(0).programList.ListInStart)
+				{
+					in_start = true;
+				}
+			}
+			if ((this.AG_sSplitInPresa == "LISTER" || this.AG_sSplitInPresa == "SIMULATOR3D" || this.AG_sSplitInPresa == "MANUAL") || in_start)
+			{
+				this._stateMachine.SetNothing();
+				if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null)
+				{
+					this._listsManager.GetListByIndex(0).programList.EndList();
+					if (in_start && this.AG_bXmlReport && ScriveXmlReportProgramEnd())
+					{
+						ScriveXmlReportListEnd();
+						this.AG_nXmlReportRigaEsecuzione = 0;
+						this.AG_nXmlReportRigaRipetizEsecuzione = 0;
+						this.AG_bXmlReportProgramma = false;
+					}
+				}
+			}
+			else
+			{
+				this._stateMachine.SetEndBegin();
+				this._stateMachine.SetNothing();
+			}
+			this.UpdateButtonsState();
+			if (this._stateMachine.InHold)
+			{
+				return;
+			}
+			this._edt.AG_bPrimaRiga = false;
+			if (this.AG_sSplitInPresa == "LISTER" || this.AG_sSplitInPresa == "SIMULATOR3D")
+			{
+				this._edt.lblSimulOper.Invoke(new delLblSimulOperVis(this.SetLblSimulOperVis), new object[]
+				{
+					false
+				});
+				this._edt.lblSimulPezzo.Invoke(new delLblSimulPezzoVis(this.SetLblSimulPezzoVis), new object[]
+				{
+					false
+				});
+				this._edt.lblSimulPannelli.Invoke(new delLblSimulPannelliVis(this.SetLblSimulPannelliVis), new object[]
+				{
+					false
+				});
+				this._edt.lblSimulDim.Invoke(new delLblSimulDimVis(this.SetLblSimulDimVis), new object[]
+				{
+					false
+				});
+				this._edt.lblSimulazione.Invoke(new delLblSimulazionePos(this.SetLblSimulazionePos), new object[]
+				{
+					0, 2000
+				});
+				this._edt.lblSimulazione.Invoke(new delLblSimulazioneVis(this.SetLblSimulazioneVis), new object[]
+				{
+					false
+				});
+				this._edt.prev._Simulazione = false;
+				if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null)
+				{
+					this.btnCutsManForward.Invoke(new delBtnCutsManForward(this.SetBtnCutsManForward), new object[]
+					{
+						true
+					});
+					this.btnCutsManBack.Invoke(new delBtnCutsManBack(this.SetBtnCutsManBack), new object[]
+					{
+						false
+					});
+					if (this._simul != null)
+					{
+						int num;
+						if (!in_start && int.TryParse(this.txtCutsManIndex.Text, out num) && num > 0)
+						{
+							this._simul.UnloadPiece();
+						}
+						this._simul.AG_nRigaSimulazionePrecedente = 0;
+					}
+					this.txtCutsManIndex.Invoke(new delTxtCutsManIndexValue(this.SetTxtCutsManIndexValue), new object[]
+					{
+						0
+					});
+				}
+				if (this.AG_sSplitInPresa == "LISTER")
+				{
+					this._edt.prev.Invoke(new delPrevPosDim(this.SetPrevPosDim), new object[]
+					{
+						0, 0, this.splitListe.Panel2.Width, this.splitListe.Panel1.Height
+					});
+					this.splitListe.Panel1.Invoke(new delSplitRefreshPanel1(this.SetSplitRefreshPanel1), new object[]
+					{
+						0
+					});
+					this.splitListe.Panel2.Invoke(new delSplitRefreshPanel2(this.SetSplitRefreshPanel2), new object[]
+					{
+						0
+					});
+				}
+				else
+				{
+					if (this.AG_sSplitInPresa == "SIMULATOR3D")
+					{
+						this._edt.prev.Invoke(new delPrevPosDim(this.SetPrevPosDim), new object[]
+						{
+							0, 0, this.splitSimulator.Panel2.Width, this.splitSimulator.Panel1.Height
+						});
+						this.splitSimulator.Panel1.Invoke(new delSplitRefreshPanel1(this.SetSplitRefreshPanel1), new object[]
+						{
+							1
+						});
+						this.splitSimulator.Panel2.Invoke(new delSplitRefreshPanel2(this.SetSplitRefreshPanel2), new object[]
+						{
+							1
+						});
+					}
+				}
+			}
+			this.AG_nRigaMatriceEsecuzione = 0;
+			this.AG_nRigaMatriceEsecuzioneTagliMan5 = 0;
+			this.AG_bIniziaSimulazione = false;
+			this.AG_bFineSimulazione = true;
+			this.AG_nRigaPannello = 0;
+			this.AG_bStartSemiAutomatici = false;
+		}
+
+		internal void SetExecRow()
+		{
+			if (this.AG_sSplitInPresa == "LISTER" || this.AG_sSplitInPresa == "SIMULATOR3D")
+			{
+				string text = "";
+				if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null && this._listsManager.GetListByIndex(0).programList.ListInStart && this.AG_bXmlReportProgramma && (this.AG_nSetExecRow != this.AG_nXmlReportRigaEsecuzione || this.AG_nSetExecRowRep != this.AG_nXmlReportRigaRipetizEsecuzione))
+				{
+					this._listsManager.GetListByIndex(0).programList.GetRow((long)this.AG_nSetExecRow, ref text);
+					bool flag = false;
+					if (text.Trim() != "")
+					{
+						string[] array = text.Split(new char[]
+						{
+							';'
+						});
+						for (int i = 0; i < array.Length; i++)
+						{
+							int num = array[i].IndexOf("#161=");
+							if (num >= 0)
+							{
+								text = array[i].Substring(num + "#161=".Length);
+								if (text.Trim() != "")
+								{
+									this._listsManager.GetListByIndex(0).programList.StartList();
+								}
+								if (this.AG_nXmlReportRigaEsecuzione > 0)
+								{
+									ScriveXmlReportProgramEnd();
+								}
+								else
+								{
+									ScriveXmlReportListStart();
+								}
+								ScriveXmlReportProgramStart(text);
+								flag = true;
+							}
+						}
+					}
+					if (flag)
+					{
+						this.AG_nXmlReportRigaEsecuzione = this.AG_nSetExecRow;
+						this.AG_nXmlReportRigaRipetizEsecuzione = this.AG_nSetExecRowRep;
+					}
+					this.AG_bXmlReportProgramma = false;
+				}
+			}
+		}
+
+		internal void SetTimer()
+		{
+			if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null)
+			{
+				this._listsManager.GetListByIndex(0).programList.StartTimer();
+			}
+		}
+
+		internal void ResetTimer()
+		{
+			if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null)
+			{
+				this._listsManager.GetListByIndex(0).programList.HoldTimer();
+			}
+		}
+
+		internal void SetEndBeginOk()
+		{
+			this._stateMachine.SetEndBegin();
+			this.UpdateButtonsState();
+		}
+
+		internal void SetHoldOk()
+		{
+			this._stateMachine.SetEndBegin();
+			this.UpdateButtonsState();
+			this.StartButtonState = false;
+			this.HoldButtonState = true;
+			this.SetPointButtonState = false;
+			this.EndButtonState = false;
+		}
+
+		internal void ShowMess(string module, string machine, MessageBoxButtons bs,
+			MessageBoxIcon bi, MessageBoxDefaultButton bd, string msg)
+		{
+			DialogResult dialogResult = MessageBox.Show(this, msg, "Message", bs, bi, bd);
+			if (!this.AG_bIpc)
+			{
+				return;
+			}
+			this._moduleIpcComm.SendMessageReturn(machine, ((int)dialogResult).ToString());
+		}
+
+        private void btnSimulSettiings_Click(object sender, EventArgs e)
+        {
+        }
+
+		internal int OpenedLists
+		{
+			get
+			{
+				return 0;
+			}
+		}
+
+
+		internal void EnableEditButtons(bool enable)
+		{
+			this.btnCutLines.Enabled = enable;
+			this.btnCopyLines.Enabled = enable;
+			this.btnAddLineAfter.Enabled = enable;
+			this.btnAddLineBefore.Enabled = enable;
+		}
+
+		private void BeamMainForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            try
+            {
+                XmlDocument xmlDocument = new XmlDocument();
+
+                ScriveXml();
+                if (AG_sManutenAbil == "1")
+                {
+                    ScriveXmlManutenzione();
+                }
+                if (AG_bPieceParameters)
+                {
+                    ScriveXmlPieceParameters();
+                }
+                if (AG_bXmlReport)
+                {
+                    if (AG_nXmlReportPowerOn == 1)
+                    {
+                        ScriveXmlReportPowerOnEnd();
+                    }
+                    ScriveXmlReportOnEnd();
+                }
+                Process[] processesByName = Process.GetProcessesByName("COWIN");
+                Process[] processesByName2;
+                string text;
+                if (processesByName.Length >= 1)
+                {
+                    for (int i = processesByName.Length - 1; i >= 0; i--)
+                    {
+                        processesByName[i].Kill();
+                    }
+                }
+                processesByName2 = Process.GetProcessesByName("OPTIMIZER");
+                if (processesByName2.Length >= 1)
+                {
+                    for (int j = processesByName2.Length - 1; j >= 0; j--)
+                    {
+                        processesByName2[j].Close();
+                    }
+                }
+                text = this.AG_sDirPannelli;
+                this.Funzioni.AggiungeSep(ref text);
+                if (File.Exists(text + "TpaCutsAutom.xml"))
+                {
+                    File.Delete(text + "TpaCutsAutom.xml");
+                }
+                this.AG_Cutter = null;
+                if (this._compTecnoStd != null)
+                {
+                    this._compTecnoStd.DestroyCOM();
+                }
+                if (TestIpc() && this.AG_bIpc)
+                {
+                    this._moduleIpcComm.SendClose();
+                }
+                if (this._albatrosConnection)
+                {
+                    Program.CncOleInitialization.TerminateConnection();
+                }
+                if (this.AG_bSpegnePC && this.AG_bUscita)
+                {
+                    Process.Start(new ProcessStartInfo
+                    {
+                        FileName = "shutdown",
+                        Arguments = "/s /t 0",
+                        CreateNoWindow = true,
+                        UseShellExecute = false
+                    });
+                }
+            }
+            catch (Exception ex)
+            {
+                Funzioni.ScriveDebug("BeamMainForm", 1, 0, "BeamMainForm_FormClosed-" + ex.Message + ex.StackTrace, "", "", 0, AG_sLingua, false);
+            }
+        }
+		
+        private void BeamMainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            string sMessage = "";
+            Funzioni.RisorsaStringa(62, this.AG_sLingua, out sMessage);
+            string text = sMessage;
+            Funzioni.RisorsaStringa(63, this.AG_sLingua, out sMessage);
+            Funzioni.RisorsaStringa(60, this.AG_sLingua, out sMessage);
+            string text2 = sMessage;
+            if (this.btnStart.Checked || this.btnHold.Checked || this.btnStart5.Checked || this.btnHold5.Checked || this.btnSetPoint.Checked || (this.AG_sTagliRipetuti == "2" && (this.btnSimul5.Checked || this.btnSimul5Pause.Checked)))
+            {
+                MessageBox.Show(this, text, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                this.AG_bUscita = false;
+                e.Cancel = true;
+                return;
+            }
+            if (this._edt.AG_bModificaEditor)
+            {
+                string str;
+                if (this.AG_sPannelloEditor != "")
+                {
+                    str = this.AG_sPannelloEditor;
+                }
+                else
+                {
+                    str = "Pannello.Xml";
+                }
+                DialogResult dialogResult = MessageBox.Show(this, text2 + "\"" + str + "\" ?", Application.ProductName, MessageBoxButtons.YesNo);
+                if (dialogResult == DialogResult.Yes)
+                {
+                    this.btnSave_Click(null, null);
+                }
+            }
+            this.AG_nAltezzaAssiDispositivi = this.dockSite4.Height;
+            if (TestIpc())
+            {
+                if (_devicesAndMsgTaglioManuale != null)
+                {
+                    SynopticPage synopticPage = (SynopticPage)_devicesAndMsgTaglioManuale.synoptics[0];
+                    synopticPage = (SynopticPage)_devicesAndMsg.synoptics[0];
+                    for (int i = 0; i < synopticPage.panel.Controls.Count; i++)
+                    {
+                        if (synopticPage.panel.Controls[i].Name == "LCDAxe")
+                        {
+                            AxisData axisData = (AxisData)((LCDAxe)synopticPage.panel.Controls[i]).Tag;
+                            if (axisData.axis.Type == 0)
+                            {
+                                AxisControl axisControl = (AxisControl)axisData.plancetta;
+                                if (this.AG_bUserRegistry)
+                                {
+                                    axisControl.WriteFieldsToRegistry();
+                                }
+                            }
+                            else
+                            {
+                                StepAxisControl stepAxisControl = (StepAxisControl)axisData.plancetta;
+                                if (this.AG_bUserRegistry)
+                                {
+                                    stepAxisControl.WriteFieldsToRegistry();
+                                }
+                            }
+                        }
+                    }
+                }
+                if (_devicesAndMsgTaglioManuale != null)
+                {
+                    SynopticPage synopticPage2 = (SynopticPage)_devicesAndMsgTaglioManuale.synoptics[0];
+                    synopticPage2 = (SynopticPage)_devicesAndMsg.synoptics[0];
+                    AG_nSplitterDigitale = synopticPage2.splitter1.SplitPosition;
+                    _devicesAndMsgTaglioManuale.AG_bFormClosing = true;
+                }
+            }
+            this.AG_nSplitterListe = this.splitListe.SplitterDistance;
+            if (this.AG_bSplitterSimul3D)
+            {
+                this.AG_nSplitterSimul3D = this.splitSimulator.SplitterDistance;
+            }
+            this.AG_nWidth = base.Width;
+            this.AG_nHeight = base.Height;
+            this.AG_bFormClosing = true;
+        }
+    }
+}

@@ -1,0 +1,1030 @@
+#region .  Using  .
+
+using System;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using RalneVo.DBConf.v2;
+using RalneVo.TpaLanguage.v2;
+using RalneVo.Password.v2;
+using RalneVo.TpaIni.v2;
+using RalneVo.SelveZo;
+using RalneVo.GplIpc.v2;
+using RalneVo.DigitalSynoptic.v2;
+using RalneVo.CadLibrary.v2;
+using RalneVo.GraphObjects;
+using RalneVo.DynamicWindow.V2;
+using RalneVo;
+using RalneVo.Production;
+using RalneVo.Utilities;
+using RalneVo.ProgList.v2;
+using RalneVo.WorkBed.v2;
+using RalneVo.SplashAbout.v2;
+using RalneVo.CncInizialization.v2;
+using BeamBoard.Properties;
+
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
+using DevComponents.AdvTree;
+using Tao.OpenGl;
+
+
+
+#endregion
+
+namespace BeamBoard
+{
+	public partial class BeamMainForm : Office2007RibbonForm
+	{
+
+		#region .  Buttons  .
+
+		#region .  Forcings  .
+
+		private void btnTastiFunP1R3F5_Pagina2_Click(object sender, System.EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunP1R3F5", 2, ref this.btnForcing))
+				{
+					return;
+				}
+				stForzatura stForzatura = default(stForzatura);
+				for (int i = 0; i < this.AG_aForzature.Count; i++)
+				{
+					stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+					bool found = stForzatura.sNomeTasto == "btnTastiFunP1R3F5";
+					if (found)
+					{
+						break;
+					}
+				}
+				if (!this.TestIpc())
+				{
+					return;
+				}
+				SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+				{
+					Device device = deviceStruct.Device;
+					bool notificable = device.Notificable;
+					if (notificable)
+					{
+						bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+						if (denied)
+						{
+							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						}
+						else
+						{
+							bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+							if (!otherLine)
+							{
+								double value = 0.0;
+								bool toggle = stForzatura.nTreStati == 0;
+								if (toggle)
+								{
+									bool isOn = deviceStruct.Value.ToString() == "1";
+									if (isOn)
+									{
+										value = 0.0;
+									}
+									else
+									{
+										value = 1.0;
+									}
+								}
+								else
+								{
+									bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+									if (outOfRange)
+									{
+										value = 0.0;
+									}
+									else
+									{
+										for (int i = 0; i <= stForzatura.nTreStati; i++)
+										{
+											bool current = (int)deviceStruct.Value == i;
+											if (current)
+											{
+												value = (double)(i + 1);
+												break;
+											}
+										}
+									}
+								}
+								synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+								break;
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R3F4_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R3F4", 2, ref this.btnForcing))
+				{
+					return;
+				}
+				stForzatura stForzatura = default(stForzatura);
+				for (int i = 0; i < this.AG_aForzature.Count; i++)
+				{
+					stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+					bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F4";
+					if (found)
+					{
+						break;
+					}
+				}
+				if (!this.TestIpc())
+				{
+					return;
+				}
+				SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+				{
+					Device device = deviceStruct.Device;
+					bool notificable = device.Notificable;
+					if (notificable)
+					{
+						bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+						if (denied)
+						{
+							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						}
+						else
+						{
+							bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+							if (!otherLine)
+							{
+								double value = 0.0;
+								bool toggle = stForzatura.nTreStati == 0;
+								if (toggle)
+								{
+									bool isOn = deviceStruct.Value.ToString() == "1";
+									if (isOn)
+									{
+										value = 0.0;
+									}
+									else
+									{
+										value = 1.0;
+									}
+								}
+								else
+								{
+									bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+									if (outOfRange)
+									{
+										value = 0.0;
+									}
+									else
+									{
+										for (int i = 0; i <= stForzatura.nTreStati; i++)
+										{
+											bool current = (int)deviceStruct.Value == i;
+											if (current)
+											{
+												value = (double)(i + 1);
+												break;
+											}
+										}
+									}
+								}
+								synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+								break;
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R1F7_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R1F7", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R1F7";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R2F6_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R2F6", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R2F6";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R2F7_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R2F7", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R2F7";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R3F5_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R3F5", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F5";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R3F6_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R3F6", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F6";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R3F7_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R3F7", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F7";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R5F7_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R5F7", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R5F7";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R6F1_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R6F1", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R6F1";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		private void btnTastiFunNewP1R6F2_Pagina2_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!this.CercaForzatura("btnTastiFunNewP1R6F2", 1, ref this.btnForcing))
+				{
+					return;
+				}
+				bool emptyTag = this.btnForcing.Tag == "";
+				if (!emptyTag)
+				{
+					stForzatura stForzatura = default(stForzatura);
+					for (int i = 0; i < this.AG_aForzature.Count; i++)
+					{
+						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R6F2";
+						if (found)
+						{
+							break;
+						}
+					}
+					if (!this.TestIpc())
+					{
+						return;
+					}
+					SynopticPage synopticPage = (SynopticPage)this._devicesAndMsg.synoptics[0];
+					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
+					{
+						Device device = deviceStruct.Device;
+						bool notificable = device.Notificable;
+						if (notificable)
+						{
+							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
+							if (denied)
+							{
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
+								if (!otherLine)
+								{
+									double value = 0.0;
+									bool toggle = stForzatura.nTreStati == 0;
+									if (toggle)
+									{
+										bool isOn = deviceStruct.Value.ToString() == "1";
+										if (isOn)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											value = 1.0;
+										}
+									}
+									else
+									{
+										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
+										if (outOfRange)
+										{
+											value = 0.0;
+										}
+										else
+										{
+											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											{
+												bool current = (int)deviceStruct.Value == i;
+												if (current)
+												{
+													value = (double)(i + 1);
+													break;
+												}
+											}
+										}
+									}
+									synopticPage.mod.ipc.SendDeviceValue(device.MatrixLine, value);
+									break;
+								}
+							}
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+
+		#endregion
+
+		#endregion
+
+	}
+}

@@ -1,0 +1,839 @@
+namespace BeamBoard
+{
+    using System;
+    using System.Windows.Forms;
+    using BeamBoard.TpalPlusLanguagesDK;
+    using RalneVo.Log;
+    using RalneVo.CadLibrary.v2;
+    using RalneVo.ProgList.v2;
+    using RalneVo.Password.v2;
+    using DDEManipulation;
+	using System.Security.Cryptography;
+	using RalneVo.Diagnose;
+	
+	using RalneVo.DigitalSynoptic.v2;
+	using DevComponents.DotNetBar;
+
+
+	/// <summary>
+	/// Descrizione di riepilogo per Forzature.
+	/// </summary>
+	public class Forzature : System.Windows.Forms.UserControl
+	{
+		
+		public BeamMainForm BeamMainForm1;
+
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F1;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R6F7;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R6F6;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R6F5;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F7;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F6;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F5;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F4;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F3;
+		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F2;
+
+
+		public void btnTastiFunNewP1R6F5_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R6F5") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R6F6_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R6F6") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R6F7_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R6F7") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R7F1_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F1") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R7F2_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F2") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R7F3_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F3") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R7F4_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F4") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R7F5_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F5") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R7F6_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F6") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+		public void btnTastiFunNewP1R7F7_Click(object sender, EventArgs e) 
+		{
+			try {
+				if( BeamMainForm1!=null && BeamMainForm1._pswManager.CurrentPasswordLevel==0 )
+				{
+					SynopticPage sp1;
+					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					return;
+				}
+
+				// cerco solo tra i pulsanti pagina 0, quindi "R.." (le pagine con F1, F2 sono quelle utilizzabili manualmente dall'utente)
+				BeamMainForm.stForzatura stForz = new BeamMainForm.stForzatura();
+				int i;
+				for( i=0; i<BeamMainForm1.AG_aForzature.Count; i++ )
+				{
+					stForz = (BeamMainForm.stForzatura )(BeamMainForm1.AG_aForzature[i]);
+					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F7") )
+						break;
+				}
+
+				int j = 0;
+				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				{
+					RalneVo.DBConf.v2.Device d4 = device2.Device;
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					{
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						j++;
+						continue;
+					}
+
+					if( d4.Notificable )
+					{
+						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
+						{
+							j++;
+							continue;
+						}
+
+						double d=0;
+						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
+						{
+							if(device2.Value.ToString()=="1")
+								d=0;
+							else
+								d=1;
+						}
+						else // forzatura a tre stati (on/press/off)
+						{
+							if( (int)device2.Value > stForz.nTreStati )
+							{
+								d = 0;
+							}
+							else
+							{
+								for( int k=0; k <= stForz.nTreStati; k++ )
+								{
+									if( (int)device2.Value == k )
+									{
+										d=k+1;
+										break;
+									}
+								}
+							}
+						}
+                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+						break;
+					}
+					j++;
+				} 
+				
+			}
+			catch(Exception ec )
+			{
+				MessageBox.Show(ec.Message);
+			}
+		}
+
+	}
+}

@@ -1,0 +1,70 @@
+namespace RalneVo.CadPanel3d.v2
+{
+    using System;
+    using System.Drawing;
+    using Tao.OpenGl;
+    using Tao.Platform.Windows;
+
+    internal class GLFont
+    {
+        private IntPtr hDC;
+        private Gdi.GLYPHMETRICSFLOAT[] gmf = new Gdi.GLYPHMETRICSFLOAT[0x100];
+        private int fontbase;
+        private float fontSize;
+
+        public GLFont(IntPtr handle, Font font)
+        {
+            this.fontSize = font.Size;
+            this.KillFont();
+            this.BuildFont(handle, font);
+        }
+
+        private int MulDiv(int number, int numerator, int denominator)
+        {
+            return (int) ((((long) number) * numerator) / ((long) denominator));
+        }
+
+        internal void Print(string text, float size)
+        {
+            if ((text != null) && (text.Length != 0))
+            {
+                float num = (size == 0f) ? this.fontSize : size;
+                float num2 = 0f;
+                float num3 = 0f;
+                int index = 0;
+                Gl.glPushMatrix();
+                Gl.glScalef(num, num, num);
+                Gl.glTranslatef(-num2 / 2f, -num3, 0f);
+                Gl.glPushAttrib(0x20000);
+                Gl.glListBase(this.fontbase);
+                byte[] lists = new byte[text.Length];
+                for (index = 0; index < text.Length; index++)
+                {
+                    lists[index] = (byte) text[index];
+                }
+                Gl.glCallLists(text.Length, 0x1401, lists);
+                Gl.glPopAttrib();
+                Gl.glPopMatrix();
+            }
+        }
+
+        private void BuildFont(IntPtr handle, Font font)
+        {
+            this.hDC = User.GetDC(handle);
+            int height = -this.MulDiv(font.Height, 0x60, (int) font.Size);
+            this.fontbase = Gl.glGenLists(0x100);
+            IntPtr hfont = Gdi.CreateFont(height, 0, 0, 0, 700, font.Italic, font.Underline, font.Strikeout, 0, 4, 0, 4, 0, font.Name);
+            Gdi.SelectObject(this.hDC, hfont);
+            if (!Wgl.wglUseFontOutlinesA(this.hDC, 0, 0x100, this.fontbase, 0f, 0f, 1, this.gmf))
+            {
+                this.KillFont();
+            }
+            Gdi.DeleteObject(hfont);
+        }
+
+        private void KillFont()
+        {
+            Gl.glDeleteLists(this.fontbase, 0x100);
+        }
+    }
+}

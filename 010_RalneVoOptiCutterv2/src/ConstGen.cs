@@ -1,0 +1,10 @@
+namespace RalneVo.OptiCutter.v2
+{
+    //
+    // Costanti generali
+    //
+    internal static class ConstGen
+    {
+        internal const double SCARTO = 0.001;
+    }
+}

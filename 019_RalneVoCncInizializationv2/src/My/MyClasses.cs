@@ -1,0 +1,3 @@
+namespace RalneVo.CncInizialization.v2.My
+{
+}
