@@ -372,12 +372,12 @@ namespace RalneVo.CadLibrary.v2
                 {
                     lstFilePtl = null;
                 }
-                if (lstFilePtl == null || lstFilePtl.Length == 0 || !File.Exists(stFilePTL + "TpaLic32.dll"))
+                if (lstFilePtl == null || lstFilePtl.Length == 0 || !File.Exists(Path.Combine(stFilePTL, "TpaLic32.dll")))
                 {
                     ChiudeXXX();
                     return false;
                 }
-                _xxxObject = new CadInvokeCOM(stFilePTL + "TpaLic32.dll", "TpaLic32.TpaLicClass");
+                _xxxObject = new CadInvokeCOM(Path.Combine(stFilePTL, "TpaLic32.dll"), "TpaLic32.TpaLicClass");
                 if (_xxxObject == null || _xxxObject.Instance == null)
                 {
                     ChiudeXXX();

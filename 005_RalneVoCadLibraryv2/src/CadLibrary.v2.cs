@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Microsoft.Win32;
+using TpaPass32;
 
 namespace RalneVo.CadLibrary.v2
 {

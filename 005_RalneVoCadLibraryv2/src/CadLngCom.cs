@@ -119,7 +119,7 @@ namespace RalneVo.CadLibrary.v2 {
                 pathResFile = pStTmp + "\\" + stName + "-" + tmpName + ".dll";
 
                 if (File.Exists(pathResFile)) {
-                    objCom = new CadInvokeCOM(pathResFile, resourceTypeName, CadInvokeCOM.CadInvoke.CadInvoke2);
+                    objCom = new CadInvokeCOM(pathResFile, resourceTypeName, CadInvokeCOM.CadInvoke.ResourceStrings);
                     if (objCom.ResInstance != null) break;
                 }
                 if (defFlag || string.Compare(tmpName, defEnglishName, StringComparison.InvariantCultureIgnoreCase) == 0) {
@@ -128,7 +128,7 @@ namespace RalneVo.CadLibrary.v2 {
 
                     if (File.Exists(pathResFile)) {
 
-                        objCom = new CadInvokeCOM(pathResFile, resourceTypeName, CadInvokeCOM.CadInvoke.CadInvoke2);
+                        objCom = new CadInvokeCOM(pathResFile, resourceTypeName, CadInvokeCOM.CadInvoke.ResourceStrings);
                         if (objCom.ResInstance != null) break;
                     }
 

@@ -1175,7 +1175,6 @@ namespace RalneVo.CadLibrary.v2
         private void SetStandardDirectories()
         {
             String stBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            stBase = stBase.ToUpperInvariant();
             if (stBase.IndexOf("SYSTEM32", StringComparison.InvariantCultureIgnoreCase) >= 0)            // la dll è nel path di windows .....
                 stBase = Directory.GetCurrentDirectory();
 
@@ -1190,9 +1189,11 @@ namespace RalneVo.CadLibrary.v2
                 _szTpaIniFullPath = stBase + "\\" + "tpassapi.ini";
                 _szTpaIniFullPath = PulisciPath(_szTpaIniFullPath);
             }
+            if (!File.Exists(_szTpaIniFullPath) && File.Exists(PulisciPath(stBase + "\\" + "tpaIni.xml")))
+                _szTpaIniFullPath = PulisciPath(stBase + "\\" + "tpaIni.xml");        // no tpassapi.ini: the XML form (no kernel32 needed)
             if (!File.Exists(_szTpaIniFullPath))
             {
-                String sRoot = Path.GetDirectoryName(Environment.SystemDirectory);
+                String sRoot = String.IsNullOrEmpty(Environment.SystemDirectory) ? stBase : Path.GetDirectoryName(Environment.SystemDirectory);
                 if (_enTpaIniXml)
                 {
                     _szTpaIniFullPath = sRoot + "\\" + "tpaIni.xml";
@@ -1314,7 +1315,9 @@ namespace RalneVo.CadLibrary.v2
             }
             else
                 szPath = szPath.Replace("\\\\", "\\");
-            return szPath.TrimEnd(new Char[] { '\\' });
+            if (!Path.IsPathRooted(szPath) && File.Exists(_szTpaIniFullPath))        // a relative folder is relative to the INI file
+                szPath = Path.GetDirectoryName(_szTpaIniFullPath) + "\\" + szPath;
+            return szPath.TrimEnd(new Char[] { '\\' }).Replace('\\', Path.DirectorySeparatorChar);
         }
 
 

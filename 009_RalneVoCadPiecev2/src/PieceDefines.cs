@@ -470,7 +470,13 @@ namespace RalneVo.CadPiece.v2
     enFunzCstLink,
     enFunzCstInfo,
     enFunzModel,
-    enFunzCorner
+    enFunzCorner,
+    // Kinds that 006 CadOpti reads and no member above stands for.
+    CAD_PIECEFUNZ_VAR_EXECUTE,
+    CAD_PIECEFUNZ_PROPERTY_EDGE,
+    CAD_PIECEFUNZ_PROPERTY_GEOM,
+    CAD_PIECEFUNZ_PROPERTY_SIDE,
+    CAD_PIECEFUNZ_PROPERTY_VERT
   }
 
   public enum CAD_PIECEINST : short
@@ -491,7 +497,13 @@ namespace RalneVo.CadPiece.v2
     FNZ_REPCOP,
     FNZ_REPPAR,
     FNZ_REPPROP,
-    FNZ_AUX
+    FNZ_AUX,
+    // Functions that 006 CadOpti calls and no member above stands for.
+    CAD_FNZTOOL_TRAN_CAD,
+    CAD_FNZTOOL_TRAN_LMIN,
+    CAD_FNZTOOL_TRAN_LMAX,
+    CAD_FNZTOOL_TRAN_STEP,
+    CAD_FNZTOOL_TRAN_DTHC
   }
 
   public enum CAD_SIDES : short

@@ -29,7 +29,7 @@ namespace RalneVo.OptiCutter.v2
 
     internal void CaricaProgramma(string FullPathProgram)
     {
-      _fullPathPrg = FullPathProgram.ToUpper();
+      _fullPathPrg = FullPathProgram;
 
       Int16.TryParse(PrinefenIni.GetIniStringInSection("OPTI_CUTTER", "Debug", "0"), out _enableWriteTxt);
 
@@ -40,7 +40,6 @@ namespace RalneVo.OptiCutter.v2
       {
         PrinefenIni.ChangePrinefenIniDirectory(@"C:\Albatros\Bin");
         _fullPathPrg = Path.Combine(PrinefenIni.GetDirProduct(), FullPathProgram);
-        _fullPathPrg = _fullPathPrg.ToUpper();
       }
 
       if (!File.Exists(_fullPathPrg))

@@ -134,8 +134,7 @@ namespace RalneVo.OptiCutter.v2
             FileStream fsMacchina = null;
             BinaryReader reader = null;
             String filePath = Path.Combine(
-                PrinefenIni.GetDirConfig(PrinefenIni.DirConfigType.Std), "MXMAC.BIN").
-                ToUpper();
+                PrinefenIni.GetDirConfig(PrinefenIni.DirConfigType.Std), "MXMAC.BIN");
 
             UpdateMxMac();
             if (!File.Exists(filePath))

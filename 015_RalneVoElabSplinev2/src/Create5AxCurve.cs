@@ -201,7 +201,7 @@ namespace RalneVo.ElabSpline.v2
         public bool Create5AxTab(string fileName)
         {
             CompilaDatiInterniUtensile();
-            if (_InDebug) DebugInfo5Assi.CreaFileDebugDatiUtensile(_DatiUtensile, TecnologiaTesta, _PathReport + "\\DatiUt.csv");
+            if (_InDebug) DebugInfo5Assi.CreaFileDebugDatiUtensile(_DatiUtensile, TecnologiaTesta, System.IO.Path.Combine(_PathReport, "DatiUt.csv"));
             _MyStructIso = new IsoProfile();
             _MyStructIso.TecnologiaTesta = TecnologiaTesta;
             _MyStructIso.MaxRot = _MaxDRot;
@@ -244,19 +244,19 @@ namespace RalneVo.ElabSpline.v2
                             classeSpline.RotantiFermi = _AsseAFermo && _AsseBFermo;
                             classeSpline.TavolaRotante = _TipoTesta == EnumTecnoTesta.TavolaRotante;
                         }
-                        if (_InDebug) DebugInfo5Assi.CreaFileDebugMatricePrimaDiSpline(TabellaFinale, _DatiAggiuntiviTabFinale, _PathReport + "\\primadispline.csv");
+                        if (_InDebug) DebugInfo5Assi.CreaFileDebugMatricePrimaDiSpline(TabellaFinale, _DatiAggiuntiviTabFinale, System.IO.Path.Combine(_PathReport, "primadispline.csv"));
                         if (!classeSpline.DaProfiloATabella(ref TabellaFinale, ref _DatiAggiuntiviTabFinale))
                         { 
                             return false;
                         }
                     }
-                    if (_InDebug) DebugInfo5Assi.CreaFileDebugMatriceSpline(TabellaFinale, _DatiAggiuntiviTabFinale, _PathReport + "\\spline.csv", _RealTimeTab);
+                    if (_InDebug) DebugInfo5Assi.CreaFileDebugMatriceSpline(TabellaFinale, _DatiAggiuntiviTabFinale, System.IO.Path.Combine(_PathReport, "spline.csv"), _RealTimeTab);
 
                     if (!CalcolaFulcriTabellaERicalcolaAngolosi())
                     {
                         return false;
                     }
-                    if (_InDebug) DebugInfo5Assi.CreaFileDebugMatriceSpline(TabellaFinale, _DatiAggiuntiviTabFinale, _PathReport + "\\fulcri.csv", _RealTimeTab);
+                    if (_InDebug) DebugInfo5Assi.CreaFileDebugMatriceSpline(TabellaFinale, _DatiAggiuntiviTabFinale, System.IO.Path.Combine(_PathReport, "fulcri.csv"), _RealTimeTab);
                     classeSpline = null;
                     if (!soloDueElementi)
                     {
@@ -276,7 +276,7 @@ namespace RalneVo.ElabSpline.v2
                     {
                         if (DaFulcroAPunta(out PuntaFinale))
                         {
-                            DebugInfo5Assi.CreaFileDebugMatriceSpline(PuntaFinale, _PathReport + "\\PuntaDopoFinale.csv", _RealTimeTab);
+                            DebugInfo5Assi.CreaFileDebugMatriceSpline(PuntaFinale, System.IO.Path.Combine(_PathReport, "PuntaDopoFinale.csv"), _RealTimeTab);
                         }
                     }
                 }
@@ -288,7 +288,7 @@ namespace RalneVo.ElabSpline.v2
         public bool GetMxCenterFromFile(string fileName, out ArrayList centerPoints)
         {
             CompilaDatiInterniUtensile();
-            if (_InDebug) DebugInfo5Assi.CreaFileDebugDatiUtensile(_DatiUtensile, TecnologiaTesta, _PathReport + "\\DatiUt.csv");
+            if (_InDebug) DebugInfo5Assi.CreaFileDebugDatiUtensile(_DatiUtensile, TecnologiaTesta, System.IO.Path.Combine(_PathReport, "DatiUt.csv"));
             _MyStructIso = new IsoProfile();
             _MyStructIso.TecnologiaTesta = TecnologiaTesta;
             _MyStructIso.MaxRot = _MaxDRot;
@@ -1531,7 +1531,7 @@ namespace RalneVo.ElabSpline.v2
                         break;
 
                     case EnumTecnoTesta.TornioInterpolato:
-                        vectCentroC = Angle.GetVersorFromCBAxis(Angle.DegreesToRadian(rigaLetta.B), _ValAsseCPerTornioInterpolato);
+                        vectCentroC = Angle.GetVersorFromCBAxis(Angle.DegreesToRadian(rigaLetta.B), Angle.DegreesToRadian(_ValAsseCPerTornioInterpolato));
                         vectFulcro = Angle.GetVersorFromCBAxis(Angle.DegreesToRadian(rigaLetta.B + _DatiUtensile.OffsetB), Angle.DegreesToRadian(_ValAsseCPerTornioInterpolato + _DatiUtensile.OffsetA));
                         break;
 

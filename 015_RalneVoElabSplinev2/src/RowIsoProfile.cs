@@ -76,7 +76,7 @@ namespace RalneVo.ElabSpline.v2
 
 			// Per il raccordo forzato...
 			RaccordoForzato = GetValueFromIsoString(isoStr, "G" + (int)EnumOperativeCode.ForzaRaccordo, out isoStr);
-			ArrestoForzato = GetValueFromIsoString(isoStr, "G" + (int)EnumOperativeCode.ArrestoPreciso, out isoStr);
+			ArrestoForzato = GetValueFromIsoString(isoStr, "G" + (int)EnumOperativeCode.ForzaArresto, out isoStr);
 			
 			// Controlla se trova un codice G...
 			GetValueFromIsoString(isoStr, "G", (int)lastValues.Cod, out codeInt, out isoStr);

@@ -1,6 +1,7 @@
 using System.Runtime.InteropServices;
 using RalneVo.PrinefenMath;
 using RalneVo.CadGeos.v2;
+using TgKern;
 
 
 namespace RalneVo.ElabSpline.v2
@@ -11,15 +12,12 @@ namespace RalneVo.ElabSpline.v2
 	/// </summary>
 	internal class FunzioniApi
 	{
-		[DllImport("TGKERN32.DLL")]
-		internal static extern int tg_create_curve();
-		[DllImport("TGKERN32.DLL")]
-		internal static extern int tg_purge_curve(int pntCurve);
-		[DllImport("TGCURV32.DLL")]
-		internal static extern int tg_curve_thru_npoints(double[,] pts, int n, int deg, 
-			int pk_flag, double[] par, double[] kts, int pl_flag, ref int pntCurve);
-		[DllImport("TGCURV32.DLL")]
-		internal static extern int tg_eval_pointoncurve(int pntCurve, double ascissaCurvilinea, double[] punto);
+		// TGKERN32.DLL / TGCURV32.DLL are Windows-only native code: the calls go to their stand-in (stubs/TgKern).
+		internal static int tg_create_curve() { return TgKern32.tg_create_curve(); }
+		internal static int tg_purge_curve(int pntCurve) { return TgKern32.tg_purge_curve(pntCurve); }
+		internal static int tg_curve_thru_npoints(double[,] pts, int n, int deg, 
+			int pk_flag, double[] par, double[] kts, int pl_flag, ref int pntCurve) { return TgCurv32.tg_curve_thru_npoints(pts, n, deg, pk_flag, par, kts, pl_flag, ref pntCurve); }
+		internal static int tg_eval_pointoncurve(int pntCurve, double ascissaCurvilinea, double[] punto) { return TgCurv32.tg_eval_pointoncurve(pntCurve, ascissaCurvilinea, punto); }
 
 		private FunzioniApi()
 		{

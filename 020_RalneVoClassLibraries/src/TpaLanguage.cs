@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+using RalneVo.CadLibrary.v2;
+
+namespace RalneVo.ClassLibraries
+{
+    /// <summary>
+    /// Messages of a language file, read by number (005 CadLng). TpaLanguage and PrinefenLanguage are this one API under
+    /// two names; each converts to the other and both then share the same open file.
+    /// </summary>
+    public abstract class LanguageFile
+    {
+        private sealed class OpenFile
+        {
+            internal CadLng lng = new CadLng();
+        }
+
+        private readonly OpenFile _file;
+
+        protected LanguageFile()
+        {
+            _file = new OpenFile();
+        }
+
+        protected LanguageFile(LanguageFile other)
+        {
+            _file = other._file;
+        }
+
+        /// <summary>
+        /// Opens a language file: a full path, or a bare name looked for in the language directory
+        /// </summary>
+        public bool OpenRead(string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName))
+                return false;
+            if (Path.GetFileName(fileName) == fileName && !Path.HasExtension(fileName))
+                fileName = Path.Combine(TpaIni.GetDirLanguage(), fileName + ".lng");
+            _file.lng = new CadLng();
+            return _file.lng.OpenRead(fileName) == 0;
+        }
+
+        /// <summary>
+        /// The message with this number, empty when the file has none
+        /// </summary>
+        public string GetMessage(int id)
+        {
+            return _file.lng.GetMessage(id);
+        }
+
+        public void ApplyMessagesToForm(Form form)
+        {
+            ApplyMessagesToControl(form);
+        }
+
+        /// <summary>
+        /// A text written "!&lt;number&gt;&lt;default&gt;" becomes the message with that number, or the default when there is none;
+        /// the same for the controls inside
+        /// </summary>
+        public void ApplyMessagesToControl(Control control)
+        {
+            control.Text = ApplyMessage(control.Text);
+            foreach (Control child in control.Controls)
+                ApplyMessagesToControl(child);
+        }
+
+        private string ApplyMessage(string text)
+        {
+            if (string.IsNullOrEmpty(text) || text[0] != '!')
+                return text;
+            int end = 1;
+            while (end < text.Length && char.IsDigit(text[end]))
+                end++;
+            if (end == 1)
+                return text;
+            string message = GetMessage(int.Parse(text.Substring(1, end - 1)));
+            return string.IsNullOrEmpty(message) ? text.Substring(end) : message;
+        }
+    }
+
+    public class TpaLanguage : LanguageFile
+    {
+        public TpaLanguage()
+        {
+        }
+
+        private TpaLanguage(LanguageFile other) : base(other)
+        {
+        }
+
+        public static implicit operator TpaLanguage(PrinefenLanguage language)
+        {
+            return language == null ? null : new TpaLanguage(language);
+        }
+    }
+
+    public class PrinefenLanguage : LanguageFile
+    {
+        public PrinefenLanguage()
+        {
+        }
+
+        private PrinefenLanguage(LanguageFile other) : base(other)
+        {
+        }
+
+        public static implicit operator PrinefenLanguage(TpaLanguage language)
+        {
+            return language == null ? null : new PrinefenLanguage(language);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.IO;
+using RalneVo.CadLibrary.v2;
+using Xunit;
+
+namespace RalneVo.CadLibrary.v2.Tests
+{
+    public class CadIniFileTests
+    {
+        [Fact]
+        public void AValueWrittenInAnXmlIniIsReadBackFromTheFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cadinitest.xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><cadinitest><Tpa><Editor>0</Editor></Tpa></cadinitest>");
+
+            var ini = new CadIniFile(file);
+            Assert.Equal("0", ini.IniReadValueString("TPA", "editor", "x"));
+            ini.IniWriteValueString("Optimizer", "CompileForDemo", "1");
+            ini.IniWriteValueLong("Tpa", "Editor", 2);
+            Assert.True(ini.IniXmlUpdate());
+
+            var again = new CadIniFile(file);
+            Assert.Equal("1", again.IniReadValueString("Optimizer", "CompileForDemo", ""));
+            Assert.Equal(2, again.IniReadValueLong("Tpa", "Editor", 0));
+            Assert.Equal("none", again.IniReadValueString("Optimizer", "Missing", "none"));
+        }
+    }
+}
