@@ -82,7 +82,7 @@ namespace RalneVo.MxViewer
             _myFile    = new FileInfo(FullPathFileToOpen);
         }
 
-        internal bool LoadMatrixFile()
+        public bool LoadMatrixFile()
         {
             // Carico le griglia dal file di configurazione o da file predefinito
             // poi va a caricare l'header del settore con le colonne che hanno il
