@@ -9,7 +9,7 @@ namespace BeamBoard
 	using System.ComponentModel;
 	using System.Globalization;
 	using RalneVo.ClassLibraries;
-	using RalneVo.ClassLibraries.MessageIpc;
+	using RalneVo.DBConf.v2;
 	using Microsoft.Win32;
 	using System.Data;
 	using DevComponents.DotNetBar;
@@ -592,7 +592,7 @@ namespace BeamBoard
 				if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl", 6, 0, "", "", "", 1, BeamMainForm1.AG_sLingua);}
 
 				// register for updates
-				module.ipc.axisUpdate += new RalneVo.ClassLibraries.MessageIpc.IpcSyn.axisUpdateDelegate(ipc_axisUpdate);
+				module.ipc.axisUpdate += new IpcSyn.axisUpdateDelegate(ipc_axisUpdate);
 
 				this.Font=fontBarraMessaggi;
 

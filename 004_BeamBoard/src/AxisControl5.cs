@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.Win32;
 using RalneVo.ClassLibraries;
-using RalneVo.CncLibraries;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using System.ComponentModel;
@@ -151,7 +150,7 @@ namespace BeamBoard
                 if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl5", 6, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);}     
                 updateFields();
                 if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl5", 7, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);}     
-                module.ipc.axisUpdate += new RalneVo.CncLibraries.IpcSyn.axisUpdateDelegate(ipc_axisUpdate);
+                module.ipc.axisUpdate += new IpcSyn.axisUpdateDelegate(ipc_axisUpdate);
                 if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl5", 8, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);}     
             }
             catch(Exception e)

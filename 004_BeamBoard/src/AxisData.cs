@@ -4,6 +4,12 @@ using System.Windows.Forms;
 
 namespace BeamBoard
 {
+    // Modo dell'asse letto dall'ipc in AxisData.modo
+    public static class AxisMD
+    {
+        public const int NORM = 1;
+    }
+
     public class AxisData
     {
         private Boolean _digital;

@@ -17,27 +17,16 @@ using System.Xml.Xsl;
 using System.Xml.XPath;
 
 using System.Windows.Forms;
-using System.Windows.Forms.Ribbon;
 using Tao.OpenGl;
 using Tao.Platform.Windows;
 using RalneVo;
 
-using TaoPlatform = Tao.Platform.Windows.SimpleOpenGlControl;
 
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.Misc;
-using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
-using RalneVo.GplIpc.v2;
 using Dundas.Gauges.WinControl;
-using Net.Codecrete.QrCodeGenerator;
 using System.Diagnostics.Eventing.Reader;
 using System.Security.Cryptography;
-using TpaGFS;
-using RalneVo.SplashAboutLibrary;
-using OpxGame;
-using OpxPowerManager;
 using RalneVo.SelveZo;
 using System.Resources;
 using BeamBoard.Properties;

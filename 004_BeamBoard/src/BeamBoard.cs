@@ -10,15 +10,8 @@ using System.Xml.Serialization;
 
 using RalneVo.CncInizialization.v2;
 using RalneVo.ClassLibraries;
-using RalneVo.GplIpc.v2;
-using RalneVo.CadLibrary;
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.Language.v2;
-using RalneVo.Password.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.TpaIni.v2;
-using RalneVo.WorkBed.v2;
 
 using RalneVo.OptiCutterBase;
 using RalneVo.SelveZo;
@@ -475,6 +468,8 @@ namespace BeamBoard
 
 		#endregion
     }
+
+    internal enum MachineStateValue { Nothing, Start, Setpoint, EndBegin }
 
     internal class MachineState
     {

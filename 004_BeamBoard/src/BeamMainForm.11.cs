@@ -7,12 +7,8 @@ using System.IO;
 using System.Resources;
 using System.Xml;
 using System.Collections.Generic;
-using Infragistics.Win.UltraWinToolbars;
-using TpaLanguageSpa;
 using Tao.Platform.Windows;
-using OpenRalneVo;
 using DevComponents.DotNetBar;
-using Tpa;
 using System.Text;
 
 namespace BeamBoard

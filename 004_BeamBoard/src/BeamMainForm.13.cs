@@ -4,7 +4,6 @@ namespace BeamBoard
 	using System.Collections.Generic;
 	using System;
 	using System.Windows.Forms;
-	using PrinefenLanguage;
 	using RalneVo.OptiCutterBase;
 	using DevComponents.DotNetBar;
 	///
@@ -39,12 +38,12 @@ namespace BeamBoard
 			}
 			else if (AG_sTagliRipetuti == "2")
 			{
-				// svuoto file PrinefenCutsAutom.xml
+				// svuoto file TpaCutsAutom.xml
 				string sTmp = AG_sDirPannelli;
 				Funzioni.AggiungeSep(ref sTmp);
-				if (File.Exists(sTmp + "PrinefenCutsAutom.xml"))
+				if (File.Exists(sTmp + "TpaCutsAutom.xml"))
 				{
-					File.Delete(sTmp + "PrinefenCutsAutom.xml");
+					File.Delete(sTmp + "TpaCutsAutom.xml");
 				}
 			}
 

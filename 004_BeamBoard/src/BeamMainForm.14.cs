@@ -2,31 +2,12 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using Tao.OpenGl;
-using RalneVo.Connectors;
-using RalneVo.CadLibrary;
-using RalneVo.Password;
-using RalneVo.WorkBed;
-using RalneVo.TpaIni;
-using RalneVo.Synoptic;
-using RalneVo.ProgList;
-using RalneVo.GplIpc;
-using RalneVo.UBQGlobals;
-using RalneVo.OPC;
-using RalneVo.TpaSimulator;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinListView;
 using Microsoft.VisualBasic;
 using DevComponents.DotNetBar;
 using Microsoft.VisualBasic.Compatibility.VB6;
-using RalneVo.SplashAbout;
-using RalneVo.DBConf;
-using RalneVo.Confilter;
-using RalneVo.CncInizialization;
 using RalneVo.OptiCutterBase;
-using AxTPAUBQLib;
-using RalneVo.DataBaseBrowser;
 
 namespace BeamBoard
 {

@@ -19,26 +19,12 @@ using System.Xml.Xsl;
 using System.IO;
 
 using Tao.OpenGl;
-using RalneVo.BoardCore;
-using RalneVo.GplIpc;
-using RalneVo.TpaProtectConfig;
-using RalneVo.PasswordManager;
-using RalneVo.DigitalSynoptic;
-using RalneVo.Language;
-using RalneVo.Message;
-using RalneVo.CadLibrary;
-using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinStatusBar;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win;
 using DevComponents.DotNetBar;
-using DevComponents.Editors;
 using RalneVo.SelveZo;
 using BeamBoard.Properties;
-using RalneVo.SplashAbout;
 using GroupBox=System.Windows.Forms.GroupBox;
 using Panel=System.Windows.Forms.Panel;
-using BeamBoard.izs;
 
 namespace BeamBoard
 {

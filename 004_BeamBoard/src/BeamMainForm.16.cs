@@ -6,13 +6,10 @@ using System.Diagnostics;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
 
-using RalneVo.TpaLanguage.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.CadLibrary.v2;
-using RalneVo.Password.v2;
 using RalneVo.OptiCutterBase;
 using RalneVo.CncInizialization.v2;
 using RalneVo.ClassLibraries;

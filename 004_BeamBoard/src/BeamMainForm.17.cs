@@ -13,13 +13,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.TpaLanguage.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.ClassLibraries;
 using System.IO;
 using System.Diagnostics;
-using RalneVo.SplashAbout.v2;
 using Tao.OpenGl;
 namespace BeamBoard
 {
@@ -241,7 +239,7 @@ namespace BeamBoard
                 // first module has an empty errorList, so an error already on screen is not
                 // replaced.
                 if (Convert.ToString(toolStripStatusLabel1.Text).Trim() == ""
-                    && ((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    && ((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                 {
                     // The "BeamBoard: " prefix lets this error be told apart from module errors in
                     // the status area.
@@ -416,7 +414,7 @@ namespace BeamBoard
                 // Reads the first entry of synPageList, whereas the main path uses synoptics; an
                 // empty list or empty modHash would throw inside this handler.
                 if (Convert.ToString(toolStripStatusLabel1.Text).Trim() == ""
-                    && ((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    && ((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                 {
                     SettaErrSys("BeamBoard: " + ex.Message, 5);
                 }
@@ -576,7 +574,7 @@ namespace BeamBoard
             {
                 // If this check itself throws, the exception leaves the method uncaught.
                 if (Convert.ToString(toolStripStatusLabel1.Text).Trim() == ""
-                    && ((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    && ((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                 {
                     SettaErrSys("BeamBoard: " + ex.Message, 5);
                 }
@@ -727,7 +725,7 @@ namespace BeamBoard
             catch (Exception ex)
             {
                 if (Convert.ToString(toolStripStatusLabel1.Text).Trim() == ""
-                    && ((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    && ((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                 {
                     SettaErrSys("BeamBoard: " + ex.Message, 5);
                 }
@@ -875,7 +873,7 @@ namespace BeamBoard
             catch (Exception ex)
             {
                 if (Convert.ToString(toolStripStatusLabel1.Text).Trim() == ""
-                    && ((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    && ((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                 {
                     // Same status message format as the other slots; the slot shows only in the
                     // debug entry below.
@@ -1028,7 +1026,7 @@ namespace BeamBoard
                 // Same guard as the other slots: an existing status text or module error keeps
                 // this message from showing.
                 if (Convert.ToString(toolStripStatusLabel1.Text).Trim() == ""
-                    && ((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    && ((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                 {
                     SettaErrSys("BeamBoard: " + ex.Message, 5);
                 }

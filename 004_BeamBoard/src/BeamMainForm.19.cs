@@ -6,8 +6,6 @@ using RalneVo.CncInizialization.v2;
 
 using System.Diagnostics;
 
-using RalneVo.UtilityLibraries;
-using RalneVo.IpcLibrary;
 using System.IO;
 
 

@@ -4,15 +4,11 @@ namespace BeamBoard
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.Data.Odbc;
-	using TpaLanguageAPI.v2;
-	using TpaIni.Gestione_Ini;
 	using System.IO;
 	using DevComponents.DotNetBar;
 	using Microsoft.Win32;
 	using System.Linq;
 	using System.Security.Principal;
-	using DBConfiguration.v2;
-	using GPL_IPCLib;
 
 
 	/// <summary>Form di base dell'Applicazione</summary>

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 // Tpa_ComLib Import
-using RalneVo.ClassLibraries.Language;
 
 namespace BeamBoard
 {	

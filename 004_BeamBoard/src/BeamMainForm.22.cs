@@ -2,12 +2,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.SuperGrid;
 using RalneVo.DBConf.v2;
 using System.Diagnostics;
 using Tao.OpenGl;
 using Tao.Platform.Windows;
-using DevComponents.DotNetBar.Keyboard;
 using System.IO;
 
 namespace BeamBoard

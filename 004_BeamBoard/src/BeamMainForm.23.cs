@@ -2,19 +2,13 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DevComponents.AdvTree;
-using DevComponents.DotNetBar.Controls;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinToolbars;
 using RalneVo.ClassLibraries;
 using RalneVo.DBConf.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.DigitalSynoptic.v2;
 using System.IO;
-using RalneVo.TpaLanguage.v2;
 using DeviceStruct = RalneVo.DigitalSynoptic.v2.DeviceStruct;
-using RalneVo.SplashAbout.v2;
-using RalneVo.Password.v2;
 
 namespace BeamBoard
 {

@@ -7,20 +7,12 @@ using System.Diagnostics;
 using Tao.OpenGl;
 
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinGrid;
 using DevComponents.DotNetBar;
 
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
 
-using Finestre = RalneVo.Finestre;
-using Dati = RalneVo.PParametri.Dati;
-using Stringhe = RalneVo.PParametri.Stringhe;
-using RetriveEnvironmentInformation = RalneVo.PParametri.RetriveEnvironmentInformation;
-using PathFileNames = RalneVo.PathFileNames;
-using RalneVo.ClassLibraries.AxHostClasses;
 
 namespace BeamBoard
 {

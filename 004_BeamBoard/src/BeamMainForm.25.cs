@@ -6,17 +6,13 @@ using System.Drawing;
 
 using RalneVo.ClassLibraries;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.SuperGrid;
 using RalneVo.DBConf.v2;
 
 using BeamBoard;
-using Infragistics.Win.UltraWinLabel;
 using Infragistics.Win.UltraWinGrid;
 
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.Language.v2;
 using System.Security.Cryptography;
-using RalneVo.Password.v2;
 using RalneVo.CadLibrary.v2;
 using System.Drawing.Drawing2D;
 

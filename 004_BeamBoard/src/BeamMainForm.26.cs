@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using RalneVo.CadLibrary.v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.GplIpc.v2;
 using DevComponents.DotNetBar;
 using System.Diagnostics;
 using System.Drawing.Printing;
@@ -108,7 +107,7 @@ namespace BeamBoard
             {
                 if (toolStripStatusLabel1.Text.Trim() == "")
                 {
-                    if (((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    if (((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                         SettaErrSys("BeamBoard: " + Err.Message, 5);
                 }
                 Funzioni.ScriveDebug("btnTastiFunP1R1F5_Pagina_Click", 1, 0, Err.Message.ToString() + Err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
@@ -208,7 +207,7 @@ namespace BeamBoard
             {
                 if (toolStripStatusLabel1.Text.Trim() == "")
                 {
-                    if (((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    if (((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                         SettaErrSys("BeamBoard: " + Err.Message, 5);
                 }
                 Funzioni.ScriveDebug("btnTastiFunP1R2F4_Pagina_Click", 1, 0, Err.Message.ToString() + Err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
@@ -310,7 +309,7 @@ namespace BeamBoard
             {
                 if (toolStripStatusLabel1.Text.Trim() == "")
                 {
-                    if (((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    if (((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                         SettaErrSys("BeamBoard: " + Err.Message, 5);
                 }
                 Funzioni.ScriveDebug("btnTastiFunP1R1F8_Pagina_Click", 1, 0, Err.Message.ToString() + Err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
@@ -411,7 +410,7 @@ namespace BeamBoard
             {
                 if (toolStripStatusLabel1.Text.Trim() == "")
                 {
-                    if (((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    if (((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                         SettaErrSys("BeamBoard: " + Err.Message, 5);
                 }
                 Funzioni.ScriveDebug("btnTastiFunP1R4F7_Pagina_Click", 1, 0, Err.Message.ToString() + Err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
@@ -513,7 +512,7 @@ namespace BeamBoard
                 MessageBox.Show(Err.Message);
                 if (toolStripStatusLabel1.Text.Trim() == "")
                 {
-                    if (((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    if (((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                         SettaErrSys("BeamBoard: " + Err.Message, 5);
                 }
                 Funzioni.ScriveDebug("btnTastiFunP1R4F6_Pagina_Click", 1, 0, Err.Message.ToString() + Err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
@@ -614,7 +613,7 @@ namespace BeamBoard
             {
                 if (toolStripStatusLabel1.Text.Trim() == "")
                 {
-                    if (((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    if (((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                         SettaErrSys("BeamBoard: " + Err.Message, 5);
                 }
                 Funzioni.ScriveDebug("btnTastiFunP1R2F6_Pagina_Click", 1, 0, Err.Message.ToString() + Err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
@@ -715,7 +714,7 @@ namespace BeamBoard
             {
                 if (toolStripStatusLabel1.Text.Trim() == "")
                 {
-                    if (((RalneVo.DigitalSynoptic.v2.SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
+                    if (((SynopticPage)_devicesAndMsg.synPageList[0]).synoptic.modHash[0].errorList.Count <= 0)
                         SettaErrSys("BeamBoard: " + Err.Message, 5);
                 }
                 Funzioni.ScriveDebug("btnTastiFunP1R3F4_Pagina_Click", 1, 0, Err.Message.ToString() + Err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);

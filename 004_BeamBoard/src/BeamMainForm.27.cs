@@ -9,15 +9,9 @@ using DevComponents.DotNetBar;
 using Tao.OpenGl;
 using RalneVo.SelveZo;
 using RalneVo.DBConf.v2;
-using RalneVo.Password.v2;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.TpaIni.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.CncInizialization.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.WorkBed.v2;
 using RalneVo.CadLibrary.v2;
 
 namespace BeamBoard
@@ -26,63 +20,7 @@ namespace BeamBoard
     {
         #region Membri della classe
         public Forzature _Forzature = null; //gestione delle forzature
-        public System.Collections.ArrayList AG_aForzature;
         public FunzioniGlobali Funzioni = new FunzioniGlobali();
-
-        //**********************************************
-        // MEMBRI RELATIVI ALLE FORZATURE
-        //**********************************************
-        private ButtonItem btnForcing;
-
-        //********************************************************************************************
-        // GESTIONE DELLE FORZATURE
-        //********************************************************************************************
-        private ToolStripStatusLabel toolStripStatusLabel1;
-        private ButtonItem btnTastiFunP1R1F3_Pagina1;
-        private ButtonItem btnTastiFunP1R2F8_Pagina1;
-        private ButtonItem btnTastiFunP1R2F9_Pagina1;
-        private ButtonItem btnTastiFunP1R3F2_Pagina1;
-        private ButtonItem btnTastiFunP1R3F3_Pagina1;
-        private ButtonItem btnTastiFunP1R3F5_Pagina1;
-        private ButtonItem btnTastiFunP1R4F2_Pagina1;
-        private ButtonItem btnTastiFunP1R1F3_Pagina2;
-        private ButtonItem btnTastiFunP1R2F8_Pagina2;
-        private ButtonItem btnTastiFunP1R2F9_Pagina2;
-        private ButtonItem btnTastiFunP1R3F2_Pagina2;
-        private ButtonItem btnTastiFunP1R3F3_Pagina2;
-        private ButtonItem btnTastiFunP1R3F5_Pagina2;
-        private ButtonItem btnTastiFunP1R4F2_Pagina2;
-        private ButtonItem btnTastiFunP1R1F3_Pagina3;
-        private ButtonItem btnTastiFunP1R2F8_Pagina3;
-        private ButtonItem btnTastiFunP1R2F9_Pagina3;
-        private ButtonItem btnTastiFunP1R3F2_Pagina3;
-        private ButtonItem btnTastiFunP1R3F3_Pagina3;
-        private ButtonItem btnTastiFunP1R3F5_Pagina3;
-        private ButtonItem btnTastiFunP1R4F2_Pagina3;
-        private ButtonItem btnTastiFunP1R1F3_Pagina4;
-        private ButtonItem btnTastiFunP1R2F8_Pagina4;
-        private ButtonItem btnTastiFunP1R2F9_Pagina4;
-        private ButtonItem btnTastiFunP1R3F2_Pagina4;
-        private ButtonItem btnTastiFunP1R3F3_Pagina4;
-        private ButtonItem btnTastiFunP1R3F5_Pagina4;
-        private ButtonItem btnTastiFunP1R4F2_Pagina4;
-        private ButtonItem btnTastiFunP1R1F3_Pagina5;
-        private ButtonItem btnTastiFunP1R2F8_Pagina5;
-        private ButtonItem btnTastiFunP1R2F9_Pagina5;
-        private ButtonItem btnTastiFunP1R3F2_Pagina5;
-        private ButtonItem btnTastiFunP1R3F3_Pagina5;
-        private ButtonItem btnTastiFunP1R3F5_Pagina5;
-        private ButtonItem btnTastiFunP1R4F2_Pagina5;
-        private ButtonItem btnTastiFunP1R1F3_Pagina6;
-        private ButtonItem btnTastiFunP1R2F8_Pagina6;
-        private ButtonItem btnTastiFunP1R2F9_Pagina6;
-        private ButtonItem btnTastiFunP1R3F2_Pagina6;
-        private ButtonItem btnTastiFunP1R3F3_Pagina6;
-        private ButtonItem btnTastiFunP1R3F5_Pagina6;
-        private ButtonItem btnTastiFunP1R4F2_Pagina6;
-
-        public Synoptic5 _devicesAndMsg; //gestisce i device
-        public string AG_sLingua; //linguaggio usato
 
         #endregion
 

@@ -4,22 +4,13 @@ using RalneVo.SelveZo;
 using Tao.OpenGl;
 
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Metro;
 using Infragistics.Win.UltraWinGrid;
 
-using RalneVo.Password.v2;
-using RalneVo.TpaUBQ;
 using RalneVo.CadLibrary.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.WorkBed.v2;
 using RalneVo.CncInizialization.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.TpaIni.v2;
-using SintButtonI;
 
 
 

@@ -1,15 +1,8 @@
 #region Using Directives
 
-using BeamBoard.UserClass;
-using BeamBoard.Forms;
 using System;
 using System.Windows.Forms;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.WorkBed.v2.Forms;
-using Varie = RalneVo.DigitalSynoptic.v2.Varie;
-using Interop.PrinefenUBQ;
-using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
 using RalneVo.CncInizialization.v2;
 #endregion

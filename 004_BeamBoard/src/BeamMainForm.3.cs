@@ -10,15 +10,10 @@ using System.Diagnostics;
 using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinGrid;
 
-using RalneVo.AtLibsWrap;
-using RalneVo.GplIpc.v2;
 using RalneVo.Password.v2;
 using RalneVo.ClassLibraries;
 using RalneVo.ProgList.v2;
-using RalneVo.ListsRec;
 using RalneVo.SplashAbout.v2;
-using RalneVo.ToolsStripPag;
-using RalneVo.Graphics.Diagram;
 
 namespace BeamBoard
 {

@@ -5,18 +5,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using RalneVo.Password.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.WorkBed.v2;
 
-using SplashAboutClass;
-using TpaIniFile;
-using GplIpcNodeNs;
 
-using ExceptionForm;
 using RalneVo.CncInizialization.v2;
-using INIConstsSpace;
 
 using DevComponents.DotNetBar;
 

@@ -13,14 +13,9 @@ using System.Data.SqlClient;
 using System.Timers;
 
 using RalneVo.DBConf.v2;
-using RalneVo.SplashAbout.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.Password.v2;
 using RalneVo.CncInizialization.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.CadLibrary.v2;
-using RalneVo.TpaIni.v2;
 
 
 namespace BeamBoard

@@ -15,9 +15,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
-using RalneVo.Password.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.GplIpc.v2;
 
 #endregion
 
@@ -28,9 +25,7 @@ using RalneVo.DigitalSynoptic.v2;
 
 using RalneVo.CadLibrary.v2;
 
-using RalneVo.GplIpc.v2;
 
-using RalneVo.TpaLanguage.v2;
 
 namespace BeamBoard
 {

@@ -10,34 +10,17 @@
  */
 using System;
 using System.Windows.Forms;
-using Infragistics.Shared;
-using Infragistics.Shared.Serialization;
-using Infragistics.Win.Printing;
-using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinMdiTabbedDocumentSwitcher;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
 using DevComponents.DotNetBar;
-using RalneVo.ColectTimeBar;
 using RalneVo.CadLibrary.v2;
-using RalneVo.CncIni;
 using RalneVo.CncInizialization.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.Global.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.Password.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.TpaIni.v2;
-using RalneVo.TpaLanguage.v2;
 using RalneVo.SelveZo;
-using RalneVo.TpaTimers.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.WpfTicker.v2;
 
 namespace BeamBoard
 {

@@ -24,26 +24,6 @@ namespace BeamBoard
 	public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
     {
         /// <summary>
-        /// Table of stForzatura entries, matched by sNomeTasto against each handler's hard-coded
-        /// key string. Handlers only read it. An element of another type makes the unboxing cast
-        /// throw InvalidCastException, which ends in the catch block's message box.
-        /// </summary>
-        public System.Collections.ArrayList AG_aForzature;
-        /// <summary>
-        /// Shared by every handler: each press passes it by ref to CercaForzatura and then reads
-        /// its Tag as a device matrix line. Its content is whatever CercaForzatura last assigned.
-        /// Click handlers run one at a time on the UI thread, so one press never sees another's
-        /// item midway.
-        /// </summary>
-        private DevComponents.DotNetBar.ButtonItem btnForcing;
-
-		/// <summary>
-		/// Holds the synoptic pages. Handlers read only synoptics[0], cast to SynopticPage, for the
-		/// device list, the operator's PasswordLevel, the language messages and the ipc link.
-		/// </summary>
-		public Synoptic5 _devicesAndMsg;
-
-        /// <summary>
         /// Forces the device tied to key btnTastiFunP1R1F8. The handlers below repeat this sequence
         /// with only the key string changed. That string appears twice, in the CercaForzatura call
         /// and in the sNomeTasto comparison, and both must change together.

@@ -4,27 +4,16 @@ using System;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using RalneVo.DBConf.v2;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.Password.v2;
-using RalneVo.TpaIni.v2;
 using RalneVo.SelveZo;
-using RalneVo.GplIpc.v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.CadLibrary.v2;
-using RalneVo.GraphObjects;
-using RalneVo.DynamicWindow.V2;
 using RalneVo;
-using RalneVo.Production;
-using RalneVo.Utilities;
 using RalneVo.ProgList.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.SplashAbout.v2;
 using RalneVo.CncInizialization.v2;
 using BeamBoard.Properties;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.AdvTree;
 using Tao.OpenGl;
 
 

@@ -18,14 +18,8 @@ namespace BeamBoard
     using RalneVo.CncInizialization.v2;
     using RalneVo.DBConf.v2;
     using RalneVo.DigitalSynoptic.v2;
-    using RalneVo.GplIpc.v2;
-    using RalneVo.Language.v2;
-    using RalneVo.Password.v2;
     using RalneVo.ProgList.v2;
-    using RalneVo.SplashAbout.v2;
-    using RalneVo.TpaIni.v2;
     using RalneVo.SelveZo;
-    using RalneVo.WorkBed.v2;
 
     public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
     {

@@ -5,27 +5,15 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using RalneVo.CncInizialization.v2;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
 using Infragistics.Win.UltraWinGrid;
 using Tao.OpenGl;
 using RalneVo.CadLibrary.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.Password.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.TpaIni.v2;
-using RalneVo.WorkBed.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.TpaLanguage.v2.Base;
-using TssLib;
-using TssLib.Planner.Xml.Request;
 using RalneVo.SelveZo;
 using System.Net.Sockets;
-using RalneVo.ProgList.v2.Defines;
 using System.Xml.Serialization;
-using BeamBoard.Utility;
 using System.Drawing.Imaging;
 
 namespace BeamBoard

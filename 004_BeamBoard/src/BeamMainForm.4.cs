@@ -7,12 +7,7 @@ using System.Runtime.InteropServices;
 
 using RalneVo.ClassLibraries;
 
-using TaoFramework;
 
-using INT_AXIS_CTRL  = RalneVo.OS.INT_AXIS_CTRL;
-using INT_AXIS_CMD   = RalneVo.OS.INT_AXIS_CMD;
-using INT_AXIS_STATE = RalneVo.OS.INT_AXIS_STATE;
-using INT_AXIS_CTRL2 = RalneVo.OS.INT_AXIS_CTRL2;
 
 namespace BeamBoard
 {

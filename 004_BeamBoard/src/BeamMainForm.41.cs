@@ -8,9 +8,7 @@ using Infragistics.Win.UltraWinGrid;
 using DevComponents.DotNetBar;
 
 using RalneVo.ProgList.v2;
-using RalneVo.Password.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.SplashAbout.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.CadLibrary.v2;
 using RalneVo.DigitalSynoptic.v2;

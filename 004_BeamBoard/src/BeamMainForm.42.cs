@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Tao.Platform.Windows;
 using Tao.OpenGl;
-using AxTpaDiagnoseLib;
 using DevComponents.DotNetBar;
 using Microsoft.Win32;
 

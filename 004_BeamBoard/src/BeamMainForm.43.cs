@@ -7,20 +7,14 @@ using System.Data.Common;
 using System.Net.Sockets;
 
 
-using RalneVo.TpaIni.v2;
 using  RalneVo.DigitalSynoptic.v2;
-using RalneVo.WorkBed.v2;
 using RalneVo.CncInizialization.v2;
 using DevComponents.DotNetBar;			//libreria dei bottoni
-using RalneVo.DigitalSynoptic;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.PassWord.v2;
 
 using System.Xml.Serialization;
 using TpaUBQ;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
-using RalneVo.SplashAbout.v2;
 namespace BeamBoard
 {
 	/// <summary>

@@ -10,25 +10,14 @@
  */
 using System;
 using System.Windows.Forms;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.TpaIni.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.CadLibrary.v2;
-using RalneVo.DBConf.v2.DbLibrary;
-using RalneVo.GplIpc.v2;
-using RalneVo.WorkBed.v2.WbLibrary;
-using RalneVo.WorkBed.v2.Widgets;
-using BeamBoard.Tools;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using RalneVo.ProgList.v2;
 using RalneVo.SelveZo;
 using RalneVo.DigitalSynoptic.v2;
-using BeamBoard.Tools.Trancia;
-using RalneVo.ProgList.v2.ProgListLibrary;
-using RalneVo.TpaLanguage.v2.TpaLanguageLibrary;
 using Tao.OpenGl;
-using RalneVo.TpaLanguage.v2.MyTpaLanguageLibrary.TpaLanguageTables;
 
 namespace BeamBoard
 {

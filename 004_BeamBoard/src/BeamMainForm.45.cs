@@ -1,25 +1,11 @@
 using System;
 using System.Windows.Forms;
-using InfoPages_v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.DiagnoseLib;
-using RalneVo.ConfLib;
-using RalneVo.TpaDataFormatter.v2;
-using RalneVo.DiagnoseSegnaliGrid.v2;
-using RalneVo.BeamiButton.v2;
-using RalneVo.ScrollingSpeedMessages;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
-using RalneVo.BeamSpinCutter.Simulation;
-using BeamBoard.Forms;
 
-using BeamBoard.Pages;
-using BeamBoard.Forms.ExpertManager;
-using BeamBoard.DgtLib;
 
 namespace BeamBoard
 {

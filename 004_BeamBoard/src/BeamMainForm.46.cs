@@ -11,24 +11,11 @@
 using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DevComponents.Editors;
-using DevComponents.Instrumentation;
 
-using RalneVo.TpaIni.v2;
-using EncodeDecodeIniTPA;
 using RalneVo.ProgList.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.CncInizialization.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.BarMessage.v2;
-using RalneVo.LegendPanel.v2;
-using RalneVo.WarningPanel.v2;
-using RalneVo.AlarmList.v2;
-using TpaSql.v2;
-using RalneVo.Password.v2;
 using Microsoft.Win32;
 using Infragistics.Win.UltraWinGrid;
 using RalneVo.SelveZo;

@@ -10,18 +10,13 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using RalneVo.Password.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.SplashAbout.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.TpaIni.v2;
 using DevComponents.DotNetBar;
 
 using RalneVo.CadLibrary.v2;
 
-using RalneVo.GplIpc.v2;
 
 namespace BeamBoard
 {
@@ -41,12 +36,6 @@ namespace BeamBoard
 		/// </summary>
 		private DevComponents.DotNetBar.ButtonItem btnForcing;
 
-
-		/// <summary>
-		/// Holds the synoptic pages. Handlers only ever read synoptics[0], cast it to SynopticPage,
-		/// and use its device list, password level, language messages and ipc sender.
-		/// </summary>
-		public Synoptic5 _devicesAndMsg;
 
 
 

@@ -14,16 +14,10 @@ using System.IO.Ports;
 using System.Xml.XPath;
 using DevComponents.DotNetBar;
 using RalneVo.CadLibrary.v2;
-using RalneVo.Password.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.PrinefenLanguage.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.SelveZo;
 using RalneVo.DBConf.v2;
-using RalneVo.PrinefenIni.v2;
-using RalneVo.GplIpc.v2;
-using AxPrinefenViewSynLib;
 using DevComponents.DotNetBar.Controls;
 
 namespace BeamBoard

@@ -4,30 +4,16 @@ using System.Resources;
 using System.Windows.Forms;
 
 using RalneVo;
-using RalneVo.Backup;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.LogPlc;
-using RalneVo.LogPlc.v2;
 using RalneVo.OptiCutterBase;
-using RalneVo.PlcVirtual;
 using RalneVo.ProgList.v2;
-using RalneVo.TpaIni.v2;
 using RalneVo.SelveZo;
-using RalneVo.TpaTabBoard;
-using RalneVo.UBQucs;
-using RalneVo.Utility.Controls;
-using RalneVo.Utility.Types;
-using RalneVo.WorkBed.v2;
-using RalneVo.ZoomImage.v2;
-using TpaLanguage;
 
 using Infragistics.Win.UltraWinGrid;
 
-using ICSharpCode.TextEditor.Src.AbstractClasses;
 using Tao.Platform.Windows;
 
 using DevComponents.DotNetBar;
@@ -37,15 +23,6 @@ namespace BeamBoard
 {
 	public partial class BeamMainForm : Office2007RibbonForm
 	{
-		#region struttura_dati
-
-
-		public ArrayList AG_aForzature;
-	#endregion
-		#region MODIFICA 2009-09-29
-		private DevComponents.DotNetBar.ButtonItem btnForcing;
-		public Synoptic5 _devicesAndMsg;
-		#endregion
 
 		private void btnTastiFunP1R4F7_Pagina5_Click(object sender, System.EventArgs e)
 		{

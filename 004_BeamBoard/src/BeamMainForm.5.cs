@@ -8,15 +8,9 @@ using System.Windows.Forms;
 using Tao.OpenGl;
 using DevComponents.DotNetBar; 
 
-using RalneVo.Password.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.CadLibrary.v2;
-using RalneVo.PrinefenIni.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.WorkBed.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.PrinefenLanguage.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.SelveZo;
@@ -1128,7 +1122,7 @@ namespace BeamBoard
                 if (AG_bDebug) Funzioni.ScriveDebug("BeamMainForm", 6, 0, "BeamMainForm_Load", "", "", 1, AG_sLingua, false);
 
                 sTmp = "";
-                AG_Cutter = new ElaCutter();
+                AG_Cutter = new RalneVo.OptiCutter.v2.ElaCutter();
                 AG_Cutter.Inizializza(ref sTmp);
                 if (sTmp != "") Funzioni.ScriveDebug("BeamMainForm", 7, 0, "BeamMainForm_Load-" + sTmp, "", "", 1, AG_sLingua, false);
 

@@ -16,10 +16,7 @@ using Infragistics.Win.UltraWinGrid;
 
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.Password.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.TpaIni.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.CadLibrary.v2;
 

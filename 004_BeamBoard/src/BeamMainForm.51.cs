@@ -13,20 +13,14 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
 using DevComponents.DotNetBar;
 
 using RalneVo.CncInizialization.v2;
-using RalneVo.SplashAbout.v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.Password.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.WorkBed.v2;
-using RalneVo.TpaLanguage.v2;
 using RalneVo.CadLibrary.v2;
 using RalneVo.ProgList.v2;
 

@@ -11,7 +11,6 @@ using System;
 using System.Net.Sockets;
 using System.Net.NetworkInformation; 
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win;
 using System.Drawing.Drawing2D;
 using DevComponents.DotNetBar;

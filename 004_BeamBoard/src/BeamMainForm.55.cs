@@ -13,10 +13,8 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
-using Infragistics.Shared;
 
 using RalneVo;
-using RalneVo.Preferences;
 
 using Tao.OpenGl;
 using System.Xml.Serialization;

@@ -7,21 +7,14 @@ using System.Media;
 
 using DevComponents.DotNetBar;
 
-using RalneVo.GplIpc.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.TpaLanguage.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.CncInizialization.v2;
-using RalneVo.SplashAbout.v2;
-using RalneVo.TpaIni.v2;
-using RalneVo.TpaUBQ;
 using RalneVo.CadLibrary.v2;
 using RalneVo.OptiCutterBase;
 using RalneVo.SelveZo;
 
-using AxTpaDiagnoseLib;
-using AxTpaViewSynLib;
 using BeamBoard.Properties;
 
 namespace BeamBoard

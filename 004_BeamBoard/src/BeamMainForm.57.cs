@@ -97,13 +97,13 @@ namespace BeamBoard
 					Funzioni.AggiungeSep(ref sDirTao);
 					string sDirPanels = AG_sDirPannelli;
 					Funzioni.AggiungeSep(ref sDirPanels);
-					if (File.Exists(sDirTao + "PrinefenCutsAutom.xml"))
+					if (File.Exists(sDirTao + "TpaCutsAutom.xml"))
 					{
-						File.Delete(sDirTao + "PrinefenCutsAutom.xml");
+						File.Delete(sDirTao + "TpaCutsAutom.xml");
 					}
 					int nPezziOttenibili = 0;
 					int nPezziRichiesti = 0;
-					_edt.SalvaPannelloXml(sDirTao + "PrinefenCutsAutom.xml", "", false, false, ref nPezziOttenibili, ref nPezziRichiesti, false);
+					_edt.SalvaPannelloXml(sDirTao + "TpaCutsAutom.xml", "", false, false, ref nPezziOttenibili, ref nPezziRichiesti, false);
 					_edt.AG_bModificaEditor = false;
 					AG_bStartSemiAutomatici = true;
 				} // AG_sTagliRipetuti == "2" 

@@ -11,7 +11,6 @@ using System.Net.NetworkInformation;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using DevComponents.Editors;
 using RalneVo.ClassLibraries;
 using Infragistics.Win.UltraWinGrid;
 #endregion
@@ -25,21 +24,11 @@ namespace BeamBoard
 
         public Optimize _optimize;
 
-        public FunzioniGlobali Funzioni; 
-           
         public string
         AG_sDirArdis,
            AG_sDirArdisConf; //Ardis 5 variables integration
 
         public bool AG_bDebug;
-        public DevComponents.DotNetBar.ButtonItem btnSalvaOttim;
-        public string AG_sLingua;
-          
-        public int
-           AG_nMaxPezziArdis,  //Ardis 5 variables integration
-           AG_nMaxTipologiePezziArdis;
-        public bool
-           AG_bPrimaVoltaArdis;//Ardis 5
          #endregion
          #endregion
         #region Utility Functions

@@ -6,11 +6,9 @@ using System.IO;
 using Microsoft.Win32;
 using System.Diagnostics;
 
-using Module = RalneVo.CadLibrary.Module;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
-using DevComponents.DotNetBar.Controls;
 using Infragistics.Win.UltraWinGrid;
 using Tao.Platform.Windows;
 

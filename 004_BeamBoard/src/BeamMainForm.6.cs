@@ -5,10 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using DevComponents.DotNetBar;
 using Tao.Platform.Windows;
-using Ini=TpaIni;
-using CadLibrary;
-using ProgList;
-using OpenGL;
 using System.Runtime.InteropServices;
 
 
@@ -262,7 +258,7 @@ namespace BeamBoard
                             {
                                 string sReadRow = "";
                                 // se è Prog.In (guarda riga in esecuzione)
-                                ProgList.ListUserCtrl list = _listsManager.GetActiveList();
+                                ListUserCtrl list = _listsManager.GetActiveList();
                                 if (list != null)
                                 {
                                     if (list.programList != null)
@@ -1329,7 +1325,7 @@ namespace BeamBoard
                                     {
                                         string sReadRow = "";
                                         // se è Prog.In (guarda riga in esecuzione)
-                                        ProgList.ListUserCtrl list = _listsManager.GetActiveList();
+                                        ListUserCtrl list = _listsManager.GetActiveList();
                                         if (list != null)
                                         {
                                             if (list.programList != null)

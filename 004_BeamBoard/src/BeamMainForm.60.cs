@@ -13,19 +13,10 @@ using System.Xml.Serialization.Configuration;
 using System.Xml.Serialization.Advanced;
 using System.Xml.XPath;
 
-using RalneVo.WorkBed.v2;
-using RalneVo.Password.v2;
-using RalneVo.FtpLib.v2;
-using RalneVo.CncData.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.SplashAbout.v2;
 using RalneVo.CncInizialization.v2;
 
-using RalneVo.TpaLanguage.v2;
-using RalneVo.TpaIni.v2;
-using RalneVo.UtilityForm.v2;
 
 using DevComponents.DotNetBar;
 using RalneVo.CadLibrary.v2;

@@ -4,19 +4,7 @@ using System.IO.Compression;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Tao.Platform.Windows;
-using RalneVo.CadLibrary;
-using RalneVo.CncInizialization;
-using RalneVo.DBConf;
-using RalneVo.DigitalSynoptic;
-using RalneVo.GplIpc;
-using RalneVo.Password;
-using RalneVo.ProgList;
-using RalneVo.SplashAbout;
-using RalneVo.TpaIni;
-using RalneVo.TpaLanguage;
 using RalneVo.SelveZo;
-using RalneVo.WorkBed;
-using UBQLib;
 
 namespace BeamBoard
 {

@@ -15,11 +15,8 @@ namespace BeamBoard {
     using System.Xml;
 
     using DevComponents.DotNetBar;
-    using Infragistics.Shared;
-    using Infragistics.Win.UltraWinToolTip;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinGrid;
-    using RalneVo_Types;
 
 	/// <summary>
 	/// Summary description for MainForm.

@@ -6,19 +6,9 @@ using System.Runtime.InteropServices;
 using System.Resources;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using RalneVo.CncInizialization;
-using RalneVo.TpaDiagnose;
-using RalneVo.TpaIni;
-using RalneVo.TpaProgList.v2;
-using RalneVo.TpaUBQ;
-using RalneVo.TpaViewSynLib;
-using RalneVo.TpaProgList;
 using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinGrid;
-using StructDefinition;
-using RalneVo.PasswordLibrary.v2;
 using RalneVo.CadLibrary.v2;
-using RalneVo.Optimizer;
 
 namespace BeamBoard
 {

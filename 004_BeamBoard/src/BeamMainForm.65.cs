@@ -6,12 +6,9 @@ using RalneVo.DBConf.v2;
 using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinGrid;
 using RalneVo.CadLibrary.v2;
-using RalneVo.WorkBed.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.SplashAbout.v2;
 
 
 namespace BeamBoard

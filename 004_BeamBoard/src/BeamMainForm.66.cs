@@ -1017,7 +1017,7 @@ private DevComponents.DotNetBar.DockSite dockSite4;
 /// matching EndInit and ResumeLayout must run only after all its properties are set, or it lays
 /// itself out on half-set values.
 /// </summary>
-private DevComponents.DotNetBar.Bar bar1;
+public DevComponents.DotNetBar.Bar bar1;
 private DevComponents.DotNetBar.PanelDockContainer panelDockContainer1;
 private DevComponents.DotNetBar.DockContainerItem dockContainerItem1;
 private DevComponents.DotNetBar.DockSite dockSite1;
@@ -1043,7 +1043,7 @@ private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
 /// One of three split containers whose layout is suspended during setup, together with
 /// splitForzature and splitSimulator.
 /// </summary>
-private System.Windows.Forms.SplitContainer splitListe;
+public System.Windows.Forms.SplitContainer splitListe;
 private System.Windows.Forms.SplitContainer splitForzature;
 /// <summary>
 /// First of 49 function-key buttons for page 1. Each page from Pagina1 to Pagina6 declares the same

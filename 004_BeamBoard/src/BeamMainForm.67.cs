@@ -13,15 +13,8 @@ using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
 using RalneVo.CadLibrary.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.Password.v2;
 using RalneVo.ProgList.v2;
-using Interop.PrinefenUBQ;
 using System.Reflection.Emit;
-using RalneVo.SplashAbout.v2;
-using Infragistics.Win.UltraWinDock;
-using Infragistics.Win.AppStyling;
-using RalneVo.WorkBed.v2;
 
 
 #pragma warning disable 612, 618

@@ -14,7 +14,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using DevComponents.DotNetBar;
-using Ini;
 using System.Resources;
 
 namespace BeamBoard

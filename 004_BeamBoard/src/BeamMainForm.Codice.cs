@@ -12,7 +12,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using RalneVo.SelveZo;
 using System.Security;
-using RalneVo.Password.v2;
 
 using System.Xml.Serialization;
 

@@ -8,7 +8,6 @@ using DevComponents.DotNetBar;
 using RalneVo.CadLibrary.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.PrinefenLanguage.v2;
 
 
 namespace BeamBoard

@@ -13,11 +13,9 @@ using System.Drawing.Drawing2D;
 
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.SelveZo;
-using RalneVo.WorkBed.v2;
 using Tao.OpenGl;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
-using DevComponents.Editors;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 

@@ -4,16 +4,11 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using SP2;
-using RalneVo.Cnc.Beam.Editor;
 using RalneVo.ClassLibraries;
-using RalneVo.Cnc.Beam;
 using RalneVo.CadLibrary.v2;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
-using RalneVo.Dialogs;
-using RalneVo.GplIpc.v2;
 
 namespace BeamBoard
 {
@@ -141,25 +136,6 @@ namespace BeamBoard
             _edt.Refresh();
         }
 
-        #endregion
-
-        #region Parametri Macchina
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        class MxMacHeader						//Header della matrice di configurazione
-        {
-            public Int32 progr;					//Valore incrementale ad ogni aggiornamento
-            public Int16 rows, cols;			//numero di righe e colonne della matrice
-            public Int32 ret1;					//Valori di riservato
-            public Int32 ret2;					//Valori di riservato
-            public Int32 ret3;					//Valori di riservato
-            public Int32 ret4;					//Valori di riservato
-            public Int32 ret5;					//Valori di riservato
-            public Int32 ret6;					//Valori di riservato
-            public Int32 ret7;					//Valori di riservato
-            public Int32 ret8;					//Valori di riservato
-            public Int32 ret9;					//Valori di riservato
-            public Int32 ret10;					//Valori di riservato
-        };
         #endregion
 
         #region Dichiarazioni e proprietà

@@ -6,13 +6,8 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Data.SqlClient;
 using System.Xml;
-using DBConf;
 using System.Security.Cryptography;
-using CadLibrary2;
 using System.Drawing.Drawing2D;
-using AxTpaViewSynLib;
-using AxTpaUQBLib;
-using static BeamBoard.Funzioni;
 
 namespace BeamBoard
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Tao.OpenGl;
-using BBExePerUpdate;
 using BeamBoard;
 using BeamBoard.Properties;
 using System.IO.Ports;

@@ -4,13 +4,10 @@ namespace BeamBoard
 	using System.Windows.Forms;
 
 	using DevComponents.DotNetBar;
-	using DevComponents.DotNetBar.Controls;
 
 	using RalneVo.CncInizialization.v2;
-	using RalneVo.Password.v2;
 	using RalneVo.ProgList.v2;
 	using RalneVo.DigitalSynoptic.v2;
-	using RalneVo.WorkBed.v2;
 
 	/// <summary>
 	/// Summary description for Editor.

@@ -1,7 +1,6 @@
 namespace BeamBoard
 {
     using DevComponents.DotNetBar;
-    using DevComponents.DotNetBar.Controls;
     using Infragistics.Win.UltraWinGrid;
     using System;
     using System.ComponentModel;

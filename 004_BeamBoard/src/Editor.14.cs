@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
 
 namespace BeamBoard
 {

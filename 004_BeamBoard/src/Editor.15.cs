@@ -6,9 +6,7 @@ using DevComponents.DotNetBar;
 using Tao.OpenGl;
 using RalneVo.ClassLibraries;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.WorkBed.v2;
 using BeamBoard;
 using System.Diagnostics;
 

@@ -9,22 +9,17 @@ using System.ComponentModel;
 
 
 
-using TSCGPLib;
-using TSCGPEXPLib;
 
 
 using Tao.Platform.Windows;
 using Tao.OpenGl;
 
-using RalneVo.ClassLibraries.GlCls;
 
 using DevComponents.DotNetBar;
 using AxTpaViewSyn;
 using Infragistics.Win.UltraWinGrid;
 using System.Drawing.Drawing2D;
-using DundasWinGauge;
 
-using AxTpaDiagnose;
 
 
 namespace BeamBoard

@@ -1,10 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RalneVo.CadLibrary;
-using RalneVo.DBConf;
-using RalneVo.TpaLanguage;
-using RalneVo.TableMng;
 using System.Xml.Serialization;
 using System.Diagnostics;
 

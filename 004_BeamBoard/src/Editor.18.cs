@@ -8,10 +8,7 @@ using System.Media;
 using System.Data.SqlClient;
 
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Events;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinGrid.Design;
 
 #endregion
 

@@ -9,12 +9,8 @@ namespace BeamBoard
     using Tao.OpenGl;
     using Tao.Platform.Windows;
 
-    using RalneVo.PrinefenIni.v2;
     using RalneVo.ProgList.v2;
-    using RalneVo.PrinefenLanguage;
-    using RalneVo.Password.v2;
     using RalneVo.CncInizialization.v2;
-    using RalneVo.GplIpc;
     #endregion
 
     public partial class Editor : System.Windows.Forms.UserControl

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Diagnostics;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinMaskedEdit;
 using Tao.OpenGl;
 using MessageBox = System.Windows.Forms.MessageBox;
 

@@ -6,16 +6,8 @@ using System.Xml;
 
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
-using DevComponents.DotNetBar.Controls;
-using RalneVo.DigitalSinoptic.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.Password.v2;
-using RalneVo.PrinefenLanguage.v2;
-using RalneVo.PrinefenIni.v2;
-using AxPrinefenViewSyn.v2;
 using RalneVo.CncInizialization.v2;
 using Infragistics.Win;
-using RalneVo.PrinefenOptiCutter.v2;
 
 namespace BeamBoard
 {

@@ -3,15 +3,12 @@ using System.Xml;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Tao.OpenGl;
-using RalneVo.DigitalSynoptic;
 namespace BeamBoard
 {
 	public partial class Editor : System.Windows.Forms.UserControl
 	{
-		public FunzioniGlobali Funzioni; //121009 aggiunto riferimento a classe funzioni x debug
 		#region''  Costruttore/Distruttore 
 
-		public BeamMainForm BeamMainForm1;
 		#endregion
 		#region''  proprietà Private 
 		#endregion
@@ -20,7 +17,6 @@ namespace BeamBoard
 
 
 
-		public MainPreview prev;
 
 		#endregion
 		#region''  Routine Private 

@@ -13,15 +13,6 @@ using System.Drawing.Printing;
 using Tao.OpenGl;
 using System.Windows.Forms;
 using RalneVo;
-using BeamMainForm1;
-using CadLibrary_Beam;
-using ProgList;
-using Demo;
-using BeamMesaLib;
-using PrinefenPassword;
-using PannelloLib;
-using Config;
-using UbqLibraryDll;
 
 namespace BeamBoard
 {

@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinGrid;
 using RalneVo.ClassLibraries;
 using System.Security.AccessControl;
 
-using Debug = RalneVo.ClassLibraries.DebugMsg;
 
 using System.Diagnostics;
 

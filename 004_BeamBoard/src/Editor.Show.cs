@@ -7,7 +7,7 @@ namespace BeamBoard
 {
     public partial class Editor : UserControl
     {
-        public Boolean Show(Int32 nRiga, Boolean bImporta)
+        public Boolean Show(Int32 nRiga, Boolean bImporta = false)
         {
             Boolean bRes = true;
             try

@@ -5,18 +5,11 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
-using RalneVo.WorkBed.v2;
 using RalneVo.SelveZo;
 using RalneVo.CadLibrary.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
-using RalneVo.TpaIni.v2;
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinGrid;
-using RalneVo.Periferiche;
-using RalneVo.Vuoto.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.Gestpcf;
 
 namespace BeamBoard
 {

@@ -15,7 +15,6 @@ using RalneVo.CadLibrary.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.DigitalSynoptic.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.GplIpc.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.CncInizialization.v2;
 

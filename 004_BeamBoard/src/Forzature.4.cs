@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RalneVo.DBConf;
 using RalneVo.DigitalSynoptic.v2;
 
 

@@ -2,14 +2,9 @@ namespace BeamBoard
 {
     using System;
     using System.Windows.Forms;
-    using BeamBoard.TpalPlusLanguagesDK;
-    using RalneVo.Log;
     using RalneVo.CadLibrary.v2;
     using RalneVo.ProgList.v2;
-    using RalneVo.Password.v2;
-    using DDEManipulation;
 	using System.Security.Cryptography;
-	using RalneVo.Diagnose;
 	
 	using RalneVo.DigitalSynoptic.v2;
 	using DevComponents.DotNetBar;
@@ -18,21 +13,8 @@ namespace BeamBoard
 	/// <summary>
 	/// Descrizione di riepilogo per Forzature.
 	/// </summary>
-	public class Forzature : System.Windows.Forms.UserControl
+	public partial class Forzature : System.Windows.Forms.UserControl
 	{
-		
-		public BeamMainForm BeamMainForm1;
-
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F1;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R6F7;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R6F6;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R6F5;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F7;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F6;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F5;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F4;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F3;
-		public DevComponents.DotNetBar.ButtonX btnTastiFunNewP1R7F2;
 
 
 		public void btnTastiFunNewP1R6F5_Click(object sender, EventArgs e) 

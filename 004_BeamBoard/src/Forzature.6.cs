@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using TaoLanguage;
 
-using DataBaseManager;
 
 namespace BeamBoard
 {

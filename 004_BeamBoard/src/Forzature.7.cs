@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BEAMBOARD;
 using System.Data.SqlClient;
 using DevComponents.DotNetBar;
 

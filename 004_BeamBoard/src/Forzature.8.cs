@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using RalneVo.Password.v2;
-using RalneVo.TpaIni.v2;
 
 namespace BeamBoard
 {

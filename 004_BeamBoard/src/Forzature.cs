@@ -5,7 +5,6 @@ using System.Windows.Forms;
 //---------------
 using RalneVo.DBConf.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.WorkBed.v2;
 
 namespace BeamBoard
 {

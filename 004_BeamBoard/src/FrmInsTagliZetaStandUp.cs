@@ -5,11 +5,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.CSharp;
-using TpaSyn;
-using ProdLibrary;
-using CadLibrary;
-using TpaIni;
-using CausaliRiordino;
 
 namespace BeamBoard
 {

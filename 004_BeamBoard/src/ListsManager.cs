@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CCnc;
 using DevComponents.DotNetBar;
-using TpaLanguage;
 
 #endregion
 

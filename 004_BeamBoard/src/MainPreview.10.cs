@@ -2,23 +2,13 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SynCAD;
 using System.Drawing.Imaging;
 using RalneVo.ClassLibraries;
-using BeamBoard.Configurazione;
-using Infragistics.Win.UltraWinTabbedMdi;
-using Infragistics.Win.UltraWinStatusBar;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinMaskedEdit;
 using Tao.OpenGl;
 using Tao.Platform.Windows;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinComboEditor;
-using Infragistics.Win.UltraWinDock;
-using Infragistics.Win.UltraWinTree;
-using Infragistics.Win.UltraWinListView;
 namespace BeamBoard {
 	/// <summary>
 	/// Description of MainPreview.

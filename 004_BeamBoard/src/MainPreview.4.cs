@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Tao.OpenGl;
-using RalneVo.Funzioni;
 
 
 namespace BeamBoard 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
-using RalneVo.TpaDiagnoseLib;
 
 
 namespace BeamBoard

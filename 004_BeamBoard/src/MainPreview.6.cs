@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using DevComponents.DotNetBar;
 using RalneVo.DBConf.v2;
-using RalneVo.Password.v2;
 using RalneVo.OptiCutterBase;
 using Tao.OpenGl;
 using Tao.Platform.Windows;

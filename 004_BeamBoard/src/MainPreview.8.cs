@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Tao.OpenGl;
 using Tao.Platform.Windows;
-using RalneVo.GplIpc.v2;
 
 namespace BeamBoard
 {

@@ -2,10 +2,7 @@ using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinGrid;
 using System;
 using System.Windows.Forms;
-using RalneVo.GplIpc.v2;
-using RalneVo.Language.v2;
 using RalneVo.OptiCutterBase;
-using RalneVo.TpaIni.v2;
 
 namespace BeamBoard
 {

@@ -243,7 +243,7 @@ namespace BeamBoard
                 {
                     BeamMainForm1.Funzioni.ScriveDebug("MainPreview", 8, 0, "", "", "", System.Convert.ToInt16(TIPI_DEBUG.Liv1), BeamMainForm1.AG_sLingua, false);
                 }
-                this.LoadGLTextures();
+                LoadGLTextures();
                 this._loaded = true;
                 this._Simulazione = false;
                 this.sInfoPrelievoIDPezzo = "";

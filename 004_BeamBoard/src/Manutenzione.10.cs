@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using RalneVo.DBConf.v2;
 using RalneVo.CncInizialization.v2;
-using RalneVo.PrinefenLanguage.v2;
 
 namespace BeamBoard
 {

@@ -1,23 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.IO.IsolatedStorage;
-using TpaLanguage2;
-using TpaPassword2;
-using TpaDBConfGlobals2;
-using TpaIni2;
 using Infragistics.Win.UltraWinGrid;
-using TpaProgList2;
-using TpaGplObject2;
 using Infragistics.Win;
-using TpaDBEngine2;
 using Tao.OpenGl;
-using TpaSplashAbout2;
-using DevComponents.DotNetBar.SuperGrid;
-using Command = TpaProgList2.Command;
-using SortOrder = TpaProgList2.SortOrder;
-using Column = DevComponents.DotNetBar.SuperGrid.GridColumn;
-using RalneVo.SelveZo2;
-using TpaDxfLib2;
 using System.Drawing.Imaging;
 
 namespace BeamBoard

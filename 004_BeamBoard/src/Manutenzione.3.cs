@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using System.Diagnostics;
-using Interop.PrinefenUBQ;
 using RalneVo.ClassLibraries;
 using System.Security.Principal;
 

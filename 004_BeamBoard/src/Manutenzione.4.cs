@@ -17,18 +17,9 @@ using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using RalneVo.ClassLibraries;
-using RalneVo.ClassLibraries.Database.v2;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
-using RalneVo.ClassLibraries.SplashAbout.v2;
 using RalneVo.DBConf.v2;
-using RalneVo.ClassLibraries.CncInizialization.v2;
-using RalneVo.ClassLibraries.PasswordWindows;
-using RalneVo.ClassLibraries.TpaLanguage;
-using RalneVo.ClassLibraries.CadLibrary;
-using RalneVo.ClassLibraries.UBQ;
-using RalneVo.ClassLibraries.WorkBedWindows;
-using RalneVo.ClassLibraries.Simulator3DCNC;
 using System.Data.OleDb;
 
 namespace BeamBoard

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 using DevComponents.DotNetBar;
-using RalneVo.TpaLanguage.v2;
 
 #endregion
 

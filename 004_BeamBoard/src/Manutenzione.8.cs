@@ -10,17 +10,6 @@ using System;
 using System.Windows.Forms;
 using Tao.OpenGl;
 using Tao.Platform.Windows;
-using RalneVo.WkBase;
-using RalneVo.PrinefenLanguage;
-using RalneVo.GplIpc;
-using RalneVo.CutValuator;
-using RalneVo.Password;
-using RalneVo.CncInizialization;
-using RalneVo.SplashAbout;
-using RalneVo.GestContenitori;
-using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.DotNetBar.SuperGrid.Style;
-using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 namespace BeamBoard
 {

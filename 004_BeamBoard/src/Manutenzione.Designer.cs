@@ -929,56 +929,5 @@ namespace BeamBoard
         }
 
         #endregion
-
-        private DevComponents.DotNetBar.ButtonX btnTastiManR1C1;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR1C2;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR1C3;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR2C1;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR2C3;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR2C2;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR3C3;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR3C1;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR3C2;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR1C4;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR2C4;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR3C4;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR1C5;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR2C5;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR3C5;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR1C6;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR2C6;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR3C6;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR1C7;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR2C7;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR3C7;
-        private System.Windows.Forms.Panel panel;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR4C1;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR4C2;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR4C3;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR4C4;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR4C5;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR4C6;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR5C1;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR5C2;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR4C7;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR5C4;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR5C5;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR5C6;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR5C7;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR5C3;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR6C1;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR6C2;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR6C6;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR6C3;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR6C5;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR6C4;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR6C7;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR7C2;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR7C1;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR7C6;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR7C3;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR7C5;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR7C4;
-        private DevComponents.DotNetBar.ButtonX btnTastiManR7C7;
     }
 }

@@ -11,9 +11,7 @@
 using System;
 using System.Windows.Forms;
 using RalneVo.CadLibrary.v2;
-using RalneVo.WorkBed.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
 using System.Security.Cryptography;
 
 namespace BeamBoard

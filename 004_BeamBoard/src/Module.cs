@@ -23,6 +23,10 @@ namespace BeamBoard
 		}
 	}
 
+	public class ModuleHash : System.Collections.Generic.Dictionary<int, Module> { }
+	public class SynPageHash : System.Collections.Generic.Dictionary<string, SynopticPage> { }
+	public class IntHash : System.Collections.Generic.Dictionary<int, int> { }
+
 	[Serializable]
 	public struct intModuleEntry
 	{

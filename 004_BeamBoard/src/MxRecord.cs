@@ -6,6 +6,9 @@ using System.Collections.Generic;   // List
 namespace BeamBoard
 {
 	
+	// Tipo di taglio di un record della matrice tagli
+	public enum CuttingType { Pretaglio, Longitudinale, LongitudinaleP, Trasversale, TrasversaleP, TrasversaleSB, Zeta, ZetaP, W, WP, NoTagli }
+
 	public class MxRecord
 	{
 		#region Structures
@@ -285,6 +288,7 @@ namespace BeamBoard
 		List<Piece>				_pieceRifili	= new List<Piece>();
 		List<Piece>				_pieceTagli		= new List<Piece>();
 		public FunzioniGlobali	Funzioni;
+		internal MxRecord() { }
 		internal MxRecord(int Id, CuttingType Type, double Quote, int Rep, string sIDOk5, 
 							int nRifiloCoda, int nTagli, double dQuote,
 							int nTagliTot, double dQuoteTot,

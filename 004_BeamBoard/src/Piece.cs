@@ -3,7 +3,6 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using Tao.OpenGl;
-using RalneVo.WorkBed.v2;
 
 namespace BeamBoard
 {

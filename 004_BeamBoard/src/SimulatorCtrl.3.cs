@@ -5,7 +5,6 @@ using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using RalneVo.ClassLibraries;
-using RalneVo.ClassLibraries.ListsManager;
 
 namespace BeamBoard
 {

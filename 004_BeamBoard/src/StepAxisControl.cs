@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using IpcSyn;
 using RalneVo.ClassLibraries;
-using DevComponents.DotNetBar.Controls;
 
 namespace BeamBoard
 {

@@ -14,6 +14,15 @@ using RalneVo.GplIpc.v2;
 
 namespace BeamBoard
 {
+	// Id dei messaggi della tabella lingua del sinottico (synLang)
+	public enum msg { Msg_Alarm = 0, Msg_PwdInsufficent = 6003 }
+
+	public delegate void updateErrorsNo_eventHandler();
+	public delegate void ClearAllMessage_eventHandler();
+	public delegate void ClearAllErrCycle_eventHandler();
+	public delegate void ClearAllError_eventHandler();
+	public delegate void clearErrors_EventHandler(Message.MessTypeEnum type);
+
 	/// <summary>
 	/// Summary description for Synoptic5.
 	/// </summary>

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using RalneVo.DBConf.v2;
 using RalneVo.ProgList.v2;
-using RalneVo.Password.v2;
 
 namespace BeamBoard {
 	/// <summary>

@@ -6,9 +6,15 @@ using System.IO;
 
 namespace BeamBoard
 {
+    // Tipo di riga scritta da ScriveDebug: 0 nel file errori, 1 nel file avvisi
+    public enum TIPI_DEBUG { Error = 0, Liv1 = 1 }
+
     public class FunzioniGlobali
     {
          public BeamMainForm frmMain1;
+         // Numero e risorsa dei messaggi di ScriveDebug scritti dagli script delle forzature
+         public enum TYL { ScriptError = 1 }
+         public enum CopyType { NO_COPY = 0 }
 
         public FunzioniGlobali()
         {
@@ -1164,7 +1170,7 @@ namespace BeamBoard
             }
         }
 
-        public void ScriveDebug(string sNomeFile, int nProgressivo, int nRisorsa, string sMessaggio, string sParametro1, string sParametro2, int nTipo, string sLingua, bool bMessageBox)
+        public void ScriveDebug(string sNomeFile, int nProgressivo, int nRisorsa, string sMessaggio, string sParametro1 = "", string sParametro2 = "", int nTipo = 1, string sLingua = "", bool bMessageBox = false)
         {
             BeamMainForm.stErrore stErrori;
             stErrori.nErrore = nProgressivo;

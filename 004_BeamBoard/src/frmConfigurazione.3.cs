@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using TpaIni;
-using TpaLanguage;
 using Microsoft.Win32;
-using BeamPacking;
 using BeamBoard.Properties;
 namespace BeamBoard
 {

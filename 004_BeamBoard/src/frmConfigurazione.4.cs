@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
 
 namespace BeamBoard
 {

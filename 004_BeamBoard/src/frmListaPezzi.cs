@@ -4,10 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.AppStyling;
 using Infragistics.Win;
-using Infragistics.Win.AppStyling.Definitions;
-using Infragistics.Win.AppStyling.Runtime;
 
 namespace BeamBoard
 {

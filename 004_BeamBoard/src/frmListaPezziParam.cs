@@ -3,26 +3,16 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using DevComponents.DotNetBar.Controls;
 
 using Tao.Platform.Windows;
 using Tao.OpenGl;
 
-using RalneVo.CommonDll;
-using RalneVo.CommonDll.TextBoxLib;
-using RalneVo.CommonDll.Language;
-using RalneVo.CommonDll.Drawing;
-using RalneVo.CommonDll.StatusBar;
-using RalneVo.CommonDll.AddIns;
 
 using RalneVo.OptiCutterBase;
 
 using DevComponents.DotNetBar;
 
-using RalneVo.CncInizialization;
-using RalneVo.CncInizialization.Description;
 
-using RalneVo.WorkBed.v2;
 
 namespace BeamBoard
 {
@@ -213,9 +203,9 @@ namespace BeamBoard
 
 				for(int i = 0; i < BeamMainForm1.AG_aPiecesParam.Count; i++)
 				{
-					BeamMainForm.stPiecesParam stPieceParam = (BeamMainForm.stPiecesParam)BeamMainForm1.AG_aPiecesParam[i];
+					BeamMainForm.stPiecesParam stPiecesParam = (BeamMainForm.stPiecesParam)BeamMainForm1.AG_aPiecesParam[i];
 
-					Funzioni.RisorsaStringa4(Convert.ToInt32(stPieceParam.sMsg), BeamMainForm1.AG_sLingua, out strText);
+					Funzioni.RisorsaStringa4(Convert.ToInt32(stPiecesParam.sMsg), BeamMainForm1.AG_sLingua, out strText);
 
 					System.Windows.Forms.DataGridViewColumn column = new System.Windows.Forms.DataGridViewColumn();
 					column.Name = "Param" + i;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections;
 using RalneVo.ProgList.v2;
-using RalneVo.PrinefenIni.v2;
 
 namespace BeamBoard
 {
