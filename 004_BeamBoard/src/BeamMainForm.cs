@@ -14,7 +14,7 @@ namespace BeamBoard
 {
     public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
     {
-        protected override bool WindowsMessageNCActivate(ref Message m)
+        protected override bool WindowsMessageNCActivate(ref System.Windows.Forms.Message m)
         {
             if (Application.VisualStyleState != System.Windows.Forms.VisualStyles.VisualStyleState.ClientAndNonClientAreasEnabled)
             {
