@@ -6,7 +6,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.VisualBasic;
 using DevComponents.DotNetBar;
-using Microsoft.VisualBasic.Compatibility.VB6;
 using RalneVo.OptiCutterBase;
 
 namespace BeamBoard

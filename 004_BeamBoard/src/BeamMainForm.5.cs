@@ -145,7 +145,7 @@ namespace BeamBoard
                     }
                     else
                     {
-                        this.pbLogo.BackgroundImage = BeamBoard.Properties.Resources.prinefen;
+                        this.pbLogo.BackgroundImage = BeamBoard.Properties.Resources.tpa;
                     }
 
                     this.pbLogo.Top = (this.panelDockContainer1.Height - this.pbLogo.Height - AG_nAltezzaBarraMessaggi);

@@ -570,7 +570,7 @@ namespace BeamBoard
             // 
             this.buttonItem1.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             this.buttonItem1.ForeColor = System.Drawing.Color.Blue;
-            this.buttonItem1.Image = global::BeamBoard.Properties.Resources._00___ICONA_PRINEFEN_38X382;
+            this.buttonItem1.Image = global::BeamBoard.Properties.Resources._00___ICONA_TPA_38X382;
             this.buttonItem1.Name = "buttonItem1";
             this.buttonItem1.SubItemsExpandWidth = 15;
             // 

@@ -16,7 +16,6 @@ using Tao.OpenGl;
 
 
 using DevComponents.DotNetBar;
-using AxTpaViewSyn;
 using Infragistics.Win.UltraWinGrid;
 using System.Drawing.Drawing2D;
 
@@ -306,9 +305,9 @@ namespace BeamBoard
       {
 
         //quote pezzo
-        foreach (TpaViewSyn.MxRecord mxrec in BeamMainForm1._edt.prev._mxExec2D)
+        foreach (MxRecord mxrec in BeamMainForm1._edt.prev._mxExec2D)
         {
-          foreach (TpaViewSyn.Piece piec in mxrec.PieceOk)
+          foreach (Piece piec in mxrec.PieceOk)
           {
             if (sPezzo == piec._sID)
             {

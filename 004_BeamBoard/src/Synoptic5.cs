@@ -9,13 +9,15 @@ using RalneVo.ClassLibraries;
 using RalneVo.DBConf.v2;
 using RalneVo.CncInizialization.v2;
 using RalneVo.DigitalSynoptic.v2;
-using RalneVo.GplIpc.v2;
 
 
 namespace BeamBoard
 {
 	// Id dei messaggi della tabella lingua del sinottico (synLang)
 	public enum msg { Msg_Alarm = 0, Msg_PwdInsufficent = 6003 }
+
+	// Finestra delle impostazioni del sinottico (campo settingForm; nessuno la apre)
+	public class Synoptic5SettingForm : Form { }
 
 	public delegate void updateErrorsNo_eventHandler();
 	public delegate void ClearAllMessage_eventHandler();

@@ -8,17 +8,19 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Text.RegularExpressions;
+using IniParser;
+using IniParser.Model;
 using PrinefenUBQ;
 using pellator;
 using Axddd;
-using RalneVo.GplIpc.v2;
 
 
 namespace RalneVo.SelveZo
 {
     static class Utilities
     {
-        internal static string LOG_FILE = PrinefenIni.GetDirTmp() + "\\SelveZo.log";
+        internal static string LOG_FILE = Path.Combine(PrinefenIni.GetDirTmp(), "SelveZo.log");
         internal static void AppendToLog(string logMessage)
         {
             using (StreamWriter w = File.AppendText(LOG_FILE))
@@ -1022,7 +1024,7 @@ namespace RalneVo.SelveZo
         }
         private void ReadSimulIni()
         {
-            _pathSimulIni = PrinefenIni.GetDirSystem() + "\\" + SIMUL_INI_FILENAME;
+            _pathSimulIni = Path.Combine(PrinefenIni.GetDirSystem(), SIMUL_INI_FILENAME);
             _glDebug = (IniReadValueString("DEBUG", "SimDebug", "0") == "1") ? true : false;
             _glModelPath = IniReadValueString("MODEL", "ModelPath", @"c:\Albatros\system\model\machine.xml");
             SostituisciPathParam(ref _glModelPath);
@@ -1115,10 +1117,22 @@ namespace RalneVo.SelveZo
         }
         private string IniReadValueString(string Section, string Key, string Default)
         {
-            StringBuilder result = new StringBuilder(511);
-            int namelenght = 511;
-            GetPrivateProfileString(Section, Key, Default, result, namelenght, _pathSimulIni);
-            return result.ToString();
+            string result = File.Exists(_pathSimulIni) ? IniRead()[Section][Key] : null;
+            return result ?? Default ?? "";
+        }
+        internal void IniWriteValueString(string Section, string Key, string Value)
+        {
+            IniData ini = IniRead();
+            ini[Section][Key] = Value;
+            new FileIniDataParser().WriteFile(_pathSimulIni, ini, Encoding.Default);
+        }
+        private IniData IniRead()
+        {
+            FileIniDataParser parser = new FileIniDataParser();
+            parser.Parser.Configuration.CaseInsensitive = true;
+            parser.Parser.Configuration.AllowDuplicateKeys = true;
+            parser.Parser.Configuration.SkipInvalidLines = true;
+            return parser.ReadFile(_pathSimulIni, Encoding.Default);
         }
         private string GetPathOnly(string FileName)
         {
@@ -1127,12 +1141,12 @@ namespace RalneVo.SelveZo
         }
         private void SostituisciPathParam( ref string strDaVer)
         {
-            strDaVer = strDaVer.ToLower(CultureInfo.InvariantCulture).Replace("[bin]", PrinefenIni.GetDirBin());
-            strDaVer = strDaVer.ToLower(CultureInfo.InvariantCulture).Replace("[system]", PrinefenIni.GetDirSystem());
-            strDaVer = strDaVer.ToLower(CultureInfo.InvariantCulture).Replace("[dircadcfg]", PrinefenIni.GetDirCadConfig());
-            strDaVer = strDaVer.ToLower(CultureInfo.InvariantCulture).Replace("[dirreport]", PrinefenIni.GetDirReport());
-            strDaVer = strDaVer.ToLower(CultureInfo.InvariantCulture).Replace("[rootmod]", PrinefenIni.GetDirModule(0));
-            strDaVer = strDaVer.ToLower(CultureInfo.InvariantCulture).Replace("[dirprod]", PrinefenIni.GetDirProduct());
+            strDaVer = Regex.Replace(strDaVer, @"\[bin\]", m => PrinefenIni.GetDirBin(), RegexOptions.IgnoreCase);
+            strDaVer = Regex.Replace(strDaVer, @"\[system\]", m => PrinefenIni.GetDirSystem(), RegexOptions.IgnoreCase);
+            strDaVer = Regex.Replace(strDaVer, @"\[dircadcfg\]", m => PrinefenIni.GetDirCadConfig(), RegexOptions.IgnoreCase);
+            strDaVer = Regex.Replace(strDaVer, @"\[dirreport\]", m => PrinefenIni.GetDirReport(), RegexOptions.IgnoreCase);
+            strDaVer = Regex.Replace(strDaVer, @"\[rootmod\]", m => PrinefenIni.GetDirModule(0), RegexOptions.IgnoreCase);
+            strDaVer = Regex.Replace(strDaVer, @"\[dirprod\]", m => PrinefenIni.GetDirProduct(), RegexOptions.IgnoreCase);
         }
     }
 }

@@ -140,6 +140,11 @@ namespace pellator
         [DispId(55)]
         [return: MarshalAs(UnmanagedType.Interface)]
         public extern virtual SimObject CreateBox([MarshalAs(UnmanagedType.BStr), In] string name, [In] double x, [In] double y, [In] double z, [MarshalAs(UnmanagedType.Interface)] SimAppearance app);
+        public extern virtual event _ISimulationEvents_SimulationLoadedEventHandler SimulationLoaded;
+        public extern virtual event _ISimulationEvents_AxisMotionEndedEventHandler AxisMotionEnded;
+        public extern virtual event _ISimulationEvents_CollisionEnterEventHandler CollisionEnter;
+        public extern virtual event _ISimulationEvents_CollisionExitEventHandler CollisionExit;
+        public extern virtual event _ISimulationEvents_PickedEventHandler Picked;
     }
 
     public enum TransparencyType
@@ -187,6 +192,25 @@ namespace pellator
         [DispId(4)]
         [return: MarshalAs(UnmanagedType.Interface)]
         public extern virtual piece SplitPlane([MarshalAs(UnmanagedType.BStr), In] string newPieceName, [In] double nx, [In] double ny, [In] double nz, [In] double px, [In] double py, [In] double pz, [In] bool cut);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(6)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        public extern virtual piece SplitPoint([MarshalAs(UnmanagedType.BStr), In] string newPieceName, [In] double px, [In] double py, [In] double pz);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(7)]
+        public extern virtual void CreateCollisionStructure([In] double delta);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(8)]
+        public extern virtual void PrintCollisionStructure();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(9)]
+        public extern virtual void UpdateCollisionStructure([In] double delta);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(10)]
+        public extern virtual void RemoveCollisionStructure();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(11)]
+        public extern virtual int LoadCollision([MarshalAs(UnmanagedType.BStr), In] string filename, [MarshalAs(UnmanagedType.BStr), In] string pieceId);
     }
 
     [ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("1A6A39C8-A99B-4D2A-A85C-E96D188223D8"), ClassInterface(ClassInterfaceType.None)]

@@ -67,348 +67,262 @@ namespace pellator
             m_aEventSinkHelpers = new ArrayList();
         }
         
-        public void add_SimulationLoaded(_ISimulationEvents_SimulationLoadedEventHandler value)
-        {
-            // Locking the instance serialises every add and remove, since all five events share
-            // m_ConnectionPoint and m_aEventSinkHelpers.
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                // This is the first subscription, or the first since the last one was removed, so
-                // the provider must connect before advising.
-                if ((this.m_ConnectionPoint == null))
-                {
-                    this.Init();
+        public event _ISimulationEvents_SimulationLoadedEventHandler SimulationLoaded {
+            // Each subscription gets its own sink and its own Advise. Adding the same handler
+            // twice therefore makes it run twice per notification.
+            add {
+                lock(this) {
+                    if ((this.m_ConnectionPoint == null)) {
+                        this.Init();
+                    }
+                    _ISimulationEvents_SinkHelper tmpSink = new _ISimulationEvents_SinkHelper();
+                    int cookie = 0;
+                    // Advise runs before the delegate is stored. A notification that arrives
+                    // before the assignment below finds the field null and is dropped.
+                    this.m_ConnectionPoint.Advise(tmpSink, out cookie);
+                    tmpSink.m_dwCookie = cookie;
+                    // Combining null with value just yields value, so the field ends up holding
+                    // this single handler.
+                    tmpSink.m_SimulationLoadedDelegate = ((_ISimulationEvents_SimulationLoadedEventHandler)(System.Delegate.Combine(tmpSink.m_SimulationLoadedDelegate, value)));
+                    // The sink goes into the shared list only after Advise succeeds. If Advise
+                    // throws, nothing is recorded.
+                    this.m_aEventSinkHelpers.Add(tmpSink);
                 }
-                // A fresh helper is made on every call, so adding the same handler twice advises
-                // two helpers and the handler runs twice per event until it is removed twice.
-                _ISimulationEvents_SinkHelper sinkHelper = new _ISimulationEvents_SinkHelper();
-                int cookie = 0;
-                // Advise registers the helper with the component and returns the cookie; if it
-                // throws, the finally block still releases the lock and the helper is never
-                // recorded.
-                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_SimulationLoadedDelegate = value;
-                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
-        }
-        
-        /// <summary>
-        /// Removes one subscription of value for this event; it does nothing when no helper matches
-        /// or when nothing has been added.
-        /// </summary>
-        public void remove_SimulationLoaded(_ISimulationEvents_SimulationLoadedEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_aEventSinkHelpers != null))
-                {
-                    int count = this.m_aEventSinkHelpers.Count;
-                    int index = 0;
-                    for (
-                    ; (index < count); 
-                    index = (index + 1))
-                    {
-                        _ISimulationEvents_SinkHelper sinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
-                        // Delegate equality compares target and method, so a new delegate for the
-                        // same method and object removes an earlier subscription. Only helpers
-                        // whose SimulationLoaded field is set can match, so the same handler added
-                        // for another event is left alone.
-                        if (((sinkHelper.m_SimulationLoadedDelegate != null) 
-                                    && (sinkHelper.m_SimulationLoadedDelegate.Equals(value) != false)))
-                        {
-                            // RemoveAt shifts the later entries, which does no harm only because
-                            // the loop breaks right after.
-                            this.m_aEventSinkHelpers.RemoveAt(index);
-                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            // count was read before RemoveAt, so 1 means the list just became
-                            // empty. Example: with one SimulationLoaded and one Picked handler,
-                            // count is 2 here and the point stays connected for Picked.
-                            if ((count == 1))
-                            {
-                                // Releasing and clearing both the point and the list returns the
-                                // provider to its unconnected state, so the next add runs Init
-                                // again.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = null;
-                                this.m_aEventSinkHelpers = null;
+            // A null list means nothing is subscribed, and a handler that matches no sink is
+            // ignored without error.
+            remove {
+                lock(this) {
+                    if ((this.m_aEventSinkHelpers != null)) {
+                        int helperCount = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if ((0 < helperCount)) {
+                            do  {
+                                _ISimulationEvents_SinkHelper tmpSinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
+                                // Delegate equality compares method and target rather than
+                                // reference. Any equal handler matches, and only sinks created for
+                                // this event can match, because the other sinks hold null here.
+                                if (((tmpSinkHelper.m_SimulationLoadedDelegate != null) 
+                                            && (tmpSinkHelper.m_SimulationLoadedDelegate.Equals(value) == true))) {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                                    // helperCount was read before RemoveAt, so 1 means the list is
+                                    // now empty. Releasing the connection point and nulling both
+                                    // fields makes the next add run Init again.
+                                    if ((helperCount == 1)) {
+                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    // Stops after one removal. Because helperCount is stale once
+                                    // RemoveAt has run, continuing the loop would read past the
+                                    // end of the list. One remove undoes one add.
+                                    break;
+                                }
+                                index = (index + 1);
                             }
-                            break;
+                            while ((index < helperCount));
                         }
                     }
                 }
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
         }
         
         /// <summary>
-        /// Same steps as add_SimulationLoaded; only the helper field that is set differs, and this
-        /// helper also gets the other four event calls and drops them.
+        /// Same subscribe and unsubscribe scheme as SimulationLoaded, but the handler is stored in
+        /// m_AxisMotionEndedDelegate.
         /// </summary>
-        public void add_AxisMotionEnded(_ISimulationEvents_AxisMotionEndedEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_ConnectionPoint == null))
-                {
-                    this.Init();
+        public event _ISimulationEvents_AxisMotionEndedEventHandler AxisMotionEnded {
+            add {
+                lock(this) {
+                    if ((this.m_ConnectionPoint == null)) {
+                        this.Init();
+                    }
+                    _ISimulationEvents_SinkHelper tmpSink = new _ISimulationEvents_SinkHelper();
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(tmpSink, out cookie);
+                    tmpSink.m_dwCookie = cookie;
+                    // A handler added here fires only when the component reports axis motion
+                    // ended.
+                    tmpSink.m_AxisMotionEndedDelegate = ((_ISimulationEvents_AxisMotionEndedEventHandler)(System.Delegate.Combine(tmpSink.m_AxisMotionEndedDelegate, value)));
+                    this.m_aEventSinkHelpers.Add(tmpSink);
                 }
-                _ISimulationEvents_SinkHelper sinkHelper = new _ISimulationEvents_SinkHelper();
-                int cookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_AxisMotionEndedDelegate = value;
-                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
-        }
-        
-        /// <summary>
-        /// Matches only helpers whose m_AxisMotionEndedDelegate is set, so a handler object added
-        /// for two events is removed from just this one.
-        /// </summary>
-        public void remove_AxisMotionEnded(_ISimulationEvents_AxisMotionEndedEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_aEventSinkHelpers != null))
-                {
-                    int count = this.m_aEventSinkHelpers.Count;
-                    int index = 0;
-                    for (
-                    ; (index < count); 
-                    index = (index + 1))
-                    {
-                        _ISimulationEvents_SinkHelper sinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
-                        if (((sinkHelper.m_AxisMotionEndedDelegate != null) 
-                                    && (sinkHelper.m_AxisMotionEndedDelegate.Equals(value) != false)))
-                        {
-                            this.m_aEventSinkHelpers.RemoveAt(index);
-                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if ((count == 1))
-                            {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = null;
-                                this.m_aEventSinkHelpers = null;
+            remove {
+                lock(this) {
+                    if ((this.m_aEventSinkHelpers != null)) {
+                        int helperCount = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if ((0 < helperCount)) {
+                            do  {
+                                _ISimulationEvents_SinkHelper tmpSinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
+                                if (((tmpSinkHelper.m_AxisMotionEndedDelegate != null) 
+                                            && (tmpSinkHelper.m_AxisMotionEndedDelegate.Equals(value) == true))) {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                                    // As above, the count comes from before the removal, so this
+                                    // branch releases the connection only after the final sink of
+                                    // any event is gone.
+                                    if ((helperCount == 1)) {
+                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    break;
+                                }
+                                index = (index + 1);
                             }
-                            break;
+                            while ((index < helperCount));
                         }
                     }
                 }
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
         }
         
         /// <summary>
-        /// Same steps as the other add accessors, with the handler stored in
-        /// m_CollisionEnterDelegate to receive the component's two strings.
+        /// Same scheme again, routed through m_CollisionEnterDelegate.
         /// </summary>
-        public void add_CollisionEnter(_ISimulationEvents_CollisionEnterEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_ConnectionPoint == null))
-                {
-                    this.Init();
+        public event _ISimulationEvents_CollisionEnterEventHandler CollisionEnter {
+            add {
+                lock(this) {
+                    if ((this.m_ConnectionPoint == null)) {
+                        this.Init();
+                    }
+                    _ISimulationEvents_SinkHelper tmpSink = new _ISimulationEvents_SinkHelper();
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(tmpSink, out cookie);
+                    tmpSink.m_dwCookie = cookie;
+                    // The sink created for CollisionEnter ignores the other four callbacks because
+                    // their fields stay null.
+                    tmpSink.m_CollisionEnterDelegate = ((_ISimulationEvents_CollisionEnterEventHandler)(System.Delegate.Combine(tmpSink.m_CollisionEnterDelegate, value)));
+                    this.m_aEventSinkHelpers.Add(tmpSink);
                 }
-                _ISimulationEvents_SinkHelper sinkHelper = new _ISimulationEvents_SinkHelper();
-                int cookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_CollisionEnterDelegate = value;
-                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
-        }
-        
-        /// <summary>
-        /// Same search as remove_SimulationLoaded, keyed on m_CollisionEnterDelegate; a
-        /// CollisionExit subscription of the same method stays in place.
-        /// </summary>
-        public void remove_CollisionEnter(_ISimulationEvents_CollisionEnterEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_aEventSinkHelpers != null))
-                {
-                    int count = this.m_aEventSinkHelpers.Count;
-                    int index = 0;
-                    for (
-                    ; (index < count); 
-                    index = (index + 1))
-                    {
-                        _ISimulationEvents_SinkHelper sinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
-                        if (((sinkHelper.m_CollisionEnterDelegate != null) 
-                                    && (sinkHelper.m_CollisionEnterDelegate.Equals(value) != false)))
-                        {
-                            this.m_aEventSinkHelpers.RemoveAt(index);
-                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if ((count == 1))
-                            {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = null;
-                                this.m_aEventSinkHelpers = null;
+            remove {
+                lock(this) {
+                    if ((this.m_aEventSinkHelpers != null)) {
+                        int helperCount = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if ((0 < helperCount)) {
+                            do  {
+                                _ISimulationEvents_SinkHelper tmpSinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
+                                if (((tmpSinkHelper.m_CollisionEnterDelegate != null) 
+                                            && (tmpSinkHelper.m_CollisionEnterDelegate.Equals(value) == true))) {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                                    // Removing the last CollisionEnter handler tears down the
+                                    // connection only when no sinks for other events remain.
+                                    if ((helperCount == 1)) {
+                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    break;
+                                }
+                                index = (index + 1);
                             }
-                            break;
+                            while ((index < helperCount));
                         }
                     }
                 }
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
         }
         
         /// <summary>
-        /// Same steps as the other add accessors, storing the handler in m_CollisionExitDelegate.
+        /// Same scheme, routed through m_CollisionExitDelegate.
         /// </summary>
-        public void add_CollisionExit(_ISimulationEvents_CollisionExitEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_ConnectionPoint == null))
-                {
-                    this.Init();
+        public event _ISimulationEvents_CollisionExitEventHandler CollisionExit {
+            add {
+                lock(this) {
+                    if ((this.m_ConnectionPoint == null)) {
+                        this.Init();
+                    }
+                    _ISimulationEvents_SinkHelper tmpSink = new _ISimulationEvents_SinkHelper();
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(tmpSink, out cookie);
+                    tmpSink.m_dwCookie = cookie;
+                    // CollisionEnter and CollisionExit handlers live on separate sinks, so each
+                    // one can be removed without affecting the other.
+                    tmpSink.m_CollisionExitDelegate = ((_ISimulationEvents_CollisionExitEventHandler)(System.Delegate.Combine(tmpSink.m_CollisionExitDelegate, value)));
+                    this.m_aEventSinkHelpers.Add(tmpSink);
                 }
-                _ISimulationEvents_SinkHelper sinkHelper = new _ISimulationEvents_SinkHelper();
-                int cookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_CollisionExitDelegate = value;
-                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
-        }
-        
-        /// <summary>
-        /// Keyed on m_CollisionExitDelegate; removing the last helper of any event kind releases
-        /// the connection point.
-        /// </summary>
-        public void remove_CollisionExit(_ISimulationEvents_CollisionExitEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_aEventSinkHelpers != null))
-                {
-                    int count = this.m_aEventSinkHelpers.Count;
-                    int index = 0;
-                    for (
-                    ; (index < count); 
-                    index = (index + 1))
-                    {
-                        _ISimulationEvents_SinkHelper sinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
-                        if (((sinkHelper.m_CollisionExitDelegate != null) 
-                                    && (sinkHelper.m_CollisionExitDelegate.Equals(value) != false)))
-                        {
-                            this.m_aEventSinkHelpers.RemoveAt(index);
-                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if ((count == 1))
-                            {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = null;
-                                this.m_aEventSinkHelpers = null;
+            remove {
+                lock(this) {
+                    if ((this.m_aEventSinkHelpers != null)) {
+                        int helperCount = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if ((0 < helperCount)) {
+                            do  {
+                                _ISimulationEvents_SinkHelper tmpSinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
+                                if (((tmpSinkHelper.m_CollisionExitDelegate != null) 
+                                            && (tmpSinkHelper.m_CollisionExitDelegate.Equals(value) == true))) {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                                    // Releasing here also drops the list, so any later add for any
+                                    // event starts from a fresh Init.
+                                    if ((helperCount == 1)) {
+                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    break;
+                                }
+                                index = (index + 1);
                             }
-                            break;
+                            while ((index < helperCount));
                         }
                     }
                 }
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
         }
         
         /// <summary>
-        /// Same steps as the other add accessors, storing the handler in m_PickedDelegate.
+        /// Same scheme, routed through m_PickedDelegate.
         /// </summary>
-        public void add_Picked(_ISimulationEvents_PickedEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_ConnectionPoint == null))
-                {
-                    this.Init();
+        public event _ISimulationEvents_PickedEventHandler Picked {
+            add {
+                lock(this) {
+                    if ((this.m_ConnectionPoint == null)) {
+                        this.Init();
+                    }
+                    _ISimulationEvents_SinkHelper tmpSink = new _ISimulationEvents_SinkHelper();
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(tmpSink, out cookie);
+                    tmpSink.m_dwCookie = cookie;
+                    // This handler receives only the id string the component reports for a pick.
+                    tmpSink.m_PickedDelegate = ((_ISimulationEvents_PickedEventHandler)(System.Delegate.Combine(tmpSink.m_PickedDelegate, value)));
+                    this.m_aEventSinkHelpers.Add(tmpSink);
                 }
-                _ISimulationEvents_SinkHelper sinkHelper = new _ISimulationEvents_SinkHelper();
-                int cookie = 0;
-                this.m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                sinkHelper.m_dwCookie = cookie;
-                sinkHelper.m_PickedDelegate = value;
-                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
-        }
-        
-        /// <summary>
-        /// Keyed on m_PickedDelegate; if no Picked handler is registered, the loop ends without any
-        /// change.
-        /// </summary>
-        public void remove_Picked(_ISimulationEvents_PickedEventHandler value)
-        {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if ((this.m_aEventSinkHelpers != null))
-                {
-                    int count = this.m_aEventSinkHelpers.Count;
-                    int index = 0;
-                    for (
-                    ; (index < count); 
-                    index = (index + 1))
-                    {
-                        _ISimulationEvents_SinkHelper sinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
-                        if (((sinkHelper.m_PickedDelegate != null) 
-                                    && (sinkHelper.m_PickedDelegate.Equals(value) != false)))
-                        {
-                            this.m_aEventSinkHelpers.RemoveAt(index);
-                            this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
-                            if ((count == 1))
-                            {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
-                                this.m_ConnectionPoint = null;
-                                this.m_aEventSinkHelpers = null;
+            remove {
+                lock(this) {
+                    if ((this.m_aEventSinkHelpers != null)) {
+                        int helperCount = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if ((0 < helperCount)) {
+                            do  {
+                                _ISimulationEvents_SinkHelper tmpSinkHelper = ((_ISimulationEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
+                                if (((tmpSinkHelper.m_PickedDelegate != null) 
+                                            && (tmpSinkHelper.m_PickedDelegate.Equals(value) == true))) {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                                    // When the final sink is removed, the connection point is
+                                    // released and the provider returns to its uninitialized
+                                    // state.
+                                    if ((helperCount == 1)) {
+                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    break;
+                                }
+                                index = (index + 1);
                             }
-                            break;
+                            while ((index < helperCount));
                         }
                     }
                 }
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
             }
         }
         
@@ -422,12 +336,10 @@ namespace pellator
         }
         
         /// <summary>
-        /// Runs the Finalize cleanup directly, then SuppressFinalize keeps the garbage collector
-        /// from calling it a second time.
+        /// SuppressFinalize keeps the garbage collector from finalizing the provider.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }

@@ -61,12 +61,16 @@ namespace RalneVo.ClassLibraries
         /// </summary>
         public void ApplyMessagesToControl(Control control)
         {
-            control.Text = ApplyMessage(control.Text);
+            control.Text = GetMessage(control.Text);
             foreach (Control child in control.Controls)
                 ApplyMessagesToControl(child);
         }
 
-        private string ApplyMessage(string text)
+        /// <summary>
+        /// A text written "!&lt;number&gt;&lt;default&gt;": the message with that number, or the default when there is none;
+        /// any other text as it is
+        /// </summary>
+        public string GetMessage(string text)
         {
             if (string.IsNullOrEmpty(text) || text[0] != '!')
                 return text;
