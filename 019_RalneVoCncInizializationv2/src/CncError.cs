@@ -4,6 +4,13 @@ using System.IO;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
+using System.Collections;
+using System.Net;
+using System.Reflection;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Serialization.Formatters;
+using System.Runtime.Serialization.Formatters.Binary;
 using RalneVo.ClassLibraries;  // TpaIni, SinglePrgCommunication
 
 #nullable disable
@@ -31,6 +38,7 @@ namespace RalneVo.CncInizialization.v2
         private const int SW_RESTORE = 9;
         private const int AUXILIARY_DELAY = 5000;
         private const string AUXILIARY_NAME = "Auxiliary";
+        private const int ALBATROS_START_WAIT = 10000;
 
         public delegate void NewCycleErrorEventHandler(bool add, short nMod, string task, object code, string msg, int numInfo);
         public delegate void NewErrorEventHandler(bool add, short nMod, string task, object code, string msg, int numInfo);
@@ -65,6 +73,81 @@ namespace RalneVo.CncInizialization.v2
         {
             mOptimizeName = "Optimizer";
             mMelvaraAppConnected = false;
+        }
+
+        /// <summary>
+        /// Connects to the running CNC program, starting it (after the auxiliary programs of an
+        /// emulated STOS) when none runs; true once its automation object answers.
+        /// </summary>
+        public bool InitConnection()
+        {
+            try
+            {
+                if (!mMelvaraAppConnected)
+                {
+                    mAlbatrosApplication = GetRunningAlbatros();
+                    if (mAlbatrosApplication == null)
+                    {
+                        if (IsStosEmul())
+                            StartAuxiliary();
+                        CreateAlbatros();
+                        for (int wait = 0; wait < ALBATROS_START_WAIT && mAlbatrosApplication == null; wait += 250)
+                        {
+                            System.Threading.Thread.Sleep(250);
+                            mAlbatrosApplication = GetRunningAlbatros();
+                        }
+                    }
+                    mMelvaraAppConnected = mAlbatrosApplication != null;
+                }
+            }
+            catch (Exception)
+            {
+                mAlbatrosApplication = null;
+                mMelvaraAppConnected = false;
+            }
+            return mMelvaraAppConnected;
+        }
+
+        /// <summary>
+        /// The automation object that the running CNC program has published in its entry
+        /// "&lt;temp&gt;/Albatros.objref" (or Genesis.objref): the path of its assembly, then its
+        /// object reference. Null when none runs or it does not answer.
+        /// </summary>
+        private object GetRunningAlbatros()
+        {
+            foreach (string name in new string[] { "Albatros", "Genesis" })
+            {
+                string entry = Path.Combine(Path.GetTempPath(), name + ".objref");
+                if (!File.Exists(entry))
+                    continue;
+                try
+                {
+                    if (ChannelServices.GetChannel("tcp") == null)
+                    {
+                        // channel on which the CNC program calls back the ErrorNotify sink
+                        BinaryServerFormatterSinkProvider provider = new BinaryServerFormatterSinkProvider();
+                        provider.TypeFilterLevel = TypeFilterLevel.Full;
+                        Hashtable properties = new Hashtable();
+                        properties["port"] = 0;
+                        properties["bindTo"] = IPAddress.Loopback.ToString();
+                        ChannelServices.RegisterChannel(new TcpChannel(properties, new BinaryClientFormatterSinkProvider(), provider), false);
+                    }
+                    object application;
+                    using (FileStream stream = File.OpenRead(entry))
+                    {
+                        BinaryFormatter formatter = new BinaryFormatter();
+                        Assembly.LoadFrom((string)formatter.Deserialize(stream));
+                        application = formatter.Deserialize(stream);
+                    }
+                    mInitialVisibleState = Conversions.ToBoolean(NewLateBinding.LateGet(application, null, "Visible", new object[0], null, null, null));
+                    return application;
+                }
+                catch (Exception)
+                {
+                    // the entry of a program that has ended
+                }
+            }
+            return null;
         }
 
         public bool TerminateConnection()
@@ -346,15 +429,17 @@ namespace RalneVo.CncInizialization.v2
 
         private bool CreateAlbatros()
         {
-            string exeName = "\\Albatros.exe";
+            string exeName = Path.DirectorySeparatorChar + "Albatros.exe";
             try
             {
-                Process[] processes = Process.GetProcesses();
+                Process[] processes = Process.GetProcessesByName("Albatros");
+                if (processes.Length == 0)
+                    processes = Process.GetProcessesByName("Genesis");
                 bool found = false;
-                if (File.Exists(TpaIni.GetDirExe() + "\\Albatros.exe"))
-                    exeName = "\\Albatros.exe";
+                if (File.Exists(TpaIni.GetDirExe() + Path.DirectorySeparatorChar + "Albatros.exe"))
+                    exeName = Path.DirectorySeparatorChar + "Albatros.exe";
                 else
-                    exeName = "\\Genesis.exe";
+                    exeName = Path.DirectorySeparatorChar + "Genesis.exe";
                 foreach (Process process in processes)
                 {
                     if (process.ProcessName == "Albatros" || process.ProcessName == "Genesis")
@@ -397,7 +482,7 @@ namespace RalneVo.CncInizialization.v2
             string path = string.Empty;
             try
             {
-                Process[] processes = Process.GetProcesses();
+                Process[] processes = Process.GetProcessesByName(processName);
                 mAlreadyRun = false;
                 foreach (Process process in processes)
                 {
@@ -409,7 +494,7 @@ namespace RalneVo.CncInizialization.v2
                 }
                 if (!mAlreadyRun)
                 {
-                    path = TpaIni.GetDirExe() + "\\" + processName + ".exe";
+                    path = TpaIni.GetDirExe() + Path.DirectorySeparatorChar + processName + ".exe";
                     if (File.Exists(path))
                     {
                         if (string.IsNullOrEmpty(OptimizerArgs))
