@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
+using RalneVo.CadLibrary.v2;
 using RalneVo.ClassLibraries;
 using ClassCadGeos = RalneVo.CadGeos.v2;
 using ClassCadOpti = RalneVo.CadOpti.v2;
@@ -97,7 +98,7 @@ namespace RalneVo.StandardOptim.v2
                 _ottList = new Hashtable();
 
                 _type = EditorType.Tpaedi32;
-                CadInvokeStandard u_obj = new CadInvokeStandard("TpaOpt32.dll", "Optimize");
+                CadInvokeCOM u_obj = new CadInvokeCOM("TpaOpt32.dll", "Optimize");
                 _ottList.Add(Thread.CurrentThread.ManagedThreadId, u_obj);
 
             }
@@ -111,7 +112,7 @@ namespace RalneVo.StandardOptim.v2
                     tmpOptimizer = GetInstanceCAD();
                     _cadOptiList.Add(Thread.CurrentThread.ManagedThreadId, tmpOptimizer);
 
-                    _type = EditorType.TpaCad;
+                    _type = EditorType.PrinefenCad;
                 }
                 catch
                 {
@@ -130,7 +131,7 @@ namespace RalneVo.StandardOptim.v2
         public static void InitOpt()
         {
             int idTh = Thread.CurrentThread.ManagedThreadId;
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 // aggiunge lo stato di CadOpti all'interno degli stati di questo thread
                 if (!_cadOptiList.ContainsKey(idTh))
@@ -143,7 +144,7 @@ namespace RalneVo.StandardOptim.v2
             {
                 if (!_ottList.ContainsKey(idTh))
                 {
-                    CadInvokeStandard u_obj = new CadInvokeStandard("TpaOpt32.dll", "Optimize");
+                    CadInvokeCOM u_obj = new CadInvokeCOM("TpaOpt32.dll", "Optimize");
                     _ottList.Add(idTh, u_obj);
                 }
 
@@ -160,7 +161,7 @@ namespace RalneVo.StandardOptim.v2
         public static void DisposeOpt(int idTh)
         {
             // chiama il distruttore dell'ultima versione dell'Oggetto
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 if (_cadOptiList.ContainsKey(idTh))
                 {
@@ -174,7 +175,7 @@ namespace RalneVo.StandardOptim.v2
             {
                 if(_ottList.ContainsKey(idTh))
                 {
-                    CadInvokeStandard u_obj = (CadInvokeStandard)_ottList[idTh];
+                    CadInvokeCOM u_obj = (CadInvokeCOM)_ottList[idTh];
                     _ottList.Remove(idTh);
                     u_obj.DestroyCOM();
                     u_obj = null;
@@ -186,7 +187,7 @@ namespace RalneVo.StandardOptim.v2
         public static void ResetOpt()
         {
             int idTh = Thread.CurrentThread.ManagedThreadId;
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 if (_cadOptiList.ContainsKey(idTh))
                 {
@@ -230,7 +231,7 @@ namespace RalneVo.StandardOptim.v2
             int idTh = Thread.CurrentThread.ManagedThreadId;
             InitOpt();
 
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 // richiama il metodo di apertura ed estrazione di CadOpti
                 ClassCadOpti.CadOpti u_sol = (ClassCadOpti.CadOpti)_cadOptiList[idTh];
@@ -257,7 +258,7 @@ namespace RalneVo.StandardOptim.v2
                 object[] args = GetDataRead32(szPathFile, ref nType, ref szDescr, ref szDims, ref szVarsO, ref szVarsV, ref szVarsR, ref szCstSpec, ref szCstOpti, ref szCstLink, ref szCstInfo, ref szError, ref myModifier);
                 ParameterModifier[] myModifiers = { myModifier };
 
-                CadInvokeStandard u_obj = (CadInvokeStandard)_ottList[idTh];
+                CadInvokeCOM u_obj = (CadInvokeCOM)_ottList[idTh];
                 var res = u_obj.InvokeCOMMethod("ReadDataField", args, myModifiers);
 
                 if (res == null)
@@ -353,7 +354,7 @@ namespace RalneVo.StandardOptim.v2
             int idTh = Thread.CurrentThread.ManagedThreadId;
             InitOpt();
 
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 // richiama il metodo di scrittura del field del file dal CadOpti
                 ClassCadOpti.CadOpti u_sol = (ClassCadOpti.CadOpti)_cadOptiList[idTh];
@@ -377,7 +378,7 @@ namespace RalneVo.StandardOptim.v2
                 object[] args = GetDataWrite32(szPathFile, ref szDims, ref szVarsO, ref szVarsV, ref szVarsR, ref szCstSpec, ref szCstOpti, ref szCstLink,ref szCstInfo, ref szError, ref myModifier);
                 ParameterModifier[] myModifiers = { myModifier };
 
-                CadInvokeStandard u_obj = (CadInvokeStandard)_ottList[idTh];
+                CadInvokeCOM u_obj = (CadInvokeCOM)_ottList[idTh];
                 var res = u_obj.InvokeCOMMethod("WriteDataField", args, myModifiers);
 
                 if (res == null)
@@ -424,7 +425,7 @@ namespace RalneVo.StandardOptim.v2
                 InitOpt();
 
                 // TpaCad
-                if (_type == EditorType.TpaCad)
+                if (_type == EditorType.PrinefenCad)
                 {
                     // richiama l'ottimizzazione del file dal CadOpti
                     ClassCadOpti.CadOpti u_sol = (ClassCadOpti.CadOpti)_cadOptiList[idTh];
@@ -460,7 +461,7 @@ namespace RalneVo.StandardOptim.v2
                     GetDataOpt32(szPathFile, szArgs, szFileStore, szModeExe, szDims, szVarsO, szVarsV, szVarsR, szCstSpec, szCstOpti, szCstLink, szCstInfo, szEsclude, ref szError, ref arrMatrix, ref myModifier, ref args);
                     ParameterModifier[] myModifiers = { myModifier };
 
-                    CadInvokeStandard u_obj = (CadInvokeStandard)_ottList[idTh];
+                    CadInvokeCOM u_obj = (CadInvokeCOM)_ottList[idTh];
                     var res = u_obj.InvokeCOMMethod("Optimize", args, myModifiers);
 
                     if (res == null)
@@ -515,7 +516,7 @@ namespace RalneVo.StandardOptim.v2
                 InitOpt();
 
                 // TpaCad
-                if (_type == EditorType.TpaCad)
+                if (_type == EditorType.PrinefenCad)
                 {
                     // richiama l'ottimizzazione del file dal CadOpti
                     ClassCadOpti.CadOpti u_sol = (ClassCadOpti.CadOpti)_cadOptiList[idTh];
@@ -556,7 +557,7 @@ namespace RalneVo.StandardOptim.v2
                     GetDataOpt32(szPathFile, szArgs, szFileStore, szModeExe, szDims, szVarsO, szVarsV, szVarsR, szCstSpec, szCstOpti, szCstLink, szCstInfo, szEsclude, ref szError, ref arrMatrix, ref myModifier, ref args);
                     ParameterModifier[] myModifiers = { myModifier };
 
-                    CadInvokeStandard u_obj = (CadInvokeStandard)_ottList[idTh];
+                    CadInvokeCOM u_obj = (CadInvokeCOM)_ottList[idTh];
                     var res = u_obj.InvokeCOMMethod("Optimize", args, myModifiers);
 
                     if (res == null)
@@ -696,7 +697,7 @@ namespace RalneVo.StandardOptim.v2
             InitOpt();
 
             // TpaCad
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 // richiama l'aggiornamento del CadOpti
                 ClassCadOpti.CadOpti u_sol = (ClassCadOpti.CadOpti)_cadOptiList[idTh];
@@ -715,7 +716,7 @@ namespace RalneVo.StandardOptim.v2
             InitOpt();
             szSetting = "//enconv=1//enattr=1";
             // TpaCad
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 // richiama l'inizializzazione del CadOpti
                 ClassCadOpti.CadOpti u_sol = (ClassCadOpti.CadOpti)_cadOptiList[idTh];
@@ -736,7 +737,7 @@ namespace RalneVo.StandardOptim.v2
             {
                 object[] args = new object[2];
                 ParameterModifier myModifier = new ParameterModifier(2);
-                CadInvokeStandard u_obj = (CadInvokeStandard)_ottList[idTh];
+                CadInvokeCOM u_obj = (CadInvokeCOM)_ottList[idTh];
                 args[0] = mEnConv;
                 args[1] = mEnAttrezza;
 
@@ -755,7 +756,7 @@ namespace RalneVo.StandardOptim.v2
             InitOpt();
 
             // TpaCad
-            if (_type == EditorType.TpaCad)
+            if (_type == EditorType.PrinefenCad)
             {
                 InitMode(string.Empty, string.Empty, string.Empty);
                 return;

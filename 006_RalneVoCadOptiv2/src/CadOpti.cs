@@ -515,16 +515,16 @@ namespace RalneVo.CadOpti.v2
 			// leggo i settori delle costanti
 			CAD_PIECESECT[] iSct = new CAD_PIECESECT[4];
 			string[] stSct = new string[4];
-			iSct[0] = CAD_PIECESECT.CAD_PIECESECT_CST_SPECIAL;
+			iSct[0] = CAD_PIECESECT.enSectSpec;
 			stSct[0] = szCstSpec;
 			szCstSpec = "";
-			iSct[1] = CAD_PIECESECT.CAD_PIECESECT_CST_OPTIMISE;
+			iSct[1] = CAD_PIECESECT.enSectOpti;
 			stSct[1] = szCstOpti;
 			szCstOpti = "";
-			iSct[2] = CAD_PIECESECT.CAD_PIECESECT_CST_LINKAGE;
+			iSct[2] = CAD_PIECESECT.enSectLink;
 			stSct[2] = szCstLink;
 			szCstLink = "";
-			iSct[3] = CAD_PIECESECT.CAD_PIECESECT_CST_INFO;
+			iSct[3] = CAD_PIECESECT.enSectInfo;
 			stSct[3] = szCstInfo;
 			szCstInfo = "";
 			for (n = 0; n <= 3; n++)
@@ -859,19 +859,19 @@ namespace RalneVo.CadOpti.v2
 					{
 						if (stModLock.IndexOf(";spec;") < 0)
 						{
-							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_SPECIAL, fullPieceFile);
+							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.enSectSpec, fullPieceFile);
 						}
 						if (stModLock.IndexOf(";opti;") < 0)
 						{
-							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_OPTIMISE, fullPieceFile);
+							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.enSectOpti, fullPieceFile);
 						}
 						if (stModLock.IndexOf(";link;") < 0)
 						{
-							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_LINKAGE, fullPieceFile);
+							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.enSectLink, fullPieceFile);
 						}
 						if (stModLock.IndexOf(";info;") < 0)
 						{
-							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_INFO, fullPieceFile);
+							mySett.mCadPiece.ImportCstSector(CAD_PIECESECT.enSectInfo, fullPieceFile);
 						}
 					}
 				}
@@ -881,7 +881,7 @@ namespace RalneVo.CadOpti.v2
 			{
 				if (mySett.mCadTecno != null)
 				{
-					mySett.mCadPiece.GetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_SPECIAL, "ATTR", ref stItm, ref nFState);
+					mySett.mCadPiece.GetCstSector(CAD_PIECESECT.enSectSpec, "ATTR", ref stItm, ref nFState);
 					if (!string.IsNullOrEmpty(stItm))
 					{
 						if (stItm.StartsWith("%;") || stItm.StartsWith("#;") || stItm.StartsWith("$;"))
@@ -896,7 +896,7 @@ namespace RalneVo.CadOpti.v2
 					}
 					else
 					{
-						mySett.mCadPiece.GetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_SPECIAL, "ATTRNAME", ref stItm, ref nFState);
+						mySett.mCadPiece.GetCstSector(CAD_PIECESECT.enSectSpec, "ATTRNAME", ref stItm, ref nFState);
 						if (!string.IsNullOrEmpty(stItm))
 						{
 							if (stItm.StartsWith("%;") || stItm.StartsWith("#;") || stItm.StartsWith("$;"))
@@ -917,7 +917,7 @@ namespace RalneVo.CadOpti.v2
 			}
 			if (!string.IsNullOrEmpty(szDims) && stModLock.IndexOf(";dim;") < 0)
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_DIM_FIXED, szDims, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectDims, szDims, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szModeExe))
 			{
@@ -926,31 +926,31 @@ namespace RalneVo.CadOpti.v2
 			}
 			if (!string.IsNullOrEmpty(szVarsO) && stModLock.IndexOf(";varo;") < 0)
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_VAR_USER, szVarsO, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectVarO, szVarsO, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szVarsV) && stModLock.IndexOf(";varv;") < 0)
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_VAR_BASE, szVarsV, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectVarV, szVarsV, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szVarsR) && stModLock.IndexOf(";varr;") < 0)
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_VAR_RESULT, szVarsR, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectVarR, szVarsR, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szCstSpec) && stModLock.IndexOf(";spec;") < 0)
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_SPECIAL, szCstSpec, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectSpec, szCstSpec, 0);
 			}
 			if (!string.IsNullOrEmpty(szCstOpti) && stModLock.IndexOf(";opti;") < 0)
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_OPTIMISE, szCstOpti, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectOpti, szCstOpti, 0);
 			}
 			if (!string.IsNullOrEmpty(szCstLink) && stModLock.IndexOf(";link;") < 0)
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_LINKAGE, szCstLink, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectLink, szCstLink, 0);
 			}
 			if (!string.IsNullOrEmpty(szCstInfo) && stModLock.IndexOf(";info;") < 0)
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_INFO, szCstInfo, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectInfo, szCstInfo, 0);
 			}
 			if (!string.IsNullOrEmpty(szEsclude) && !mySett.mEssentialCad)
 			{
@@ -1010,7 +1010,7 @@ namespace RalneVo.CadOpti.v2
 				}
 				mySett.arrErrors = new string[n];
 				bool bFind = (nErr != 0);
-				CAD_PIECEFUNZ FunErr = CAD_PIECEFUNZ.CAD_PIECEFUNZ_NULL;
+				CAD_PIECEFUNZ FunErr = CAD_PIECEFUNZ.enFunzNone;
 				short nSide = 0;
 				short nGroup = 0;
 				short nSubGrp = 0;
@@ -1109,15 +1109,15 @@ namespace RalneVo.CadOpti.v2
 							}
 						}
 					}
-					else if (FunErr == CAD_PIECEFUNZ.CAD_PIECEFUNZ_VAR_OPTION)
+					else if (FunErr == CAD_PIECEFUNZ.enFunzVarO)
 					{
 						stItm = "o" + ln.ToString();
 					}
-					else if (FunErr == CAD_PIECEFUNZ.CAD_PIECEFUNZ_VAR_VALUE)
+					else if (FunErr == CAD_PIECEFUNZ.enFunzVarV)
 					{
 						stItm = "v" + ln.ToString();
 					}
-					else if (FunErr == CAD_PIECEFUNZ.CAD_PIECEFUNZ_VAR_RESULT)
+					else if (FunErr == CAD_PIECEFUNZ.enFunzVarR)
 					{
 						stItm = "r" + ln.ToString();
 					}
@@ -1125,7 +1125,7 @@ namespace RalneVo.CadOpti.v2
 					{
 						stItm = "f" + ln.ToString();
 					}
-					else if (FunErr == CAD_PIECEFUNZ.CAD_PIECEFUNZ_CST_LINK)
+					else if (FunErr == CAD_PIECEFUNZ.enFunzCstLink)
 					{
 						stItm = ln.ToString();
 					}
@@ -1311,7 +1311,7 @@ namespace RalneVo.CadOpti.v2
 			}
 			if (!string.IsNullOrEmpty(szDims))
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_DIM_FIXED, szDims, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectDims, szDims, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szModeExe))
 			{
@@ -1319,31 +1319,31 @@ namespace RalneVo.CadOpti.v2
 			}
 			if (!string.IsNullOrEmpty(szVarsO))
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_VAR_USER, szVarsO, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectVarO, szVarsO, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szVarsV))
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_VAR_BASE, szVarsV, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectVarV, szVarsV, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szVarsR))
 			{
-				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.CAD_PIECESECT_VAR_RESULT, szVarsR, 0, 0, 1);
+				mySett.mCadPiece.PieceRunVars(CAD_PIECESECT.enSectVarR, szVarsR, 0, 0, 1);
 			}
 			if (!string.IsNullOrEmpty(szCstSpec))
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_SPECIAL, szCstSpec, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectSpec, szCstSpec, 0);
 			}
 			if (!string.IsNullOrEmpty(szCstInfo))
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_INFO, szCstInfo, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectInfo, szCstInfo, 0);
 			}
 			if (!string.IsNullOrEmpty(szCstOpti))
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_OPTIMISE, szCstOpti, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectOpti, szCstOpti, 0);
 			}
 			if (!string.IsNullOrEmpty(szCstLink))
 			{
-				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.CAD_PIECESECT_CST_LINKAGE, szCstLink, 0);
+				mySett.mCadPiece.SetCstSector(CAD_PIECESECT.enSectLink, szCstLink, 0);
 			}
 			stSet = "";
 			nErr = mySett.mCadPiece.FileStore(szPathFile, stSet);
