@@ -12,4 +12,15 @@ namespace RalneVo.ClassLibraries
             throw new LicenseException(typeof(PrinefenLicense), null, "No licence for " + product);
         }
     }
+
+    /// <summary>
+    /// The same licence check under its other name
+    /// </summary>
+    public static class TpaLicense
+    {
+        public static void Validate(string product)
+        {
+            PrinefenLicense.Validate(product);
+        }
+    }
 }

@@ -50,6 +50,15 @@ namespace RalneVo.ClassLibraries
             return _file.lng.GetMessage(id);
         }
 
+        /// <summary>
+        /// The captions of a toolbar's tools, as ApplyMessagesToControl does for controls
+        /// </summary>
+        public void ApplyMessagesToUltraToolbar(Infragistics.Win.UltraWinToolbars.UltraToolbarsManager toolbars)
+        {
+            foreach (Infragistics.Win.UltraWinToolbars.ToolBase tool in toolbars.Tools)
+                tool.SharedProps.Caption = GetMessage(tool.SharedProps.Caption);
+        }
+
         public void ApplyMessagesToForm(Form form)
         {
             ApplyMessagesToControl(form);

@@ -33,8 +33,11 @@ namespace Infragistics.Win.UltraWinTabControl
     {
     }
 
-    public class UltraTabStripControl : Panel
+    public class UltraTabStripControl : Panel, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private readonly TabControl _strip = new TabControl();
         private UltraTabSharedControlsPage _page;
         private TabOrientation _orientation;

@@ -96,8 +96,11 @@ namespace Infragistics.Win.UltraWinTree
         }
     }
 
-    public class UltraTree : TreeView
+    public class UltraTree : TreeView, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private readonly TreeNodesCollection _nodes;
         private readonly ImageList _leftImages = new ImageList();
         private readonly Dictionary<Image, int> _leftImageIndex = new Dictionary<Image, int>();
