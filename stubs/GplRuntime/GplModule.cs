@@ -63,8 +63,8 @@ namespace GplRuntime
             {
                 BinaryReader br = Reader(data, 6);
                 int device = br.ReadInt32();
-                if (device >= 0 && device < DEVICES)
-                    mDevices[device] = br.ReadDouble();
+                if (device >= 1 && device <= DEVICES)        // matrix lines count from 1, status slots from 0
+                    mDevices[device - 1] = br.ReadDouble();
                 SendDevices();
             }
             if (mAxisCommand.TestData(ref data[0], 10))
@@ -111,7 +111,7 @@ namespace GplRuntime
 
         private void AxisCommand(BinaryReader br)
         {
-            int axis = br.ReadInt32();
+            int axis = br.ReadInt32() - 1;                  // the axis's matrix line, from 1
             int command = br.ReadInt32();
             double value = br.ReadDouble();
             float speed = br.ReadSingle();
