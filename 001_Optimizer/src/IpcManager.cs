@@ -14,7 +14,6 @@ using System.Timers;
 
 using RalneVo.DBConf.v2;
 using RalneVo.OptiCutter.v2;
-using RalneVo.Share.v2;
 
 using Timer = System.Timers.Timer;
 

@@ -2,13 +2,10 @@
  * Plain holder for one status row: three integers and two doubles in public fields, read and
  * written directly by callers, with an empty constructor and no logic.
  */
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
-using RalneVo.EditBox.v2;
 using RalneVo.OptiCutter.v2;
-using RalneVo.Share.v2;
 
 namespace Optimizer
 {

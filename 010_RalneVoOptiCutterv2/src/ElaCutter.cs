@@ -10,6 +10,8 @@ namespace RalneVo.OptiCutter.v2
 {
   public class ElaCutter
   {
+    public const int ERR_ELA_NO_ERROR = 0;
+
     OptiErrors _gestError;
     ProgramLoad _progLoad;
     TecnoMacchina _tecnoMac;
