@@ -92,9 +92,9 @@ namespace RalneVo.FieldSelector.v2
 				#region InitializeComponent
 
 				
-                RegistryKey rk=Registry.CurrentUser.OpenSubKey("Software");
-                rk = rk.OpenSubKey("T.P.A. S.p.A.", true);
-                rk = rk.OpenSubKey("Lister", true);
+                RegistryKey rk=Registry.CurrentUser.CreateSubKey("Software");
+                rk = rk.CreateSubKey("T.P.A. S.p.A.");
+                rk = rk.CreateSubKey("Lister");
                 object regKeyValue = rk.GetValue("ShowNames", "false");
                 if (regKeyValue.ToString().ToLower() == "true")
                 {
@@ -1211,9 +1211,9 @@ namespace RalneVo.FieldSelector.v2
         {
             NamesVisibles = !NamesVisibles;
             ResetFields();
-            RegistryKey rk = Registry.CurrentUser.OpenSubKey("Software");
-            rk = rk.OpenSubKey("T.P.A. S.p.A.", true);
-            rk = rk.OpenSubKey("Lister", true);
+            RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software");
+            rk = rk.CreateSubKey("T.P.A. S.p.A.");
+            rk = rk.CreateSubKey("Lister");
             rk.SetValue("ShowNames", NamesVisibles);
             rk.Close();
             rk = null;

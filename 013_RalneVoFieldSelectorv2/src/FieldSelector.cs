@@ -146,7 +146,11 @@ namespace RalneVo.FieldSelector.v2
             /// <summary>
             /// one Y without Y1
             /// </summary>
-            OneFieldYWithoutY1
+            OneFieldYWithoutY1,
+            /// <summary>
+            /// every field
+            /// </summary>
+            All
         }
 
     }

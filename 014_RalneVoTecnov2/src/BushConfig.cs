@@ -31,7 +31,7 @@ namespace RalneVo.Tecno.v2 {
         private const string INSER = "4";
         private const string MASC = "5";
         private const string TAST = "6";
-        private const string FILEBUSH = "\\BushCfg.xml";
+        private const string FILEBUSH = "BushCfg.xml";
         private List<ToolType> _lstToolType;                // lista dei tipi di strumenti.
         private List<SideType> _lstSideType;                // lista dei tipi di lato lavoro.
         private List<Mess> _mess;                           // lista dei messagggi.
@@ -48,7 +48,7 @@ namespace RalneVo.Tecno.v2 {
 			_mess = new List<Mess>();
 
             // eseguo il controllo di esistenza del file.
-            string Path = RalneVo.ClassLibraries.PrinefenIni.GetDirTecno() + FILEBUSH;
+            string Path = RalneVo.ClassLibraries.PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + FILEBUSH;
             if (!File.Exists(Path)) {
                 Write(Path);
             }
@@ -63,7 +63,7 @@ namespace RalneVo.Tecno.v2 {
         /// <param name="Tool">Lista tool.</param>
         /// <param name="Side">Lista lati.</param>
         private void ReadToolTecno(ref List<ToolType> Tool, ref List<SideType> Side) {
-            String Path = RalneVo.ClassLibraries.PrinefenIni.GetDirTecno() + "\\TOOLTECNO.XML";
+            String Path = RalneVo.ClassLibraries.PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + "ToolTecno.xml";
             XmlDocument Doc = new XmlDocument();
             Doc.Load(Path);
             // estraggo la definizione dei messaggi.

@@ -96,16 +96,16 @@ namespace RalneVo.Tecno.v2 {
 		#region Constructors and Destructor ---------------------------------
 
 		public DBTools () {
-			_fileName = PrinefenIni.GetDirTecno () + "\\" + TOOLDATA_FILENAME;
-			_fileNameRpm = PrinefenIni.GetDirTecno () + "\\" + TOOLDATARPM_FILENAME;
-			_fileNameOld = PrinefenIni.GetDirTecno () + "\\" + TOOLDATAOLD_FILENAME ;
-			_fileNameDefinition = PrinefenIni.GetDirTecno () + "\\" + TOOLDEF_FILENAME ;
+			_fileName = PrinefenIni.GetDirTecno () + System.IO.Path.DirectorySeparatorChar + TOOLDATA_FILENAME;
+			_fileNameRpm = PrinefenIni.GetDirTecno () + System.IO.Path.DirectorySeparatorChar + TOOLDATARPM_FILENAME;
+			_fileNameOld = PrinefenIni.GetDirTecno () + System.IO.Path.DirectorySeparatorChar + TOOLDATAOLD_FILENAME ;
+			_fileNameDefinition = PrinefenIni.GetDirTecno () + System.IO.Path.DirectorySeparatorChar + TOOLDEF_FILENAME ;
 
 			_tools	 = new ToolList ();
 			_lang	 = new PrinefenLanguage ();
 
-			if ( System.IO.File.Exists ( PrinefenIni.GetDirLanguage () + "\\" + TOOLS_LANG_FILENAME )) {
-				_lang.OpenRead ( PrinefenIni.GetDirLanguage () + "\\" + TOOLS_LANG_FILENAME );
+			if ( System.IO.File.Exists ( PrinefenIni.GetDirLanguage () + System.IO.Path.DirectorySeparatorChar + TOOLS_LANG_FILENAME )) {
+				_lang.OpenRead ( PrinefenIni.GetDirLanguage () + System.IO.Path.DirectorySeparatorChar + TOOLS_LANG_FILENAME );
 			}
 		}
 

@@ -22,7 +22,10 @@ namespace RalneVo.Tecno.v2 {
         NoRotation          = 0 ,
         VRotation           = 1 ,
         V2Rotation          = 2 ,
-        V3Rotation          = 3
+        V3Rotation          = 3 ,
+        CHUCK_LEFT          = 4 ,
+        CHUCK_RIGHT         = 5 ,
+        CHUCK_LEFT_RIGHT    = 6
     }
 
     [ ComVisible ( true ) ]
@@ -32,7 +35,12 @@ namespace RalneVo.Tecno.v2 {
         NormalAB            = 2 ,
         RotantTable         = 3 ,
         InterpolateLathe    = 4 ,
-        Prismatic           = 5
+        Prismatic           = 5 ,
+        HEAD_5_AXXIA        = 6 ,
+        Fiveaxisropot       = 7 ,
+        TT                  = 8 ,
+        PP                  = 9 ,
+        SS                  = 10
     }
     #endregion
 }

@@ -220,8 +220,8 @@ namespace RalneVo.Tecno.v2
 
         public OutfitCollection()
 		{
-			_fileName = TpaIni.GetDirTecno() + "\\" + OUTFIT_FILENAME;
-			_fileNameOld = TpaIni.GetDirTecno() + "\\" + OUTFITOLD_FILENAME;
+			_fileName = TpaIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + OUTFIT_FILENAME;
+			_fileNameOld = TpaIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + OUTFITOLD_FILENAME;
 		}
 
 		public Outfit this[short outfitNumber]

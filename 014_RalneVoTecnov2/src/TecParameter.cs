@@ -28,8 +28,8 @@ namespace RalneVo.Tecno.v2
         //#####################################################################
         public TecParameter()
         {
-            _fileName = PrinefenIni.GetDirTecno() + @"\" + TECPAR_FILENAME;
-            _fileNameOld = PrinefenIni.GetDirTecno() + @"\" + TECPAROLD_FILENAME;
+            _fileName = PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TECPAR_FILENAME;
+            _fileNameOld = PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TECPAROLD_FILENAME;
             Header = new HeaderStruct();
             ParGeneral = new ParGeneralStruct();
             ParCorrector = new ParCorrectorStruct[4];

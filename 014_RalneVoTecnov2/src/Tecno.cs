@@ -733,9 +733,9 @@ namespace RalneVo.Tecno.v2
         public bool LoadFile()
         {
             Dictionary.Clear();
-            string filePath = PrinefenIni.GetDirTecno() + "\\" + TOOLIMAGE_filename_OLD;
+            string filePath = PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TOOLIMAGE_filename_OLD;
 
-            string filePath_NEW = PrinefenIni.GetDirTecno() + "\\" + TOOLIMAGE_filename_NEW;
+            string filePath_NEW = PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TOOLIMAGE_filename_NEW;
 
             //se non esiste il file 
             if (!System.IO.File.Exists(filePath_NEW))
@@ -791,7 +791,7 @@ namespace RalneVo.Tecno.v2
         {
 
             string modificationDir = PrinefenIni.GetDirTecno();
-            string filePath = modificationDir + "\\" + TOOLIMAGE_filename_NEW;
+            string filePath = modificationDir + System.IO.Path.DirectorySeparatorChar + TOOLIMAGE_filename_NEW;
 
             //verifico se quella directory esiste o devo crearla il file non esiste
             if (!System.IO.Directory.Exists(modificationDir))

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using RalneVo.Share.v2;
 using RalneVo.DBConf.v2;
 using RalneVo.PrinefenMath;
 

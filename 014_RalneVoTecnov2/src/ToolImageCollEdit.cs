@@ -19,7 +19,6 @@ using System.Xml;
 using Infragistics.Win.UltraWinTree;
 
 using RalneVo.ClassLibraries;
-using RalneVo.ControlLibraries;
 
 namespace RalneVo.Tecno.v2
 {
@@ -1449,7 +1448,7 @@ namespace RalneVo.Tecno.v2
 				edit.AllowEditName = AllowEdit;
 				if (edit.ShowDialog(this) == DialogResult.OK)
 				{
-					imgColl[key].Icon = (Image) edit.IconImage;
+					imgColl[key].Icon = edit.IconImage;
 					treeToolImage.SelectedNodes[0].LeftImages.Clear();
 					treeToolImage.SelectedNodes[0].LeftImages.Add(edit.IconImage);
 					collChanged = true;

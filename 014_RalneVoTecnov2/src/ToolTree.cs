@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Shared;
 using RalneVo.ClassLibraries;
 using RalneVo.DBConf.v2;
 
@@ -397,9 +396,9 @@ namespace RalneVo.Tecno.v2
 					if( CanAdd )
 					{
 						ArrayList selFields = GetCurrentSelectFields();
-						foreach( SelectField field in selFields )
+						foreach( SelectField @field in selFields )
 						{
-							if( clipTool[field.name].Value.ToString() != field.val )
+							if( clipTool[@field.name].Value.ToString() != @field.val )
 							{
 								return false;
 							}
@@ -490,19 +489,19 @@ namespace RalneVo.Tecno.v2
 			if( lang == null )
 			{
 				lang = new PrinefenLanguage();
-				lang.OpenRead( PrinefenIni.GetDirTecno() + "\\" + TOOLS_LANG_FILENAME );
+				lang.OpenRead( PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TOOLS_LANG_FILENAME );
 			}
 
 			if( xtecno == null )
 			{
 				xtecno = new XmlDocument();
-				xtecno.Load( PrinefenIni.GetDirTecno() + "\\" + TOOLTECNO_FILENAME );
+				xtecno.Load( PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TOOLTECNO_FILENAME );
 			}
 
 			if( xtree == null )
 			{
 				xtree = new XmlDocument();
-				xtree.Load( PrinefenIni.GetDirTecno() + "\\" + TOOLTREE_FILENAME );
+				xtree.Load( PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TOOLTREE_FILENAME );
 			}
 
 			if( toolImages == null )

@@ -253,13 +253,13 @@ namespace RalneVo.Tecno.v2
 			if (xdoc == null)
 			{
 				xdoc = new XmlDocument();
-				xdoc.Load(PrinefenIni.GetDirTecno() + @"\" + TOOLVIEW_FILENAME);
+				xdoc.Load(PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TOOLVIEW_FILENAME);
 			}
 
 			if (toolsLang == null)
 			{
 				toolsLang = new PrinefenLanguage();
-				toolsLang.OpenRead(PrinefenIni.GetDirTecno() + @"\" + TOOLS_LANG_FILENAME);
+				toolsLang.OpenRead(PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TOOLS_LANG_FILENAME);
 				Language = toolsLang;
 			}
 
