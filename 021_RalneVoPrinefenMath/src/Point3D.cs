@@ -46,11 +46,12 @@ namespace RalneVo.PrinefenMath
             return DistanceFromPoint(this, p);
         }
 
-        public void AddPoint(Point3D p)
+        public Point3D AddPoint(Point3D p)
         {
             X += p.X;
             Y += p.Y;
             Z += p.Z;
+            return this;
         }
 
         public override string ToString()

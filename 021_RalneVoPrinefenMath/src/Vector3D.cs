@@ -89,6 +89,12 @@ namespace RalneVo.PrinefenMath
         }
 
         /// <summary>Scalar product.</summary>
+        /// <summary>Vector product</summary>
+        public static Vector3D operator ^(Vector3D v1, Vector3D v2)
+        {
+            return v1.VectorProduct(v2);
+        }
+
         public static double operator *(Vector3D v1, Vector3D v2)
         {
             return v1.ScalarProduct(v2);
