@@ -649,7 +649,7 @@ namespace BeamBoard
         /// <returns>true se il file esiste</returns>
         private bool GetTpaIniDir(out string path)
         {
-            path = TpaIni.GetDirBin() + "\\Bin\\tpa.ini";
+            path = Path.Combine(TpaIni.GetDirBin(), "Bin", "tpa.ini");
             if(!File.Exists(path))
             {
                 path = @"C:\Windows\Tpa.ini";

@@ -368,7 +368,7 @@ namespace BeamBoard
 		public BeamMainForm()
 		{
 			AG_sDirEseguibile = Application.ExecutablePath;
-			int posSlash = AG_sDirEseguibile.LastIndexOf("\\");
+			int posSlash = AG_sDirEseguibile.LastIndexOf(Path.DirectorySeparatorChar);
 			if(posSlash >= 0)
 				AG_sDirEseguibile = AG_sDirEseguibile.Substring(0, posSlash);
 			Funzioni = new FunzioniGlobali();

@@ -141,10 +141,10 @@ namespace BeamBoard
 
                 SplashScreen.Status = "Initialize Languages Management ...";
                 SplashScreen.Progress = 50;
-                InitLangFiles(_langManager, RalneVo.ClassLibraries.TpaIni.GetDirLanguage() + "\\CncBoard.xmlng"); 
-                InitLangFiles(_langLine, RalneVo.ClassLibraries.TpaIni.GetDirWsc() + "\\linemsg.xmlng");
-                InitLangFiles(_langDevices, RalneVo.ClassLibraries.TpaIni.GetDirWsc() + "\\dbconf.xmlng");
-                InitLangFiles(_langList, RalneVo.ClassLibraries.TpaIni.GetDirWsc() + "\\deflist.xmlng");
+                InitLangFiles(_langManager, System.IO.Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirLanguage(), "CncBoard.xmlng")); 
+                InitLangFiles(_langLine, System.IO.Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirWsc(), "linemsg.xmlng"));
+                InitLangFiles(_langDevices, System.IO.Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirWsc(), "dbconf.xmlng"));
+                InitLangFiles(_langList, System.IO.Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirWsc(), "deflist.xmlng"));
                 
                 SplashScreen.Status = "Initialize Diagnostic and Synoptic ...";
                 SplashScreen.Progress = 60;
@@ -529,7 +529,7 @@ namespace BeamBoard
                 
                 try
                 {
-                    RalneVo.ProgList.v2.ColumnData.LoadXmlConfigurationFile(RalneVo.ClassLibraries.TpaIni.GetDirWsc() + "\\deflist.xml");
+                    RalneVo.ProgList.v2.ColumnData.LoadXmlConfigurationFile(System.IO.Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirWsc(), "deflist.xml"));
                 }
                 catch (Exception ex)
                 {

@@ -408,7 +408,7 @@ namespace BeamBoard
                 {
                     AxisData data = (AxisData)((LCDAxe)page0.panel.Controls[4]).Tag;
 
-                    if (data.axis.Type == RalneVo.CncInizialization.v2.TmacDef.TundefAxisHandlingType.CAXTYPE_PLANCETTA && data.plancetta != null)
+                    if ((int)data.axis.Type == (int)RalneVo.CncInizialization.v2.TmacDef.TundefAxisHandlingType.CAXTYPE_PLANCETTA && data.plancetta != null)
                     {
                         ((AxisControl)data.plancetta).nPasswordLevel = passwordLevel;
                     }

@@ -133,7 +133,7 @@ namespace BeamBoard
 		private static void ManageAlbatrosObject()
 		{
 			string sExeFolder = Application.ExecutablePath;
-			int nPos = sExeFolder.LastIndexOf("\\");
+			int nPos = sExeFolder.LastIndexOf(Path.DirectorySeparatorChar);
 			if (nPos >= 0)
 				sExeFolder = sExeFolder.Substring(0,nPos);
 			Funzioni.AggiungeSep(ref sExeFolder);

@@ -917,5 +917,148 @@ namespace BeamBoard
           fs.Close();
       }
     }
+    /// <summary>Porta la scena 3D alla riga nRigaSimul3D del Txn del programma in esecuzione (nRigaCutsMan &gt; 0:
+    /// del programma della riga attiva della lista): 0 = nuovo carico, il pannello intero sul piano;
+    /// bAvantiIndietro 0/1 = avanti, i pezzi scaricati dopo il taglio della riga vanno in catasta e gli scarti spariscono;
+    /// 2 = indietro, i pezzi scaricati dopo quel taglio tornano via dalla catasta e un pannello espulso torna sul piano;
+    /// oltre 5000 = completa lo scarico della riga (nRigaSimul3D - 5000) già mostrata.</summary>
+    public void CaricaMatricePezzo3D( int nRigaSimul3D , byte bAvantiIndietro , int nRigaCutsMan )
+    {
+      if( AG_bSimul3D || BeamMainForm1 == null || BeamMainForm1._edt == null || BeamMainForm1._edt.prev == null )
+        return ;
+      AG_bSimul3D = true ;
+      void CaricaPannello()
+      {// il carico (pannello per ripetizioni) intero sul piano
+        AddPiece( "Telaio.pezzo" , BeamMainForm1.AG_sColorePezzo + ",1#000000,1#000000,1#0,1" , "Piece_01" , "0" ,
+          BeamMainForm1._edt.AG_sLunghezzaPannello , BeamMainForm1._edt.AG_sLarghezzaPannello ,
+          ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" , "0" , "0" , "0" ) ;
+        BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
+      }
+      try
+      {
+        if( nRigaSimul3D > 5000 )
+          nRigaSimul3D -= 5000 ;
+        if( AG_aCatastaStrisce == null ) AG_aCatastaStrisce = new ArrayList() ;
+        if( AG_aCatastaElementi == null ) AG_aCatastaElementi = new ArrayList() ;
+
+        if( nRigaSimul3D <= 0 )
+        {// nuovo carico: via i pezzi del pannello precedente e le sue cataste
+          CancellaPezzi() ;
+          foreach( ArrayList aCatasta in new ArrayList[] { AG_aCatastaStrisce , AG_aCatastaElementi } )
+          {
+            foreach( stCatastePos stPos in aCatasta )
+              RemovePiece( stPos.AG_sPezzo ) ;
+            aCatasta.Clear() ;
+          }
+          aPezziPrelevati = new ArrayList() ;
+          aPezziScaricati = new ArrayList() ;
+          aPezziEliminati = new ArrayList() ;
+          RemovePiece( "Piece_01" ) ;
+          BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
+
+          AG_dCaricoSpessore = Convert.ToDouble( BeamMainForm1._edt.AG_sSpessorePannello ) ;
+          AG_nRipetizioniPezzo = Math.Max( 1 , Convert.ToInt32( BeamMainForm1._edt.AG_sRipetizioniPann ) ) ;
+          CaricaPannello() ;
+          AG_nRigaSimulazionePrecedente = 0 ;
+          return ;
+        }
+
+        string sIDPezzo = "" , sIDPezzo2 = "" ;
+        int nPezzoFinito = 0 ;
+        double dInfoPrelievoDimX5 = 0 , dInfoPrelievoDimY5 = 0 , dQuotaEspulsione = 0 , dTaglioDimYRifilo = 0 , dTaglio = 0 ;
+        bool bEspulsione = false , bEliminaTaglio = false , bCatastaIniziale = false , bPretaglio = false ;
+        bool bSolcoFinestra5 = false , bAlmenoUnAltroTaglio = false , bRifilo = false ;
+        ArrayList aPrelevati = null , aScaricati = null , aEliminati = null ;
+        CercaScaricoMatricePezzo3D( bAvantiIndietro != 2 , nRigaSimul3D , nRigaCutsMan , ref sIDPezzo , ref sIDPezzo2 ,
+          ref nPezzoFinito , ref dInfoPrelievoDimX5 , ref dInfoPrelievoDimY5 , ref bEspulsione , ref bEliminaTaglio ,
+          ref dQuotaEspulsione , ref dTaglioDimYRifilo , ref bCatastaIniziale , ref bPretaglio , ref bSolcoFinestra5 ,
+          ref bAlmenoUnAltroTaglio , ref bRifilo , ref aPrelevati , ref aScaricati , ref aEliminati , ref dTaglio ) ;
+        if( ! AG_bSimul3D )
+          return ; // nessun programma in esecuzione
+
+        if( aScaricati != null )
+        {
+          foreach( stPezzoTagliato Pezzo in aScaricati )
+          {
+            // pretagli (codice di 2 cifre) nella catasta strisce, gli altri in quella elementi
+            ArrayList aCatasta = Pezzo.AG_sPezzo.Length <= 2 ? AG_aCatastaStrisce : AG_aCatastaElementi ;
+            string sNome = "Piece_" + Pezzo.AG_sPezzo ;
+            int nPos = -1 ;
+            for( int i = 0 ; i < aCatasta.Count ; i++ )
+              if( ( (stCatastePos) aCatasta[i] ).AG_sPezzo == sNome ) nPos = i ;
+
+            if( bAvantiIndietro == 2 )
+            {// indietro: il pezzo torna via dalla catasta
+              if( nPos >= 0 )
+              {
+                RemovePiece( sNome ) ;
+                aCatasta.RemoveAt( nPos ) ;
+                BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
+              }
+              continue ;
+            }
+            if( nPos >= 0 )
+              continue ; // già in catasta
+
+            double dLung = 0 , dAlt = 0 ;
+            if( ! CercaPezzo( Pezzo.AG_sPezzo , ref dLung , ref dAlt , 0 ) )
+              continue ;
+            bool bStriscia = aCatasta == AG_aCatastaStrisce ;
+            stCatastePos stPos = new stCatastePos() ;
+            stPos.Resetta() ;
+            stPos.AG_sPezzo = sNome ;
+            stPos.AG_dQuotaX = bStriscia ? BeamMainForm1.AG_dCatastaStrisceX : BeamMainForm1.AG_dCatastaElementiX ;
+            stPos.AG_dQuotaY = bStriscia ? BeamMainForm1.AG_dCatastaStrisceY : BeamMainForm1.AG_dCatastaElementiY ;
+            stPos.AG_dQuotaZ = aCatasta.Count * AG_dCaricoSpessore * AG_nRipetizioniPezzo ;
+            stPos.AG_dLung = dLung ;
+            stPos.AG_dAlt = dAlt ;
+            stPos.AG_nCatasta = 1 ;
+
+            // in catasta come la rimette CmdUp: il lato più corto lungo X
+            RemovePiece( sNome ) ;
+            double dX = bStriscia ? stPos.AG_dQuotaX - dLung : stPos.AG_dQuotaX ;
+            if( dAlt < dLung )
+              AddPiece( "Telaio.pezzo" , BeamMainForm1.AG_sColorePezzo + ",1#000000,1#000000,1#0,1" , sNome , "0" ,
+                dAlt.ToString() , dLung.ToString() , ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" ,
+                stPos.AG_dQuotaX.ToString() , ( stPos.AG_dQuotaY - dLung ).ToString() , stPos.AG_dQuotaZ.ToString() ) ;
+            else
+              AddPiece( "Telaio.pezzo" , BeamMainForm1.AG_sColorePezzo + ",1#000000,1#000000,1#0,1" , sNome , "0" ,
+                dLung.ToString() , dAlt.ToString() , ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" ,
+                dX.ToString() , ( stPos.AG_dQuotaY - dAlt ).ToString() , stPos.AG_dQuotaZ.ToString() ) ;
+            aCatasta.Add( stPos ) ;
+            if( aPezziScaricati == null ) aPezziScaricati = new ArrayList() ;
+            aPezziScaricati.Add( Pezzo ) ;
+            BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
+          }
+        }
+
+        if( bAvantiIndietro != 2 && aEliminati != null )
+        {// scarti e rifili tolti dal piano
+          foreach( stCatastePos stScarto in aEliminati )
+          {
+            RemovePiece( "Piece_" + stScarto.AG_sPezzo ) ;
+            if( aPezziEliminati == null ) aPezziEliminati = new ArrayList() ;
+            aPezziEliminati.Add( stScarto ) ;
+          }
+          BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
+        }
+        if( bEspulsione && bAvantiIndietro == 2 )
+          CaricaPannello() ; // indietro: il resto del pannello torna sul piano
+        else if( bEspulsione )
+        {// il resto del pannello esce dal piano
+          RemovePiece( "Piece_01" ) ;
+          BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
+        }
+        aPezziPrelevati = aPrelevati ;
+      }
+      catch (Exception exc)
+      {
+        Funzioni.ScriveDebug("CaricaMatricePezzo3D", 1,0, exc.Message + exc.StackTrace, "","", 0, BeamMainForm1.AG_sLingua , false) ;
+      }
+      finally
+      {
+        AG_bSimul3D = false ;
+      }
+    }
   } // Fine
 }

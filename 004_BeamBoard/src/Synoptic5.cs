@@ -79,7 +79,7 @@ namespace BeamBoard
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			synLang.OpenRead(TpaIni.GetDirLanguage() + "\\" + "Synoptic.xmlng");
+			synLang.OpenRead(System.IO.Path.Combine(TpaIni.GetDirLanguage(), "Synoptic.xmlng"));
 		}
 
 		/// <summary> 

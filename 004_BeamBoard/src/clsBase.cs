@@ -1143,7 +1143,7 @@ namespace BeamBoard
             {
                 charPos = strPathName.LastIndexOf('/');
                 if (charPos != nLength - 1)
-                    strPathName = strPathName + "\\";
+                    strPathName = strPathName + Path.DirectorySeparatorChar;
             }
         }
 
