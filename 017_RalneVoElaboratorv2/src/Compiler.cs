@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using RalneVo.ClassLibraries;
-using RalneVo.Elaborator.v2.Properties;
 using System.Collections;
 using System.IO;
 using RalneVo.Share.v2;
@@ -966,7 +965,7 @@ namespace RalneVo.Elaborator.v2
 							break;
 
 						case (int) WscVocabulary.OPERA_START:
-							if (this._pgmInfo.pgmType == ProgramType.Pgm_Standard) {
+							if (this._pgmInfo.pgmType == ProgramType.programTCN) {
 								this._pgmInfo.betaProgrammerMode = (BetaProgMode)(short)mxPezzoIn.VRot;
 							}
 							double maxPieceHeight = this._tecno.tecPar.ParMachine[mxPezzoIn.Machine].DefaultAir.MaxPieceHeight;

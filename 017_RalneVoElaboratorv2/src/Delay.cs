@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using RalneVo.PrinefenLanguage.v2;
+using RalneVo.Share.v2;
 
 namespace RalneVo.Elaborator.v2
 {

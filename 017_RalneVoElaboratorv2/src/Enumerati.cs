@@ -332,6 +332,9 @@ namespace RalneVo.Elaborator.v2
         enFRESATOROIDALEFMP = 67,
         enLAMAFMP = 68,
         enFIVEMOTIONPLUS = 69,
+        enFRESAMOLAGIORETTILINEA = 70,
+        enFRESASCANALATURA = 71,
+        enFRESAFRESAF3 = 72,
 
         enLAMAX = 80,
         enLAMAY = 81,
@@ -339,6 +342,7 @@ namespace RalneVo.Elaborator.v2
         enLAMAROTANTE090 = 83,
         enLAMAROTANTE0360 = 84,
         enLAMAGENERICA = 85,
+        enSCANALATURAROTANTE = 86,
         enBUSSOLA = 120,
         enBASETTA = 121,
         enBARILOTTO = 122,

@@ -1,5 +1,5 @@
 using System;
-using RalneVo.TpaMath;
+using RalneVo.PrinefenMath;
 using RalneVo.ClassLibraries;
 using RalneVo.Tecno.v2;
 using RalneVo.ElabSpline.v2;
@@ -205,8 +205,8 @@ namespace RalneVo.Elaborator.v2
                 }
                 string curFile = Header5Axis.GetBinarySplineFileName(_pgmInfo.pgmName, _pgmInfo.compileMode, prePistone);
                 generatore.TecnologiaTesta = (EnumTecnoTesta)(parCorrector.Spindle[aggregat.ReferenceAggragat - 1].SpindleType);
-                if (generatore.TecnologiaTesta == EnumTecnoTesta.NONE && rec.FourAxisNew == 0)
-                    generatore.TecnologiaTesta = EnumTecnoTesta.STND;
+                if (generatore.TecnologiaTesta == EnumTecnoTesta.Nothing && rec.FourAxisNew == 0)
+                    generatore.TecnologiaTesta = EnumTecnoTesta.NormaleCB;
                 generatore.MirrorX = _pgmInfo.compileMode == AreaMode.Area_Mirror;
                 generatore.MirrorY = _pgmInfo.mirrorY;
                 generatore.PathReport = TpaIni.GetDirReport();
@@ -381,7 +381,7 @@ namespace RalneVo.Elaborator.v2
                     double OffsetU = parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset3;
                     double ElaOffset = parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset4;
                     RowIsoProfile Punto1 = GetAirPosition5Axis((RowIsoProfile)mxCentersPoint[0], datiUtensile, parMachine.DefaultAir.DefaultAirRouter, PuntaU, OffsetU, ElaOffset);
-                    if (!GetFulcro(Punto1, datiUtensile, EnumTecnoTesta.PP, out dummy1, out dummy2, out item.gDouble1))
+                    if (!GetFulcro(Punto1, datiUtensile, EnumTecnoTesta.Prismatica, out dummy1, out dummy2, out item.gDouble1))
                     {
                         errorMessage = _lang.GetMessage(206);
                         return null;
@@ -394,7 +394,7 @@ namespace RalneVo.Elaborator.v2
                     }
 
                     Punto1 = GetAirPosition5Axis((RowIsoProfile)mxCentersPoint[mxCentersPoint.Count - 1], datiUtensile, parMachine.DefaultAir.DefaultAirRouter, PuntaU, OffsetU, ElaOffset);
-                    if (!GetFulcro(Punto1, datiUtensile, EnumTecnoTesta.PP, out dummy1, out dummy2, out item.gDouble5))
+                    if (!GetFulcro(Punto1, datiUtensile, EnumTecnoTesta.Prismatica, out dummy1, out dummy2, out item.gDouble5))
                     {
                         errorMessage = _lang.GetMessage(206);
                         return null;
@@ -693,11 +693,11 @@ namespace RalneVo.Elaborator.v2
 
             item.gDouble2 = aggregat.toolLength;
             item.gDouble3 = parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset1;
-            if (generatore.TecnologiaTesta == EnumTecnoTesta.STND)
+            if (generatore.TecnologiaTesta == EnumTecnoTesta.NormaleCB)
             {
                 item.gDouble4 = 90;
             }
-            else if (generatore.TecnologiaTesta == EnumTecnoTesta.PP)
+            else if (generatore.TecnologiaTesta == EnumTecnoTesta.Prismatica)
             {
                 item.gDouble4 = parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset2;
                 item.gDouble9 = parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset5;
@@ -1299,11 +1299,11 @@ namespace RalneVo.Elaborator.v2
             else
                 item.gDouble2 = aggregat.toolLength;
             item.gDouble3 = aggregat.parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset1;
-            if (theTech == EnumTecnoTesta.STND) // lato lungo prisma
+            if (theTech == EnumTecnoTesta.NormaleCB) // lato lungo prisma
             {
                 item.gDouble4 = 90;
             }
-            else if (theTech == EnumTecnoTesta.PP)
+            else if (theTech == EnumTecnoTesta.Prismatica)
             {
                 item.gDouble4 = aggregat.parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset2;
                 item.gDouble9 = aggregat.parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset5;
@@ -1877,11 +1877,11 @@ namespace RalneVo.Elaborator.v2
             item.qB = Punto.B;
             item.gDouble2 = aggregat.toolLength;
             item.gDouble3 = aggregat.parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset1;
-            if (theTech == EnumTecnoTesta.STND) // lato lungo prisma
+            if (theTech == EnumTecnoTesta.NormaleCB) // lato lungo prisma
             {
                 item.gDouble4 = 90;
             }
-            else if (theTech == EnumTecnoTesta.PP)
+            else if (theTech == EnumTecnoTesta.Prismatica)
             {
                 item.gDouble4 = aggregat.parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset2;
                 item.gDouble9 = aggregat.parCorrector.Spindle[aggregat.ReferenceAggragat - 1].Offset5;
@@ -2179,7 +2179,7 @@ namespace RalneVo.Elaborator.v2
         /// </summary>
         private static bool GetFulcro(RowIsoProfile point, Utensile toolsData, EnumTecnoTesta techHead, out double giuntoX, out double giuntoY, out double giuntoZ)
         {
-            if (techHead == EnumTecnoTesta.PP)
+            if (techHead == EnumTecnoTesta.Prismatica)
             {
                 try
                 {
@@ -2211,7 +2211,7 @@ namespace RalneVo.Elaborator.v2
         private static bool GetFulcroUNIVER(RowIsoProfile point, Utensile toolsData, EnumTecnoTesta techHead, double univerLA, double univerOfsZ, double univerAlfa, double univerBeta,
                                             out double giuntoX, out double giuntoY, out double giuntoZ)
         {
-            if (techHead == EnumTecnoTesta.PP)
+            if (techHead == EnumTecnoTesta.Prismatica)
             {
                 try
                 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using RalneVo.ClassLibraries;
 using RalneVo.PrinefenMath;
-using RalneVo.ClassLibraries.CommonDll;
 
 namespace RalneVo.Elaborator.v2
 {
@@ -584,7 +583,7 @@ namespace RalneVo.Elaborator.v2
                     compileMode = AreaMode.Area_Mirror;
                     break;
             }
-            pgmInfo.compileMode = pgmInfo.gplExecutionMode == AreaMode.Area_Undefined ? compileMode : pgmInfo.gplExecutionMode;
+            pgmInfo.compileMode = pgmInfo.gplExecutionMode == AreaMode.Area_NoDefined ? compileMode : pgmInfo.gplExecutionMode;
             if (pgmInfo.compileMode == AreaMode.Area_Normal) str += GMODE_TEXT_NORMAL;
             else str += GMODE_TEXT_MIRROR;
             return str;

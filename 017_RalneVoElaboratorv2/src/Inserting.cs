@@ -2,11 +2,10 @@ using System;
 using System.Collections;
 
 using RalneVo.ClassLibraries;
-using RalneVo.PrinefenIni.v2;
 using RalneVo.Tecno.v2;
 using RalneVo.PrinefenMath;
 using RalneVo.DBConf.v2;
-using RalneVo.DBConf.v2.Machine;
+using static RalneVo.DBConf.v2.Machine;
 
 namespace RalneVo.Elaborator.v2
 {
@@ -100,13 +99,13 @@ namespace RalneVo.Elaborator.v2
 			recOut.Nmacch = machineId;
 			recOut.Ngroup = rec.Group;
 			recOut.T[0] = rec.Tool;
-			recOut.Orig = rec.FieldO;
+			recOut.Orig = (int)rec.FieldO;
 			recOut.qI = rec.QuotaX;
 			recOut.qJ = rec.QuotaY;
 			recOut.qK = rec.QuotaZ;
-			recOut.M1 = rec.M1;
-			recOut.M2 = rec.M2;
-			recOut.M3 = rec.M3;
+			recOut.M1 = (int)rec.M1;
+			recOut.M2 = (int)rec.M2;
+			recOut.M3 = (int)rec.M3;
 			recOut.qA = rec.QuotaC;
 			recOut.qB = rec.QuotaB;
 
@@ -148,7 +147,7 @@ namespace RalneVo.Elaborator.v2
 					_pgmInfo,
 					ref errorMessage))
 				return null;
-			if (aggregat.ToolDataInfo.type != (byte) TOOLTYPE.INSERT)
+			if (aggregat.ToolDataInfo.type != (byte) ToolCodWork.enINSERIMENTO)
 			{
 				errorMessage = _lang.GetMessage(12);
 				return null;
@@ -388,14 +387,14 @@ namespace RalneVo.Elaborator.v2
 			recOut.Nmacch = machineId;
 			recOut.Ngroup = rec.Group;
 			recOut.T[0] = rec.Tool;
-			recOut.Orig = rec.FieldO;
+			recOut.Orig = (int)rec.FieldO;
 			recOut.qI = rec.QuotaX;
 			recOut.qJ = rec.QuotaY;
 			recOut.qK = rec.QuotaZ;
 			recOut.gDouble7 = rec.CentreZ;
-			recOut.M1 = rec.M1;
-			recOut.M2 = rec.M2;
-			recOut.M3 = rec.M3;
+			recOut.M1 = (int)rec.M1;
+			recOut.M2 = (int)rec.M2;
+			recOut.M3 = (int)rec.M3;
 			recOut.qA = rec.QuotaC;
 			recOut.qB = rec.QuotaB;
 
@@ -437,7 +436,7 @@ namespace RalneVo.Elaborator.v2
 				_pgmInfo,
 				ref errorMessage))
 				return null;
-			if (aggregat.ToolDataInfo.type != (byte) TOOLTYPE.INSERT)
+			if (aggregat.ToolDataInfo.type != (byte) ToolCodWork.enINSERIMENTO)
 			{
 				errorMessage = _lang.GetMessage(12);
 				return null;

@@ -538,14 +538,14 @@ namespace RalneVo.Elaborator.v2
         public static void NormalizeAlfaBeta(RecMxPezzoIn rec, ProgramInfo pgmInfo)
         {
             // Se il programmatore scomoda di posizionamento segnato Alfa = 180 e beta != 0.
-            if (rec.QuotaB > 0 && pgmInfo.pgmType == ProgramType.ProgTypeMachining && pgmInfo.betaProgrammerMode == BetaProgMode.betaNegativeValue)
+            if (rec.QuotaB > 0 && pgmInfo.pgmType == ProgramType.programTCN && pgmInfo.betaProgrammerMode == BetaProgMode.betaNegativeValue)
             {
                 rec.QuotaB = -rec.QuotaB;
                 rec.QuotaC = 180.0 + rec.QuotaC;
             }
 
             // Se il programmatore scomoda di posizionamento segnato Alfa = 0 e beta != 0.
-            else if (rec.QuotaB < 0 && pgmInfo.pgmType == ProgramType.ProgTypeMachining && pgmInfo.betaProgrammerMode == BetaProgMode.betaPositiveValue)
+            else if (rec.QuotaB < 0 && pgmInfo.pgmType == ProgramType.programTCN && pgmInfo.betaProgrammerMode == BetaProgMode.betaPositiveValue)
             {
                 rec.QuotaB = -rec.QuotaB;
                 rec.QuotaC = 180.0 + rec.QuotaC;
@@ -629,9 +629,9 @@ namespace RalneVo.Elaborator.v2
             int tool4Pos = 0;
             int tool1=rec.Tool;
 
-            short tool2 = rec.Tool2;
-            short tool3 = rec.Tool3;
-            short tool4 = rec.Tool4;
+            short tool2 = (short)rec.Tool2;
+            short tool3 = (short)rec.Tool3;
+            short tool4 = (short)rec.Tool4;
            
 
             if (!CheckTools(rec, ref errorMessage, ref tool1Pos, ref tool2Pos, ref tool3Pos, ref tool4Pos))
@@ -1349,9 +1349,9 @@ namespace RalneVo.Elaborator.v2
             int tool3Pos = 0;
             int tool4Pos = 0;
             int tool1 = rec.Tool;
-            short tool2 = rec.Tool2;
-            short tool3 = rec.Tool3;
-            short tool4 = rec.Tool4;
+            short tool2 = (short)rec.Tool2;
+            short tool3 = (short)rec.Tool3;
+            short tool4 = (short)rec.Tool4;
 
             if (rec.Side != 1)
             {
@@ -1764,9 +1764,9 @@ namespace RalneVo.Elaborator.v2
             int tool3Pos = 0;
             int tool4Pos = 0;
             int tool1 = rec.Tool;
-            short tool2 = rec.Tool2;
-            short tool3 = rec.Tool3;
-            short tool4 = rec.Tool4;
+            short tool2 = (short)rec.Tool2;
+            short tool3 = (short)rec.Tool3;
+            short tool4 = (short)rec.Tool4;
 
             if (!CheckTools(rec, ref errorMessage, ref tool1Pos, ref tool2Pos, ref tool3Pos, ref tool4Pos))
             {
@@ -2254,9 +2254,9 @@ namespace RalneVo.Elaborator.v2
 
             int tool1 = rec.Tool;
             
-            short tool2 = rec.Tool2;
-            short tool3 = rec.Tool3;
-            short tool4 = rec.Tool4;
+            short tool2 = (short)rec.Tool2;
+            short tool3 = (short)rec.Tool3;
+            short tool4 = (short)rec.Tool4;
 
             if (!CheckTools(rec, ref errorMessage, ref tool1Pos, ref tool2Pos, ref tool3Pos, ref tool4Pos))
             {

@@ -629,7 +629,7 @@ namespace RalneVo.Elaborator.v2
                 code = code.Replace("tooldata(" + toReplace + ")", value.ToString());
             }
 
-            double val = RegularExpression.Evaluate(code);
+            double val = RegularExpressionCalc.EvaluateWithPrec(code);
 
             buffer = buffer.Replace(exp, val.ToString());
 
@@ -1623,8 +1623,8 @@ namespace RalneVo.Elaborator.v2
 					double H = pgmInfo.H;
                     if (pgmInfo.unit == RalneVo.ClassLibraries.measureUnit.Inch)
 			        {
-				        L /= RalneVo.ClassLibraries.Math.INCH2MM;
-				        H /= RalneVo.ClassLibraries.Math.INCH2MM;
+				        L /= RalneVo.ClassLibraries.Conversion.INCH2MM;
+				        H /= RalneVo.ClassLibraries.Conversion.INCH2MM;
                     }
 
 					if (!ProcessFictitiusFields(ref pgmInfo.pgmField, pgmInfo.gplExecutionMode, L, H, ref offsetXfield, ref offsetYfield, ref offsetZfield, pgmInfo.pgmName))
@@ -1635,9 +1635,9 @@ namespace RalneVo.Elaborator.v2
 					}
                     if (pgmInfo.unit == RalneVo.ClassLibraries.measureUnit.Inch)
                     {
-                        offsetXfield *= RalneVo.ClassLibraries.Math.INCH2MM;
-                        offsetYfield *= RalneVo.ClassLibraries.Math.INCH2MM;
-                        offsetZfield *= RalneVo.ClassLibraries.Math.INCH2MM;
+                        offsetXfield *= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                        offsetYfield *= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                        offsetZfield *= RalneVo.ClassLibraries.Conversion.INCH2MM;
                     }
 					pgmInfo.pgmOffsetPiece.X += offsetXfield;
 					pgmInfo.pgmOffsetPiece.Y += offsetYfield;
@@ -1691,8 +1691,8 @@ namespace RalneVo.Elaborator.v2
 
                     if (pgmInfo.unit == RalneVo.ClassLibraries.measureUnit.Inch)
                     {
-                        L /= RalneVo.ClassLibraries.Math.INCH2MM;
-                        H /= RalneVo.ClassLibraries.Math.INCH2MM;
+                        L /= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                        H /= RalneVo.ClassLibraries.Conversion.INCH2MM;
                     }
 
                     if (!ProcessFictitiusFields(ref pgmInfo.pgmField, pgmInfo.gplExecutionMode, L, H,
@@ -1705,9 +1705,9 @@ namespace RalneVo.Elaborator.v2
 
                     if (pgmInfo.unit == RalneVo.ClassLibraries.measureUnit.Inch)
                     {
-                        offsetXfield *= RalneVo.ClassLibraries.Math.INCH2MM;
-                        offsetYfield *= RalneVo.ClassLibraries.Math.INCH2MM;
-                        offsetZfield *= RalneVo.ClassLibraries.Math.INCH2MM;
+                        offsetXfield *= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                        offsetYfield *= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                        offsetZfield *= RalneVo.ClassLibraries.Conversion.INCH2MM;
                     }
 
                     pgmInfo.pgmOffsetPiece.X += offsetXfield;
@@ -1973,8 +1973,8 @@ namespace RalneVo.Elaborator.v2
                     if (isInch)
                     {
                         // il programma è in pollici
-                        lengthPanel *= RalneVo.ClassLibraries.Math.INCH2MM;
-                        heightPanel *= RalneVo.ClassLibraries.Math.INCH2MM;
+                        lengthPanel *= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                        heightPanel *= RalneVo.ClassLibraries.Conversion.INCH2MM;
                     }
                 }
 
@@ -2016,9 +2016,9 @@ namespace RalneVo.Elaborator.v2
                 if (isInch)
                 {
                     // il programma è in pollici
-                    offsetXfield /= RalneVo.ClassLibraries.Math.INCH2MM;
-                    offsetYfield /= RalneVo.ClassLibraries.Math.INCH2MM;
-                    offsetZfield /= RalneVo.ClassLibraries.Math.INCH2MM;
+                    offsetXfield /= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                    offsetYfield /= RalneVo.ClassLibraries.Conversion.INCH2MM;
+                    offsetZfield /= RalneVo.ClassLibraries.Conversion.INCH2MM;
                 }
             }
 		

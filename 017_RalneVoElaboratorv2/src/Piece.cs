@@ -98,7 +98,7 @@ namespace RalneVo.Elaborator.v2
                     {
                         this._pgmInfo.modifyNum = npps[1];
                     }
-                    if (this._pgmInfo.gplEnabledVices == VicesMode.Vice_NotDefined)
+                    if (this._pgmInfo.gplEnabledVices == VicesMode.Vice_NoDefined)
                     {
                         this._pgmInfo.enabledVices = false;
                         if (npps.Length >= 20)
@@ -123,7 +123,7 @@ namespace RalneVo.Elaborator.v2
                 return false;
             }
             attr = "ATTR";
-            if (CadOptiClass.EdiType == EditorType.BiesseWin)
+            if (CadOptiClass.EdiType == EditorType.PrinefenCad)
             {
                 optimize = "OPTIMIZE SEQSIDE11 SEQSIDE12 SEQSIDE13 SEQSIDE14 SEQSIDE15 SEQSIDE16 SEQCODE11 SEQCODE12 SEQCODE13 SEQCODE14 MINCHTOOL ORDX11 SEQSIDE11_1 SEQSIDE12_1 SEQSIDE13_1 SEQSIDE14_1 SEQSIDE15_1 SEQSIDE16_1 SEQCODE11_1 SEQCODE12_1 SEQCODE13_1 SEQCODE14_1 MINCHTOOL_1 ORDX11_1 SEQSIDE11_2 SEQSIDE12_2 SEQSIDE13_2 SEQSIDE14_2 SEQSIDE15_2 SEQSIDE16_2 SEQCODE11_2 SEQCODE12_2 SEQCODE13_2 SEQCODE14_2 MINCHTOOL_2 ORDX11_2 SEQSIDE11_3 SEQSIDE12_3 SEQSIDE13_3 SEQSIDE14_3 SEQSIDE15_3 SEQSIDE16_3 SEQCODE11_3 SEQCODE12_3 SEQCODE13_3 SEQCODE14_3 MINCHTOOL_3 ORDX11_3 SEQSIDE11_4 SEQSIDE12_4 SEQSIDE13_4 SEQSIDE14_4 SEQSIDE15_4 SEQSIDE16_4 SEQCODE11_4 SEQCODE12_4 SEQCODE13_4 SEQCODE14_4 MINCHTOOL_4 ORDX11_4 SEQSIDE11_5 SEQSIDE12_5 SEQSIDE13_5 SEQSIDE14_5 SEQSIDE15_5 SEQSIDE16_5 SEQCODE11_5 SEQCODE12_5 SEQCODE13_5 SEQCODE14_5 MINCHTOOL_5 ORDX11_5 ";
             }
@@ -169,7 +169,7 @@ namespace RalneVo.Elaborator.v2
             {
                 this._pgmInfo.modifyNum = (int)specFields[1].value;
             }
-            if (this._pgmInfo.gplEnabledVices == VicesMode.Vice_NotDefined)
+            if (this._pgmInfo.gplEnabledVices == VicesMode.Vice_NoDefined)
             {
                 this._pgmInfo.enabledVices = false;
                 if (specFields.Count >= 20)
@@ -242,7 +242,7 @@ namespace RalneVo.Elaborator.v2
                     {
                         return false;
                     }
-                    if (this._pgmInfo.rotationPiece != PieceRotation.PieceNoRotation)
+                    if (this._pgmInfo.rotationPiece != PieceRotation.RotationNone)
                     {
                         if (!this.CheckConditionForRotatePiece(sideInfoList))
                         {
@@ -925,7 +925,7 @@ namespace RalneVo.Elaborator.v2
                     }
                 }
             }
-            if (this._pgmInfo.gplEnabledVices == VicesMode.Vice_NotDefined)
+            if (this._pgmInfo.gplEnabledVices == VicesMode.Vice_NoDefined)
             {
                 this._pgmInfo.enabledVices = false;
                 if (specFields.Count >= 20)
@@ -959,7 +959,7 @@ namespace RalneVo.Elaborator.v2
             short outfit = 0;
             short siderotation = 0;
             AreaMode emode = this._pgmInfo.compileMode;
-            if (this._pgmInfo.gplExecutionMode != AreaMode.Area_AutoMode)
+            if (this._pgmInfo.gplExecutionMode != AreaMode.Area_NoDefined)
             {
                 emode = this._pgmInfo.gplExecutionMode;
             }

@@ -285,7 +285,7 @@ namespace RalneVo.Elaborator.v2
         public bool ReadOptSettings(string filename, string szCstOpti, string FileCncOptiValue)
         {
             string sqlDBWHE = "OPTIMIZE SEQSIDE1 SEQCODE1 MINCHTOOL1 ORDX1 SEQSIDE2 SEQCODE2 MINCHTOOL2 ORDX2 SEQSIDE3 SEQCODE3 MINCHTOOL3 ORDX3 SEQSIDE4 SEQCODE4 MINCHTOOL4 ORDX4 SEQSIDE5 SEQCODE5 MINCHTOOL5 ORDX5 SEQSIDE6 SEQCODE6 MINCHTOOL6 ORDX6 ";
-            if (RalneVo.StandardOptim.v2.CadOptiClass.EdiType == RalneVo.StandardOptim.v2.EditorType.Opti)
+            if (RalneVo.StandardOptim.v2.CadOptiClass.EdiType == RalneVo.StandardOptim.v2.EditorType.PrinefenCad)
                 sqlDBWHE = "OPTIMIZE SEQSIDE11 SEQSIDE12 SEQSIDE13 SEQSIDE14 SEQSIDE15 SEQSIDE16 SEQCODE11 SEQCODE12 SEQCODE13 SEQCODE14 MINCHTOOL ORDX11 SEQSIDE11_1 SEQSIDE12_1 SEQSIDE13_1 SEQSIDE14_1 SEQSIDE15_1 SEQSIDE16_1 SEQCODE11_1 SEQCODE12_1 SEQCODE13_1 SEQCODE14_1 MINCHTOOL_1 ORDX11_1 SEQSIDE11_2 SEQSIDE12_2 SEQSIDE13_2 SEQSIDE14_2 SEQSIDE15_2 SEQSIDE16_2 SEQCODE11_2 SEQCODE12_2 SEQCODE13_2 SEQCODE14_2 MINCHTOOL_2 ORDX11_2 SEQSIDE11_3 SEQSIDE12_3 SEQSIDE13_3 SEQSIDE14_3 SEQSIDE15_3 SEQSIDE16_3 SEQCODE11_3 SEQCODE12_3 SEQCODE13_3 SEQCODE14_3 MINCHTOOL_3 ORDX11_3 SEQSIDE11_4 SEQSIDE12_4 SEQSIDE13_4 SEQSIDE14_4 SEQSIDE15_4 SEQSIDE16_4 SEQCODE11_4 SEQCODE12_4 SEQCODE13_4 SEQCODE14_4 MINCHTOOL_4 ORDX11_4 SEQSIDE11_5 SEQSIDE12_5 SEQSIDE13_5 SEQSIDE14_5 SEQSIDE15_5 SEQSIDE16_5 SEQCODE11_5 SEQCODE12_5 SEQCODE13_5 SEQCODE14_5 MINCHTOOL_5 ORDX11_5 ";
             ResetOptSettings();
             if (string.IsNullOrEmpty(szCstOpti))        //Se non passato nessun default specifico, ne cerco uno da DB
@@ -298,7 +298,7 @@ namespace RalneVo.Elaborator.v2
                 szCstOpti = "0";
             if (szCstOpti.StartsWith("OPTIMIZE=") && string.IsNullOrEmpty(FileCncOptiValue))
             {
-                if(RalneVo.StandardOptim.v2.CadOptiClass.EdiType==RalneVo.StandardOptim.v2.EditorType.PRINEFEN)
+                if(RalneVo.StandardOptim.v2.CadOptiClass.EdiType==RalneVo.StandardOptim.v2.EditorType.PrinefenCad)
                 {
                     if (!GetOptimizeSettings(szCstOpti, ref orderMode, ref mxCodeOrder, ref mxSideOrder, ref compileError))
                         return false;

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace RalneVo.Elaborator.v2
 {

@@ -6,7 +6,6 @@ using RalneVo.PrinefenMath;
 using RalneVo.ElabSpline.v2;
 using RalneVo.ClassLibraries;
 using RalneVo.Tecno.v2;
-using RalneVo.CadGeosLibraries.v2;
 using RalneVo.DBConf.v2;
 
 namespace RalneVo.Elaborator.v2
@@ -870,7 +869,7 @@ namespace RalneVo.Elaborator.v2
                 return 0;
             }
 
-            bool isPrismatic = (aggregatInfo.ReferenceAggragat > 0 && aggregatInfo.parCorrector.Spindle[aggregatInfo.ReferenceAggragat - 1].SpindleType == ElectroSpindleType.Prismatica_Operativa);
+            bool isPrismatic = (aggregatInfo.ReferenceAggragat > 0 && aggregatInfo.parCorrector.Spindle[aggregatInfo.ReferenceAggragat - 1].SpindleType == ElectroSpindleType.Prismatic);
             if (!isPrismatic) { return 0; }
 
             // Prismatica

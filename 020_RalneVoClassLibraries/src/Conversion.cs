@@ -8,6 +8,11 @@ namespace RalneVo.ClassLibraries
     /// </summary>
     public static class Conversion
     {
+        /// <summary>
+        /// Millimetres in an inch
+        /// </summary>
+        public const double INCH2MM = 25.4;
+
         public static double StringToDouble(string value)
         {
             if (string.IsNullOrEmpty(value))
@@ -18,6 +23,16 @@ namespace RalneVo.ClassLibraries
         public static float StringToFloat(string value)
         {
             return (float)StringToDouble(value);
+        }
+
+        public static short StringToShort(string value)
+        {
+            return (short)Math.Round(StringToDouble(value));
+        }
+
+        public static int StringToInt(string value)
+        {
+            return (int)Math.Round(StringToDouble(value));
         }
 
         public static string DoubleToString(double value)

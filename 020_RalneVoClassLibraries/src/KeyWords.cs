@@ -13,6 +13,6 @@ namespace RalneVo.ClassLibraries.ProgList2
         LIST_I = 277,
         LIST_N = 278,
         LIST_S = 279,
-        LIST = 281
+        LIST = 162
     }
 }

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace RalneVo.ClassLibraries
 {
-    public static class Utility
+    public static partial class Utility
     {
         /// <summary>
         /// An image of the tecnology collection (System\Tecno\img), null when it has none of this name
