@@ -148,6 +148,27 @@ namespace RalneVo.ProgList.v2
 
 		public const int dttHookOpt = 600;
 
+		/// <summary>
+		/// Data types of the columns that a row writes and reads (list rows keep the file-name, repetition,
+		/// enable and draw columns; the six list dimensions are the sizes and the piece offsets)
+		/// </summary>
+		public enum FIELD_TYPE
+		{
+			CAM_FILE_NAME_SHORT = dttFileName,
+			FILE_DESCRIPTION = dttFileComment,
+			CAM_COMPILED_FILE_NAME = dttRepeater,
+			CAM_COMPILED_FILE_RIGHT = dttEnable,
+			LENGTH = dttLength,
+			HEIGHT = dttHeight,
+			DEPTH = dttDepth,
+			FICTITUS_FIELD = dttType,
+			CAM_VAR = dttVariable,
+			STATUS_DESCRIPTION_SELLER = dttOffPezzoX,
+			STATUS_DESCRIPTION_CAM = dttOffPezzoY,
+			STATUS_SELLER = dttOffPezzoZ,
+			CAM_COMPILED_FILE_NAME_SHORT = dttDraw
+		}
+
 		#endregion
 
 		private static string _configurationFile;

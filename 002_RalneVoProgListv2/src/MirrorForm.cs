@@ -13,10 +13,7 @@ using System.Xml.Serialization;
 
 using Infragistics.Win.UltraWinGrid;
 
-using RalneVo.Licensing.v2;
 using RalneVo.ClassLibraries;
-using RalneVo.UserManagement;
-using RalneVo.IndexingService;
 using RalneVo.Password.v2;
 
 

@@ -18,11 +18,9 @@ using System.Security.Permissions;
 using RalneVo.WorkBed.v2;
 using System.Security.Principal;
 using RalneVo.ClassLibraries;
-using RalneVo.UserManagement;
 using System.Security.AccessControl;
 using System.Xml.Schema;
 using Infragistics.Win.UltraWinTabControl;
-using RalneVo.Packing.V2;
 
 namespace RalneVo.ProgList.v2
 {
@@ -32,10 +30,10 @@ namespace RalneVo.ProgList.v2
     public class MirrorOptions
     {
 		/// <summary>
-		/// The name is appended straight to the system directory path, so the leading backslash
-		/// supplies the separator.
+		/// The name is appended straight to the system directory path, so the leading separator
+		/// joins them.
 		/// </summary>
-		const string MIRROR_FILE="\\DEFMIRROR.TXT";
+		static readonly string MIRROR_FILE=Path.DirectorySeparatorChar+"DEFMIRROR.TXT";
 		bool[] _AreaDefinition;
 		
 		/// <summary>

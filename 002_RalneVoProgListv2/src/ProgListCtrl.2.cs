@@ -8,7 +8,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinScrollBar;
 
 using RalneVo.ClassLibraries;
-using RalneVo.PropertyList;
 using DevComponents.DotNetBar;
 
 

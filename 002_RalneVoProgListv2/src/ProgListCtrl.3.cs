@@ -812,7 +812,7 @@ namespace RalneVo.ProgList.v2
                                                                                                 return PrinefenIni.GetDirProduct();
 			
                                                                                 Microsoft.Win32.RegistryKey regKey1 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software");
-			Microsoft.Win32.RegistryKey regKey2 = regKey1.CreateSubKey("T.P.A. S.p.A.");
+			Microsoft.Win32.RegistryKey regKey2 = regKey1.CreateSubKey("Example Vendor");
 			Microsoft.Win32.RegistryKey regKey = regKey2.CreateSubKey("Lister");
 
 			//Legge valore di LastProgDir, di default punta alla directory del prodotto

@@ -7,17 +7,12 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
 using RalneVo.PreviewInterface.v2;
-using RalneVo.TpaLanguage.v2;
 using RalneVo.WorkBed.v2;
 using RalneVo.FieldSelector.v2;
 using RalneVo.ClassLibraries;
 using RalneVo.Share.v2;
 using RalneVo.FictitiousFields.v2;
-using RalneVo.PropertyList.v2;
-using RalneVo.Licensing.v2;
 using RalneVo.StandardOptim.v2;
-using RalneVo.Dialogs.v2;
-using RalneVo.TpaIni.v2;
 
 namespace RalneVo.ProgList.v2
 {
@@ -190,7 +185,7 @@ namespace RalneVo.ProgList.v2
 									gr.DrawLine (SystemPens.ControlDarkDark, rect.Right - 1, rect.Bottom - 1, rect.Right - 1, rect.Top);
 							}
 							else if (colVal.colType == "Boolean") {
-								boolVal = (bool) RalneVo.ClassLibraries.TypeConversion.ObjectToValue (colVal.colType, rd.cells [i].value);
+								boolVal = (bool) TypeConversion.ObjectToValue (colVal.colType, rd.cells [i].value);
 								fActive = rowIdx == _activeRow && rd.cells [i].Active;
 								DrawCheck (gr, rect, bg, fg, fActive, boolVal);
 							}
@@ -608,7 +603,7 @@ namespace RalneVo.ProgList.v2
 				if (m.Success && s_buf.Trim () != "") {
 					string[] s_data = s_buf.Split (RowData.Delimiter, StringSplitOptions.None);
 					string s_File = this.FindFileName (s_data);
-					if (this.IsList (s_File)) {
+					if (IsList (s_File)) {
 						fStream.Close ();
 						s_in.Close ();
 						return true;

@@ -6,16 +6,13 @@ using System.IO;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinToolTip;
 using RalneVo.PreviewInterface.v2;
 using RalneVo.WorkBed.v2;
 using RalneVo.FieldSelector.v2;
 using RalneVo.ClassLibraries;
 using RalneVo.FictitiousFields.v2;
-using RalneVo.PropertyList.v2;
 using RalneVo.Share.v2;
 using RalneVo.StandardOptim.v2;
-using RalneVo.PrinefenIni.v2;
 
 namespace RalneVo.ProgList.v2
 {
@@ -228,7 +225,7 @@ namespace RalneVo.ProgList.v2
                     }
                 }
 
-                if (CadOptiClass.EdiType == EditorType.Full)
+                if (CadOptiClass.EdiType == EditorType.PrinefenCad)
                 {
                     CadOptiClass.GetModeExe(expType, out mirrored, out curField);
                     if (curField < 12 && ColumnData.MirrorColKey != -1 && ColumnData.MirrorSettings != null)
@@ -312,7 +309,7 @@ namespace RalneVo.ProgList.v2
                 int cur = 0;
                 foreach (Variable var in lVar)
                 {
-                    inIndex = this.ColumnData.FindVarPosition(cur++);
+                    inIndex = ColumnData.FindVarPosition(cur++);
                     // It's not necessary that every .cnc/.tcn should have * 36 variables (0-35)
                     if (inIndex != -1)
                     {
@@ -340,7 +337,7 @@ namespace RalneVo.ProgList.v2
 
                 foreach (Variable var in lFix)
                 {
-                    inIndex = this.ColumnData.FindColPosition(301 + var.number);
+                    inIndex = ColumnData.FindColPosition(301 + var.number);
 
                     if (inIndex != -1)
                     {
@@ -408,7 +405,7 @@ namespace RalneVo.ProgList.v2
 
                 if (ColumnData.FieldColKey != -1 && !_F2KeyPressed)
                 {
-                    if (CadOptiClass.EdiType == EditorType.Full && curField > 11)
+                    if (CadOptiClass.EdiType == EditorType.PrinefenCad && curField > 11)
                     {
                         short fictitusFieldNumber = (short)(curField - 12 + 100);
                         if (row.cells[ColumnData.FieldColKey].column.dataType == 171 && fictitusFieldNumber > row.cells[ColumnData.FieldColKey].column.msgCount)
@@ -465,7 +462,7 @@ namespace RalneVo.ProgList.v2
                             }
                             if (position != -1)
                             {
-                                inIndex = this.ColumnData.FindVarPosition(position);
+                                inIndex = ColumnData.FindVarPosition(position);
                                 if (inIndex != -1)
                                 {
                                     row.cells[inIndex].value = TypeConversion.StringToValue(row.cells[inIndex].type, val, row.cells[inIndex].column.decimals);
@@ -475,7 +472,7 @@ namespace RalneVo.ProgList.v2
                         }
                         else
                         {
-                            inIndex = this.ColumnData.FindColPosition(int.Parse(key.TrimStart('#')));
+                            inIndex = ColumnData.FindColPosition(int.Parse(key.TrimStart('#')));
                             if (inIndex != -1)
                             {
                                 if (row.cells[inIndex].column.loadFromFile || !_loadRow)
@@ -828,7 +825,7 @@ namespace RalneVo.ProgList.v2
         private void LoadRowDefault(RowData row, bool list, string shortFileName)
         {
             row.islist = false;
-            for (int i = 0; i < this.ColumnData.ColumnsCount; i++)
+            for (int i = 0; i < ColumnData.ColumnsCount; i++)
             {
                 ColumnData column = ColumnData.Columns[i];
                 row.cells[i] = new CellData(column);

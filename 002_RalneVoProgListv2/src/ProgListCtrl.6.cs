@@ -503,12 +503,12 @@ namespace RalneVo.ProgList.v2
             if (dir.ToUpper(CultureInfo.InvariantCulture).Contains(_baseDir.ToUpper(CultureInfo.InvariantCulture)) &&
                 IsProgram(fileName))
             {
-                fileName = fileName.ToUpper(CultureInfo.InvariantCulture).Replace(_baseDir.ToUpper(CultureInfo.InvariantCulture) + "\\", string.Empty);
+                fileName = System.Text.RegularExpressions.Regex.Replace(fileName, System.Text.RegularExpressions.Regex.Escape(_baseDir + Path.DirectorySeparatorChar), string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             }
             else if (dir.ToUpper(CultureInfo.InvariantCulture).Contains(_baseListDir.ToUpper(CultureInfo.InvariantCulture)) &&
                      IsList(fileName))
             {
-                fileName = fileName.ToUpper(CultureInfo.InvariantCulture).Replace(_baseListDir.ToUpper(CultureInfo.InvariantCulture) + "\\", string.Empty);
+                fileName = System.Text.RegularExpressions.Regex.Replace(fileName, System.Text.RegularExpressions.Regex.Escape(_baseListDir + Path.DirectorySeparatorChar), string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             }
             return fileName;
         }
@@ -523,13 +523,13 @@ namespace RalneVo.ProgList.v2
             {
                 return Path.GetFullPath(filename);
             }
-            if (File.Exists(_baseListDir + @"\" + filename) && IsList(filename))
+            if (File.Exists(Path.Combine(_baseListDir, filename)) && IsList(filename))
             {
-                if (allowList) return _baseListDir + @"\" + filename;
+                if (allowList) return Path.Combine(_baseListDir, filename);
             }
-            if (File.Exists(_baseDir + @"\" + filename) && IsProgram(filename))
+            if (File.Exists(Path.Combine(_baseDir, filename)) && IsProgram(filename))
             {
-                return _baseDir + @"\" + filename;
+                return Path.Combine(_baseDir, filename);
             }
             return "";
         }

@@ -740,7 +740,7 @@ namespace RalneVo.ProgList.v2
                 
                 if (_flagS != s && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.S, false, s);
+                    modifiedFieldsHandler(AREA_S, false, s);
                     if (s)
                     {
                         if (_flagS2 != s2)
@@ -751,7 +751,7 @@ namespace RalneVo.ProgList.v2
                 }
                 if (_flagA != a && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.A, false, a);
+                    modifiedFieldsHandler(AREA_A, false, a);
                     if (a)
                     {
                         if (_flagA2 != a2)
@@ -762,7 +762,7 @@ namespace RalneVo.ProgList.v2
                 }
                 if (_flagT != t && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.T, false, t);
+                    modifiedFieldsHandler(AREA_T, false, t);
                     if (t)
                     {
                         if (_flagT2 != t2)
@@ -773,7 +773,7 @@ namespace RalneVo.ProgList.v2
                 }
                 if (_flagR != r && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.R, false, r);
+                    modifiedFieldsHandler(AREA_R, false, r);
                     if (r)
                     {
                         if (_flagR2 != r2)
@@ -785,19 +785,19 @@ namespace RalneVo.ProgList.v2
 
                 if (_flagS2 != s2 && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.S, true, s2);
+                    modifiedFieldsHandler(AREA_S, true, s2);
                 }
                 if (_flagA2 != a2 && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.A, true, a2);
+                    modifiedFieldsHandler(AREA_A, true, a2);
                 }
                 if (_flagT2 != t2 && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.T, true, t2);
+                    modifiedFieldsHandler(AREA_T, true, t2);
                 }
                 if (_flagR2 != r2 && modifiedFieldsHandler != null)
                 {
-                    modifiedFieldsHandler(FieldType.R, true, r2);
+                    modifiedFieldsHandler(AREA_R, true, r2);
                 }
                 _flagS = s;
                 _flagA = a;

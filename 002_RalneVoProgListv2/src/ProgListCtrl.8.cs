@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using RalneVo.PropertyList.v2;
 using RalneVo.ClassLibraries;
 using System.Text.RegularExpressions;
 using System.IO;

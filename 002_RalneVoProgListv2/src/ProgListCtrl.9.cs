@@ -24,27 +24,20 @@ using Utility_ = RalneVo.ClassLibraries.Utility;
 
 namespace RalneVo.ProgList.v2
 {
-	[System.Drawing.ToolboxBitmap(typeof(System.Drawing.Bitmap))]
 	public partial class ProgListCtrl : System.Windows.Forms.UserControl
 	{
         static System.Drawing.Bitmap _podOff = null;
         static System.Drawing.Bitmap _podOn = null;
 
-        /// <summary>
-        /// AddRow passes the first eligible Fields cell value of a new program row to its IsOkArea;
-        /// when that returns true, no field dialog is opened.
-        /// </summary>
-        private FieldSelector.v2.FieldSelector _fs;
         private static bool _enabledBanchMenu = false;
         private static RalneVo.PreviewInterface.v2.IOpenFileDialogPreview _openDlg = null;
         private static RalneVo.ClassLibraries.PrinefenLanguage _lang = null;
         private static RalneVo.ClassLibraries.PrinefenLanguage _cncboardLang = null;
         /// <summary>
-        /// Both directories are read once when the type is first used and upper-cased with the
-        /// invariant culture, and every instance shares them.
+        /// Both directories are read once when the type is first used, and every instance shares them.
         /// </summary>
-        private static string _baseDir = RalneVo.ClassLibraries.PrinefenIni.GetDirProduct().ToUpper(CultureInfo.InvariantCulture);
-        private static string _baseListDir = RalneVo.ClassLibraries.PrinefenIni.GetDirList().ToUpper(CultureInfo.InvariantCulture);
+        private static string _baseDir = RalneVo.ClassLibraries.PrinefenIni.GetDirProduct();
+        private static string _baseListDir = RalneVo.ClassLibraries.PrinefenIni.GetDirList();
 
         /// <summary>
         /// AddRow uses this shared object only for its LoadBench call, which fills the benchData of
@@ -55,122 +48,6 @@ namespace RalneVo.ProgList.v2
         private static bool _bShowVariableColumn = true;
         private static bool _getLastDirectoryProgram = false;
         private static bool _saveDeviceInLis = false;
-
-        // Delegate/Event callbacks
-        internal delegate void OnUpdateVariablesEventHandler(RowData row);
-        internal delegate void ReadOnlyEventHandler(bool readOnly);
-
-        public delegate void GetActualBenchPositionEventHandler(out RalneVo.WorkBed.v2.BenchPosition benchPositioning);
-		public delegate void OnChangeCellEventHandler(long rowPos, long col);
-		public delegate void OnChangeProgramEventHandler(long rowPos, string programName);
-		public delegate void OnModifiedEventHandler();
-		public delegate void OnModifiedFieldsEventHandler(int field, bool field2, bool val);
-		public delegate void OnRedrawingBenchEventHandler(RalneVo.WorkBed.v2.BenchPosition benchPositioning);
-		public delegate void OnSelectListEventHandler(long rowPos, string listName, RowData row);
-		public delegate void OnSelectRowEventHandler(bool child, bool list, RowData row);
-		public delegate void OnSelectionChangesEventHandler();
-
-        /// <summary>
-        /// Set by AddRow and by OnPaint whenever the clip area is non-empty; the header line is
-        /// drawn only while it is true, and OnPaint clears it at the end.
-        /// </summary>
-        private bool _redraw;
-        /// <summary>
-        /// One-shot request: the next paint clears the whole background to the control colour and
-        /// then resets it.
-        /// </summary>
-        private bool _clear;
-        /// <summary>
-        /// While true, AddRow never opens the field dialog for a new program row.
-        /// </summary>
-        private bool _F2KeyPressed = false;
-        /// <summary>
-        /// The fixed width, the selector width and the splitter width added together give the left
-        /// edge of the horizontal scrollbar in OnPaint.
-        /// </summary>
-        private int _fixedWidth;
-        /// <summary>
-        /// Count of scrollable columns scrolled off to the left; AddRow skips columns from
-        /// FixedColumnsCount up to FixedColumnsCount plus this value when looking for a Fields
-        /// cell.
-        /// </summary>
-        private int _firstVisibleCol;
-        /// <summary>
-        /// Recomputed on every paint: the first visible row is the vertical scrollbar value, or 0
-        /// when the bar is hidden, and the last visible row never exceeds the row count.
-        /// </summary>
-        private int _firstVisRow;
-        private int _lastVisRow;
-
-        /// <summary>
-        /// When true, only columns marked loadFromFile take their values from the Data entries in
-        /// the generic-lister branch of AddRow.
-        /// </summary>
-        private bool _loadRow;
-        /// <summary>
-        /// When true, AddRow opens the field dialog for the first visible Fields cell of each new
-        /// program row.
-        /// </summary>
-        private bool _showFieldForm;
-
-		private System.ComponentModel.IContainer components;
-
-        private System.Windows.Forms.ImageList imageList1;
-		private System.Windows.Forms.ImageList imageList2;
-		private System.Windows.Forms.ImageList imageList3;
-
-        private Infragistics.Win.UltraWinScrollBar.UltraScrollBar hScrollBar1;
-        private Infragistics.Win.UltraWinScrollBar.UltraScrollBar vScrollBar1;
-        private System.Windows.Forms.OpenFileDialog openFileDialog;
-        private System.Windows.Forms.ImageList imgList_20;
-
-        /// <summary>
-        /// AddRow removes a partly built list row by making it the only selected row, calling
-        /// CutRows, then emptying the clipboard rows so nothing is left to paste.
-        /// </summary>
-        private ArrayList _selectedRows;
-        private ArrayList _clipRows;
-
-        private int _selectorWidth;
-        private int _splitterWidth;
-        /// <summary>
-        /// Height of the header line and of every row; OnPaint places row j at (j - first visible +
-        /// 1) times this height, one row below the header.
-        /// </summary>
-        private int _rowHeigth;
-
-        /// <summary>
-        /// Flat display order: each list row is followed immediately by its child rows, and child
-        /// rows are program rows too.
-        /// </summary>
-        private ArrayList _rows;
-        /// <summary>
-        /// AddRow reads genIndex from these entries to turn a 1-based top-level position into an
-        /// index in the flat row collection.
-        /// </summary>
-        private ArrayList _level1Rows; // only valid level 1 rows
-        public ArrayList Rows
-        {
-            get { return _rows; }
-        }
-
-        public string FileName { get; set; }
-
-        /// <summary>
-        /// When true, AddRow calls LoadExeList after each successful program or list addition.
-        /// </summary>
-        public bool ListInStart { get; private set; }
-
-        /// <summary>
-        /// Gates the Invalidate call after AddRow, so with it false a newly added row shows only at
-        /// the next paint.
-        /// </summary>
-        public bool EnabledGraphics { get; set; }
-
-        ///<summary>
-        ///  Returns the modified value
-        ///</summary>
-        public bool Modified { get; set; }
 
         /// <summary>
         /// Inserts a program, a list with its children, or, when enabled in the ini file, any other
@@ -203,14 +80,14 @@ namespace RalneVo.ProgList.v2
 
             // An empty result means the file could not be resolved: the message is shown and
             // nothing is inserted.
-            string fullFileName = this.FullFileName(FileName, true);
+            string fullFileName = ProgListCtrl.FullFileName(FileName, true);
             if (fullFileName == "")
             {
                 MessageBox.Show(this, "File " + FileName + " doesn't exists", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return null;
             }
             FileName = fullFileName;
-            string CompactFileName = this.CompactFileName(FileName);
+            string CompactFileName = ProgListCtrl.CompactFileName(FileName);
 
             // The extension decides the branch: program rows first, then lists, and any other file
             // only through the generic-lister setting.
@@ -261,7 +138,7 @@ namespace RalneVo.ProgList.v2
                                 ColumnData col = (ColumnData)ColumnData.Columns[i];
                                 if (col.dataType == (int)DataType.Fields && !_F2KeyPressed)
                                 {
-                                    if (_fs.IsOkArea(lRow.cells[i].value.ToString()))
+                                    if (fieldSelector.IsOkArea(lRow.cells[i].value.ToString()))
                                     {
                                         break;
                                     }
@@ -325,7 +202,7 @@ namespace RalneVo.ProgList.v2
                                     // The FileName attribute is resolved with the second argument
                                     // false; an empty result aborts the whole list.
                                     string fileName = file.GetAttribute("FileName");
-                                    string fn = this.FullFileName(fileName, false);
+                                    string fn = ProgListCtrl.FullFileName(fileName, false);
                                     // Returning here still runs the finally block, so the reader
                                     // is closed; the cut also takes any children already inserted.
                                     if (fn == "")

@@ -153,9 +153,9 @@ namespace RalneVo.ProgList.v2
 			_openList = new OpenFileDialog();
 
 			_openList.Filter = "List file (*.xmlst)|*.xmlst|All files (*.*)|*.*";
-			_openList.InitialDirectory = RalneVo.ClassLibraries.PrinefenIni.GetDirList().ToUpper(CultureInfo.InvariantCulture) + @"\MODELS";
-			if(!Directory.Exists(RalneVo.ClassLibraries.PrinefenIni.GetDirList().ToUpper(CultureInfo.InvariantCulture) + @"\MODELS"))
-				Directory.CreateDirectory(RalneVo.ClassLibraries.PrinefenIni.GetDirList().ToUpper(CultureInfo.InvariantCulture) + @"\MODELS");
+			_openList.InitialDirectory = Path.Combine(RalneVo.ClassLibraries.PrinefenIni.GetDirList(), "MODELS");
+			if(!Directory.Exists(Path.Combine(RalneVo.ClassLibraries.PrinefenIni.GetDirList(), "MODELS")))
+				Directory.CreateDirectory(Path.Combine(RalneVo.ClassLibraries.PrinefenIni.GetDirList(), "MODELS"));
 
 			System.ComponentModel.ComponentResourceManager rm = new System.ComponentModel.ComponentResourceManager(typeof(ProgListCtrl));
 			_podOff = (Bitmap)rm.GetObject("PodOff");
@@ -230,7 +230,7 @@ namespace RalneVo.ProgList.v2
 			}
 		}
 
-		internal delegate	void OnUpdateVariablesEventHandler(RowData pData, int idRNumerator);
+		internal delegate	void OnUpdateVariablesEventHandler(RowData row);
 
 		internal event	OnUpdateVariablesEventHandler OnUpdateRVariables
 		{
@@ -282,7 +282,7 @@ namespace RalneVo.ProgList.v2
 			}
 		}
 
-		public delegate void OnModifiedFieldsEventHandler(ArrayList rows);
+		public delegate void OnModifiedFieldsEventHandler(int field, bool field2, bool val);
 
 		public event OnModifiedFieldsEventHandler OnModifiedFields
 		{
@@ -297,7 +297,7 @@ namespace RalneVo.ProgList.v2
 		}
 
 
-		public delegate void OnChangeProgramEventHandler(string oldProgramName, string programName, int oldProgramRow, int programRow, bool isExecutionChange);
+		public delegate void OnChangeProgramEventHandler(long rowPos, string programName);
 
 		public event OnChangeProgramEventHandler OnChangeProgram
 		{
@@ -312,7 +312,7 @@ namespace RalneVo.ProgList.v2
 		}
 
 
-		public delegate void OnChangeCellEventHandler(RowData pData, ref string value);
+		public delegate void OnChangeCellEventHandler(long rowPos, long col);
 
 		public event OnChangeCellEventHandler OnChangeCell
 		{
@@ -351,7 +351,7 @@ namespace RalneVo.ProgList.v2
 			}
 		}
 
-		public delegate void OnSelectListEventHandler(long size);
+		public delegate void OnSelectListEventHandler(long rowPos, string listName, RowData row);
 
 		public event OnSelectListEventHandler OnSelectList
 		{
@@ -365,7 +365,7 @@ namespace RalneVo.ProgList.v2
 			}
 		}
 
-		public delegate void OnSelectRowEventHandler(int previousrow, int row);
+		public delegate void OnSelectRowEventHandler(bool child, bool list, RowData row);
 
 		public event OnSelectRowEventHandler OnSelectRow
 		{
@@ -379,7 +379,7 @@ namespace RalneVo.ProgList.v2
 			}
 		}
 
-		public delegate void OnSelectionChangesEventHandler(int operationType, bool isToCommit, StringBuilder buildInfo);
+		public delegate void OnSelectionChangesEventHandler();
 
 		public event OnSelectionChangesEventHandler OnSelectionChanges
 		{
@@ -393,7 +393,7 @@ namespace RalneVo.ProgList.v2
 			}
 		}
 
-		public delegate BenchPosition GetActualBenchPositionEventHandler();
+		public delegate void GetActualBenchPositionEventHandler(out RalneVo.WorkBed.v2.BenchPosition benchPositioning);
 
 		public event GetActualBenchPositionEventHandler GetActualBenchPosition
 		{
@@ -407,7 +407,7 @@ namespace RalneVo.ProgList.v2
 			}
 		}
 
-		public delegate bool OnRedrawingBenchEventHandler();
+		public delegate void OnRedrawingBenchEventHandler(RalneVo.WorkBed.v2.BenchPosition benchPositioning);
 
 		public event OnRedrawingBenchEventHandler OnRedrawingBench
 		{

@@ -31,7 +31,6 @@ using System.Security.AccessControl;
 using System.Xml.Schema;
 using Infragistics.Win.UltraWinTabControl;
 using RalneVo.StandardOptim.v2;
-using RalneVo.Packing.V2;
 
 namespace RalneVo.ProgList.v2
 {

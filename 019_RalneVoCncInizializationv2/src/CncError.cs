@@ -110,14 +110,14 @@ namespace RalneVo.CncInizialization.v2
 
         /// <summary>
         /// The automation object that the running CNC program has published in its entry
-        /// "&lt;temp&gt;/Albatros.objref" (or Genesis.objref): the path of its assembly, then its
+        /// "Albatros.objref" (or Genesis.objref) in the channel folder of GplIpc: the path of its assembly, then its
         /// object reference. Null when none runs or it does not answer.
         /// </summary>
         private object GetRunningAlbatros()
         {
             foreach (string name in new string[] { "Albatros", "Genesis" })
             {
-                string entry = Path.Combine(Path.GetTempPath(), name + ".objref");
+                string entry = Path.Combine(GplIpc.ChannelFolder, name + ".objref");
                 if (!File.Exists(entry))
                     continue;
                 try

@@ -35,7 +35,10 @@ namespace RalneVo.ClassLibraries
 		{
 		}
 
-		private static string ChannelFolder
+		/// <summary>
+		/// The folder that the programs of this machine share for their channels (and the CNC program's entry)
+		/// </summary>
+		public static string ChannelFolder
 		{
 			get
 			{

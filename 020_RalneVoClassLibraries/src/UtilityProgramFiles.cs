@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 
 namespace RalneVo.ClassLibraries
@@ -19,21 +18,15 @@ namespace RalneVo.ClassLibraries
         }
 
         /// <summary>
-        /// Information of a program file: its date; the dimensions, the angles, the variables and the unit of its
-        /// header are read by the CAD system (StandardOptim's CadOptiClass), so here they stay empty
+        /// The header of a .CNC program without its NPPS and COMPBY entries
         /// </summary>
-        public static bool FileEvolutionInfo(string path, out string lastUpdated, out double length, out double height, out double thickness,
-            out double hAngle, out double vAngle, out double rAngle, out int numVars, out measureUnit unit, VariableList variables)
+        public static bool FileEvolutionInfo(string path, out string comment, out double length, out double height, out double thickness,
+            out double offsetX, out double offsetY, out double offsetZ, out int outfit, out measureUnit unit, VariableList variables)
         {
-            lastUpdated = string.Empty;
-            length = height = thickness = hAngle = vAngle = rAngle = 0;
-            numVars = 0;
-            unit = measureUnit.Millimeter;
-            if (string.IsNullOrEmpty(path) || !File.Exists(path))
-                return false;
-            lastUpdated = File.GetLastWriteTime(path).ToString(CultureInfo.InvariantCulture);
-            numVars = variables == null ? 0 : variables.Count;
-            return true;
+            int[] npps;
+            string compiledBy;
+            return FileEvolutionInfo(path, out comment, out length, out height, out thickness, out offsetX, out offsetY, out offsetZ,
+                out outfit, out unit, variables, out npps, out compiledBy);
         }
     }
 }

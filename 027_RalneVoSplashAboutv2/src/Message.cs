@@ -8,7 +8,7 @@ namespace RalneVo.SplashAbout.v2
     /// </summary>
     public class Message
     {
-        private OwnThreadWindow _window;
+        private StatusWindow _window;
         private Label _label;
         private string _text = string.Empty;
 
@@ -27,7 +27,7 @@ namespace RalneVo.SplashAbout.v2
         {
             if (_window != null)
                 return;
-            _window = new OwnThreadWindow(new Size(360, 80), delegate (Form form)
+            _window = new StatusWindow(new Size(360, 80), delegate (Form form)
             {
                 form.TopMost = true;
 

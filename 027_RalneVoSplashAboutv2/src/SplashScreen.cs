@@ -6,11 +6,11 @@ namespace RalneVo.SplashAbout.v2
 {
     /// <summary>
     /// The start-up window of a program: its logo, what it is doing now and how far it has gone.
-    /// It runs on its own thread, so it stays painted while the main window is being built.
+    /// It is painted again at each change, so it stays up to date while the main window is being built.
     /// </summary>
     public static class SplashScreen
     {
-        private static OwnThreadWindow _window;
+        private static StatusWindow _window;
         private static Label _status;
         private static ProgressBar _progress;
         private static string _statusText = string.Empty;
@@ -50,7 +50,7 @@ namespace RalneVo.SplashAbout.v2
         {
             if (_window != null)
                 return;
-            _window = new OwnThreadWindow(new Size(420, 260), delegate (Form form)
+            _window = new StatusWindow(new Size(420, 260), delegate (Form form)
             {
                 PictureBox logo = new PictureBox();
                 logo.Dock = DockStyle.Fill;

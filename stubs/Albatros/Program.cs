@@ -1,6 +1,7 @@
 // Stand-in for the CNC controller program that 019's CncError.InitConnection starts and connects to.
 // It publishes its automation object on a loopback TCP channel and writes the entry
-// "<temp>/Albatros.objref" (its assembly path, then the object reference) where InitConnection finds it.
+// "Albatros.objref" (its assembly path, then the object reference) in GplIpc's channel folder, where
+// InitConnection finds it.
 // Arguments: the names of the modules (default "Module1"). Lines on standard input report to the
 // connected programs: "error|cycle|message <module> <task> <code> <text>" adds one, a leading "-"
 // ("-error 0 T1 12") removes it; "quit" ends the program.
@@ -32,7 +33,8 @@ namespace Albatros
 
             Application application = new Application(args.Length > 0 ? args : new string[] { "Module1" });
             ObjRef reference = RemotingServices.Marshal(application);
-            string entry = Path.Combine(Path.GetTempPath(), "Albatros.objref");
+            Directory.CreateDirectory(RalneVo.ClassLibraries.GplIpc.ChannelFolder);
+            string entry = Path.Combine(RalneVo.ClassLibraries.GplIpc.ChannelFolder, "Albatros.objref");
             using (FileStream stream = File.Create(entry))
             {
                 BinaryFormatter formatter = new BinaryFormatter();

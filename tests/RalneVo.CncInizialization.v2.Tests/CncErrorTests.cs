@@ -8,6 +8,12 @@ using Xunit;
 
 public class CncErrorTests
 {
+    public CncErrorTests()
+    {
+        // the CNC program's entry stays between this test and the stand-in it starts
+        Environment.SetEnvironmentVariable("GPLIPC_DIR", Path.Combine(Path.GetTempPath(), "CncErrorTests" + Guid.NewGuid().ToString("N")));
+    }
+
     [Fact]
     public void InitConnectionReachesTheCncAndItsErrorsReachTheSubscriber()
     {
