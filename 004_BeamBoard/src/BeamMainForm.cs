@@ -245,7 +245,7 @@ namespace BeamBoard
                 {
                     Funzioni.ScriveDebug("BeamMainForm",1,0,"CaricaParametriMacchina", "", "",1, AG_sLingua,false);
                 }
-                pathNameMac = Path.Combine(PrinefenIni.GetDirConfig(0), "MXMAC.BIN").ToUpperInvariant();
+                pathNameMac = Path.Combine(PrinefenIni.GetDirConfig(0), "MXMAC.BIN");
                 if (AG_bCaricaParametriMacchina)
                 {
                     if (_compTecnoStd != null)
@@ -482,7 +482,7 @@ namespace BeamBoard
 
             try
             {
-                string pathNameMac = Path.Combine(PrinefenIni.GetDirConfig(0), "MXMAC.BIN").ToUpperInvariant();
+                string pathNameMac = Path.Combine(PrinefenIni.GetDirConfig(0), "MXMAC.BIN");
                 UpdateMxMac(pathNameMac);
 
                 //Apre il file di configurazione

@@ -11,9 +11,9 @@ namespace BeamBoard
 		double _l;						//lunghezza
 		double _w;						//larghezza
 		public System.Drawing.Point[] _pinze;
-		private BeginCallback m_tessBegin;
-		private VertexCallback m_tessVertex; 
-		private EndCallback m_tessEnd;
+		private Glu.TessBeginCallback m_tessBegin;
+		private Glu.TessVertexCallback m_tessVertex; 
+		private Glu.TessEndCallback m_tessEnd;
 		private Color _col;				//colore del pezzo
 		private Color _edgeCol;			//colore del bordo
 		private Color _hlCol;			//colore dell'hghlight
@@ -86,13 +86,13 @@ namespace BeamBoard
 			this._nRep5 = nRep5;
 			this.AG_bPinze = bPinze;
 			this.AG_bSolchi = bSolchi;
-			m_tessBegin = new BeginCallback(this.TessBegin);
-			m_tessVertex = new VertexCallback(this.TessVertex);
-			m_tessEnd = new EndCallback(this.TessEnd);
+			m_tessBegin = new Glu.TessBeginCallback(this.TessBegin);
+			m_tessVertex = new Glu.TessVertexCallback(this.TessVertex);
+			m_tessEnd = new Glu.TessEndCallback(this.TessEnd);
 			this._tess = Glu.gluNewTess();
-			GluTessBeginCallBack(this._tess, Glu.GLU_TESS_BEGIN, m_tessBegin);
-			GluTessVertexCallBack(this._tess, Glu.GLU_TESS_VERTEX, m_tessVertex);
-			GluTessEndCallBack(this._tess, Glu.GLU_TESS_END, m_tessEnd);
+			Glu.gluTessCallback(this._tess, Glu.GLU_TESS_BEGIN, m_tessBegin);
+			Glu.gluTessCallback(this._tess, Glu.GLU_TESS_VERTEX, m_tessVertex);
+			Glu.gluTessCallback(this._tess, Glu.GLU_TESS_END, m_tessEnd);
 			//build the vertices data structure, we are building a rect below:
 			this.SetData(XMin, XMax, YMin, YMax);
 		}
@@ -113,13 +113,13 @@ namespace BeamBoard
 			this._cuttable = CanCut;
 			this.AG_bPinze = bPinze;
 			this.AG_bSolchi = bSolchi;
-			m_tessBegin = new BeginCallback(this.TessBegin);
-			m_tessVertex = new VertexCallback(this.TessVertex);
-			m_tessEnd = new EndCallback(this.TessEnd);
+			m_tessBegin = new Glu.TessBeginCallback(this.TessBegin);
+			m_tessVertex = new Glu.TessVertexCallback(this.TessVertex);
+			m_tessEnd = new Glu.TessEndCallback(this.TessEnd);
 			this._tess = Glu.gluNewTess();
-			GluTessBeginCallBack(this._tess, Glu.GLU_TESS_BEGIN, m_tessBegin);
-			GluTessVertexCallBack(this._tess, Glu.GLU_TESS_VERTEX, m_tessVertex);
-			GluTessEndCallBack(this._tess, Glu.GLU_TESS_END, m_tessEnd);
+			Glu.gluTessCallback(this._tess, Glu.GLU_TESS_BEGIN, m_tessBegin);
+			Glu.gluTessCallback(this._tess, Glu.GLU_TESS_VERTEX, m_tessVertex);
+			Glu.gluTessCallback(this._tess, Glu.GLU_TESS_END, m_tessEnd);
 			//build the vertices data structure, we are building a rect below:
 			this.SetData(0, this._l, 0, this._w);
 		}

@@ -42,8 +42,9 @@ namespace BeamBoard
 		System.Globalization.NumberFormatInfo formatPuntoDec = new System.Globalization.NumberFormatInfo();
 		public BeamMainForm BeamMainForm1;
 
-		public StepAxisControl(TpaLanguage lang, AxisData axisData, Module module, System.Drawing.Font fontBarraMessaggi)
+		public StepAxisControl(TpaLanguage lang, AxisData axisData, Module module, System.Drawing.Font fontBarraMessaggi, BeamMainForm BeamMainForm5)
 		{
+			BeamMainForm1 = BeamMainForm5;
 			this.lang = lang;
 			this.axisData = axisData;
 			this.module = module;

@@ -584,7 +584,7 @@ namespace BeamBoard {
 									{
 										BeamMainForm1.Funzioni.ScriveDebug("SynopticPage", 20, 0, "Init", "", "", 1, BeamMainForm1.AG_sLingua, false);
 									}
-									StepAxisControl sac = new StepAxisControl(synoptic.synLang, data, mod, BeamMainForm1.AG_fontBarraMessaggiBold);
+									StepAxisControl sac = new StepAxisControl(synoptic.synLang, data, mod, BeamMainForm1.AG_fontBarraMessaggiBold, BeamMainForm1);
 									sac.Hide();
 									data.plancetta = sac;
 									data.enabled = false;

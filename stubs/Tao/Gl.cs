@@ -173,7 +173,14 @@ namespace Tao.OpenGl
 
         public static GLUtesselator gluNewTess() => new GLUtesselator { Data = new IntPtr(_nextTess++) };
 
+        public delegate void TessBeginCallback(int type);
+        public delegate void TessVertexCallback(IntPtr vertexData);
+        public delegate void TessEndCallback();
+
         // Tessellation and mipmaps: nothing is drawn.
+        public static void gluTessCallback(GLUtesselator tess, int which, TessBeginCallback func) { }
+        public static void gluTessCallback(GLUtesselator tess, int which, TessVertexCallback func) { }
+        public static void gluTessCallback(GLUtesselator tess, int which, TessEndCallback func) { }
         public static void gluTessBeginPolygon(GLUtesselator tess, IntPtr data) { }
         public static void gluTessBeginContour(GLUtesselator tess) { }
         public static void gluTessVertex(GLUtesselator tess, double[] location, IntPtr data) { }

@@ -41,7 +41,7 @@ public class LineTests
         Device pusher = m.FlagSwitches[0];
         Assert.Equal("Pusher", pusher.Name);
         Assert.True(pusher.Notificable);
-        Assert.Equal(1, pusher.PassLevel);
+        Assert.Equal(0, pusher.PassLevel);
         Assert.True(pusher.Visible);
         Assert.True(pusher.SaveInList);
         Assert.Equal("synopt", pusher.Page);

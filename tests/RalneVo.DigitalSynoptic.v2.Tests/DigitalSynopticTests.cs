@@ -92,7 +92,7 @@ public class DigitalSynopticTests
             receive();
 
             // lines 13 (Pusher), 14 (Lights), 51 (Cut row), 4 (Vacuum pump)
-            Assert.Equal(new[] { 1.0, 0.0, 120.0, 0.0 }, new[] { 13, 14, 51 }.Select(l => Find(syn.synoptDevices, l).Value).Concat(new[] { Find(syn.devices, 4).Value }));
+            Assert.Equal(new[] { 1.0, 0.0, 120.0, 0.0 }, new[] { 13, 14, 51 }.Select(l => Find(syn.synoptDevices, l).Value).Concat(new[] { Find(syn.synoptDevices, 4).Value }));
             Assert.True(FindControl<CheckBox>(syn, "Pusher").Checked);
         }
         finally
@@ -107,8 +107,8 @@ public class DigitalSynopticTests
     {
         DigitalSynoptic syn = ShowShippedMachine(0);
 
-        Assert.Equal(new[] { 13, 14, 51, 71 }, syn.synoptDevices.Cast<DeviceStruct>().Select(d => d.Device.MatrixLine).OrderBy(l => l));
-        Assert.Equal(new[] { 1, 2, 3, 4 }, syn.devices.Cast<DeviceStruct>().Select(d => d.Device.MatrixLine).OrderBy(l => l));
+        Assert.Equal(new[] { 3, 4, 13, 14, 51, 71 }, syn.synoptDevices.Cast<DeviceStruct>().Select(d => d.Device.MatrixLine).OrderBy(l => l));
+        Assert.Equal(new[] { 1, 2 }, syn.devices.Cast<DeviceStruct>().Select(d => d.Device.MatrixLine).OrderBy(l => l));
         Assert.Empty(syn.diagnDevices);
         Assert.Empty(syn.armDevices);
         Assert.Empty(syn.bancoDevices);

@@ -1,0 +1,240 @@
+// Issue 14: the machine jobs of BeamBoard (Hold, the laser, manual axes, forcing and its refusal, CNC messages,
+// showing the CNC program, the diagnostic tab, scheduled maintenance, the 3D simulator's key check) against the GPL runtime stand-in.
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BeamBoard;
+using DevComponents.DotNetBar;
+using Xunit;
+
+namespace BeamBoard.Tests
+{
+    [CollectionDefinition("BeamMainForm")]
+    public class BeamMainFormCollection : ICollectionFixture<MachineHarness>
+    {
+    }
+
+    [Collection("BeamMainForm")]
+    public class MachineJobsTests
+    {
+        private readonly MachineHarness mBoard;
+
+        public MachineJobsTests(MachineHarness board)
+        {
+            mBoard = board;
+        }
+
+        private Synoptic5 Synoptic
+        {
+            get { return (Synoptic5)MachineHarness.Field(mBoard.Form, "_devicesAndMsg"); }
+        }
+
+        private SynopticPage Page
+        {
+            get { return (SynopticPage)Synoptic.synoptics[0]; }
+        }
+
+        // J18: a step of the X axis in its axis window reaches the runtime, whose new position comes back on IpcQuote
+        [Fact]
+        public void AxisStepMovesTheAxisAndItsPositionComesBack()
+        {
+            AxisData x = Synoptic.modHash[0].axises[0];
+            Assert.Equal("X", x.axis.Name);
+            AxisControl window = (AxisControl)x.plancetta;
+            double before = x.quotaT;
+            mBoard.OnUi(() =>
+            {
+                ((RadioButton)MachineHarness.Field(window, "jogRb")).Checked = false;
+                ((RadioButton)MachineHarness.Field(window, "assolRb")).Checked = false;
+                ((Control)MachineHarness.Field(window, "stepCb")).Text = "25";
+                MachineHarness.Call(window, "plus_Click", window, EventArgs.Empty);
+            });
+            Assert.True(mBoard.WaitFor(() => Math.Abs(x.quotaT - (before + 25)) < 1e-6), "position " + x.quotaT);
+        }
+
+        // J16/J17: a forcing key on a ribbon page toggles its device at the runtime, whose new value comes back on DeviceStatus
+        [Fact]
+        public void RibbonForcingKeyTogglesItsDevice()
+        {
+            ButtonItem key = mBoard.Form.btnTastiFunP1R1F6_Pagina1;
+            Assert.Equal("3", key.Tag);
+            RalneVo.DigitalSynoptic.v2.DeviceStruct saw = DeviceAt(3);
+            bool before = saw.On;
+            mBoard.OnUi(() => MachineHarness.Call(key, "OnClick", EventArgs.Empty));
+            Assert.True(mBoard.WaitFor(() => saw.On != before), "the device did not change");
+            mBoard.OnUi(() => MachineHarness.Call(key, "OnClick", EventArgs.Empty));
+            Assert.True(mBoard.WaitFor(() => saw.On == before), "the device did not change back");
+        }
+
+        // J16: a key of the forcing tab is refused at password level 0 (the login stand-in's level) and sends nothing
+        [Fact]
+        public void ForcingKeyIsRefusedAtPasswordLevelZero()
+        {
+            Forzature forcing = mBoard.Form._Forzature;
+            RalneVo.DigitalSynoptic.v2.DeviceStruct lights = DeviceAt(14);
+            bool before = lights.On;
+            int boxes = mBoard.Boxes;
+            mBoard.OnUi(() => MachineHarness.Call(forcing.btnTastiFunP1R2F9, "OnClick", EventArgs.Empty));
+            Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no refusal");
+            System.Threading.Thread.Sleep(500);
+            Assert.Equal(before, lights.On);
+        }
+
+        // J3: Hold and End go to the runtime as STOP and END, and its answers (SetHoldOk, SetEndOk) set the machine state
+        [Fact]
+        public void HoldAndEndAreConfirmedByTheRuntime()
+        {
+            Hold();
+            End();
+        }
+
+        // J3: the window does not close while the machine is on hold
+        [Fact]
+        public void ClosingIsRefusedWhileTheMachineIsOnHold()
+        {
+            Hold();
+            int boxes = mBoard.Boxes;
+            mBoard.OnUi(() => mBoard.Form.Close());
+            Assert.Equal(boxes + 1, mBoard.Boxes);
+            Assert.True(mBoard.Form.Visible);
+            End();
+        }
+
+        private void Hold()
+        {
+            BeamMainForm form = mBoard.Form;
+            mBoard.OnUi(() => MachineHarness.Call(form, "cmdHold_Executed", form.btnHold, EventArgs.Empty));
+            Assert.True(mBoard.WaitFor(() => form.btnHold.Checked), "the hold was not confirmed");
+        }
+
+        private void End()
+        {
+            BeamMainForm form = mBoard.Form;
+            mBoard.OnUi(() => MachineHarness.Call(form, "cmdEnd_Executed", form.btnEnd, EventArgs.Empty));
+            Assert.True(mBoard.WaitFor(() => !form.btnHold.Checked && !form.btnStart.Checked), "the end was not confirmed");
+        }
+
+        // J22: the laser button (the machine file has a laser) sends LASER; the runtime's RED LASER ON answer checks it again
+        [Fact]
+        public void LaserIsConfirmedByTheRuntime()
+        {
+            BeamMainForm form = mBoard.Form;
+            Assert.Equal("1", form.AG_sPresenzaLaser);
+            mBoard.OnUi(() =>
+            {
+                // a click on the ribbon: the button checks itself, its command runs, then its Click handler unchecks it
+                form.btnLaser.Checked = true;
+                MachineHarness.Call(form, "cmdLaser_Executed", form.btnLaser, EventArgs.Empty);
+                MachineHarness.Call(form, "btnLaser_Click", form.btnLaser, EventArgs.Empty);
+                Assert.False(form.btnLaser.Checked);
+            });
+            Assert.True(mBoard.WaitFor(() => form.btnLaser.Checked), "the laser was not confirmed");
+        }
+
+        // J19: a message of the CNC program arrives through NewMessage and shows in the synoptic's message row, until the CNC removes it
+        [Fact]
+        public void CncMessageShowsInTheSynoptic()
+        {
+            Assert.True(mBoard.WaitForCnc("Notify", 30), "the board does not ask the CNC for its messages");
+            Label[] rows = (Label[])MachineHarness.Field(Page, "messLabels");
+            mBoard.Cnc.StandardInput.WriteLine("message 0 T1 12 Blade worn");
+            Assert.True(mBoard.WaitFor(() => rows[0].Text == "Blade worn"));
+            mBoard.Cnc.StandardInput.WriteLine("-message 0 T1 12");
+            Assert.True(mBoard.WaitFor(() => rows[0].Text == "" && Page.messList.Count == 0));
+        }
+
+        // J21: the CNC button shows and hides the CNC program's window
+        [Fact]
+        public void CncButtonShowsAndHidesTheCncProgram()
+        {
+            ButtonItem cnc = (ButtonItem)MachineHarness.Field(mBoard.Form, "btnMelvara");
+            bool shown = false;
+            mBoard.OnUi(() =>
+            {
+                MachineHarness.Call(mBoard.Form, "cmdMelvara_Executed", cnc, EventArgs.Empty);
+                shown = cnc.Checked;
+            });
+            Assert.True(mBoard.WaitForCnc("Visible = " + shown, 10));
+            Assert.Equal(shown, Program.CncOleInitialization.AlbatrosVisible);
+        }
+
+        // J23: the machine raises the maintenance device, its button is enabled; OK with a note writes 0 back and logs the note
+        [Fact]
+        public void MaintenanceDeviceEnablesItsButtonAndOkClearsIt()
+        {
+            Manutenzione maintenance = mBoard.Form._Manutenzione;
+            OnTab(mBoard.Form.tabManutenzione, () => Assert.True(mBoard.WaitFor(() => maintenance.AG_bManutenzioneLoad), "the maintenance tab does not open"));
+            RalneVo.DigitalSynoptic.v2.DeviceStruct service = DeviceAt(71);
+            RalneVo.ClassLibraries.GplIpc machine = new RalneVo.ClassLibraries.GplIpc(false);
+            machine.SetName("0:DeviceWrite");
+            short[] write = new short[6];
+            Buffer.BlockCopy(BitConverter.GetBytes(71), 0, write, 0, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(1.0), 0, write, 4, 8);
+            machine.SendData(0, ref write[0], write.Length);
+            Assert.True(mBoard.WaitFor(() => service.On && maintenance.btnTastiManR1C1.Enabled, 40), "the maintenance button is not enabled");
+
+            string log = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirBin(), "Bin", "CfgMac.Dll");
+            long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
+            mBoard.Dialog = dialog =>
+            {
+                frmManutenReport report = dialog as frmManutenReport;
+                if (report == null)
+                    return;
+                ((Control)MachineHarness.Field(report, "txtQuota")).Text = "blade changed";
+                ((Button)MachineHarness.Field(report, "btnOk")).PerformClick();
+            };
+            try
+            {
+                mBoard.OnUi(() => maintenance.btnTastiManR1C1_Click(maintenance.btnTastiManR1C1, EventArgs.Empty));
+            }
+            finally
+            {
+                mBoard.Dialog = null;
+            }
+            Assert.True(mBoard.WaitFor(() => !service.On && !maintenance.btnTastiManR1C1.Enabled), "the device was not cleared");
+            Assert.Contains(";blade changed;", File.ReadAllText(log).Substring((int)logged));
+        }
+
+        // J24: without the hardware key the code keeps its 3D bit and tab, and the simulator's own key check refuses to load
+        [Fact]
+        public void SimulatorRefusesToLoadWithoutKey()
+        {
+            Assert.True(Program.AG_bChiave3D);
+            Assert.Contains(mBoard.Form.TabSimulator, mBoard.Form.ribbonControl1.Items);
+            RalneVo.SelveZo.Simulator simulator = (RalneVo.SelveZo.Simulator)MachineHarness.Field(mBoard.Form._simul, "Simul3D");
+            Assert.Equal(RalneVo.SelveZo.Simulator.LoadingState.KeyNotFound, simulator.LoadingStatus);
+        }
+
+        // J20: the diagnostic tab shows the CNC's diagnostic viewer, opened on its workspace
+        [Fact]
+        public void DiagnosticTabShowsTheDiagnosticViewer()
+        {
+            MelvaraDiagnostic diagnostic = mBoard.Form._melvaraDiagn;
+            OnTab(mBoard.Form.TabDiagnostic, () => Assert.True(mBoard.WaitFor(() => diagnostic.Visible), "the diagnostic tab does not open"));
+            Assert.IsType<AxInterop.TpaDiagnoseLib.AxTpaDiagnose>(Assert.Single(diagnostic.Controls.Cast<Control>()));
+        }
+
+        /// <summary>Opens a ribbon tab as the user does, checks it, and goes back to the Lister tab</summary>
+        private void OnTab(RibbonTabItem tab, Action check)
+        {
+            mBoard.OnUi(() => mBoard.Form.ribbonControl1.SelectedRibbonTabItem = tab);
+            try
+            {
+                check();
+            }
+            finally
+            {
+                mBoard.OnUi(() => mBoard.Form.ribbonControl1.SelectedRibbonTabItem = mBoard.Form.TabMachine);
+            }
+        }
+
+        private RalneVo.DigitalSynoptic.v2.DeviceStruct DeviceAt(int matrixLine)
+        {
+            foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct device in Page.digitalSynoptic1.synoptDevices)
+                if (device.Device.MatrixLine == matrixLine)
+                    return device;
+            throw new InvalidOperationException("no device on line " + matrixLine);
+        }
+    }
+}
