@@ -116,7 +116,7 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>A button: shown as a push button that stays down (and blue) while Checked.</summary>
+    /// <summary>A button: shown as a push button that stays down (and blue) while Checked; with neither text nor image it shows its Name.</summary>
     public class ButtonItem : BaseItem
     {
         private bool _checked;
@@ -177,6 +177,7 @@ namespace DevComponents.DotNetBar
         {
             base.UpdateView();
             if (!(View is CheckBox button)) return;
+            if (Text.Length == 0 && _image == null) button.Text = Name;
             button.Checked = _checked;
             button.Image = _image;
             button.ImageAlign = ContentAlignment.MiddleCenter;
@@ -238,7 +239,18 @@ namespace DevComponents.DotNetBar
             {
                 BackstageTab.Visible = true;
                 BackstageTab.BringToFront();
+                Form form = BackstageTab.FindForm();
+                if (!BackstageTab.IsHandleCreated && form != null) form.Shown += RaiseBackstage;
             }
+        }
+
+        /// <summary>A backstage opened before the form had windows is put on top again once the form is shown.</summary>
+        private void RaiseBackstage(object sender, EventArgs e)
+        {
+            ((Form)sender).Shown -= RaiseBackstage;
+            if (!_popupOpen) return;
+            BackstageTab.SendToBack();
+            BackstageTab.BringToFront();
         }
 
         public void ClosePopup()

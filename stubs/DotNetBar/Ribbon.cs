@@ -102,7 +102,7 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        private void ShowSelectedPanel()
+        internal void ShowSelectedPanel()
         {
             foreach (Control c in Controls)
                 if (c is RibbonPanel panel) panel.Visible = _selected != null && _selected.Panel == panel;
@@ -125,8 +125,10 @@ namespace DevComponents.DotNetBar
             CheckedChanged += (s, e) => { if (Checked) Ribbon?.Select(this); };
         }
 
+        private RibbonPanel _panel;
+
         internal RibbonControl Ribbon { get; set; }
-        public RibbonPanel Panel { get; set; }
+        public RibbonPanel Panel { get => _panel; set { _panel = value; Ribbon?.ShowSelectedPanel(); } }
 
         protected override void OnClick(EventArgs e)
         {

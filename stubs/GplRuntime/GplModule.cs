@@ -1,7 +1,8 @@
 // Stand-in for one module of the machine's GPL/PLC runtime, the other end of the GplIpc channels
 // "<module>:NAME" that BeamBoard (IpcComm, IpcSyn) and the Optimizer (IpcModule) open. It confirms
 // the board's commands, keeps the device values and axis positions that the board writes and sends
-// them back, beats "Alive", and takes the list data. No machine logic runs behind it.
+// them back, beats "Alive", and runs a started list as the runtime's list macro does: it asks the board for the
+// row to run, takes that row's data and tells the board the row in execution. No machine logic runs behind it.
 using System;
 using System.IO;
 using System.Text;
@@ -24,6 +25,11 @@ namespace GplRuntime
         private readonly float[] mJogSpeed = new float[AXES];
         private DateTime mLastPoll = DateTime.Now;
         private int mAliveCount;
+        private string mMachines = "";
+        private int mRunRow, mAsked;
+
+        /// <summary>The program of the list row in execution, as the board sent it with the row's data on MxListerMessage</summary>
+        public string RunProgram { get; private set; }
 
         public GplModule(int module)
         {
@@ -57,7 +63,8 @@ namespace GplRuntime
             short[] data = new short[5 * STRING_BYTES];
             if (mBoardCommand.TestData(ref data[0], 2 * STRING_BYTES))
                 AnswerBoard(Strings(data, 2));
-            mLister.TestData(ref data[0], data.Length);
+            if (mLister.TestData(ref data[0], data.Length))
+                RunList(Strings(data, 3));
             mAliveResponse.TestData(ref data[0], 2);
             if (mDeviceWrite.TestData(ref data[0], 6))
             {
@@ -106,7 +113,31 @@ namespace GplRuntime
                 default: return;
             }
             Console.WriteLine("module " + mModule + ": command " + command[0] + " -> " + answer);
-            mBoardAnswer.SendData(0, ref ToShorts(mModule + ";" + command[1] + ";" + answer, "", "", "")[0], 2 * STRING_BYTES);
+            mMachines = command[1];
+            Ask(answer, 0);
+            if (answer == 2)
+                Ask(277, 0);                // NEXT ROW TO EXEC from the list's start
+        }
+
+        /// <summary>Sends "module;machines;number" on GplMessage with a row in the fourth string, and waits until the board takes it</summary>
+        private void Ask(int number, int row)
+        {
+            mAsked = number;
+            mBoardAnswer.SendData(1, ref ToShorts(mModule + ";" + mMachines + ";" + number, "", "", row.ToString())[0], 2 * STRING_BYTES);
+        }
+
+        /// <summary>The board's answer on MxListerMessage ("machines;data", list, program) to the last question of the running list</summary>
+        private void RunList(string[] answer)
+        {
+            string data = answer[0].Substring(answer[0].IndexOf(';') + 1);
+            Console.WriteLine("module " + mModule + ": list data " + data);
+            if (mAsked == 277 && data.StartsWith("GetNextExeRow=") && int.TryParse(data.Substring(14), out mRunRow) && mRunRow > 0)
+                Ask(255, mRunRow);          // GET LIST DATA of the row
+            else if (mAsked == 255)
+            {
+                RunProgram = answer[2];
+                Ask(259, mRunRow);          // SET EXECUTION ROW
+            }
         }
 
         private void AxisCommand(BinaryReader br)

@@ -36,6 +36,10 @@ namespace BeamBoard.Tests
             string dir = Path.Combine(Path.GetTempPath(), "MachineJobs" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Environment.SetEnvironmentVariable("GPLIPC_DIR", dir);
+            // the language of non-Unicode programs, which Windows keeps for IpcComm's list data, in a machine registry of this run
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+            using (Microsoft.Win32.RegistryKey language = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\Nls\Language"))
+                language.SetValue("Default", "0409");
             // Program.Main's first steps: its helpers, its language tables, the language, then its key check
             Type program = typeof(BeamMainForm).Assembly.GetType("BeamBoard.Program");
             program.GetField("Funzioni", Any).SetValue(null, new FunzioniGlobali());

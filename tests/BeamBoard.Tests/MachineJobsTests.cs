@@ -1,4 +1,4 @@
-// Issue 14: the machine jobs of BeamBoard (Hold, the laser, manual axes, forcing and its refusal, CNC messages,
+// Issue 14: the machine jobs of BeamBoard (Start, Hold and End, following the row in execution, the laser, manual axes, forcing and its refusal, CNC messages,
 // showing the CNC program, the diagnostic tab, scheduled maintenance, the 3D simulator's key check) against the GPL runtime stand-in.
 using System;
 using System.IO;
@@ -115,6 +115,65 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => !form.btnHold.Checked && !form.btnStart.Checked), "the end was not confirmed");
         }
 
+        // J3: Start of a list with a panel row goes to the runtime as START; its ON START answer (StartOk) puts the machine in start,
+        // and the runtime, running the list, takes the row's data through SendListData
+        [Fact]
+        public void StartIsConfirmedAndTheRuntimeTakesTheListData()
+        {
+            RunList("Start.Xml", list =>
+            {
+                Assert.True(mBoard.WaitFor(() => mBoard.Form.btnStart.Checked && list.programList.ListInStart), "the start was not confirmed");
+                Assert.True(mBoard.WaitFor(() => (mBoard.Gpl.RunProgram ?? "").EndsWith("Start.Xml")), "no list data");
+            });
+        }
+
+        // J4: the runtime sets the row in execution (SetExecRow), which is highlighted in the running list; when the machine's cut line
+        // (device on AG_nRigaMatriceEsecuzioneTagli) moves, the preview follows with that row's panel (its cuts need the key's cut sequence)
+        [Fact]
+        public void RowInExecutionIsHighlightedAndThePreviewFollows()
+        {
+            BeamMainForm form = mBoard.Form;
+            RunList("Exec.Xml", list =>
+            {
+                Assert.True(mBoard.WaitFor(() => list.GetExeRow() == 1 && list.programList.GetExeRow(1).executed), "the row in execution is not shown");
+                MachineSets(form.AG_nRigaMatriceEsecuzioneTagli, 1.0);
+                try
+                {
+                    Assert.True(mBoard.WaitFor(() => form._edt.AG_nRigaSimulazione == 1 && form.AG_sPannelloListe.EndsWith("Exec.Xml")), "the preview does not follow");
+                }
+                finally
+                {
+                    MachineSets(form.AG_nRigaMatriceEsecuzioneTagli, 0.0);
+                }
+            });
+        }
+
+        /// <summary>Starts a new list of one panel row from the Lister tab, checks it, then ends and closes it</summary>
+        private void RunList(string panel, Action<ListUserCtrl> check)
+        {
+            BeamMainForm form = mBoard.Form;
+            string dir = ProgramJobsTests.TempDir() + Path.DirectorySeparatorChar;
+            ListUserCtrl list = null;
+            mBoard.OnUi(() =>
+            {
+                ProgramJobsTests.SavePanel(form, dir, panel, "2000");
+                MachineHarness.Call(form, "NewExeList");
+                list = form._listsManager.GetActiveList();
+                list.SetLine(1, "#161=" + dir + panel);
+            });
+            try
+            {
+                Assert.True(mBoard.WaitFor(() => form.btnStart.Enabled), "Start is not enabled by the panel row");
+                mBoard.OnUi(() => MachineHarness.Call(form, "cmdStart_Executed", form.btnStart, EventArgs.Empty));
+                check(list);
+            }
+            finally
+            {
+                End();
+                mBoard.OnUi(() => MachineHarness.Call(form, "CloseExeList"));
+            }
+        }
+
         // J22: the laser button (the machine file has a laser) sends LASER; the runtime's RED LASER ON answer checks it again
         [Fact]
         public void LaserIsConfirmedByTheRuntime()
@@ -166,12 +225,7 @@ namespace BeamBoard.Tests
             Manutenzione maintenance = mBoard.Form._Manutenzione;
             OnTab(mBoard.Form.tabManutenzione, () => Assert.True(mBoard.WaitFor(() => maintenance.AG_bManutenzioneLoad), "the maintenance tab does not open"));
             RalneVo.DigitalSynoptic.v2.DeviceStruct service = DeviceAt(71);
-            RalneVo.ClassLibraries.GplIpc machine = new RalneVo.ClassLibraries.GplIpc(false);
-            machine.SetName("0:DeviceWrite");
-            short[] write = new short[6];
-            Buffer.BlockCopy(BitConverter.GetBytes(71), 0, write, 0, 4);
-            Buffer.BlockCopy(BitConverter.GetBytes(1.0), 0, write, 4, 8);
-            machine.SendData(0, ref write[0], write.Length);
+            MachineSets(71, 1.0);
             Assert.True(mBoard.WaitFor(() => service.On && maintenance.btnTastiManR1C1.Enabled, 40), "the maintenance button is not enabled");
 
             string log = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirBin(), "Bin", "CfgMac.Dll");
@@ -227,6 +281,17 @@ namespace BeamBoard.Tests
             {
                 mBoard.OnUi(() => mBoard.Form.ribbonControl1.SelectedRibbonTabItem = mBoard.Form.TabMachine);
             }
+        }
+
+        /// <summary>The machine itself sets a device, on the runtime's DeviceWrite channel</summary>
+        private static void MachineSets(int matrixLine, double value)
+        {
+            RalneVo.ClassLibraries.GplIpc machine = new RalneVo.ClassLibraries.GplIpc(false);
+            machine.SetName("0:DeviceWrite");
+            short[] write = new short[6];
+            Buffer.BlockCopy(BitConverter.GetBytes(matrixLine), 0, write, 0, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(value), 0, write, 4, 8);
+            machine.SendData(1, ref write[0], write.Length);
         }
 
         private RalneVo.DigitalSynoptic.v2.DeviceStruct DeviceAt(int matrixLine)

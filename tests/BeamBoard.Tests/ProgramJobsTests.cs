@@ -51,8 +51,8 @@ namespace BeamBoard.Tests
             string[] rows = new string[2];
             mBoard.OnUi(() =>
             {
-                SavePanel(dir, "P1.Xml", "2000");
-                SavePanel(dir, "P2.Xml", "1200");
+                SavePanel(Form, dir, "P1.Xml", "2000");
+                SavePanel(Form, dir, "P2.Xml", "1200");
                 MachineHarness.Call(Form, "NewExeList");
                 ListUserCtrl active = Form._listsManager.GetActiveList();
                 Assert.False(active.SaveListAs(list));
@@ -82,7 +82,7 @@ namespace BeamBoard.Tests
             int boxes = 0;
             mBoard.OnUi(() =>
             {
-                SavePanel(dir, "Run.Xml", "2000");
+                SavePanel(Form, dir, "Run.Xml", "2000");
                 MachineHarness.Call(Form, "NewExeList");
                 ListUserCtrl active = Form._listsManager.GetActiveList();
                 active.SetLine(1, "#161=" + dir + "Run.Xml");
@@ -111,7 +111,7 @@ namespace BeamBoard.Tests
         {
             string dir = TempDir() + Path.DirectorySeparatorChar;
             int boxes = mBoard.Boxes;
-            mBoard.OnUi(() => SavePanel(dir, "Door.Xml", "2000"));
+            mBoard.OnUi(() => SavePanel(Form, dir, "Door.Xml", "2000"));
             Assert.True(File.Exists(dir + "Door.Xml"));
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no message of the refused cut sequence");
             Assert.DoesNotContain(Directory.GetFiles(RalneVo.ClassLibraries.TpaIni.GetDirReport()), f => Path.GetFileName(f).ToUpperInvariant() == "DOOR.TXN");
@@ -123,7 +123,7 @@ namespace BeamBoard.Tests
         {
             string dir = TempDir() + Path.DirectorySeparatorChar;
             int boxes = mBoard.Boxes;
-            mBoard.OnUi(() => SavePanel(dir, "Wide.Xml", (double.Parse(Form.AG_sLarghezzaMaxPannello) + 1).ToString()));
+            mBoard.OnUi(() => SavePanel(Form, dir, "Wide.Xml", (double.Parse(Form.AG_sLarghezzaMaxPannello) + 1).ToString()));
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no message of the refusal");
             Assert.False(File.Exists(dir + "Wide.Xml"));
         }
@@ -161,7 +161,7 @@ namespace BeamBoard.Tests
         }
 
         /// <summary>Saves a panel program of the given width from the Editor tab, as its Save button does</summary>
-        private void SavePanel(string dir, string name, string width)
+        internal static void SavePanel(BeamMainForm Form, string dir, string name, string width)
         {
             Form.AG_sDirPannelli = dir;
             Form.AG_sDirPannelloEditor = "";
@@ -172,7 +172,7 @@ namespace BeamBoard.Tests
             Form.btnSave_Click(null, null);
         }
 
-        private static string TempDir()
+        internal static string TempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "BeamBoardTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
