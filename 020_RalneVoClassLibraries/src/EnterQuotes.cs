@@ -10,13 +10,13 @@ namespace RalneVo.ClassLibraries
         /// </summary>
         public enum TeachKeys
         {
-            L = 168,
-            H = 169,
-            S = 170,
-            R = 172,
-            X = 277,
-            Y = 278,
-            Z = 279
+            L = (int)ProgList2.KeyWords.MAT_I,
+            H = (int)ProgList2.KeyWords.MAT_N,
+            S = (int)ProgList2.KeyWords.MAT_S,
+            R = (int)ProgList2.KeyWords.VAR,
+            X = (int)ProgList2.KeyWords.LIST_I,
+            Y = (int)ProgList2.KeyWords.LIST_N,
+            Z = (int)ProgList2.KeyWords.LIST_S
         }
     }
 }

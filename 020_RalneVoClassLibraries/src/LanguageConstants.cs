@@ -7,15 +7,15 @@ namespace RalneVo.ClassLibraries
     /// </summary>
     public static class LanguageConstants
     {
-        public const int ePOLICY = 162;
+        public const int ePOLICY = (int)ProgList2.KeyWords.LIST;
         public const int eREPETITION = 164;
-        public const int TL = 168;
-        public const int TH = 169;
-        public const int TS = 170;
+        public const int TL = (int)ProgList2.KeyWords.MAT_I;
+        public const int TH = (int)ProgList2.KeyWords.MAT_N;
+        public const int TS = (int)ProgList2.KeyWords.MAT_S;
         public const int ePOLICY_EXPLANABLE = 171;
-        public const int eVARIABLE = 172;
-        public const int ePOLICY_BOX = 277;
-        public const int ePOLICY_BENDER = 278;
-        public const int ePOLICY_FIXED_ROLLER = 279;
+        public const int eVARIABLE = (int)ProgList2.KeyWords.VAR;
+        public const int ePOLICY_BOX = (int)ProgList2.KeyWords.LIST_I;
+        public const int ePOLICY_BENDER = (int)ProgList2.KeyWords.LIST_N;
+        public const int ePOLICY_FIXED_ROLLER = (int)ProgList2.KeyWords.LIST_S;
     }
 }
