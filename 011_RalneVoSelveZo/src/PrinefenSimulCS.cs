@@ -1122,7 +1122,7 @@ namespace RalneVo.SelveZo
         }
         internal void IniWriteValueString(string Section, string Key, string Value)
         {
-            IniData ini = IniRead();
+            IniData ini = File.Exists(_pathSimulIni) ? IniRead() : new IniData();
             ini[Section][Key] = Value;
             new FileIniDataParser().WriteFile(_pathSimulIni, ini, Encoding.Default);
         }

@@ -9,7 +9,7 @@ namespace RalneVo.CadLibrary.v2.Tests
         [Fact]
         public void AValueWrittenInAnXmlIniIsReadBackFromTheFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "cadinitest.xml");
+            string file = Path.Combine(Path.GetTempPath(), "cadinitest" + System.Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><cadinitest><Tpa><Editor>0</Editor></Tpa></cadinitest>");
 
             var ini = new CadIniFile(file);

@@ -9,7 +9,7 @@ namespace RalneVo.ClassLibraries.Tests
     {
         private static TpaLanguage OpenTestFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "msgtest.lng");
+            string file = Path.Combine(Path.GetTempPath(), "msgtest" + System.Guid.NewGuid().ToString("N") + ".lng");
             File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><lang name=\"ENU\"><m id=\"7\">Seven</m><m id=\"12\">Twelve</m></lang>");
             var lang = new TpaLanguage();
             Assert.True(lang.OpenRead(file));

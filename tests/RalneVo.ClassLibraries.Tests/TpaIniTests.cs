@@ -25,7 +25,7 @@ namespace RalneVo.ClassLibraries.Tests
         public void AnotherIniFolderIsReadAndAValuePutReachesItsFile()
         {
             string shipped = Path.GetDirectoryName(typeof(LanguageSettings).Assembly.Location);
-            string folder = Path.Combine(Path.GetTempPath(), "tpainitest");
+            string folder = Path.Combine(Path.GetTempPath(), "tpainitest" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             string file = Path.Combine(folder, "tpaIni.xml");
             File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><tpaIni><TecnoPassAPerTe><ProgDir>" + folder + "</ProgDir></TecnoPassAPerTe></tpaIni>");

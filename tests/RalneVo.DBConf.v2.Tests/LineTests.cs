@@ -56,7 +56,7 @@ public class LineTests
     [Fact]
     public void TextsComeFromTheLanguageTheLineIsGivenElseFromTheFile()
     {
-        string file = Path.Combine(Path.GetTempPath(), "dbconftest.lng");
+        string file = Path.Combine(Path.GetTempPath(), "dbconftest" + System.Guid.NewGuid().ToString("N") + ".lng");
         File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><lang name=\"ENU\"><m id=\"1\">Beam saw</m></lang>");
         PrinefenLanguage lang = new PrinefenLanguage();
         Assert.True(lang.OpenRead(file));

@@ -21,7 +21,7 @@ namespace RalneVo.FictitiousFields.v2.Tests
         public void FieldsAreReadFromTheFileAndFoundByTheirNumber()
         {
             string shipped = Path.GetDirectoryName(typeof(Fields).Assembly.Location);
-            string folder = Path.Combine(Path.GetTempPath(), "fictitiousfieldstest");
+            string folder = Path.Combine(Path.GetTempPath(), "fictitiousfieldstest" + System.Guid.NewGuid().ToString("N"));
             string tecno = Path.Combine(folder, "System", "Tecno");
             Directory.CreateDirectory(tecno);
             File.WriteAllText(Path.Combine(folder, "tpaIni.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><tpaIni><TecnoPassAPerTe><pathconfigfiles>" + folder + "</pathconfigfiles></TecnoPassAPerTe></tpaIni>");

@@ -18,7 +18,7 @@ namespace RalneVo.FieldSelector.v2.Tests
 
         public FieldSelectorTests()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "fieldselectortest");
+            string folder = Path.Combine(Path.GetTempPath(), "fieldselectortest" + System.Guid.NewGuid().ToString("N"));
             foreach (string dir in new[] { "Tecno", "Wsc" })
             {
                 Directory.CreateDirectory(Path.Combine(folder, "System", dir));

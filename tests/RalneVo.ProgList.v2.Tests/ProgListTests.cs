@@ -15,7 +15,7 @@ namespace RalneVo.ProgList.v2.Tests
     {
         public ListFixture()
         {
-            string cadSettings = Path.Combine(Path.GetTempPath(), "proglistcad");
+            string cadSettings = Path.Combine(Path.GetTempPath(), "proglistcad" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(cadSettings);
             File.WriteAllText(Path.Combine(cadSettings, "tpaIni.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><tpaIni><Tpa><Editor>1</Editor></Tpa></tpaIni>");
             TpaIni.ChangePrinefenIniDirectory(cadSettings);

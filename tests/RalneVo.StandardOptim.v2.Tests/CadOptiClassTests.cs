@@ -9,7 +9,7 @@ namespace RalneVo.StandardOptim.v2.Tests
 {
     public class CadOptiClassTests
     {
-        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "standardoptimtest");
+        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "standardoptimtest" + System.Guid.NewGuid().ToString("N"));
 
         private const string Piece =
             "[PIECE]\nDESCR=Side panel\nLOCKED=dim\n" +

@@ -34,7 +34,7 @@ namespace RalneVo.WorkBed.v2.Tests
             Assert.Equal(0, bench.GetRailParameters(1).Height);
 
             string shipped = Path.GetDirectoryName(typeof(BenchData).Assembly.Location);
-            string folder = Path.Combine(Path.GetTempPath(), "workbedtest");
+            string folder = Path.Combine(Path.GetTempPath(), "workbedtest" + System.Guid.NewGuid().ToString("N"));
             string wsc = Path.Combine(folder, "System", "Wsc");
             Directory.CreateDirectory(wsc);
             File.WriteAllText(Path.Combine(folder, "tpaIni.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><tpaIni><TecnoPassAPerTe><pathconfigfiles>" + folder + "</pathconfigfiles></TecnoPassAPerTe></tpaIni>");
