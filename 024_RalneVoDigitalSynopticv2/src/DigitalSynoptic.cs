@@ -86,8 +86,7 @@ namespace RalneVo.DigitalSynoptic.v2
 		}
 
 		/// <summary>
-		/// The tabs stand on the left side instead of the top; applied by ApplyImageTab
-		/// (not yet: the DotNetBar stand-in has no eTabStripAlignment.Left).
+		/// The tabs stand on the left side instead of the top; applied by ApplyImageTab.
 		/// </summary>
 		public bool TabVerticalPosition
 		{
@@ -174,8 +173,7 @@ namespace RalneVo.DigitalSynoptic.v2
 		{
 			if (_tabs == null)
 				return;
-			if (!_tabVerticalPosition)
-				_tabs.TabAlignment = eTabStripAlignment.Top;
+			_tabs.TabAlignment = _tabVerticalPosition ? eTabStripAlignment.Left : eTabStripAlignment.Top;
 			for (int i = 0; i < _tabs.Tabs.Count; i++)
 			{
 				SuperTabItem item = (SuperTabItem)_tabs.Tabs[i];

@@ -25,7 +25,7 @@ namespace DevComponents.DotNetBar
     public enum eHotTrackingStyle { Image }
     public enum eGrabHandleStyle { ResizeHandle }
     public enum eLayoutType { DockContainer }
-    public enum eTabStripAlignment { Top }
+    public enum eTabStripAlignment { Top, Left }
     public enum eTabStripStyle { VS2005Dock, Office2007Document }
     public enum eTabLayoutType { FixedWithNavigationBox }
     public enum eSuperTabStyle { OneNote2007 }

@@ -230,7 +230,11 @@ namespace DevComponents.DotNetBar
         public ElementPadding ItemPadding { get; } = new ElementPadding();
         public bool ReorderTabsEnabled { get; set; }
         public eSuperTabLayoutType TabLayoutType { get; set; }
-        public eTabStripAlignment TabAlignment { get; set; }
+        public eTabStripAlignment TabAlignment
+        {
+            get => Strip.Dock == DockStyle.Left ? eTabStripAlignment.Left : eTabStripAlignment.Top;
+            set { Strip.Dock = value == eTabStripAlignment.Left ? DockStyle.Left : DockStyle.Top; Strip.FlowDirection = value == eTabStripAlignment.Left ? FlowDirection.TopDown : FlowDirection.LeftToRight; }
+        }
         public int TabHorizontalSpacing { get; set; }
         public int TabVerticalSpacing { get; set; }
         public eSuperTabStyle TabStyle { get; set; }
