@@ -42,7 +42,7 @@ namespace BeamBoard
             set
             {
                 _value = value;
-                BeginInvoke(setAxeValueDelegate);
+                if (IsHandleCreated) BeginInvoke(setAxeValueDelegate); else SetAxeValueMethod();
             }
         }
 

@@ -28,6 +28,9 @@ namespace GplRuntime
         private string mMachines = "";
         private int mRunRow, mAsked;
 
+        /// <summary>The last command number that the board sent on CncBoardMessage</summary>
+        public int LastCommand { get; private set; }
+
         /// <summary>The program of the list row in execution, as the board sent it with the row's data on MxListerMessage</summary>
         public string RunProgram { get; private set; }
 
@@ -101,7 +104,8 @@ namespace GplRuntime
         private void AnswerBoard(string[] command)
         {
             int answer;
-            switch (int.Parse(command[0]))
+            LastCommand = int.Parse(command[0]);
+            switch (LastCommand)
             {
                 case 1: answer = 2; break;      // START -> ON START
                 case 2: answer = 1; break;      // STOP -> ON HOLD
@@ -110,7 +114,9 @@ namespace GplRuntime
                 case 16: answer = 3; break;     // SETPOINT
                 case 64: answer = 12; break;    // LASER -> RED LASER ON
                 case 136: answer = 11; break;   // SIMULATION ON
-                default: return;
+                default:                        // CLOSE (-1), CLEAR MESSAGE, CYCLE ERROR, SYSTEM ERROR (1024, 2048, 3072): nothing to answer
+                    Console.WriteLine("module " + mModule + ": command " + command[0]);
+                    return;
             }
             Console.WriteLine("module " + mModule + ": command " + command[0] + " -> " + answer);
             mMachines = command[1];

@@ -198,12 +198,18 @@ namespace BeamBoard.Tests
         {
             try
             {
-                OnUi(() => Form.Close());
+                // a close that the program refuses leaves the window's thread running, which the test domain cannot unload
+                OnUi(() =>
+                {
+                    Form.Close();
+                    Application.ExitThread();
+                });
             }
             catch (Exception)
             {
                 // the window has already gone
             }
+            mUi.Join(10000);
             mStop = true;
             Cnc.StandardInput.WriteLine("quit");
             if (!Cnc.WaitForExit(10000))

@@ -149,7 +149,7 @@ namespace BeamBoard.Tests
         }
 
         /// <summary>Starts a new list of one panel row from the Lister tab, checks it, then ends and closes it</summary>
-        private void RunList(string panel, Action<ListUserCtrl> check)
+        internal void RunList(string panel, Action<ListUserCtrl> check)
         {
             BeamMainForm form = mBoard.Form;
             string dir = ProgramJobsTests.TempDir() + Path.DirectorySeparatorChar;
@@ -284,7 +284,7 @@ namespace BeamBoard.Tests
         }
 
         /// <summary>The machine itself sets a device, on the runtime's DeviceWrite channel</summary>
-        private static void MachineSets(int matrixLine, double value)
+        internal static void MachineSets(int matrixLine, double value)
         {
             RalneVo.ClassLibraries.GplIpc machine = new RalneVo.ClassLibraries.GplIpc(false);
             machine.SetName("0:DeviceWrite");

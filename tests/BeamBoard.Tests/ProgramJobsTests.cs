@@ -97,7 +97,7 @@ namespace BeamBoard.Tests
                 }
                 finally
                 {
-                    active.programList.EndList();
+                    Form.SetEndOk();
                     MachineHarness.Call(Form, "CloseExeList");
                 }
             });

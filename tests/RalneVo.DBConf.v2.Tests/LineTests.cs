@@ -36,7 +36,7 @@ public class LineTests
         Assert.Equal(new[] { 3, 4 }, m.Outputs.Select(d => d.MatrixLine));
         Assert.Equal(new[] { 13, 14 }, m.FlagSwitches.Select(d => d.MatrixLine));
         Assert.Equal(new[] { 51 }, m.Selectors.Select(d => d.MatrixLine));
-        Assert.Equal(new[] { 71 }, m.FlagBits.Select(d => d.MatrixLine));
+        Assert.Equal(new[] { 60, 71 }, m.FlagBits.Select(d => d.MatrixLine));
 
         Device pusher = m.FlagSwitches[0];
         Assert.Equal("Pusher", pusher.Name);

@@ -107,7 +107,7 @@ public class DigitalSynopticTests
     {
         DigitalSynoptic syn = ShowShippedMachine(0);
 
-        Assert.Equal(new[] { 3, 4, 13, 14, 51, 71 }, syn.synoptDevices.Cast<DeviceStruct>().Select(d => d.Device.MatrixLine).OrderBy(l => l));
+        Assert.Equal(new[] { 3, 4, 13, 14, 51, 60, 71 }, syn.synoptDevices.Cast<DeviceStruct>().Select(d => d.Device.MatrixLine).OrderBy(l => l));
         Assert.Equal(new[] { 1, 2 }, syn.devices.Cast<DeviceStruct>().Select(d => d.Device.MatrixLine).OrderBy(l => l));
         Assert.Empty(syn.diagnDevices);
         Assert.Empty(syn.armDevices);
