@@ -29,6 +29,9 @@ namespace BeamBoard.Tests
             BeamMainForm form = mBoard.Form;
             Assert.EndsWith("BeamBoard_Report_" + DateTime.Now.ToString("yyyyMMdd") + ".Xml", form.AG_strFileXmlReport);
             string panel = "Report" + DateTime.Now.Ticks + ".Xml";
+            // a list that an earlier test ran with the power off left its row as the report's: the code resets it only when
+            // the report closes a program under a power
+            mBoard.OnUi(() => form.AG_nXmlReportRigaEsecuzione = form.AG_nXmlReportRigaRipetizEsecuzione = 0);
             MachineJobsTests.MachineSets(form.AG_nRigaMatriceXmlReportPower, 1.0);
             try
             {
