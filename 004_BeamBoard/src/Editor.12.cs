@@ -755,6 +755,10 @@ namespace BeamBoard
 			{
 				this.grdTagli.EndEdit();
 				this.grdTagli.Rows.Clear();
+				// Mono keeps the row for new entries, with its grooves, windows and labels, through Clear
+				foreach (DataGridViewRow row in this.grdTagli.Rows)
+					foreach (DataGridViewCell cell in row.Cells)
+						cell.Tag = null;
 			}
 
 			if (this.AG_aPezzi != null)

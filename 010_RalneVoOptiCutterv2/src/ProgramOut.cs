@@ -156,7 +156,7 @@ namespace RalneVo.OptiCutter.v2 {
             this._lstRowsOutStr.Clear();
             try {
                 string strNomeFileProgr = Path.GetFileNameWithoutExtension(this._progrLoad.FullNameProgr);
-                this._fullNameProgrTXN = Path.Combine(PrinefenIni.GetDirReport(), (strNomeFileProgr + ".txn").ToUpper());
+                this._fullNameProgrTXN = Path.Combine(PrinefenIni.GetDirReport(), strNomeFileProgr + ".Txn");
                 if (File.Exists(this._fullNameProgrTXN)) {
                     File.Delete(this._fullNameProgrTXN);
                 }

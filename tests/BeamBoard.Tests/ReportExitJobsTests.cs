@@ -121,6 +121,7 @@ namespace BeamBoard.Tests
                 bool connected = form._albatrosConnection;
                 FormClosingEventHandler cancel = (s, e) => e.Cancel = true;
                 form.AG_strFileXml = file;
+                MachineHarness.Call(form, "btnNew_Click", null, null);
                 form._edt.AG_bModificaEditor = true;
                 form._albatrosConnection = false;
                 form.FormClosing += cancel;
