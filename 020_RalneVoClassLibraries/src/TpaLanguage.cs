@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 
 using RalneVo.CadLibrary.v2;
 
@@ -15,6 +17,7 @@ namespace RalneVo.ClassLibraries
         private sealed class OpenFile
         {
             internal CadLng lng = new CadLng();
+            internal Dictionary<int, string> xmlng;
         }
 
         private readonly OpenFile _file;
@@ -39,7 +42,29 @@ namespace RalneVo.ClassLibraries
             if (Path.GetFileName(fileName) == fileName && !Path.HasExtension(fileName))
                 fileName = Path.Combine(TpaIni.GetDirLanguage(), fileName + ".lng");
             _file.lng = new CadLng();
+            _file.xmlng = null;
+            if (Path.GetExtension(fileName).ToLowerInvariant() == ".xmlng")
+                return ReadXmlng(fileName);
             return _file.lng.OpenRead(fileName) == 0;
+        }
+
+        /// <summary>
+        /// A program's message file (.xmlng): the "m" elements (id, text) of its "lang" element named as the Windows
+        /// language of the settings, else of its first one
+        /// </summary>
+        private bool ReadXmlng(string fileName)
+        {
+            if (!File.Exists(fileName))
+                return false;
+            XmlDocument doc = new XmlDocument();
+            doc.Load(fileName);
+            string language = TpaIni.GetIniStringInSection("TecnoPassAPerTe", "WinLanguage", "");
+            XmlNode lang = doc.SelectSingleNode("//lang[@name='" + language + "']") ?? doc.SelectSingleNode("//lang");
+            _file.xmlng = new Dictionary<int, string>();
+            if (lang != null)
+                foreach (XmlNode m in lang.SelectNodes("m[@id]"))
+                    _file.xmlng[int.Parse(m.Attributes["id"].Value)] = m.InnerText;
+            return true;
         }
 
         /// <summary>
@@ -47,6 +72,9 @@ namespace RalneVo.ClassLibraries
         /// </summary>
         public string GetMessage(int id)
         {
+            string message;
+            if (_file.xmlng != null)
+                return _file.xmlng.TryGetValue(id, out message) ? message : "";
             return _file.lng.GetMessage(id);
         }
 

@@ -27,6 +27,18 @@ namespace RalneVo.ClassLibraries.Tests
             Assert.False(new PrinefenLanguage().OpenRead("NoSuchFile"));
         }
 
+        // a program's message file (.xmlng) gives the messages of the settings' Windows language (ENU)
+        [Fact]
+        public void ProgramMessageFileGivesTheSettingsLanguage()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "msgtest" + System.Guid.NewGuid().ToString("N") + ".xmlng");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><langs><lang name=\"ITA\"><m id=\"21\">Ventuno</m></lang><lang name=\"ENU\"><m id=\"21\">Twenty-one</m></lang></langs>");
+            var lang = new TpaLanguage();
+            Assert.True(lang.OpenRead(file));
+            Assert.Equal("Twenty-one", lang.GetMessage(21));
+            Assert.Equal("", lang.GetMessage(22));
+        }
+
         [Fact]
         public void AFormTakesTheMessagesItsTextsNameOrTheirDefaults()
         {
