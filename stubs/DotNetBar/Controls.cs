@@ -44,6 +44,24 @@ namespace DevComponents.DotNetBar
             using (var pen = new Pen(_pulsing ? Color.Orange : SystemColors.Highlight, 3))
                 e.Graphics.DrawRectangle(pen, 2, 2, Width - 5, Height - 5);
         }
+
+        /// <summary>Runs the Click handlers before the button's DialogResult closes its modal dialog, as Windows Forms does
+        /// (Mono closes a modal form as soon as its DialogResult is set, before Click).</summary>
+        protected override void OnClick(EventArgs e)
+        {
+            DialogResult result = DialogResult;
+            Form form = FindForm();
+            if (result == DialogResult.None || form == null || !form.Modal)
+            {
+                base.OnClick(e);
+                return;
+            }
+            DialogResult = DialogResult.None;
+            try { base.OnClick(e); }
+            finally { DialogResult = result; }
+            if (form.Visible && form.DialogResult == DialogResult.None)
+                form.DialogResult = result;
+        }
     }
 
     /// <summary>A label.</summary>

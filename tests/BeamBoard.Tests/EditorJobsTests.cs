@@ -1,6 +1,7 @@
-// Issue 13: the panel program's graphic edits in the Editor tab (J7's pick, J8 grooves and windows):
+// Issue 13: the panel program's graphic edits in the Editor tab (J7 cuts and their pick, J8 grooves and windows, J9 labels):
 // a right click on the panel preview picks the piece and builds its context menu, the menu's items open the program's own
 // dialogs (answered here as a user would), and the result is saved in the panel program's XML.
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,6 +16,7 @@ namespace BeamBoard.Tests
     {
         private readonly MachineHarness mBoard;
         private int mStepBoxes;
+        private bool mStepOpen;
 
         public EditorJobsTests(MachineHarness board)
         {
@@ -71,6 +73,39 @@ namespace BeamBoard.Tests
             Assert.Null(panel.SelectSingleNode("//WINDOW"));
         }
 
+        // J7: a cut chosen from the preview's Tagli menu and given through frmInsTagli lands in the panel XML; a right click
+        // on its strip offers Modifica taglio, which moves it, and Elimina taglio, which takes it away
+        [Fact]
+        public void CutIsAddedChangedAndDeletedInThePanel()
+        {
+            XmlDocument[] panels = OnPanelWithCut("Cut.Xml", "txtQuota=400", "txtRipetizioni=2",
+                new[] { "cmsModificaTaglio", "txtQuota=300" }, new[] { "cmsEliminaTaglio" });
+            Assert.Equal(new[] { "400", "400" }, Strips(panels[0]));
+            Assert.Equal("2", ((XmlElement)panels[0].SelectSingleNode("/MAIN/DRAW/PANEL/STRIPE")).GetAttribute("REP"));
+            Assert.Equal(new[] { "300", "300" }, Strips(panels[1]));
+            Assert.Empty(Strips(panels[2]));
+        }
+
+        // J7: a cut position over the maximum that frmInsTagli shows "(max: ...)" is refused with its message, and the
+        // dialog stays open until the user gives it up; the panel keeps no cut
+        [Fact]
+        public void CutOverTheMaximumIsRefused()
+        {
+            XmlDocument[] panels = OnPanelWithCut("Over.Xml", "txtQuota=100000", "txtRipetizioni=1");
+            Assert.True(mStepOpen, "the dialog closes on a refused position");
+            Assert.Equal(1, mStepBoxes);
+            Assert.Empty(Strips(panels[0]));
+        }
+
+        // J9: a label given through frmInsEtichette to a strip of the panel lands in the panel XML as its piece's LABEL
+        [Fact]
+        public void LabelIsGivenToAPieceAndSavedInThePanel()
+        {
+            XmlDocument[] panels = OnPanelWithCut("Label.Xml", "txtQuota=400", "txtRipetizioni=1", new[] { "cmsEtichette", "grdEtichette=DOOR" });
+            Assert.Equal("DOOR", ((XmlElement)panels[1].SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0101']/LABEL")).GetAttribute("Code"));
+            Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='DOOR']"));
+        }
+
         /// <summary>A new panel in the Editor tab, a right click on it, each menu item answered with its fields, then Save;
         /// counts the messages that the dialogs show</summary>
         private XmlDocument EditAndSave(string name, params string[][] steps)
@@ -113,12 +148,113 @@ namespace BeamBoard.Tests
             MachineHarness.Call(Preview, "ctrOGL_MouseUp", ogl, new MouseEventArgs(MouseButtons.Right, 1, ogl.Width / 2, ogl.Height / 2, 0));
         }
 
-        /// <summary>Fills a dialog's fields (given after the menu item as "field=text") and presses its OK</summary>
-        private static void Answer(Form dialog, string[] step)
+        /// <summary>A new panel on a window tall enough to show it, a cut of the preview's Tagli menu (its longitudinal cut,
+        /// message 22) answered with the given fields, then Save; then each step on the first strip of the panel, each
+        /// followed by Save. Gives the panel XML of each Save.</summary>
+        private XmlDocument[] OnPanelWithCut(string name, string quota, string repetitions, params string[][] stripSteps)
+        {
+            string dir = ProgramJobsTests.TempDir() + Path.DirectorySeparatorChar;
+            XmlDocument[] panels = new XmlDocument[stripSteps.Length + 1];
+            mStepOpen = false;
+            mBoard.OnUi(() =>
+            {
+                Size before = Form.Size;
+                Form.Size = new Size(1270, 1000);
+                try
+                {
+                    Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor;
+                    MachineHarness.Call(Form, "btnNew_Click", null, null);
+                    ProgramJobsTests.SavePanel(Form, dir, name, "2000");
+                    RightClick();
+                    string longitudinal;
+                    Form.Funzioni.RisorsaStringa(22, Form.AG_sLingua, out longitudinal);
+                    ToolStripMenuItem cuts = (ToolStripMenuItem)MachineHarness.Field(Preview, "tsTagli");
+                    int boxes = mBoard.Boxes;
+                    Step(cuts.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == longitudinal), new[] { "", quota, repetitions });
+                    mStepBoxes = mBoard.Boxes - boxes;
+                    panels[0] = Save(dir, name);
+                    for (int i = 0; i < stripSteps.Length; i++)
+                    {
+                        RightClickOnFirstStrip();
+                        Step((ToolStripItem)MachineHarness.Field(Preview, stripSteps[i][0]), stripSteps[i]);
+                        panels[i + 1] = Save(dir, name);
+                    }
+                }
+                finally
+                {
+                    // a new panel again: the cut edits disabled the laser until then
+                    MachineHarness.Call(Form, "btnNew_Click", null, null);
+                    Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine;
+                    Form.Size = before;
+                }
+            });
+            return panels;
+        }
+
+        /// <summary>Clicks a menu item of the preview, answering its dialog with the step's fields</summary>
+        private void Step(ToolStripItem item, string[] step)
+        {
+            Assert.True(item.Owner != null && item.Owner.Items.Contains(item), "the menu does not offer " + item.Name);
+            mBoard.Dialog = f => Answer(f, step);
+            try
+            {
+                item.PerformClick();
+            }
+            finally
+            {
+                mBoard.Dialog = null;
+            }
+        }
+
+        private XmlDocument Save(string dir, string name)
+        {
+            Form.btnSave_Click(null, null);
+            XmlDocument panel = new XmlDocument();
+            panel.Load(dir + name);
+            return panel;
+        }
+
+        /// <summary>The widths of the panel's strips</summary>
+        private static string[] Strips(XmlDocument panel)
+        {
+            return panel.SelectNodes("/MAIN/PANEL/STRIPE").Cast<XmlElement>().Select(s => s.GetAttribute("H")).ToArray();
+        }
+
+        /// <summary>A right click on the middle of the first strip as the preview draws it, found through its own projection</summary>
+        private void RightClickOnFirstStrip()
+        {
+            Control ogl = (Control)MachineHarness.Field(Preview, "ctrOGL");
+            ogl.Refresh();
+            Piece strip = ((System.Collections.Generic.List<MxRecord>)MachineHarness.Field(Preview, "_mxExec")).First(m => m.PieceOk.Count > 0).PieceOk[0];
+            double[] origin = UnProject(0, 0), unit = UnProject(100, 100);
+            double x = ((strip._verticeXMinMax[0] + strip._verticeXMinMax[1]) / 2 - origin[0]) * 100 / (unit[0] - origin[0]);
+            double y = ((strip._verticeYMinMax[0] + strip._verticeYMinMax[1]) / 2 - origin[1]) * 100 / (unit[1] - origin[1]);
+            MachineHarness.Call(Preview, "ctrOGL_MouseUp", ogl, new MouseEventArgs(MouseButtons.Right, 1, (int)x, ogl.Height - (int)y, 0));
+        }
+
+        private double[] UnProject(double x, double y)
+        {
+            object[] args = { x, y, 0.0, 0.0 };
+            typeof(MainPreview).GetMethod("UnProject", MachineHarness.Any).Invoke(Preview, args);
+            return new[] { (double)args[2], (double)args[3] };
+        }
+
+        /// <summary>Fills a dialog's fields (given after the menu item as "field=text"; a grid takes the text in its first
+        /// cell) and presses its OK; a dialog that stays open is given up with its cancel button</summary>
+        private void Answer(Form dialog, string[] step)
         {
             for (int i = 1; i < step.Length; i++)
-                ((Control)MachineHarness.Field(dialog, step[i].Split('=')[0])).Text = step[i].Split('=')[1];
+            {
+                Control field = (Control)MachineHarness.Field(dialog, step[i].Split('=')[0]);
+                if (field is DataGridView grid)
+                    grid.Rows[0].Cells[0].Value = step[i].Split('=')[1];
+                else
+                    field.Text = step[i].Split('=')[1];
+            }
             ((Button)MachineHarness.Field(dialog, "btnOk")).PerformClick();
+            mStepOpen = dialog.Visible;
+            if (mStepOpen)
+                ((Button)MachineHarness.Field(dialog, "btnAnnulla")).PerformClick();
         }
     }
 }
