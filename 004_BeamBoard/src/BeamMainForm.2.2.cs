@@ -390,7 +390,7 @@ namespace BeamBoard {
                     if(AG_bDebug) Funzioni.ScriveDebug("BeamMainForm", 18, 0, "Ottimizzazione-" + sFileCsv, "", "", 1, AG_sLingua);
 
                     // launch Ardis to optimize Xml file
-                    ProcessStartInfo startInfo1 = new ProcessStartInfo("c:\\ardis\\COWIN.EXE", "/START=\"" + sDirSistemaCutD + "\"");
+                    ProcessStartInfo startInfo1 = new ProcessStartInfo(Path.Combine(AG_sDirArdisConf, "COWIN.EXE"), "/START=\"" + sDirSistemaCutD + "\"");
                     startInfo1.CreateNoWindow = true;
                     startInfo1.UseShellExecute = false;
                     Process.Start(startInfo1);

@@ -768,7 +768,7 @@ namespace BeamBoard
                         // Eseguo il file .MCO solo se sono riuscito a creearlo in precedenza.
                         if (File.Exists(sPathArdisCommand))
                         {
-                            Process.Start(new ProcessStartInfo("c:\\ardis\\COWIN.EXE", "/START=\"" + sPathArdisCommand + "\"") { CreateNoWindow = true, UseShellExecute = false});
+                            Process.Start(new ProcessStartInfo(Path.Combine(AG_sDirArdisConf, "COWIN.EXE"), "/START=\"" + sPathArdisCommand + "\"") { CreateNoWindow = true, UseShellExecute = false});
 
                             RitardoMs(250);
                         }
