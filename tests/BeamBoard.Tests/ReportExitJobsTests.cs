@@ -89,18 +89,23 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J19: clear-all of messages, cycle errors and system errors (what the message window's Clear raises) sends the runtime
-        // CLEAR MESSAGE, CLEAR ERRCYCLE and CLEAR SYSTEMERROR
+        // J19: the message window's Clear, for messages, cycle errors and system errors in turn, sends the runtime CLEAR MESSAGE,
+        // CLEAR ERRCYCLE and CLEAR SYSTEMERROR
         [Fact]
         public void ClearAllReachesTheRuntime()
         {
             Synoptic5 synoptic = (Synoptic5)MachineHarness.Field(mBoard.Form, "_devicesAndMsg");
-            Message.MessTypeEnum[] types = { Message.MessTypeEnum.Message, Message.MessTypeEnum.CycleError, Message.MessTypeEnum.SystemError };
+            MessageControl window = (MessageControl)MachineHarness.Field(synoptic.synPageList[0], "messPage");
+            RadioButton[] kinds = { window.messageRb, window.cycleRb, window.systemRb };
             int[] commands = { 1024, 2048, 3072 };
-            for (int i = 0; i < types.Length; i++)
+            for (int i = 0; i < kinds.Length; i++)
             {
-                mBoard.OnUi(() => MachineHarness.Call(synoptic, "ClearErrors", types[i]));
-                Assert.True(mBoard.WaitFor(() => mBoard.Gpl.LastCommand == commands[i]), types[i] + " was not sent");
+                mBoard.OnUi(() =>
+                {
+                    kinds[i].Checked = true;
+                    MachineHarness.Call(window, "clear_Click", window, EventArgs.Empty);
+                });
+                Assert.True(mBoard.WaitFor(() => mBoard.Gpl.LastCommand == commands[i]), kinds[i].Name + " was not sent");
             }
         }
 
