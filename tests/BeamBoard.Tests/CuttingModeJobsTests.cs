@@ -71,7 +71,7 @@ namespace BeamBoard.Tests
         {
             string cuts = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirReport(), "TpaCutsAutom.xml");
             File.Delete(cuts);
-            OnEditorTab(() =>
+            mBoard.OnTab(Form.TabEditor, () =>
             {
                 mBoard.OnUi(() =>
                 {
@@ -101,7 +101,7 @@ namespace BeamBoard.Tests
         public void SimulationStepsThroughThePanelsCutsAndStopResetsIt()
         {
             string panel = PanelWithCutSequence("Simul.Xml");
-            OnEditorTab(() =>
+            mBoard.OnTab(Form.TabEditor, () =>
             {
                 int paused = 0;
                 mBoard.OnUi(() =>
@@ -180,7 +180,7 @@ namespace BeamBoard.Tests
         {
             string dir = ProgramJobsTests.TempDir() + Path.DirectorySeparatorChar;
             int boxes = mBoard.Boxes;
-            OnEditorTab(() =>
+            mBoard.OnTab(Form.TabEditor, () =>
             {
                 mBoard.OnUi(() => ProgramJobsTests.SavePanel(Form, dir, "NoSeq.Xml", "2000"));
                 Assert.True(mBoard.WaitFor(() => mBoard.Boxes > boxes), "no message of the refused cut sequence");
@@ -226,20 +226,6 @@ namespace BeamBoard.Tests
         {
             object rows = MachineHarness.Field(Form._listsManager.GetActiveList().programList, "progListCtrl");
             MachineHarness.Call(rows, "ProgList_KeyDown", rows, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.End | System.Windows.Forms.Keys.Control));
-        }
-
-        /// <summary>Runs the action with the Editor tab selected, then goes back to the Lister tab</summary>
-        private void OnEditorTab(Action action)
-        {
-            mBoard.OnUi(() => Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                mBoard.OnUi(() => Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine);
-            }
         }
 
         /// <summary>Writes a panel program with two strips and its cut sequence, by 010's steps behind its key check on the program's cutter</summary>

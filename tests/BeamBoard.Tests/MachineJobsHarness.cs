@@ -164,6 +164,20 @@ namespace BeamBoard.Tests
             Form.Invoke(new MethodInvoker(() => action()));
         }
 
+        /// <summary>Opens a ribbon tab as the user does, checks it, and goes back to the Lister tab</summary>
+        public void OnTab(DevComponents.DotNetBar.RibbonTabItem tab, Action check)
+        {
+            OnUi(() => Form.ribbonControl1.SelectedRibbonTabItem = tab);
+            try
+            {
+                check();
+            }
+            finally
+            {
+                OnUi(() => Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine);
+            }
+        }
+
         public static object Field(object owner, string name)
         {
             Type t = owner as Type ?? owner.GetType();

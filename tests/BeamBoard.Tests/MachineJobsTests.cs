@@ -223,7 +223,7 @@ namespace BeamBoard.Tests
         public void MaintenanceDeviceEnablesItsButtonAndOkClearsIt()
         {
             Manutenzione maintenance = mBoard.Form._Manutenzione;
-            OnTab(mBoard.Form.tabManutenzione, () => Assert.True(mBoard.WaitFor(() => maintenance.AG_bManutenzioneLoad), "the maintenance tab does not open"));
+            mBoard.OnTab(mBoard.Form.tabManutenzione, () => Assert.True(mBoard.WaitFor(() => maintenance.AG_bManutenzioneLoad), "the maintenance tab does not open"));
             RalneVo.DigitalSynoptic.v2.DeviceStruct service = DeviceAt(71);
             MachineSets(71, 1.0);
             Assert.True(mBoard.WaitFor(() => service.On && maintenance.btnTastiManR1C1.Enabled, 40), "the maintenance button is not enabled");
@@ -265,22 +265,8 @@ namespace BeamBoard.Tests
         public void DiagnosticTabShowsTheDiagnosticViewer()
         {
             MelvaraDiagnostic diagnostic = mBoard.Form._melvaraDiagn;
-            OnTab(mBoard.Form.TabDiagnostic, () => Assert.True(mBoard.WaitFor(() => diagnostic.Visible), "the diagnostic tab does not open"));
+            mBoard.OnTab(mBoard.Form.TabDiagnostic, () => Assert.True(mBoard.WaitFor(() => diagnostic.Visible), "the diagnostic tab does not open"));
             Assert.IsType<AxInterop.TpaDiagnoseLib.AxTpaDiagnose>(Assert.Single(diagnostic.Controls.Cast<Control>()));
-        }
-
-        /// <summary>Opens a ribbon tab as the user does, checks it, and goes back to the Lister tab</summary>
-        private void OnTab(RibbonTabItem tab, Action check)
-        {
-            mBoard.OnUi(() => mBoard.Form.ribbonControl1.SelectedRibbonTabItem = tab);
-            try
-            {
-                check();
-            }
-            finally
-            {
-                mBoard.OnUi(() => mBoard.Form.ribbonControl1.SelectedRibbonTabItem = mBoard.Form.TabMachine);
-            }
         }
 
         /// <summary>The machine itself sets a device, on the runtime's DeviceWrite channel</summary>
