@@ -143,9 +143,9 @@ namespace BeamBoard.Tests
                         mSeen.Add(box);
                     }
                 }
-                catch (InvalidOperationException)
+                catch (Exception)
                 {
-                    // the list of forms changed while it was read
+                    // the list of forms, or a box in it, changed while it was read: the closer goes on with the next look
                 }
             }
         }
