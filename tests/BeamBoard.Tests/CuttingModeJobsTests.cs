@@ -228,11 +228,11 @@ namespace BeamBoard.Tests
             MachineHarness.Call(rows, "ProgList_KeyDown", rows, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.End | System.Windows.Forms.Keys.Control));
         }
 
-        /// <summary>Writes a panel program with two strips and its cut sequence, by 010's steps behind its key check on the program's cutter</summary>
-        private string PanelWithCutSequence(string name)
+        /// <summary>Writes a panel program (two strips unless given) and its cut sequence, by 010's steps behind its key check on the program's cutter</summary>
+        internal string PanelWithCutSequence(string name, string program = Strips)
         {
             string panel = Path.Combine(ProgramJobsTests.TempDir(), name);
-            File.WriteAllText(panel, Strips);
+            File.WriteAllText(panel, program);
             File.Delete(Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirReport(), Path.GetFileNameWithoutExtension(name) + ".Txn"));
             mBoard.OnUi(() =>
             {

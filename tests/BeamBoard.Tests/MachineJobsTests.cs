@@ -148,7 +148,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        /// <summary>Starts a new list of one panel row from the Lister tab, checks it, then ends and closes it</summary>
+        /// <summary>Starts a new list of one panel row (saved from the editor, unless a full path) from the Lister tab, checks it, then ends and closes it</summary>
         internal void RunList(string panel, Action<ListUserCtrl> check)
         {
             BeamMainForm form = mBoard.Form;
@@ -156,10 +156,11 @@ namespace BeamBoard.Tests
             ListUserCtrl list = null;
             mBoard.OnUi(() =>
             {
-                ProgramJobsTests.SavePanel(form, dir, panel, "2000");
+                if (!Path.IsPathRooted(panel))
+                    ProgramJobsTests.SavePanel(form, dir, panel, "2000");
                 MachineHarness.Call(form, "NewExeList");
                 list = form._listsManager.GetActiveList();
-                list.SetLine(1, "#161=" + dir + panel);
+                list.SetLine(1, "#161=" + Path.Combine(dir, panel));
             });
             try
             {
