@@ -12,8 +12,8 @@ namespace BeamBoard.Tests
     [Collection("BeamMainForm")]
     public class FollowingJobsTests
     {
-        /// <summary>A panel of two strips, at the top for the cutter and the label reader, and under DRAW for the editor (whose save
-        /// writes it there only); the first is piece P1 of the pieces list, with its label</summary>
+        /// <summary>A panel of two strips, as the editor saves it: at the top for the cutter and the label reader, and under DRAW, the
+        /// drawing the editor reads back; the first is piece P1 of the pieces list, with its label</summary>
         private const string Sizes = "<DIM L=\"2000\" H=\"1000\" T=\"18\" /><DIMTRIMS PreCut=\"0\" LongCut=\"10\" TransvCut=\"0\" ZCut=\"0\" />"
             + "<DATA NumRepPan=\"1\" CutSpeed=\"50\" StripesSeq=\"1\" RepCuts=\"0\" />";
         private const string Strips = "<PANEL ID=\"01\" REP=\"1\" L=\"2000\" H=\"1000\"><STRIPE ID=\"0101\" REP=\"1\" L=\"2000\" H=\"400\"><LABEL Code=\"P1\" Rep=\"1\" /></STRIPE>"
