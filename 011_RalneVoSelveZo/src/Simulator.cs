@@ -86,7 +86,7 @@ namespace RalneVo.SelveZo
             Inizializza();
         }
 
-        /// <summary>Reads Simul3D.ini, creates the simulator and opens the GPL channels.</summary>
+        /// <summary>Reads Simul3D.ini, creates the simulator, opens the GPL channels and loads the world.</summary>
         internal void Inizializza()
         {
             string error = "";
@@ -122,6 +122,7 @@ namespace RalneVo.SelveZo
                 _ipcCmd.OnIpc += new OnIpcEventHandler(IpcCmd_OnIpc);
             }
             _loadingStatus = LoadingState.Loaded;
+            LoadWorld();
         }
 
         private static GplIpc OpenChannel(bool clipper, string name, int length)

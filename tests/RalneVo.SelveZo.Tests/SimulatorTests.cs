@@ -30,14 +30,15 @@ public class SimulatorTests
         Assert.Empty(sim.Controls);
     }
 
+    // The simulator's start loads the world that the shipped Simul3D.ini names, so the views have a model to look at
     [Fact]
     public void WorldLoadsFromShippedSimul3DIni()
     {
         var sim = Behind(true);
-        Assert.True(sim.LoadWorld());
         var world = (AxSimulation)sim.Controls[0];    // the joints of Albatros/System/Model/machine.xml
         Assert.True(world.CreateHandle("AxisX") >= 0);
         Assert.True(world.CreateHandle("AxisB") >= 0);
+        Assert.True(sim.ChangeView(0, 90, 0, 0, 0, 0));
     }
 
     [Fact]
