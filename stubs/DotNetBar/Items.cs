@@ -188,13 +188,13 @@ namespace DevComponents.DotNetBar
             if (_fontBold != button.Font.Bold) button.Font = new Font(button.Font, _fontBold ? FontStyle.Bold : FontStyle.Regular);
         }
 
-        /// <summary>What a click does: check, raise Click, run the Command, open the sub items.</summary>
+        /// <summary>What a click does: check, run the Command, raise Click, open the sub items.</summary>
         internal void PerformClick()
         {
             if (!Enabled) return;
             if (AutoCheckOnClick) Checked = !Checked;
-            RaiseClick();
             Command?.Execute(this);
+            RaiseClick();
             if (ShowSubItems && SubItems.Count > 0 && View != null) ShowSubItemsMenu();
         }
 

@@ -184,9 +184,7 @@ namespace BeamBoard.Tests
             mBoard.OnUi(() =>
             {
                 // a click on the ribbon: the button checks itself, its command runs, then its Click handler unchecks it
-                form.btnLaser.Checked = true;
-                MachineHarness.Call(form, "cmdLaser_Executed", form.btnLaser, EventArgs.Empty);
-                MachineHarness.Call(form, "btnLaser_Click", form.btnLaser, EventArgs.Empty);
+                MachineHarness.Call(form.btnLaser, "PerformClick");
                 Assert.False(form.btnLaser.Checked);
             });
             Assert.True(mBoard.WaitFor(() => form.btnLaser.Checked), "the laser was not confirmed");
