@@ -1,7 +1,8 @@
 // Stand-in for the machine's GPL/PLC runtime program: serves the GplIpc channels of the modules given
 // as arguments (default module 0) every 10 ms and beats "Alive" every second. A line
 // "optimizer <module> <command> [strings...]" on standard input sends a command to the Optimizer
-// (1 NEWP with program and data mode, 2 NEWF, 3 ENDMODULE) and prints its answer; "quit" ends it.
+// (1 NEWP with program and data mode, 2 NEWF, 3 ENDMODULE) and prints its answer, or "no answer" at once for
+// the commands other than NEWP and NEWF, which the Optimizer does not answer; "quit" ends it.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -27,7 +28,7 @@ namespace GplRuntime
                         continue;
                     string answer;
                     lock (modules)
-                        answer = modules[module].CommandOptimizer(line.Substring(parts[0].Length + parts[1].Length + 2).Split(' '), 60000);
+                        answer = modules[module].CommandOptimizer(line.Substring(parts[0].Length + parts[1].Length + 2).Split(' '), parts[2] == "1" || parts[2] == "2" ? 60000 : 0);
                     Console.WriteLine(answer ?? "no answer");
                 }
                 if (line != null)
