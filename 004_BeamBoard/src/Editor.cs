@@ -308,11 +308,14 @@ namespace BeamBoard
                                             if (!(vCod[nP * 3 + 1] == "") && vCod[nP * 3 + 1] == pz._sID)
                                             {
                                                 bool bPezzoPresente = false;
-                                                for (int i = AG_aPezzi.Count - 1; i >= 0; i--)
+                                                // first a piece of the label's own code and size, then any piece of its size
+                                                int i = -1;
+                                                for (int nPass = 0; nPass < 2 && i < 0; nPass++)
+                                                for (i = AG_aPezzi.Count - 1; i >= 0; i--)
                                                 {
                                                     stPzNuovo = (stPezzo)AG_aPezzi[i];
-                                                    if ((Funzioni.Uguale(Math.Round((pz.XMax - pz.XMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sLunghezza), BeamMainForm1.AG_nDecimaliDouble), 0.001) && Funzioni.Uguale(Math.Round((pz.YMax - pz.YMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sAltezza), BeamMainForm1.AG_nDecimaliDouble), 0.001)) ||
-                                                        (Funzioni.Uguale(Math.Round((pz.XMax - pz.XMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sAltezza), BeamMainForm1.AG_nDecimaliDouble), 0.001) && Funzioni.Uguale(Math.Round((pz.YMax - pz.YMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sLunghezza), BeamMainForm1.AG_nDecimaliDouble), 0.001)))
+                                                    if ((nPass == 1 || stPzNuovo.AG_sCodice == vCod[nP * 3]) && ((Funzioni.Uguale(Math.Round((pz.XMax - pz.XMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sLunghezza), BeamMainForm1.AG_nDecimaliDouble), 0.001) && Funzioni.Uguale(Math.Round((pz.YMax - pz.YMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sAltezza), BeamMainForm1.AG_nDecimaliDouble), 0.001)) ||
+                                                        (Funzioni.Uguale(Math.Round((pz.XMax - pz.XMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sAltezza), BeamMainForm1.AG_nDecimaliDouble), 0.001) && Funzioni.Uguale(Math.Round((pz.YMax - pz.YMin), BeamMainForm1.AG_nDecimaliDouble), Math.Round(Convert.ToDouble(stPzNuovo.AG_sLunghezza), BeamMainForm1.AG_nDecimaliDouble), 0.001))))
                                                     {
                                                         if (mx.AG_aLabel != null)
                                                         {

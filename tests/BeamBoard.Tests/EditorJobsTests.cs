@@ -97,13 +97,16 @@ namespace BeamBoard.Tests
             Assert.Empty(Strips(panels[0]));
         }
 
-        // J9: a label given through frmInsEtichette to a strip of the panel lands in the panel XML as its piece's LABEL
+        // J9: labels given through frmInsEtichette to the two strips of a repeated cut land in the panel XML, each as its own
+        // piece's LABEL (two codes of one size stay two), and in its pieces list
         [Fact]
-        public void LabelIsGivenToAPieceAndSavedInThePanel()
+        public void LabelsAreGivenToPiecesAndSavedInThePanel()
         {
-            XmlDocument[] panels = OnPanelWithCut("Label.Xml", "txtQuota=400", "txtRipetizioni=1", new[] { "cmsEtichette", "grdEtichette=DOOR" });
-            Assert.Equal("DOOR", ((XmlElement)panels[1].SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0101']/LABEL")).GetAttribute("Code"));
-            Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='DOOR']"));
+            XmlDocument[] panels = OnPanelWithCut("Label.Xml", "txtQuota=380", "txtRipetizioni=2", new[] { "cmsEtichette", "grdEtichette=SHELF-A,SHELF-B" });
+            Assert.Equal("SHELF-A", ((XmlElement)panels[1].SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0101']/LABEL")).GetAttribute("Code"));
+            Assert.Equal("SHELF-B", ((XmlElement)panels[1].SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0102']/LABEL")).GetAttribute("Code"));
+            Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='SHELF-A']"));
+            Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='SHELF-B']"));
         }
 
         /// <summary>A new panel in the Editor tab, a right click on it, each menu item answered with its fields, then Save;
@@ -239,15 +242,17 @@ namespace BeamBoard.Tests
             return new[] { (double)args[2], (double)args[3] };
         }
 
-        /// <summary>Fills a dialog's fields (given after the menu item as "field=text"; a grid takes the text in its first
-        /// cell) and presses its OK; a dialog that stays open is given up with its cancel button</summary>
+        /// <summary>Fills a dialog's fields (given after the menu item as "field=text"; a grid takes the texts, split at ',',
+        /// in its first column) and presses its OK; a dialog that stays open is given up with its cancel button</summary>
         private void Answer(Form dialog, string[] step)
         {
             for (int i = 1; i < step.Length; i++)
             {
                 Control field = (Control)MachineHarness.Field(dialog, step[i].Split('=')[0]);
+                string[] texts = step[i].Split('=')[1].Split(',');
                 if (field is DataGridView grid)
-                    grid.Rows[0].Cells[0].Value = step[i].Split('=')[1];
+                    for (int row = 0; row < texts.Length; row++)
+                        grid.Rows[row].Cells[0].Value = texts[row];
                 else
                     field.Text = step[i].Split('=')[1];
             }
