@@ -66,7 +66,7 @@ namespace RalneVo.OptiCutter.v2
 
     internal void LoadFileError()
     {
-      string delFileErr = @"C:\Albatros\System\OptiCutter\OptiCutter.xmlng";
+      string delFileErr = System.IO.Path.Combine(RalneVo.ClassLibraries.PrinefenIni.GetDirSystem(), "OptiCutter", "OptiCutter.xmlng");
 
       try
       {

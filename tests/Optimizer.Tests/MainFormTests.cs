@@ -37,6 +37,17 @@ public class MainFormTests
         }
     }
 
+    // behind 010's key check, the first step of a NEWP loads the machine file shipped beside the Optimizer
+    [Fact]
+    public void NewProgramBehindTheKeyCheckLoadsTheShippedMachine()
+    {
+        var errors = new RalneVo.OptiCutter.v2.OptiErrors();
+        errors.LoadFileError();
+        new RalneVo.OptiCutter.v2.TecnoMacchina(errors).CaricaParametriMacchina();
+
+        Assert.Equal(0, errors.NumError);
+    }
+
     [Fact]
     public void CloseSentByTheCncProgramClosesTheWindow()
     {
