@@ -2275,8 +2275,8 @@ namespace BeamBoard
 													oNodePanel = oNodePanel.NextSibling;
 									        	} while(oNodePanel != null);
 									        }
+											oElemNewItemCopia.AppendChild(oElemNewItemCopia1);
 										}
-										oElemNewItemCopia.AppendChild(oElemNewItemCopia1);
 										// Moves to DRAW's next child; the walk ends when
 										// NextSibling returns null.
 										oNodeGeo = oNodeGeo.NextSibling;

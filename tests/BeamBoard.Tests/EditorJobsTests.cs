@@ -109,6 +109,41 @@ namespace BeamBoard.Tests
             Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='SHELF-B']"));
         }
 
+        // J5: a panel saved with a repeated pre-cut is read again when the Editor tab opens on it, and its pre-cuts are adjusted
+        // (the drawing rebuilt; the rest panel that the save wrote leaves no length to add, so the saved program stays) without
+        // an error in the day's error file
+        [Fact]
+        public void SavedPreCutsAreAdjustedWhenThePanelIsReadAgain()
+        {
+            string dir = ProgramJobsTests.TempDir() + Path.DirectorySeparatorChar;
+            string saved = null, log = null;
+            mBoard.OnUi(() =>
+            {
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor;
+                MachineHarness.Call(Form, "btnNew_Click", null, null);
+                ProgramJobsTests.SavePanel(Form, dir, "PreCut.Xml", "2000");
+                RightClick();
+                string preCut;
+                Form.Funzioni.RisorsaStringa(21, Form.AG_sLingua, out preCut);
+                ToolStripMenuItem cuts = (ToolStripMenuItem)MachineHarness.Field(Preview, "tsTagli");
+                Step(cuts.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == preCut), new[] { "", "txtQuota=600", "txtRipetizioni=2" });
+                saved = Save(dir, "PreCut.Xml").OuterXml;
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine;
+                string before = File.Exists(Form.AG_sFileErrori) ? File.ReadAllText(Form.AG_sFileErrori) : "";
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor;
+                log = (File.Exists(Form.AG_sFileErrori) ? File.ReadAllText(Form.AG_sFileErrori) : "").Substring(before.Length);
+                MachineHarness.Call(Form, "btnNew_Click", null, null);
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine;
+            });
+            XmlDocument panel = new XmlDocument();
+            panel.LoadXml(saved);
+            Assert.Equal("2", ((XmlElement)panel.SelectSingleNode("/MAIN/DRAW/PANEL[@L='600']")).GetAttribute("REP"));
+            Assert.DoesNotContain("AggiustaPretagli", log);
+            panel.Load(dir + "PreCut.Xml");
+            Assert.Equal(saved, panel.OuterXml);
+            Assert.False(File.Exists(dir + "PreCut.Xml_Copia"));
+        }
+
         /// <summary>A new panel in the Editor tab, a right click on it, each menu item answered with its fields, then Save;
         /// counts the messages that the dialogs show</summary>
         private XmlDocument EditAndSave(string name, params string[][] steps)
