@@ -917,12 +917,12 @@ namespace BeamBoard
           fs.Close();
       }
     }
-    /// <summary>Porta la scena 3D alla riga nRigaSimul3D del Txn del programma in esecuzione (nRigaCutsMan &gt; 0:
-    /// del programma della riga attiva della lista): 0 = nuovo carico, il pannello intero sul piano;
-    /// bAvantiIndietro 0/1 = avanti, i pezzi scaricati dopo il taglio della riga vanno in catasta e gli scarti spariscono;
-    /// 2 = indietro, i pezzi scaricati dopo quel taglio tornano via dalla catasta e un pannello espulso torna sul piano;
-    /// oltre 5000 = completa lo scarico della riga (nRigaSimul3D - 5000) già mostrata.</summary>
-    public void CaricaMatricePezzo3D( int nRigaSimul3D , byte bAvantiIndietro , int nRigaCutsMan )
+    /// <summary>Porta la scena 3D alla riga AG_nRigaSimulazione del Txn (oltre 5000: la riga AG_nRigaSimulazione - 5000
+    /// già mostrata) del programma in esecuzione, o, con nRigaCutsMan &gt; 0 (tagli manuali), di quello della riga attiva
+    /// della lista. Alla riga 1, o al primo passo dei tagli manuali, il carico intero sul piano; poi, avanti o indietro,
+    /// in catasta i pezzi scaricati prima del taglio che segue la riga, via dalla catasta quelli scaricati dopo, e il
+    /// pannello fuori dal piano se espulso dopo l'ultimo di quegli scarichi.</summary>
+    public void CaricaMatricePezzo3D( int nRigaCutsMan , byte bAvantiIndietro , int nRigaIndietroOk )
     {
       if( AG_bSimul3D || BeamMainForm1 == null || BeamMainForm1._edt == null || BeamMainForm1._edt.prev == null )
         return ;
@@ -934,15 +934,28 @@ namespace BeamBoard
           ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" , "0" , "0" , "0" ) ;
         BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
       }
+      ArrayList Scaricati( int nRiga , ref bool bEspulsione )
+      {// i pezzi del primo scarico dopo la riga nRiga, anche oltre altri tagli, e se poi il pannello è espulso
+        string sIDPezzo = "" , sIDPezzo2 = "" ;
+        int nPezzoFinito = 0 ;
+        double dInfoPrelievoDimX5 = 0 , dInfoPrelievoDimY5 = 0 , dQuotaEspulsione = 0 , dTaglioDimYRifilo = 0 , dTaglio = 0 ;
+        bool bEliminaTaglio = false , bCatastaIniziale = false , bPretaglio = false ;
+        bool bSolcoFinestra5 = false , bAlmenoUnAltroTaglio = false , bRifilo = false ;
+        ArrayList aPrelevati = null , aScaricati = null , aEliminati = null ;
+        CercaScaricoMatricePezzo3D( bAvantiIndietro != 2 , nRiga , nRigaCutsMan , ref sIDPezzo , ref sIDPezzo2 ,
+          ref nPezzoFinito , ref dInfoPrelievoDimX5 , ref dInfoPrelievoDimY5 , ref bEspulsione , ref bEliminaTaglio ,
+          ref dQuotaEspulsione , ref dTaglioDimYRifilo , ref bCatastaIniziale , ref bPretaglio , ref bSolcoFinestra5 ,
+          ref bAlmenoUnAltroTaglio , ref bRifilo , ref aPrelevati , ref aScaricati , ref aEliminati , ref dTaglio ) ;
+        return aScaricati ?? new ArrayList() ;
+      }
       try
       {
-        if( nRigaSimul3D > 5000 )
-          nRigaSimul3D -= 5000 ;
+        int nRigaSimul3D = AG_nRigaSimulazione > 5000 ? AG_nRigaSimulazione - 5000 : AG_nRigaSimulazione ;
         if( AG_aCatastaStrisce == null ) AG_aCatastaStrisce = new ArrayList() ;
         if( AG_aCatastaElementi == null ) AG_aCatastaElementi = new ArrayList() ;
 
-        if( nRigaSimul3D <= 0 )
-        {// nuovo carico: via i pezzi del pannello precedente e le sue cataste
+        if( nRigaSimul3D <= 1 || ( nRigaCutsMan > 0 && AG_nRigaSimulazionePrecedente == 0 ) )
+        {// nuovo carico: via i pezzi del pannello precedente e le sue cataste, i pezzi del programma per le loro dimensioni
           CancellaPezzi() ;
           foreach( ArrayList aCatasta in new ArrayList[] { AG_aCatastaStrisce , AG_aCatastaElementi } )
           {
@@ -955,101 +968,98 @@ namespace BeamBoard
           aPezziEliminati = new ArrayList() ;
           RemovePiece( "Piece_01" ) ;
           BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
+          BeamMainForm1._edt.prev._mxExec3D.Clear() ;
+          foreach( MxRecord item in BeamMainForm1._edt.prev._mxExec )
+            BeamMainForm1._edt.prev._mxExec3D.Add( item ) ;
 
           AG_dCaricoSpessore = Convert.ToDouble( BeamMainForm1._edt.AG_sSpessorePannello ) ;
-          AG_nRipetizioniPezzo = Math.Max( 1 , Convert.ToInt32( BeamMainForm1._edt.AG_sRipetizioniPann ) ) ;
+          int.TryParse( BeamMainForm1._edt.AG_sRipetizioniPann , out AG_nRipetizioniPezzo ) ; // Rep="": una ripetizione
+          AG_nRipetizioniPezzo = Math.Max( 1 , AG_nRipetizioniPezzo ) ;
           CaricaPannello() ;
-          AG_nRigaSimulazionePrecedente = 0 ;
-          return ;
+          AG_bPannelloEspulso = false ;
         }
 
-        string sIDPezzo = "" , sIDPezzo2 = "" ;
-        int nPezzoFinito = 0 ;
-        double dInfoPrelievoDimX5 = 0 , dInfoPrelievoDimY5 = 0 , dQuotaEspulsione = 0 , dTaglioDimYRifilo = 0 , dTaglio = 0 ;
-        bool bEspulsione = false , bEliminaTaglio = false , bCatastaIniziale = false , bPretaglio = false ;
-        bool bSolcoFinestra5 = false , bAlmenoUnAltroTaglio = false , bRifilo = false ;
-        ArrayList aPrelevati = null , aScaricati = null , aEliminati = null ;
-        CercaScaricoMatricePezzo3D( bAvantiIndietro != 2 , nRigaSimul3D , nRigaCutsMan , ref sIDPezzo , ref sIDPezzo2 ,
-          ref nPezzoFinito , ref dInfoPrelievoDimX5 , ref dInfoPrelievoDimY5 , ref bEspulsione , ref bEliminaTaglio ,
-          ref dQuotaEspulsione , ref dTaglioDimYRifilo , ref bCatastaIniziale , ref bPretaglio , ref bSolcoFinestra5 ,
-          ref bAlmenoUnAltroTaglio , ref bRifilo , ref aPrelevati , ref aScaricati , ref aEliminati , ref dTaglio ) ;
+        string sFileTxn = TpaIni.GetDirReport() ;
+        Funzioni.AggiungeSep( ref sFileTxn ) ;
+        sFileTxn += Path.GetFileNameWithoutExtension( BeamMainForm1.AG_sPannelloListe ) + ".Txn" ;
+        if( nRigaSimul3D <= 0 || ! File.Exists( sFileTxn ) )
+          return ;
+        // il taglio (o carico) che segue la riga: i pezzi scaricati prima vanno in catasta, quelli scaricati dopo no
+        int nRigaTaglio = nRigaSimul3D + 1 ;
+        BeamMainForm1._edt.CalcolaRigaMatricePezzo( sFileTxn , ref nRigaTaglio , 1 , false ) ;
+        bool bEspulsione = false , bEspulso = false ;
+        ArrayList aOltre = new ArrayList() , aPezzi = new ArrayList() ;
+        foreach( stPezzoTagliato Pezzo in Scaricati( nRigaTaglio , ref bEspulsione ) )
+          aOltre.Add( Pezzo.AG_sPezzo ) ;
+        for( int nRiga = 1 ; nRiga < nRigaTaglio && AG_bSimul3D ; nRiga++ )
+        {
+          bEspulsione = false ;
+          foreach( stPezzoTagliato Pezzo in Scaricati( nRiga , ref bEspulsione ) )
+            if( ! aOltre.Contains( Pezzo.AG_sPezzo ) )
+            {
+              if( ! aPezzi.Contains( Pezzo.AG_sPezzo ) ) aPezzi.Add( Pezzo.AG_sPezzo ) ;
+              bEspulso = bEspulsione ;
+            }
+        }
         if( ! AG_bSimul3D )
           return ; // nessun programma in esecuzione
 
-        if( aScaricati != null )
-        {
-          foreach( stPezzoTagliato Pezzo in aScaricati )
-          {
-            // pretagli (codice di 2 cifre) nella catasta strisce, gli altri in quella elementi
-            ArrayList aCatasta = Pezzo.AG_sPezzo.Length <= 2 ? AG_aCatastaStrisce : AG_aCatastaElementi ;
-            string sNome = "Piece_" + Pezzo.AG_sPezzo ;
-            int nPos = -1 ;
-            for( int i = 0 ; i < aCatasta.Count ; i++ )
-              if( ( (stCatastePos) aCatasta[i] ).AG_sPezzo == sNome ) nPos = i ;
-
-            if( bAvantiIndietro == 2 )
-            {// indietro: il pezzo torna via dalla catasta
-              if( nPos >= 0 )
-              {
-                RemovePiece( sNome ) ;
-                aCatasta.RemoveAt( nPos ) ;
-                BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
-              }
-              continue ;
+        foreach( ArrayList aCatasta in new ArrayList[] { AG_aCatastaStrisce , AG_aCatastaElementi } )
+          for( int i = aCatasta.Count - 1 ; i >= 0 ; i-- )
+            if( ! aPezzi.Contains( ( (stCatastePos) aCatasta[i] ).AG_sPezzo.Substring( "Piece_".Length ) ) )
+            {// indietro: il pezzo scaricato dopo la riga torna via dalla catasta
+              RemovePiece( ( (stCatastePos) aCatasta[i] ).AG_sPezzo ) ;
+              aCatasta.RemoveAt( i ) ;
+              BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
             }
-            if( nPos >= 0 )
-              continue ; // già in catasta
+        foreach( string sPezzo in aPezzi )
+        {
+          // pretagli (codice di 2 cifre) nella catasta strisce, gli altri in quella elementi
+          ArrayList aCatasta = sPezzo.Length <= 2 ? AG_aCatastaStrisce : AG_aCatastaElementi ;
+          string sNome = "Piece_" + sPezzo ;
+          int nPos = -1 ;
+          for( int i = 0 ; i < aCatasta.Count ; i++ )
+            if( ( (stCatastePos) aCatasta[i] ).AG_sPezzo == sNome ) nPos = i ;
+          if( nPos >= 0 )
+            continue ; // già in catasta
 
-            double dLung = 0 , dAlt = 0 ;
-            if( ! CercaPezzo( Pezzo.AG_sPezzo , ref dLung , ref dAlt , 0 ) )
-              continue ;
-            bool bStriscia = aCatasta == AG_aCatastaStrisce ;
-            stCatastePos stPos = new stCatastePos() ;
-            stPos.Resetta() ;
-            stPos.AG_sPezzo = sNome ;
-            stPos.AG_dQuotaX = bStriscia ? BeamMainForm1.AG_dCatastaStrisceX : BeamMainForm1.AG_dCatastaElementiX ;
-            stPos.AG_dQuotaY = bStriscia ? BeamMainForm1.AG_dCatastaStrisceY : BeamMainForm1.AG_dCatastaElementiY ;
-            stPos.AG_dQuotaZ = aCatasta.Count * AG_dCaricoSpessore * AG_nRipetizioniPezzo ;
-            stPos.AG_dLung = dLung ;
-            stPos.AG_dAlt = dAlt ;
-            stPos.AG_nCatasta = 1 ;
+          double dLung = 0 , dAlt = 0 ;
+          if( ! CercaPezzo( sPezzo , ref dLung , ref dAlt , 0 ) )
+            continue ;
+          bool bStriscia = aCatasta == AG_aCatastaStrisce ;
+          stCatastePos stPos = new stCatastePos() ;
+          stPos.Resetta() ;
+          stPos.AG_sPezzo = sNome ;
+          stPos.AG_dQuotaX = bStriscia ? BeamMainForm1.AG_dCatastaStrisceX : BeamMainForm1.AG_dCatastaElementiX ;
+          stPos.AG_dQuotaY = bStriscia ? BeamMainForm1.AG_dCatastaStrisceY : BeamMainForm1.AG_dCatastaElementiY ;
+          stPos.AG_dQuotaZ = aCatasta.Count * AG_dCaricoSpessore * AG_nRipetizioniPezzo ;
+          stPos.AG_dLung = dLung ;
+          stPos.AG_dAlt = dAlt ;
+          stPos.AG_nCatasta = 1 ;
 
-            // in catasta come la rimette CmdUp: il lato più corto lungo X
-            RemovePiece( sNome ) ;
-            double dX = bStriscia ? stPos.AG_dQuotaX - dLung : stPos.AG_dQuotaX ;
-            if( dAlt < dLung )
-              AddPiece( "Telaio.pezzo" , BeamMainForm1.AG_sColorePezzo + ",1#000000,1#000000,1#0,1" , sNome , "0" ,
-                dAlt.ToString() , dLung.ToString() , ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" ,
-                stPos.AG_dQuotaX.ToString() , ( stPos.AG_dQuotaY - dLung ).ToString() , stPos.AG_dQuotaZ.ToString() ) ;
-            else
-              AddPiece( "Telaio.pezzo" , BeamMainForm1.AG_sColorePezzo + ",1#000000,1#000000,1#0,1" , sNome , "0" ,
-                dLung.ToString() , dAlt.ToString() , ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" ,
-                dX.ToString() , ( stPos.AG_dQuotaY - dAlt ).ToString() , stPos.AG_dQuotaZ.ToString() ) ;
-            aCatasta.Add( stPos ) ;
-            if( aPezziScaricati == null ) aPezziScaricati = new ArrayList() ;
-            aPezziScaricati.Add( Pezzo ) ;
-            BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
-          }
-        }
-
-        if( bAvantiIndietro != 2 && aEliminati != null )
-        {// scarti e rifili tolti dal piano
-          foreach( stCatastePos stScarto in aEliminati )
-          {
-            RemovePiece( "Piece_" + stScarto.AG_sPezzo ) ;
-            if( aPezziEliminati == null ) aPezziEliminati = new ArrayList() ;
-            aPezziEliminati.Add( stScarto ) ;
-          }
+          // in catasta come la rimette CmdUp: il lato più corto lungo X
+          RemovePiece( sNome ) ;
+          double dX = bStriscia ? stPos.AG_dQuotaX - dLung : stPos.AG_dQuotaX ;
+          if( dAlt < dLung )
+            AddPiece( "Telaio.pezzo" , BeamMainForm1.AG_sColorePezzo + ",1#000000,1#000000,1#0,1" , sNome , "0" ,
+              dAlt.ToString() , dLung.ToString() , ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" ,
+              stPos.AG_dQuotaX.ToString() , ( stPos.AG_dQuotaY - dLung ).ToString() , stPos.AG_dQuotaZ.ToString() ) ;
+          else
+            AddPiece( "Telaio.pezzo" , BeamMainForm1.AG_sColorePezzo + ",1#000000,1#000000,1#0,1" , sNome , "0" ,
+              dLung.ToString() , dAlt.ToString() , ( AG_dCaricoSpessore * AG_nRipetizioniPezzo ).ToString() , "1" ,
+              dX.ToString() , ( stPos.AG_dQuotaY - dAlt ).ToString() , stPos.AG_dQuotaZ.ToString() ) ;
+          aCatasta.Add( stPos ) ;
           BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
         }
-        if( bEspulsione && bAvantiIndietro == 2 )
-          CaricaPannello() ; // indietro: il resto del pannello torna sul piano
-        else if( bEspulsione )
+
+        if( bEspulso && ! AG_bPannelloEspulso )
         {// il resto del pannello esce dal piano
           RemovePiece( "Piece_01" ) ;
           BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
         }
-        aPezziPrelevati = aPrelevati ;
+        else if( ! bEspulso && AG_bPannelloEspulso )
+          CaricaPannello() ; // indietro: il resto del pannello torna sul piano
+        AG_bPannelloEspulso = bEspulso ;
       }
       catch (Exception exc)
       {

@@ -36,6 +36,7 @@ namespace BeamBoard
         
         private Double              AG_dCaricoSpessore;
         private Int32               AG_nRipetizioniPezzo;
+        private Boolean             AG_bPannelloEspulso;
     	#endregion Members
    
         /// <summary>

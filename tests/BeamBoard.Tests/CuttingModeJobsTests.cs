@@ -134,43 +134,67 @@ namespace BeamBoard.Tests
         {
             string panel = PanelWithCutSequence("Steps.Xml");
             int rows = File.ReadAllLines(Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirReport(), "Steps.Txn")).Length;
-            mBoard.OnUi(() =>
+            OnPanelRow(panel, () => mBoard.OnUi(() =>
             {
-                MachineHarness.Call(Form, "NewExeList");
-                Form._listsManager.GetActiveList().SetLine(1, "#161=" + panel);
-                SelectRow();
-            });
+                int cut = 0, cuts = 0;
+                for (; Form.btnCutsManForward.Enabled; cuts++)
+                {
+                    Click(Form.btnCutsManForward);
+                    Assert.True(int.Parse(Form.txtCutsManIndex.Text) > cut, "Forward does not move on");
+                    cut = int.Parse(Form.txtCutsManIndex.Text);
+                    Assert.InRange(cut, 2, rows);
+                }
+                Assert.True(cuts >= 3, cuts + " cuts");
+                for (; Form.btnCutsManBack.Enabled; cuts--)
+                {
+                    Click(Form.btnCutsManBack);
+                    Assert.True(int.Parse(Form.txtCutsManIndex.Text) < cut, "Back does not move back");
+                    cut = int.Parse(Form.txtCutsManIndex.Text);
+                }
+                Assert.True(cut >= 2 && cuts >= 1, "Back passes the first cut: " + cut);
+                Assert.True(Form.btnCutsManForward.Enabled);
+                Form.ResetCutsMan();
+                Assert.Equal("0", Form.txtCutsManIndex.Text);
+                Assert.False(Form.btnCutsManBack.Enabled);
+            }));
+        }
+
+        // J13 in 3D, the simulator begun behind its key check: Forward and Back on the "Cuts" bar move its scene with the cuts of a
+        // 2400 x 1200 x 18 panel trimmed, then cut into strips 0101 and 0102 (its DATA with Rep="", one repetition): the panel on
+        // the bench at the trim, each strip on the stack once its cut is shown, and off it again on Back, with nothing logged
+        [Fact]
+        public void CutsForwardAndBackStackThePiecesInThe3DScene()
+        {
+            const string Sizes = "<DIM L=\"2400\" H=\"1200\" T=\"18\" /><DIMTRIMS PreCut=\"0\" LongCut=\"10\" TransvCut=\"0\" ZCut=\"0\" />"
+                + "<DATA NumRepPan=\"1\" Rep=\"\" CutSpeed=\"50\" StripesSeq=\"1\" RepCuts=\"0\" /><PANEL ID=\"01\" REP=\"1\" L=\"2400\" H=\"1200\">"
+                + "<STRIPE ID=\"0101\" REP=\"1\" L=\"2400\" H=\"600\" /><STRIPE ID=\"0102\" REP=\"1\" L=\"2400\" H=\"550\" /></PANEL>";
+            string panel = PanelWithCutSequence("Steps3D.Xml", "<MAIN>" + Sizes + "<DRAW>" + Sizes + "</DRAW></MAIN>");
+            RalneVo.SelveZo.Simulator simulator = (RalneVo.SelveZo.Simulator)MachineHarness.Field(Form._simul, "Simul3D");
+            mBoard.OnUi(() => MachineHarness.Call(simulator, "Inizializza"));
+            Axddd.AxSimulation scene = (Axddd.AxSimulation)simulator.Controls[0];
+            Func<string, string> at = piece => scene.GetBody(piece) == null ? "none"
+                : "Z " + ((Axddd.AxSimulation.Matrix)((Axddd.AxSimulation.Body)scene.GetBody(piece)).GetAbsoluteTransform()).Values[11];
+            int logged = File.Exists(Form.AG_sFileErrori) ? File.ReadAllText(Form.AG_sFileErrori).Length : 0;
             try
             {
-                Assert.True(mBoard.WaitFor(() => Form.btnCutsManForward.Enabled), "Forward is not enabled by the panel row");
-                mBoard.OnUi(() =>
+                mBoard.OnTab(Form.TabSimulator, () => OnPanelRow(panel, () => mBoard.OnUi(() =>
                 {
-                    int cut = 0, cuts = 0;
-                    for (; Form.btnCutsManForward.Enabled; cuts++)
-                    {
-                        Click(Form.btnCutsManForward);
-                        Assert.True(int.Parse(Form.txtCutsManIndex.Text) > cut, "Forward does not move on");
-                        cut = int.Parse(Form.txtCutsManIndex.Text);
-                        Assert.InRange(cut, 2, rows);
-                    }
-                    Assert.True(cuts >= 3, cuts + " cuts");
-                    for (; Form.btnCutsManBack.Enabled; cuts--)
-                    {
-                        Click(Form.btnCutsManBack);
-                        Assert.True(int.Parse(Form.txtCutsManIndex.Text) < cut, "Back does not move back");
-                        cut = int.Parse(Form.txtCutsManIndex.Text);
-                    }
-                    Assert.True(cut >= 2 && cuts >= 1, "Back passes the first cut: " + cut);
-                    Assert.True(Form.btnCutsManForward.Enabled);
-                    Form.ResetCutsMan();
-                    Assert.Equal("0", Form.txtCutsManIndex.Text);
-                    Assert.False(Form.btnCutsManBack.Enabled);
-                });
+                    Click(Form.btnCutsManForward);
+                    Assert.Equal(new[] { "Z 0", "none", "none" }, new[] { at("Piece_01"), at("Piece_0101"), at("Piece_0102") });
+                    Click(Form.btnCutsManForward);
+                    Assert.Equal(new[] { "Z 0", "Z 0", "none" }, new[] { at("Piece_01"), at("Piece_0101"), at("Piece_0102") });
+                    Click(Form.btnCutsManForward);
+                    Assert.Equal(new[] { "Z 0", "Z 18" }, new[] { at("Piece_0101"), at("Piece_0102") });
+                    Click(Form.btnCutsManBack);
+                    Assert.Equal(new[] { "Z 0", "Z 0", "none" }, new[] { at("Piece_01"), at("Piece_0101"), at("Piece_0102") });
+                })));
             }
             finally
             {
-                mBoard.OnUi(() => MachineHarness.Call(Form, "CloseExeList"));
+                // the simulator back behind its key check, as the program's start leaves it
+                simulator.GetType().GetField("_loadingStatus", MachineHarness.Any).SetValue(simulator, RalneVo.SelveZo.Simulator.LoadingState.KeyNotFound);
             }
+            Assert.DoesNotContain("CaricaMatricePezzo3D", File.ReadAllText(Form.AG_sFileErrori).Substring(logged));
         }
 
         // J13 without the key: a panel has no cut sequence, so the simulation only asks to save it first and does not start,
@@ -195,24 +219,13 @@ namespace BeamBoard.Tests
                 Assert.False(Form._edt.prev._Simulazione);
                 mBoard.OnUi(() => Click(Form.btnSimul5));
             });
-            mBoard.OnUi(() =>
+            OnPanelRow(dir + "NoSeq.Xml", () =>
             {
-                MachineHarness.Call(Form, "NewExeList");
-                Form._listsManager.GetActiveList().SetLine(1, "#161=" + dir + "NoSeq.Xml");
-                SelectRow();
-            });
-            try
-            {
-                Assert.True(mBoard.WaitFor(() => Form.btnCutsManForward.Enabled), "Forward is not enabled by the panel row");
                 boxes = mBoard.Boxes;
                 mBoard.OnUi(() => Click(Form.btnCutsManForward));
                 Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no question to save the panel");
                 Assert.Equal("0", Form.txtCutsManIndex.Text);
-            }
-            finally
-            {
-                mBoard.OnUi(() => MachineHarness.Call(Form, "CloseExeList"));
-            }
+            });
         }
 
         /// <summary>Clicks a ribbon button as a user does: checks it if it checks on click, raises Click, runs its command</summary>
@@ -221,11 +234,26 @@ namespace BeamBoard.Tests
             MachineHarness.Call(button, "PerformClick");
         }
 
-        /// <summary>Makes the list's row the active one, as Ctrl+End in the list does</summary>
-        private void SelectRow()
+        /// <summary>Opens a list of one row of the panel, makes the row the active one, as Ctrl+End in the list does, waits for the
+        /// "Cuts" bar's Forward that the row enables, checks, and closes the list</summary>
+        private void OnPanelRow(string panel, Action check)
         {
-            object rows = MachineHarness.Field(Form._listsManager.GetActiveList().programList, "progListCtrl");
-            MachineHarness.Call(rows, "ProgList_KeyDown", rows, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.End | System.Windows.Forms.Keys.Control));
+            mBoard.OnUi(() =>
+            {
+                MachineHarness.Call(Form, "NewExeList");
+                Form._listsManager.GetActiveList().SetLine(1, "#161=" + panel);
+                object rows = MachineHarness.Field(Form._listsManager.GetActiveList().programList, "progListCtrl");
+                MachineHarness.Call(rows, "ProgList_KeyDown", rows, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.End | System.Windows.Forms.Keys.Control));
+            });
+            try
+            {
+                Assert.True(mBoard.WaitFor(() => Form.btnCutsManForward.Enabled), "Forward is not enabled by the panel row");
+                check();
+            }
+            finally
+            {
+                mBoard.OnUi(() => MachineHarness.Call(Form, "CloseExeList"));
+            }
         }
 
         /// <summary>Writes a panel program (two strips unless given) and its cut sequence, by 010's steps behind its key check on the program's cutter</summary>
