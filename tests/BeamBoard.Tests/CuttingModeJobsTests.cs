@@ -174,7 +174,8 @@ namespace BeamBoard.Tests
             Axddd.AxSimulation scene = (Axddd.AxSimulation)simulator.Controls[0];
             Func<string, string> at = piece => scene.GetBody(piece) == null ? "none"
                 : "Z " + ((Axddd.AxSimulation.Matrix)((Axddd.AxSimulation.Body)scene.GetBody(piece)).GetAbsoluteTransform()).Values[11];
-            int logged = File.Exists(Form.AG_sFileErrori) ? File.ReadAllText(Form.AG_sFileErrori).Length : 0;
+            Func<string> errors = () => File.Exists(Form.AG_sFileErrori) ? File.ReadAllText(Form.AG_sFileErrori) : "";
+            int logged = errors().Length;
             try
             {
                 mBoard.OnTab(Form.TabSimulator, () => OnPanelRow(panel, () => mBoard.OnUi(() =>
@@ -194,7 +195,7 @@ namespace BeamBoard.Tests
                 // the simulator back behind its key check, as the program's start leaves it
                 simulator.GetType().GetField("_loadingStatus", MachineHarness.Any).SetValue(simulator, RalneVo.SelveZo.Simulator.LoadingState.KeyNotFound);
             }
-            Assert.DoesNotContain("CaricaMatricePezzo3D", File.ReadAllText(Form.AG_sFileErrori).Substring(logged));
+            Assert.DoesNotContain("CaricaMatricePezzo3D", errors().Substring(logged));
         }
 
         // J13 without the key: a panel has no cut sequence, so the simulation only asks to save it first and does not start,
