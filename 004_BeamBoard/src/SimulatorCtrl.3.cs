@@ -963,9 +963,6 @@ namespace BeamBoard
               RemovePiece( stPos.AG_sPezzo ) ;
             aCatasta.Clear() ;
           }
-          aPezziPrelevati = new ArrayList() ;
-          aPezziScaricati = new ArrayList() ;
-          aPezziEliminati = new ArrayList() ;
           RemovePiece( "Piece_01" ) ;
           BeamMainForm1.RitardoMs( BeamMainForm1.AG_nRitardoCmdGpl3DMin ) ;
           BeamMainForm1._edt.prev._mxExec3D.Clear() ;
