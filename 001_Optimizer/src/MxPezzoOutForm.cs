@@ -16,6 +16,7 @@ namespace Optimizer
 		#region Costructor - Showed
 		public MxPezzoOutForm()
 		{
+			InitializeComponent();
 		}
 		public void Empty() {
 		}
