@@ -484,6 +484,15 @@ namespace RalneVo.ProgList.v2
 			_enablePieceRotation = false;
 			_hideListRepetitions = false;
 			_colPosInfo.Clear();
+			_fixedColCount = 0;
+			_columnExcludeCount = 0;
+			_normalColFound = false;
+			_lstColumns.Clear();
+			_varPosition.Clear();
+			_fileNameColKey = _fileDescriptionColKey = _fileUnitColKey = _lengthColKey = _heightColKey = _depthColKey = -1;
+			_offsetXColKey = _offsetYColKey = _offsetZColKey = _fieldColKey = _field2ColKey = _repeaterColKey = _enableColKey = -1;
+			_timerColKey = _mirrorColKey = _mirrorYColKey = _executedColKey = _drawColKey = -1;
+			_mod0 = _mod1 = _mod2 = _mod3 = _mod4 = _mod5 = _mod6 = _mod7 = -1;
 
 			try
 			{
@@ -583,8 +592,11 @@ namespace RalneVo.ProgList.v2
 			_fixedColWidth = 0;
 			_totalColWidth = 0;
 
-			Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software")
-				.CreateSubKey("T.P.A. S.p.A.").CreateSubKey(applicationRegistryName).CreateSubKey("Columns");
+			using (Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software"))
+			using (Microsoft.Win32.RegistryKey company = software.CreateSubKey("T.P.A. S.p.A."))
+			using (Microsoft.Win32.RegistryKey application = company.CreateSubKey(applicationRegistryName))
+			using (Microsoft.Win32.RegistryKey key = application.CreateSubKey("Columns"))
+			{
 
 			
 			_selectorWidth = int.Parse(readReg(key, "colHeader", _selectorWidth.ToString()));
@@ -597,6 +609,7 @@ namespace RalneVo.ProgList.v2
 				if (i < _fixedColCount)
 					_fixedColWidth += col.defaultWidth;
 			}
+			}
 
 		}
 
@@ -607,14 +620,18 @@ namespace RalneVo.ProgList.v2
 
 		public static void WriteColWidthToReg(string applicationRegistryName, int selectorWidth, List<ColumnWidthInfo> columnsWidth)
 		{
-			Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software")
-				.CreateSubKey("T.P.A. S.p.A.").CreateSubKey(applicationRegistryName).CreateSubKey("Columns");
+			using (Microsoft.Win32.RegistryKey software = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software"))
+			using (Microsoft.Win32.RegistryKey company = software.CreateSubKey("T.P.A. S.p.A."))
+			using (Microsoft.Win32.RegistryKey application = company.CreateSubKey(applicationRegistryName))
+			using (Microsoft.Win32.RegistryKey key = application.CreateSubKey("Columns"))
+			{
 
 			key.SetValue("colHeader", selectorWidth);
 
 			for(int i = 0; i < columnsWidth.Count; i++)
 			{
 				key.SetValue("col"+i.ToString(), columnsWidth[i].width);
+			}
 			}
 		}
 
