@@ -149,6 +149,8 @@ namespace RalneVo.ProgList.v2
 		}
 		private void UpdateData()
 		{
+			if(_dataTable == null)
+				return;
 			for(int ix=0;ix<_dataTable.Rows.Count;ix++)
 			{
                 System.Data.DataRow currentRow = _dataTable.Rows[ix];
