@@ -533,7 +533,6 @@ namespace RalneVo.ProgList.v2
             set
             {
                 progListCtrl.TextColor = value;
-                _selectionBackColor = value;
                 _textColor = value;
             }
         }
@@ -730,12 +729,14 @@ namespace RalneVo.ProgList.v2
 
             // Each CreateSubKey opens the key or creates it if it is missing, under
             // HKEY_CURRENT_USER. The name of the last level is the static ApplicationRegistryName.
-            RegistryKey subKey =
-                    Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("Example Vendor").
-                            CreateSubKey(ApplicationRegistryName);
-            // Stored as an integer value. LoadSettings reads it back through readReg and
-            // int.Parse.
-            subKey.SetValue(SPLITTER_DISTANCE, splitContainer1.SplitterDistance);
+            using (RegistryKey softwareKey = Registry.CurrentUser.CreateSubKey("Software"))
+            using (RegistryKey vendorKey = softwareKey.CreateSubKey("Example Vendor"))
+            using (RegistryKey subKey = vendorKey.CreateSubKey(ApplicationRegistryName))
+            {
+                // Stored as an integer value. LoadSettings reads it back through readReg and
+                // int.Parse.
+                subKey.SetValue(SPLITTER_DISTANCE, splitContainer1.SplitterDistance);
+            }
         }
         public static string CompactFileName(string fileName)
         {
@@ -1251,13 +1252,15 @@ namespace RalneVo.ProgList.v2
             // The current distance (571 from InitializeProgList, unless changed) becomes the
             // default, so a missing registry value leaves the splitter where it is.
             int splitterDistance = splitContainer1.SplitterDistance;
-            RegistryKey subKey =
-                    Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("Example Vendor").
-                            CreateSubKey(ApplicationRegistryName);
-            // readReg returns the stored value as text, or the default text when the key or value
-            // is missing. int.Parse throws if the stored text is not an integer.
-            splitterDistance =
-                    int.Parse(readReg(subKey, SPLITTER_DISTANCE, splitterDistance.ToString()));
+            using (RegistryKey softwareKey = Registry.CurrentUser.CreateSubKey("Software"))
+            using (RegistryKey vendorKey = softwareKey.CreateSubKey("Example Vendor"))
+            using (RegistryKey subKey = vendorKey.CreateSubKey(ApplicationRegistryName))
+            {
+                // readReg returns the stored value as text, or the default text when the key or value
+                // is missing. int.Parse throws if the stored text is not an integer.
+                splitterDistance =
+                        int.Parse(readReg(subKey, SPLITTER_DISTANCE, splitterDistance.ToString()));
+            }
 
             splitContainer1.SplitterDistance = splitterDistance;
         }
