@@ -160,7 +160,7 @@ namespace RalneVo.ProgList.v2
                                                             RowData _row1 = AddRow(_row.index + j, _columnsToLoad);
                                                             if (_row1 != null)
                                                             {
-                                                                CopyNonProgCells(_row, (RowData)_rows[_activeRow]);
+                                                                CopyNonProgCells(_row, _row1);
                                                                 if (j == _aFiles.Length - 1)
                                                                     FillVarRPropertyList();
                                                                 _lockNotify = false;
@@ -170,6 +170,8 @@ namespace RalneVo.ProgList.v2
                                                                 if ((!_row1.islist) && LoadMultiBenchForRow(_row1, _aFiles[j]))
                                                                     if (selectRowHandler != null) selectRowHandler(_row1.isChild, _row1.islist, _row1);
                                                             }
+                                                            else
+                                                                _lockNotify = false;
                                                         }
                                                     }
                                                 }
@@ -513,7 +515,7 @@ namespace RalneVo.ProgList.v2
                             {
                                 _aFiles[0] = "#" + 161.ToString() + "=" + (string)_cell.value;
 
-                                _rows.RemoveRange(_activeRow, _row.sons.Count + 1);	// aunque el programa no fuera lista, borrar siempre los hijos
+                                _rows.RemoveRange(_activeRow, _row.expanded ? _row.sons.Count + 1 : 1);	// aunque el programa no fuera lista, borrar siempre los hijos
                                 if (_row.islist)
                                     _clear = true;
 
@@ -870,7 +872,7 @@ namespace RalneVo.ProgList.v2
                             _fixedWidth += _columnsWidth[i].width;
 
                         if (e.X < _changingCol.xPos)
-                            Cursor.Position = new Point(_changingCol.xPos + 7 + ParentForm.Location.X, Cursor.Position.Y);
+                            Cursor.Position = new Point(PointToScreen(new Point(_changingCol.xPos + 7, 0)).X, Cursor.Position.Y);
                             
                     }
                     else if (_changingSelector)
@@ -880,7 +882,7 @@ namespace RalneVo.ProgList.v2
                             _selectorWidth = MIN_HEADER_WIDTH;
 
                         if (e.X < _selectorWidth)
-                            Cursor.Position = new Point(_selectorWidth + 7 + ParentForm.Location.X, Cursor.Position.Y);
+                            Cursor.Position = new Point(PointToScreen(new Point(_selectorWidth + 7, 0)).X, Cursor.Position.Y);
                         
                         AdjustColumnPosition(-1);
                     }
