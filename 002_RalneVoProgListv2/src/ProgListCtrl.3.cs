@@ -817,6 +817,9 @@ namespace RalneVo.ProgList.v2
 
 			//Legge valore di LastProgDir, di default punta alla directory del prodotto
 			string dir = readReg(regKey, "LastProgDir", PrinefenIni.GetDirProduct());
+			regKey.Close();
+			regKey2.Close();
+			regKey1.Close();
 			//Se non è specificata una diretory di default o non esiste prende LoadFProductDir
                                                                                 if (!System.IO.Directory.Exists(dir))
                                                                                                 dir = PrinefenIni.GetDirProduct();
