@@ -179,7 +179,8 @@ namespace RalneVo.ProgList.v2
 						if (rd.cells [i].redraw || rd.redraw || _redraw) {
 							// Se c'è un campo disabilitato lo disegno apparte
 							if (rd.cells [i].disabled && (!ColumnData.EnabledListDimensions || rd.cells [i].column.dataType != (int) ClassLibraries.ProgList2.KeyWords.LIST)) {
-								gr.FillRectangle (new SolidBrush (bg), rect);
+								using (SolidBrush bgBrush = new SolidBrush (bg))
+									gr.FillRectangle (bgBrush, rect);
 								gr.DrawLine (SystemPens.ControlDarkDark, rect.Left, rect.Bottom - 1, rect.Right - 1, rect.Bottom - 1);
 								if (i == ColumnData.Columns.Count - 1)
 									gr.DrawLine (SystemPens.ControlDarkDark, rect.Right - 1, rect.Bottom - 1, rect.Right - 1, rect.Top);
@@ -222,13 +223,16 @@ namespace RalneVo.ProgList.v2
 							}
 						}
 						rect.X += rect.Width;
-						if (rect.X > bounds.Right)
+						if (rect.X > bounds.Right) {
+							dashedPen.Dispose ();
 							return;
+						}
 					}
 				}
 			}
 			rect.Width = bounds.Right - rect.X;
 			gr.FillRectangle (SystemBrushes.Control, rect);
+			dashedPen.Dispose ();
 		}
 
 		void DrawButton (Graphics gr, Rectangle rect, bool pressed, string caption)
@@ -261,8 +265,8 @@ namespace RalneVo.ProgList.v2
 
 		void DrawCheck (Graphics gr, Rectangle rect, System.Drawing.Color bg, System.Drawing.Color fg, bool active, bool value)
 		{
-			Pen farBorderpen = new Pen (new SolidBrush(fg), 1);
-			Pen valuePen = new Pen (new SolidBrush(fg), 1);
+			Pen farBorderpen = new Pen (fg, 1);
+			Pen valuePen = new Pen (fg, 1);
 			Pen dashedPen = farBorderpen;
 			dashedPen.DashPattern = new float[] {1.0F, 1.0F};
 			SolidBrush bgBrush = new SolidBrush (bg);
@@ -293,13 +297,16 @@ namespace RalneVo.ProgList.v2
 					gr.DrawRectangle (farBorderpen, rect);
 				}
 			}
+			farBorderpen.Dispose ();
+			valuePen.Dispose ();
+			bgBrush.Dispose ();
 		}
 
 		void DrawField (Graphics gr, Rectangle rect, System.Drawing.Color bg, System.Drawing.Color fg, bool active, string caption)
 		{
 			StringFormat stringFormat = StringFormat.GenericDefault;
 			stringFormat.FormatFlags |= StringFormatFlags.NoWrap;
-			Pen farBorderpen = new Pen (new SolidBrush(fg), 1);
+			Pen farBorderpen = new Pen (fg, 1);
 			Pen dashedPen = farBorderpen;
 			dashedPen.DashPattern = new float[] {1.0F, 1.0F};
 			SolidBrush bgBrush = new SolidBrush (bg);
@@ -307,12 +314,16 @@ namespace RalneVo.ProgList.v2
 			gr.DrawLine (SystemPens.ControlDarkDark, rect.Left - 1, rect.Bottom - 1, rect.Left - 1, rect.Top);
 			gr.DrawLine (SystemPens.ControlDarkDark, rect.Left, rect.Bottom - 1, rect.Right - 1, rect.Bottom - 1);
 			gr.DrawLine (SystemPens.ControlDarkDark, rect.Right - 1, rect.Bottom - 1, rect.Right - 1, rect.Top);
-			gr.DrawString (caption, ListFont, new SolidBrush(fg), rect, stringFormat);
+			SolidBrush fgBrush = new SolidBrush (fg);
+			gr.DrawString (caption, ListFont, fgBrush, rect, stringFormat);
 			if (active) {
 				rect.Height -= 2;
 				rect.Width -= 2;
 				gr.DrawRectangle (farBorderpen, rect);
 			}
+			fgBrush.Dispose ();
+			farBorderpen.Dispose ();
+			bgBrush.Dispose ();
 		}
 
 		void DrawBase (Graphics gr, Rectangle rect)
@@ -595,8 +606,8 @@ namespace RalneVo.ProgList.v2
 		{
 			Match m;
 			string listPath = ClassLibraries.TpaIni.GetDirProduct () + "\\LSX";
-			FileStream fStream = File.Open (ListName, FileMode.Open);
-			StreamReader s_in = new StreamReader (fStream);
+			using (FileStream fStream = File.Open (ListName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+			using (StreamReader s_in = new StreamReader (fStream)) {
 			string s_buf = s_in.ReadLine ();
 			while (s_buf != null) {
 				m = Regex.Match (s_buf.Trim (), @"^#");
@@ -614,6 +625,7 @@ namespace RalneVo.ProgList.v2
 			fStream.Close ();
 			s_in.Close ();
 			return false;
+			}
 		}
 
 		private string FindVarDesc (RalneVo.ClassLibraries.VariableList l, int number)
