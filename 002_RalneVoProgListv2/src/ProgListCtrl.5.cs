@@ -47,7 +47,8 @@ namespace RalneVo.ProgList.v2
 
                         if (trd.islist)
                         {
-                            for (int j = 0; j < repeater; j++)
+                            int listRepeater = repeater;
+                            for (int j = 0; j < listRepeater; j++)
                             {
                                 bool first2 = true;
                                 for (int k = 0; k < trd.sons.Count; k++)
@@ -507,7 +508,7 @@ namespace RalneVo.ProgList.v2
                                         try
                                         {
                                             // To prevent rewriting every entry's value
-                                            if (TypeConversion.ObjectToValue(row.cells[inIndex].type, row.cells[inIndex].value) != TypeConversion.StringToValue(row.cells[inIndex].type, val, row.cells[inIndex].column.decimals))
+                                            if (!object.Equals(TypeConversion.ObjectToValue(row.cells[inIndex].type, row.cells[inIndex].value), TypeConversion.ObjectToValue(row.cells[inIndex].type, TypeConversion.StringToValue(row.cells[inIndex].type, val, row.cells[inIndex].column.decimals))))
                                                 saveCadRequired |= row.cells[inIndex].column.saveToFile && !_loadRow;
                                             row.cells[inIndex].value = TypeConversion.StringToValue(row.cells[inIndex].type, val, row.cells[inIndex].column.decimals);
 
