@@ -438,8 +438,10 @@ namespace RalneVo.ProgList.v2
             if (System.IO.File.Exists(file))
             {
                 FileInfo info = new FileInfo(file);
-                RegistryKey app = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("Example Vendor").CreateSubKey("Lister");
-                app.SetValue("LastProgDir", info.DirectoryName);
+                using (RegistryKey software = Registry.CurrentUser.CreateSubKey("Software"))
+                using (RegistryKey vendor = software.CreateSubKey("Example Vendor"))
+                using (RegistryKey app = vendor.CreateSubKey("Lister"))
+                    app.SetValue("LastProgDir", info.DirectoryName);
             }
         }
 
@@ -607,7 +609,6 @@ namespace RalneVo.ProgList.v2
                                         RowData rowSon = (RowData)row.sons[iSon];
                                         if (ColumnData.EnableColKey == -1 || (bool)(rowSon.cells[ColumnData.EnableColKey].value))
                                         {
-                                            ripe = (ColumnData.RepeaterColKey == -1) ? 1 : (int)rowSon.cells[ColumnData.RepeaterColKey].value;
                                             if (--numRowAbs < 0) return (rowSon.index - 1);
                                         }
                                     }
@@ -640,7 +641,10 @@ namespace RalneVo.ProgList.v2
         {
             criterion = "";
             if (listNumber == 0)
+            {
                 criterion = Criterion;
+                return true;
+            }
             else
                 // devo cercare la n-esima lista ed i suoi bench positionng
             {
@@ -656,7 +660,7 @@ namespace RalneVo.ProgList.v2
                             if (j >= 0)
                                 criterion = row.cells[j].value.ToString();
 
-                            return false;
+                            return true;
                         }
                     }
                 }
@@ -1096,6 +1100,9 @@ namespace RalneVo.ProgList.v2
                             r.start = true;
 
                         }
+                        _redraw = true;
+                        this.Invalidate();
+                        return true;
                     }
                 }
             }
