@@ -61,6 +61,9 @@ namespace RalneVo.ProgList.v2
                             row.father.end = false;
                             _endRow = -1;
                         }
+                        _redraw = true;
+                        Invalidate();
+                        return true;
                     }
                 }
             }
@@ -571,7 +574,7 @@ namespace RalneVo.ProgList.v2
             xmlFile = FullFileName(ListName, true);
             if (xmlFile == "")
             {
-                MessageBox.Show(this, "File " + xmlFile + " doesn't exists", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, "File " + ListName + " doesn't exists", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
 
@@ -1038,7 +1041,7 @@ namespace RalneVo.ProgList.v2
 
             if (_activeRow == -1)
             {
-                position = _level1Rows.Count;
+                position = _level1Rows.Count + 1;
             }
             else
             {
@@ -1127,7 +1130,7 @@ namespace RalneVo.ProgList.v2
 
             if (_activeRow == -1)
             {
-                position = _level1Rows.Count;
+                position = _level1Rows.Count + 1;
             }
             else
             {
@@ -1169,9 +1172,10 @@ namespace RalneVo.ProgList.v2
                         fileName = FullFileName(fileName, true);
                         if (fileName == "")
                         {
-                            MessageBox.Show(this, "File " + fileName + " doesn't exists", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show(this, "File " + FindFileName(parameters) + " doesn't exists", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             fileName = "";
                             EnabledGraphics = true;
+                            _lockNotify = false;
                             return false;
                         }
                         _lockNotify = true;
@@ -1263,6 +1267,7 @@ namespace RalneVo.ProgList.v2
                     {
                         Data = trd.cells[(int)Column].value.ToString();
                     }
+                    return true;
                 }
             }
             return false;
@@ -1308,6 +1313,7 @@ namespace RalneVo.ProgList.v2
                 {
                     Data = trd.cells[(int)Column].value.ToString();
                 }
+                return true;
             }
             return false;
         }
