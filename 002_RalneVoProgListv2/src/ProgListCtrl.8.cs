@@ -97,6 +97,8 @@ namespace RalneVo.ProgList.v2
                                             if (!Utility.FileEvolutionInfo(pFileName, out lastUpdated, out myLength, out myHeight, out myThickness, out HAngle, out VAngle, out RAngle, out numvars, out mU, iVarList))
                                             {
                                                 MessageBox.Show("File not found or invalid [" + values[counter] + "]");
+                                                EnabledGraphics = true;
+                                                _redraw = true;
                                                 return false;
                                             }
 
@@ -243,7 +245,7 @@ namespace RalneVo.ProgList.v2
                     {
                         if (!_benchEnabled)
                         {
-                            break;
+                            continue;
                         }
                         row = 0;
                         position = 1;
@@ -292,7 +294,7 @@ namespace RalneVo.ProgList.v2
                         string id = reader.GetAttribute("id");
                         string value = reader.GetAttribute("value");
                         for (int i = 0; i < _devicesToSave.Count; i++)
-                            if (_devicesToSave[i].Contains(id + ";"))
+                            if (_devicesToSave[i].StartsWith(id + ";", StringComparison.Ordinal))
                                 _devicesToSave[i] = id + ";" + value + ";";
                     }
                 }
