@@ -259,6 +259,10 @@ namespace RalneVo.ProgList.v2
                                     if (!_benchData.LoadBench(file, ref lRow.benchData, ref iSeg))
                                     {
                                         MessageBox.Show(this, "List File " + FileName + " Failed to load Bench data", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                        _selectedRows.Clear();
+                                        _selectedRows.Add(lRow);
+                                        CutRows();
+                                        _clipRows.Clear();
                                         return null;
                                     }
                                     lRow.hasBanchData = true;
@@ -301,6 +305,10 @@ namespace RalneVo.ProgList.v2
                     {
                         // Any exception while reading yields null; the reader is still closed by
                         // the finally block.
+                        _selectedRows.Clear();
+                        _selectedRows.Add(lRow);
+                        CutRows();
+                        _clipRows.Clear();
                         return null;
                     }
                     finally
@@ -509,6 +517,7 @@ namespace RalneVo.ProgList.v2
                 ColumnData.MirrorSettings = chan;
                 new MirrorOptions(chan.Length).MirrorSettings = chan;
             }
+            mirrorForm.Dispose();
 		}
 
 		/// <summary>
