@@ -514,9 +514,12 @@ namespace RalneVo.ProgList.v2
 				_ListFont = value;
 
 				// Quando si cambia font occorre aggiornare la grandezza delle righe
-				Graphics g = this.CreateGraphics();
-				string measureString = "qwertyuiopasdfghjklzxcvbnmèéòçà§ù€QWERTYUIOPASDFGHJKLZXCVBNM";
-				SizeF s = g.MeasureString(measureString, _ListFont, Int32.MaxValue, StringFormat.GenericTypographic);
+				SizeF s;
+				using(Graphics g = this.CreateGraphics())
+				{
+					string measureString = "qwertyuiopasdfghjklzxcvbnmèéòçà§ù€QWERTYUIOPASDFGHJKLZXCVBNM";
+					s = g.MeasureString(measureString, _ListFont, Int32.MaxValue, StringFormat.GenericTypographic);
+				}
 				_rowHeigth = (int)s.Height + 3;
 				_editorTB.Font = _ListFont;
 				_editorCB.Font = _ListFont;
