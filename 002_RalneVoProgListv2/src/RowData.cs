@@ -306,8 +306,9 @@ namespace RalneVo.ProgList.v2
 	
 			foreach(RowData curRow in this.sons)
 			{
-				curRow.father = newData;
-				(newData.sons).Add(curRow.Copy());
+				RowData sonCopy = curRow.Copy();
+				sonCopy.father = newData;
+				(newData.sons).Add(sonCopy);
 			}
 
 			newData.fullFileName = this.fullFileName;
