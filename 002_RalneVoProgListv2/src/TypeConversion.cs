@@ -29,7 +29,7 @@ namespace RalneVo.ProgList.v2
 					else 
 					{
 						TimeSpan t = (TimeSpan)obj;
-						return string.Format( "{0:##00}:{1:##00}:{2:##00}", t.Hours, t.Minutes, t.Seconds );
+						return string.Format( "{0:##00}:{1:##00}:{2:##00}", (int)t.TotalHours, t.Minutes, t.Seconds );
 					}
 				case "Int16":
 					if( obj == null ) return "";
@@ -77,7 +77,7 @@ namespace RalneVo.ProgList.v2
 					return UInt32.Parse( value, formatPuntoDec );                                        
 				case "Single":
 					float sTemp = float.Parse(value.Replace( ',','.' ), formatPuntoDec);
-					return Math.Round( sTemp, decimals );
+					return (float)Math.Round( sTemp, decimals );
 				case "Double":
 					double temp = Double.Parse(value.Replace( ',','.' ), formatPuntoDec);
 					return Math.Round( temp, decimals );
@@ -112,6 +112,7 @@ namespace RalneVo.ProgList.v2
 				case "String":
 					return obj.ToString();
 				case "Single":
+					return Conversion.DoubleToString( double.Parse( ((float)obj).ToString( formatPuntoDec ), formatPuntoDec ) );
 				case "Double":
 					return Conversion.DoubleToString( (double)obj );
 				default:
