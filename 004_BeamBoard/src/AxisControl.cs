@@ -85,6 +85,8 @@ namespace BeamBoard
 		{
 			if( disposing )
 			{
+				if (module != null && module.ipc != null)
+					module.ipc.axisUpdate -= new IpcSyn.axisUpdateDelegate(ipc_axisUpdate);
 				if( components != null )
 					components.Dispose();
 			}
@@ -722,9 +724,8 @@ namespace BeamBoard
 
 				if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl", 1, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua);}
 
-				RegistryKey key = Registry.CurrentUser.CreateSubKey("Software")
-					.CreateSubKey("T.P.A. S.p.A.").CreateSubKey("Lister").CreateSubKey("AxisControl")
-					.CreateSubKey(this.Text);
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\T.P.A. S.p.A.\\Lister\\AxisControl\\" + this.Text))
+				{
 
 				if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl", 2, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua);}
 
@@ -743,6 +744,7 @@ namespace BeamBoard
 					case "S":
 						stepRb.Checked = true;
 						break;
+				}
 				}
 
 				if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl", 3, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua);}
@@ -763,46 +765,46 @@ namespace BeamBoard
 		{
 			try
 			{
-				float f = float.Parse(inputVel.Text);
+				float f = float.Parse(inputVel.Text, formatPuntoDec);
 				if (f > 0)
 				{
 					varInputVel = f;
 				}
 				else
 				{
-					inputVel.Text = varInputVel.ToString();
+					inputVel.Text = varInputVel.ToString(formatPuntoDec);
 				}
 			}
 			catch
 			{
-				inputVel.Text = varInputVel.ToString();
+				inputVel.Text = varInputVel.ToString(formatPuntoDec);
 			}
 			
 			try
 			{
-				varStep = double.Parse(stepCb.Text);
+				varStep = double.Parse(stepCb.Text, formatPuntoDec);
 			}
 			catch
 			{
-				stepCb.Text = varStep.ToString();
+				stepCb.Text = varStep.ToString(formatPuntoDec);
 			}
 			
 			try
 			{
-				varQuotaNeg = double.Parse(quotaNeg.Text);
+				varQuotaNeg = double.Parse(quotaNeg.Text, formatPuntoDec);
 			}
 			catch
 			{
-				quotaNeg.Text = varQuotaNeg.ToString();
+				quotaNeg.Text = varQuotaNeg.ToString(formatPuntoDec);
 			}
 			
 			try
 			{
-				varQuotaPos = double.Parse(quotaPos.Text);
+				varQuotaPos = double.Parse(quotaPos.Text, formatPuntoDec);
 			}
 			catch
 			{
-				quotaPos.Text = varQuotaPos.ToString();
+				quotaPos.Text = varQuotaPos.ToString(formatPuntoDec);
 			}
 		}
 
@@ -815,9 +817,8 @@ namespace BeamBoard
 
 				if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl", 1, 0, "WriteFieldsToRegistry", "", "", 1, BeamMainForm1.AG_sLingua);}
 
-				RegistryKey key = Registry.CurrentUser.CreateSubKey("Software")
-					.CreateSubKey("T.P.A. S.p.A.").CreateSubKey("Lister").CreateSubKey("AxisControl")
-					.CreateSubKey(this.Text);
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\T.P.A. S.p.A.\\Lister\\AxisControl\\" + this.Text))
+				{
 
 				if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl", 2, 0, "WriteFieldsToRegistry", "", "", 1, BeamMainForm1.AG_sLingua);}
 
@@ -836,6 +837,7 @@ namespace BeamBoard
 				else
 				{
 					key.SetValue("RB", "S");
+				}
 				}
 
 				if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl", 3, 0, "WriteFieldsToRegistry", "", "", 1, BeamMainForm1.AG_sLingua);}
