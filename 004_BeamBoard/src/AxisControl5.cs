@@ -166,12 +166,31 @@ namespace BeamBoard
         {
             if (disposing)
             {
+                if (module != null && module.ipc != null)
+                {
+                    module.ipc.axisUpdate -= new IpcSyn.axisUpdateDelegate(ipc_axisUpdate);
+                }
                 if (components != null)
                 {
                     components.Dispose();
                 }
+                if (setValDlg != null)
+                {
+                    setValDlg.Dispose();
+                }
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                if (AG_fontBarraMessaggiBold != null && !object.ReferenceEquals(AG_fontBarraMessaggiBold, AG_fontBarraMessaggi))
+                {
+                    AG_fontBarraMessaggiBold.Dispose();
+                }
+                if (AG_fontBarraMessaggi != null)
+                {
+                    AG_fontBarraMessaggi.Dispose();
+                }
+            }
         }
 
 
@@ -255,28 +274,29 @@ namespace BeamBoard
             try
             {
                 if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl5", 1, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua, false);}     
-                Microsoft.Win32.RegistryKey rk1 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").
-                    CreateSubKey("T.P.A. S.p.A.").
-                    CreateSubKey("Lister").
-                    CreateSubKey("AxisControl5").
-                    CreateSubKey(this.Text);
-
-                if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl5", 2, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua, false);}     
-                quotaNeg.Text = readReg(rk1, "QN", "0.0");
-                quotaPos.Text = readReg(rk1, "QP", "0.0");
-                inputVel.Text = readReg(rk1, "VEL", "2.0");
-                stepCb.Text = readReg(rk1, "STP", "0.1");
-                switch (readReg(rk1, "RB", "J"))
+                using (Microsoft.Win32.RegistryKey rkS = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software"))
+                using (Microsoft.Win32.RegistryKey rkT = rkS.CreateSubKey("T.P.A. S.p.A."))
+                using (Microsoft.Win32.RegistryKey rkL = rkT.CreateSubKey("Lister"))
+                using (Microsoft.Win32.RegistryKey rkA = rkL.CreateSubKey("AxisControl5"))
+                using (Microsoft.Win32.RegistryKey rk1 = rkA.CreateSubKey(this.Text))
                 {
-                    case "J":
-                        jogRb.Checked = true;
-                        break;
-                    case "A":
-                        assolRb.Checked = true;
-                        break;
-                    case "S":
-                        stepRb.Checked = true;
-                        break;
+                    if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl5", 2, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua, false);}     
+                    quotaNeg.Text = readReg(rk1, "QN", "0.0");
+                    quotaPos.Text = readReg(rk1, "QP", "0.0");
+                    inputVel.Text = readReg(rk1, "VEL", "2.0");
+                    stepCb.Text = readReg(rk1, "STP", "0.1");
+                    switch (readReg(rk1, "RB", "J"))
+                    {
+                        case "J":
+                            jogRb.Checked = true;
+                            break;
+                        case "A":
+                            assolRb.Checked = true;
+                            break;
+                        case "S":
+                            stepRb.Checked = true;
+                            break;
+                    }
                 }
                 if (BeamMainForm1.AG_bDebug){BeamMainForm1.Funzioni.ScriveDebug("AxisControl5", 3, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua, false);}     
             }
@@ -290,47 +310,47 @@ namespace BeamBoard
         {
             try
             {
-                float val = float.Parse(inputVel.Text);
+                float val = float.Parse(inputVel.Text, formatPuntoDec);
                 if (val > 0.0f)
                 {
                     varInputVel = val;
                 }
                 else
                 {
-                    inputVel.Text = varInputVel.ToString();
+                    inputVel.Text = varInputVel.ToString(formatPuntoDec);
                 }
             }
             catch
             {
-                inputVel.Text = varInputVel.ToString();
+                inputVel.Text = varInputVel.ToString(formatPuntoDec);
             }
 
             try
             {
-                varStep = double.Parse(stepCb.Text);
+                varStep = double.Parse(stepCb.Text, formatPuntoDec);
             }
             catch
             {
-                stepCb.Text = varStep.ToString();
+                stepCb.Text = varStep.ToString(formatPuntoDec);
             }
 
 
             try
             {
-                varQuotaNeg = double.Parse(quotaNeg.Text);
+                varQuotaNeg = double.Parse(quotaNeg.Text, formatPuntoDec);
             }
             catch
             {
-                quotaNeg.Text = varQuotaNeg.ToString();
+                quotaNeg.Text = varQuotaNeg.ToString(formatPuntoDec);
             }
 
             try
             {
-                varQuotaPos = double.Parse(quotaPos.Text);
+                varQuotaPos = double.Parse(quotaPos.Text, formatPuntoDec);
             }
             catch
             {
-                quotaPos.Text = varQuotaPos.ToString();
+                quotaPos.Text = varQuotaPos.ToString(formatPuntoDec);
             }
 
         }
