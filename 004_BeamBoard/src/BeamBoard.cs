@@ -633,6 +633,7 @@ namespace BeamBoard
                     diagnose.Invalidate();
                     return true;
                 }
+                errorMsg = "tpa.ini not found";
                 return false;
             }
             catch (Exception ex)
