@@ -818,10 +818,9 @@ namespace BeamBoard
             this.AG_nAltezzaAssiDispositivi = this.dockSite4.Height;
             if (TestIpc())
             {
-                if (_devicesAndMsgTaglioManuale != null)
+                if (_devicesAndMsg != null)
                 {
-                    SynopticPage synopticPage = (SynopticPage)_devicesAndMsgTaglioManuale.synoptics[0];
-                    synopticPage = (SynopticPage)_devicesAndMsg.synoptics[0];
+                    SynopticPage synopticPage = (SynopticPage)_devicesAndMsg.synoptics[0];
                     for (int i = 0; i < synopticPage.panel.Controls.Count; i++)
                     {
                         if (synopticPage.panel.Controls[i].Name == "LCDAxe")
@@ -846,11 +845,13 @@ namespace BeamBoard
                         }
                     }
                 }
+                if (_devicesAndMsg != null)
+                {
+                    SynopticPage synopticPage2 = (SynopticPage)_devicesAndMsg.synoptics[0];
+                    AG_nSplitterDigitale = synopticPage2.splitter1.SplitPosition;
+                }
                 if (_devicesAndMsgTaglioManuale != null)
                 {
-                    SynopticPage synopticPage2 = (SynopticPage)_devicesAndMsgTaglioManuale.synoptics[0];
-                    synopticPage2 = (SynopticPage)_devicesAndMsg.synoptics[0];
-                    AG_nSplitterDigitale = synopticPage2.splitter1.SplitPosition;
                     _devicesAndMsgTaglioManuale.AG_bFormClosing = true;
                 }
             }
