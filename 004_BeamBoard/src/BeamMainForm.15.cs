@@ -145,11 +145,10 @@ namespace BeamBoard
 
 							//Verifica se è presente
 							bool bPresente = false;
-							// The duplicate check looks only at rbForcing1 and only at the
-							// displayed caption, never at name or Tag. Two different forcings with
-							// the same caption count as one. Items added through
-							// gcForcing1.SubItems are not searched unless they also appear
-							// directly in rbForcing1.Items.
+							// The duplicate check looks only at page 1 (rbForcing1 and gcForcing1)
+							// and only at the displayed caption, never at name or Tag. Two
+							// different forcings with the same caption count as one. Items added
+							// through gcForcing1.SubItems are searched as well.
 							for (int i = 0; i < rbForcing1.Items.Count; i++)
 							{
 								// String == compares ordinally and case-sensitively. For example,
@@ -161,7 +160,12 @@ namespace BeamBoard
 									break;
 								}
 							}
-							// A forcing whose caption is already on rbForcing1 skips all six
+							for (int i = 0; i < gcForcing1.SubItems.Count && !bPresente; i++)
+							{
+								if (gcForcing1.SubItems[i].Text == _Forzature.panel.Controls[ii].Text)
+									bPresente = true;
+							}
+							// A forcing whose caption is already on page 1 skips all six
 							// pages. The code after this block still disables buttonItem27 and
 							// enables buttonItem21, so confirming an existing forcing changes only
 							// those two flags.
@@ -182,7 +186,7 @@ namespace BeamBoard
 									btnForcing.CanCustomize = false;
 									btnForcing.FontBold = true;		
 									// Caption and tooltip both take the panel control's Text. The
-									// same Text is what the duplicate check on rbForcing1
+									// same Text is what the duplicate check on page 1
 									// compares, so any change to how Text is set here also changes
 									// which forcings count as already present.
 									btnForcing.Text = _Forzature.panel.Controls[ii].Text;
@@ -671,7 +675,7 @@ namespace BeamBoard
 								// Page 2 repeats the page 1 steps against rbForcing2 and
 								// gcForcing2. It uses the same ForzLetta and aEntries, and
 								// btnForcing is refilled by CercaForzatura for page 2. No
-								// duplicate check is made against this bar; the rbForcing1 check
+								// duplicate check is made against this bar; the page 1 check
 								// above is the only one.
 								if (CercaForzatura(_Forzature.panel.Controls[ii].Name, 2, ref btnForcing))
 								{
@@ -2775,7 +2779,7 @@ namespace BeamBoard
 								rbForcing6.Update();
 							}
 							// Reached after adding, and also when the caption was already on
-							// rbForcing1. It is skipped only when nTipo 1 broke out of the scan or
+							// page 1. It is skipped only when nTipo 1 broke out of the scan or
 							// an exception was thrown. Once disabled, buttonItem27 cannot be
 							// clicked again until it is enabled elsewhere.
 							buttonItem27.Enabled = false;
