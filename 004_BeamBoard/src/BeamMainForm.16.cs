@@ -605,7 +605,7 @@ namespace BeamBoard
 
                                 _edt.AG_nRigaSimulazione = nValore;
 
-                                if (nValore > 1)
+                                if (nValore > 1 && _simul != null)
                                 {
                                     if (_simul.AG_nRigaSimulazionePrecedente > 0)
                                     {
@@ -723,6 +723,7 @@ namespace BeamBoard
             }
             catch (System.Exception err)
             {
+                AG_bLoadingCutsMan = false;
                 Funzioni.ScriveDebug("BeamMainForm", 1, 0, "VerificaFileMatrice-" + err.Message.ToString() + err.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
             }
         }
