@@ -138,7 +138,7 @@ namespace BeamBoard
                                 break;
                             }     
                         }
-                        else
+                        else if (sDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
                         {
                             MessageBox.Show(ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }   
@@ -281,7 +281,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (sDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
                         {
                             MessageBox.Show(ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -423,7 +423,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (sDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
                         {
                             MessageBox.Show(ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -565,7 +565,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (sDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
                         {
                             MessageBox.Show(ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -707,7 +707,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (sDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
                         {
                             MessageBox.Show(ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -849,7 +849,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (sDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
                         {
                             MessageBox.Show(ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
