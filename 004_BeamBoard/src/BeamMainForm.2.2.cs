@@ -83,7 +83,7 @@ namespace BeamBoard {
                                         writer.WriteLine(sTmp);
                                     }
                                 } else {
-                                    writer.WriteLine("\n");
+                                    writer.WriteLine("");
                                 }
                             }
                         }
@@ -278,7 +278,7 @@ namespace BeamBoard {
                                         writer.WriteLine(sTmp);
                                     }
                                 } else {
-                                    writer.WriteLine("\n");
+                                    writer.WriteLine("");
                                 }
                             }
                         }
@@ -405,7 +405,7 @@ namespace BeamBoard {
                         RitardoMs(150);
                         DateTime OraCorrente = System.DateTime.Now;
                         TimeSpan DifferenzaTempo = OraCorrente.Subtract(OraInizioOttimizzazioneArdis);
-                        if(AG_bFormClosing || DifferenzaTempo.Minutes >= AG_nRitardoArdis2) break;
+                        if(AG_bFormClosing || DifferenzaTempo.TotalMinutes >= AG_nRitardoArdis2) break;
                     }
 
                     if(AG_bDebug) Funzioni.ScriveDebug("BeamMainForm", 20, 0, "Ottimizzazione-" + sFileCsv, "", "", 1, AG_sLingua);
@@ -644,7 +644,7 @@ namespace BeamBoard {
                             RitardoMs(150);
                             DateTime OraCorrente = System.DateTime.Now;
                             TimeSpan DifferenzaTempo = OraCorrente.Subtract(OraInizioOttimizzazioneArdis);
-                            if(DifferenzaTempo.Minutes >= AG_nRitardoArdis2) break;
+                            if(DifferenzaTempo.TotalMinutes >= AG_nRitardoArdis2) break;
                         }
 
                         RitardoMs(300);
@@ -679,6 +679,8 @@ namespace BeamBoard {
                                 bColoraRigaX = false;
                                 bColoraRigaX2 = false;
                                 bColoraRigaY2 = false;
+                                bColoraRigaX3 = false;
+                                bColoraRigaY3 = false;
                                 AG_bOttimizzazioneArdisRipetDimY5 = false;
                                 if(!_edt.LeggePannelloXml(strDirRifTemp1 + _I.Name, true, true, false, false, ref sR, ref sC, ref sO, ref bDaMantenere)) {
                                     if(AG_bOttimizzazioneArdisRipetDimY5) {
@@ -860,7 +862,7 @@ namespace BeamBoard {
                                 RitardoMs(150);
                                 DateTime OraCorrente = System.DateTime.Now;
                                 TimeSpan DifferenzaTempo = OraCorrente.Subtract(OraInizioOttimizzazioneArdis);
-                                if(DifferenzaTempo.Minutes >= AG_nRitardoArdis2) break;
+                                if(DifferenzaTempo.TotalMinutes >= AG_nRitardoArdis2) break;
                             }
 
                             RitardoMs(300);
@@ -1029,7 +1031,14 @@ namespace BeamBoard {
                 if(AG_bDebug) Funzioni.ScriveDebug("BeamMainForm", 23, 0, "Ottimizzazione-" + sFileCsv, "", "", 1, AG_sLingua);
             } catch(Exception ex) {
                 Funzioni.ScriveDebug("BeamMainForm", 1, 0, "Ottimizzazione-" + ex.Message.ToString() + ex.StackTrace.ToString(), "", "", 0, AG_sLingua);
+                AG_bOttimizzazioneArdisRipetDimX = false;
+                AG_bOttimizzazioneArdisRipetDimY = false;
+                AG_bOttimizzazioneArdisRipetDimY5 = false;
+                AG_bOttimizzazioneArdisRipetTrasversaliX = false;
+                AG_bOttimizzazioneArdisRipetTrasversaliX2 = false;
+                AG_bOttimizzazioneArdisRipetTrasversaliY = false;
                 AG_bOttimizzazioneArdis = false;
+                MessageBox.Show(ex.Message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }
