@@ -450,6 +450,7 @@ namespace BeamBoard
 					Funzioni.ScriveDebug("BeamMainForm", 1, 0, "_pswManager-" + eAccKey.Message.ToString() + eAccKey.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
 					return;
 				}
+				throw;
 			}
 			if(AG_bDebug)
 				Funzioni.ScriveDebug("BeamMainForm", 2, 0, "", "", "", 1, AG_sLingua, false);
@@ -2059,37 +2060,23 @@ namespace BeamBoard
 			rbForcing5.AutoOverflowEnabled	= !AG_bRibbonForzature;
 			rbForcing6.AutoOverflowEnabled	= !AG_bRibbonForzature;
 
+			// the entry with nPagina 1 to 6 lays out rbForcing5, 4, 3, 2, 1, 6, the bar it fills (9.cs, 15.cs)
+			DevComponents.DotNetBar.RibbonBar[] aRbForcing = { rbForcing5, rbForcing4, rbForcing3, rbForcing2, rbForcing1, rbForcing6 };
 			for(int nIndex = 0; nIndex < AG_aRibbonForzature.Count; nIndex++)
 			{
-				if(((stRibbonForzatura)AG_aRibbonForzature[nIndex]).nTipo == 0)
+				stRibbonForzatura ribForz = (stRibbonForzatura)AG_aRibbonForzature[nIndex];
+				if(ribForz.nPagina < 1 || ribForz.nPagina > aRbForcing.Length)
+					continue;
+				DevComponents.DotNetBar.RibbonBar rbPag = aRbForcing[ribForz.nPagina - 1];
+				if(ribForz.nTipo == 0)
 				{
-					rbForcing1.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
-					rbForcing1.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Top;
-					rbForcing2.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
-					rbForcing2.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Top;
-					rbForcing3.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
-					rbForcing3.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Top;
-					rbForcing4.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
-					rbForcing4.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Top;
-					rbForcing5.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
-					rbForcing5.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Top;
-					rbForcing6.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
-					rbForcing6.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Top;
+					rbPag.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Horizontal;
+					rbPag.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Top;
 				}
 				else
 				{
-					rbForcing1.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-					rbForcing1.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
-					rbForcing2.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-					rbForcing2.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
-					rbForcing3.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-					rbForcing3.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
-					rbForcing4.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-					rbForcing4.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
-					rbForcing5.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-					rbForcing5.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
-					rbForcing6.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-					rbForcing6.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
+					rbPag.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
+					rbPag.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
 				}
 			}
 			rbForcing1.ItemSpacing			= AG_nItemSpacingRF;
