@@ -141,7 +141,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(stElem.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(6003), ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -295,7 +295,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(stElem.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(6003), ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -448,7 +448,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(stElem.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(6003), ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -601,7 +601,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(stElem.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(6003), ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -754,7 +754,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(stElem.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(6003), ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -907,7 +907,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(stElem.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(6003), ((SynopticPage) _devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
