@@ -148,7 +148,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 						{
 							MessageBox.Show(ParentForm, syPag.synoptic.synLang.GetMessage(6003),
 								syPag.synoptic.synLang.GetMessage(0), 
@@ -306,7 +306,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 						{
 							MessageBox.Show(ParentForm, syPag.synoptic.synLang.GetMessage(6003),
 								syPag.synoptic.synLang.GetMessage(0), 
@@ -463,7 +463,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 						{
 							MessageBox.Show(ParentForm, syPag.synoptic.synLang.GetMessage(6003),
 								syPag.synoptic.synLang.GetMessage(0), 
@@ -620,7 +620,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 						{
 							MessageBox.Show(ParentForm, syPag.synoptic.synLang.GetMessage(6003),
 								syPag.synoptic.synLang.GetMessage(0), 
@@ -777,7 +777,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 						{
 							MessageBox.Show(ParentForm, syPag.synoptic.synLang.GetMessage(6003),
 								syPag.synoptic.synLang.GetMessage(0), 
@@ -934,7 +934,7 @@ namespace BeamBoard
 								}
 							}
 						}
-						else
+						else if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 						{
 							MessageBox.Show(ParentForm, syPag.synoptic.synLang.GetMessage(6003),
 								syPag.synoptic.synLang.GetMessage(0), 
