@@ -39,7 +39,7 @@ namespace BeamBoard
                     Device oDBDev = (Device)oDev.Device;
                     if (oDBDev.Notificable)
                     {
-                        if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel)
+                        if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel || oDBDev.MatrixLine != Convert.ToInt32(oForzatura.sTag))
                         {
                             if (oDBDev.MatrixLine == Convert.ToInt32(oForzatura.sTag))
                             {
@@ -195,7 +195,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (oDBDev.MatrixLine == Convert.ToInt32(oForzatura.sTag))
                         {
                             MessageBox.Show(this.ParentForm, oLinePage.synoptic.synLang.GetMessage(6003),//non hai privilegi sufficienti per utilizzare la periferica...
                                                 oLinePage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -297,7 +297,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (oDBDev.MatrixLine == Convert.ToInt32(oForzatura.sTag))
                         {
                             MessageBox.Show(this.ParentForm, oLinePage.synoptic.synLang.GetMessage(6003),//non hai privilegi sufficienti per utilizzare la periferica...
                                                 oLinePage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -398,7 +398,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (oDBDev.MatrixLine == Convert.ToInt32(oForzatura.sTag))
                         {
                             MessageBox.Show(this.ParentForm, oLinePage.synoptic.synLang.GetMessage(6003),//non hai privilegi sufficienti per utilizzare la periferica...
                                                 oLinePage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -499,7 +499,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (oDBDev.MatrixLine == Convert.ToInt32(oForzatura.sTag))
                         {
                             MessageBox.Show(this.ParentForm, oLinePage.synoptic.synLang.GetMessage(6003),//non hai privilegi sufficienti per utilizzare la periferica...
                                                 oLinePage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -601,7 +601,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (oDBDev.MatrixLine == Convert.ToInt32(oForzatura.sTag))
                         {
                             MessageBox.Show(this.ParentForm, oLinePage.synoptic.synLang.GetMessage(6003),//non hai privilegi sufficienti per utilizzare la periferica...
                                                 oLinePage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -702,7 +702,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (oDBDev.MatrixLine == Convert.ToInt32(oForzatura.sTag))
                         {
                             MessageBox.Show(this.ParentForm, oLinePage.synoptic.synLang.GetMessage(6003),//non hai privilegi sufficienti per utilizzare la periferica...
                                                 oLinePage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
