@@ -45,7 +45,7 @@ namespace BeamBoard
                 {
 
                     Device dev = ds.Device;
-                    if (dev.Notificable == true)
+                    if (dev.Notificable == true && dev.MatrixLine == Convert.ToInt32(stForzatura.sTag))
                     {
                         if (sp.synoptic.PasswordLevel >= dev.PassLevel)
                         {
@@ -139,7 +139,7 @@ namespace BeamBoard
 
                     Device dev = ds.Device;
 
-                    if (dev.Notificable == true)
+                    if (dev.Notificable == true && dev.MatrixLine == Convert.ToInt32(stForzatura.sTag))
                     {
                         if (sp.synoptic.PasswordLevel >= dev.PassLevel)
                         {
@@ -234,7 +234,7 @@ namespace BeamBoard
 
                     Device dev = ds.Device;
 
-                    if (dev.Notificable == true)
+                    if (dev.Notificable == true && dev.MatrixLine == Convert.ToInt32(stForzatura.sTag))
                     {
                         if (sp.synoptic.PasswordLevel >= dev.PassLevel)
                         {
@@ -328,7 +328,7 @@ namespace BeamBoard
 
                     Device dev = ds.Device;
 
-                    if (dev.Notificable == true)
+                    if (dev.Notificable == true && dev.MatrixLine == Convert.ToInt32(stForzatura.sTag))
                     {
                         if (sp.synoptic.PasswordLevel >= dev.PassLevel)
                         {
@@ -423,7 +423,7 @@ namespace BeamBoard
 
                     Device dev = ds.Device;
 
-                    if (dev.Notificable == true)
+                    if (dev.Notificable == true && dev.MatrixLine == Convert.ToInt32(stForzatura.sTag))
                     {
                         if (sp.synoptic.PasswordLevel >= dev.PassLevel)
                         {
@@ -518,7 +518,7 @@ namespace BeamBoard
 
                     Device dev = ds.Device;
 
-                    if (dev.Notificable == true)
+                    if (dev.Notificable == true && dev.MatrixLine == Convert.ToInt32(stForzatura.sTag))
                     {
                         if (sp.synoptic.PasswordLevel >= dev.PassLevel)
                         {
@@ -613,7 +613,7 @@ namespace BeamBoard
 
                     Device dev = ds.Device;
 
-                    if (dev.Notificable == true)
+                    if (dev.Notificable == true && dev.MatrixLine == Convert.ToInt32(stForzatura.sTag))
                     {
                         if (sp.synoptic.PasswordLevel >= dev.PassLevel)
                         {
