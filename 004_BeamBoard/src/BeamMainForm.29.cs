@@ -38,7 +38,7 @@ namespace BeamBoard
                 foreach (DeviceStruct dev in SP1.digitalSynoptic1.synoptDevices)
                 {
                     RalneVo.DBConf.v2.Device device = dev.Device;
-                    if (device.Notificable) //gestire in arrivo tutti i valori 
+                    if (device.Notificable && device.MatrixLine == Convert.ToInt32(specKey.sTag)) //gestire in arrivo tutti i valori 
                     {
                         if (SP1.synoptic.PasswordLevel >= device.PassLevel)
                         {
@@ -192,7 +192,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(specKey.sTag))
                         {
                             MessageBox.Show(this.ParentForm, SP1.synoptic.synLang.GetMessage(6003), SP1.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -290,7 +290,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(specKey.sTag))
                         {
                             MessageBox.Show(this.ParentForm, SP1.synoptic.synLang.GetMessage(6003), SP1.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -388,7 +388,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(specKey.sTag))
                         {
                             MessageBox.Show(this.ParentForm, SP1.synoptic.synLang.GetMessage(6003), SP1.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -486,7 +486,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(specKey.sTag))
                         {
                             MessageBox.Show(this.ParentForm, SP1.synoptic.synLang.GetMessage(6003), SP1.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -584,7 +584,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(specKey.sTag))
                         {
                             MessageBox.Show(this.ParentForm, SP1.synoptic.synLang.GetMessage(6003), SP1.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -682,7 +682,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(specKey.sTag))
                         {
                             MessageBox.Show(this.ParentForm, SP1.synoptic.synLang.GetMessage(6003), SP1.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
