@@ -560,9 +560,10 @@ namespace BeamBoard
                 _edt.prev.Height = splitListe.Panel2.Height;
                 _edt.AG_bPaginaListe = true;
                 _edt.prev._edt = _edt;
-                double w = Convert.ToDouble(AG_sLarghezzaPannello);
-                double h = Convert.ToDouble(AG_sLunghezzaPannello);
-                double e = Convert.ToDouble(AG_sSpessorePannello);
+                double w, h, e;
+                double.TryParse(AG_sLarghezzaPannello, out w);
+                double.TryParse(AG_sLunghezzaPannello, out h);
+                double.TryParse(AG_sSpessorePannello, out e);
                 if (w > 0 && h > 0)
                 {
                     bool bPrimoTaglioFestoMax = false;
@@ -585,8 +586,9 @@ namespace BeamBoard
                 openList.Filter = "List file (*.xmlst)|*.xmlst";
                 openList.InitialDirectory = RalneVo.ClassLibraries.TpaIni.GetDirList();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Funzioni.ScriveDebug("BeamMainForm", 1, 0, "InitList-" + ex.Message.ToString() + ex.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
             }
         }
 
