@@ -114,7 +114,8 @@ namespace BeamBoard
 							}
 						}
 						else{
-							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							if (Convert.ToInt32(Forzatura.sTag)==device.MatrixLine)
+								MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
@@ -225,7 +226,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else{
+						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
 							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
@@ -341,7 +342,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else{
+						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
 							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
@@ -457,7 +458,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else{
+						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
 							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
@@ -573,7 +574,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else{
+						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
 							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
@@ -689,7 +690,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else{
+						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
 							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
@@ -805,7 +806,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else{
+						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
 							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
