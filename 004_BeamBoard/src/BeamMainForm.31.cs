@@ -109,7 +109,7 @@ namespace BeamBoard
                                 }
                             }
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
                             //messaggio di eccezione passwordlevel
                             MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -224,7 +224,7 @@ namespace BeamBoard
 									}
 								}
 							}
-						} else
+						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
 							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
@@ -339,7 +339,7 @@ namespace BeamBoard
 									}
 								}
 							}
-						} else
+						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
 							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
@@ -455,7 +455,7 @@ namespace BeamBoard
 									}
 								}
 							}
-						} else
+						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
 							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
@@ -571,7 +571,7 @@ namespace BeamBoard
 									}
 								}
 							}
-						} else
+						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
 							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
@@ -687,7 +687,7 @@ namespace BeamBoard
 									}
 								}
 							}
-						} else
+						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
 							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
@@ -802,7 +802,7 @@ namespace BeamBoard
 									}
 								}
 							}
-						} else
+						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
 							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
