@@ -127,7 +127,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-						else
+						else if (devices.MatrixLine == Convert.ToInt32(stForzare.sTag))
 						{
 							MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
 								sp.synoptic.synLang.GetMessage(0),
@@ -183,6 +183,10 @@ namespace BeamBoard
 					RalneVo.DBConf.v2.Device devices = ds.Device;
 					if (devices.Notificable == true)
 					{
+						if (devices.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+						{
+							continue;
+						}
 						if (sp.synoptic.PasswordLevel >= devices.PassLevel)
 						{
 							if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
@@ -327,7 +331,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-                        else
+                        else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
                                 sp.synoptic.synLang.GetMessage(0),
@@ -427,7 +431,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-                        else
+                        else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
                                 sp.synoptic.synLang.GetMessage(0),
@@ -527,7 +531,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-                        else
+                        else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
                                 sp.synoptic.synLang.GetMessage(0),
@@ -627,7 +631,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-                        else
+                        else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
                                 sp.synoptic.synLang.GetMessage(0),
@@ -727,7 +731,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-                        else
+                        else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
                                 sp.synoptic.synLang.GetMessage(0),
@@ -827,7 +831,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-                        else
+                        else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
                                 sp.synoptic.synLang.GetMessage(0),
@@ -927,7 +931,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-                        else
+                        else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
                                 sp.synoptic.synLang.GetMessage(0),
@@ -1027,7 +1031,7 @@ namespace BeamBoard
 								continue;
 							}
 						}
-						else
+						else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
 								sp.synoptic.synLang.GetMessage(0),
