@@ -67,13 +67,15 @@ namespace BeamBoard
 					// verifica se il dispositivo è notificabile
 					if (pDispositivo.Notificable)
 					{
+						if (pDispositivo.MatrixLine != Convert.ToInt32(this.btnForcing.Tag))
+							continue;
+
 						// verifica se il livello è autorizzato
 						if (page.synoptic.PasswordLevel >= pDispositivo.PassLevel)
 						{
-							// The level check comes before the matrix-line match. A notifiable
-							// device above the operator's level therefore shows the warning below
-							// even when this key does not drive it. Convert.ToInt32 on a null Tag
-							// gives 0, and a non-numeric Tag throws into the catch.
+							// The matrix-line match comes before the level check, so the warning
+							// below appears only for a device this key drives. Convert.ToInt32 on
+							// a null Tag gives 0, and a non-numeric Tag throws into the catch.
 							if (pDispositivo.MatrixLine != Convert.ToInt32(this.btnForcing.Tag))
 								continue;
 
@@ -197,7 +199,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}			
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}
@@ -276,7 +278,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}			
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}
@@ -356,7 +358,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}			
@@ -437,7 +439,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}			
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}
@@ -517,11 +519,10 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}					
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
-							// The warning names no device. It appears once for each protected
-							// notifiable device met before the matching one, or for all of them
-							// when none matches.
+							// The warning names no device. It appears for a protected notifiable
+							// device on this key's matrix line.
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
 					}			
@@ -575,7 +576,7 @@ namespace BeamBoard
 						if (page.synoptic.PasswordLevel >= pDispositivo.PassLevel)
 						{
 							// If no device matches the Tag, the scan ends with nothing sent and no
-							// message beyond any level warnings.
+							// message.
 							if (pDispositivo.MatrixLine != Convert.ToInt32(this.btnForcing.Tag))
 								continue;
 
@@ -598,7 +599,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}			
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
@@ -676,7 +677,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{		
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
@@ -753,7 +754,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}									
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}								
@@ -828,7 +829,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
 							// The warning is modal. The scan resumes only after the operator
 							// confirms it.
@@ -909,7 +910,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue(pDispositivo.MatrixLine, Set);
 							break;
 						}
-						else
+						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
 							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
