@@ -92,11 +92,11 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				// The level check runs before the matrix-line match. So the warning built from
-				// synLang messages 6003 and 0 is shown for each notifiable device whose PassLevel
-				// is above the operator's PasswordLevel, one box per device, and then the loop
-				// moves on.
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				// The level check runs before the matrix-line match, but only for a device on this
+				// key's matrix line. So the warning built from synLang messages 6003 and 0 is shown
+				// when such a device's PassLevel is above the operator's PasswordLevel, and then
+				// the loop moves on.
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				// Convert.ToInt32 parses the Tag on every pass. A Tag that is not integer text
@@ -188,7 +188,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -265,7 +265,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				// A level warning does not stop the search; the loop continues with the next
 				// device.
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -338,7 +338,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -416,7 +416,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				// Every notifiable device is compared against the same Tag number; the conversion
@@ -496,7 +496,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -571,7 +571,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -649,7 +649,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -726,7 +726,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -801,7 +801,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -878,7 +878,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				if (!tmpDevice.Notificable)
 				{ continue; }
 
-				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel)
+				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
