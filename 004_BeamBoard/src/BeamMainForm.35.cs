@@ -80,9 +80,8 @@ namespace BeamBoard
 					if (Device.Notificable)
 					{
 						// The page's level must be at least the device's PassLevel; for example
-						// level 2 may force devices at PassLevel 1 or 2 but not 3. This test runs
-						// before the line match below, so the warning comes from any notifiable
-						// device above the level that the loop reaches, whichever line it drives.
+						// level 2 may force devices at PassLevel 1 or 2 but not 3. A device above
+						// the level raises the warning only when it drives the Tag's line.
 						if (synoptic.synoptic.PasswordLevel >= Device.PassLevel)
 						{
 							// The Tag is converted on every permitted device; a Tag that is not an
@@ -147,7 +146,8 @@ namespace BeamBoard
 						{
 							// Shows text 6003 from the synoptic's language table, titled with text
 							// 0, owned by ParentForm; the loop then goes on to the next device.
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+								MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -229,7 +229,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -310,7 +310,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -392,7 +392,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -473,7 +473,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -514,9 +514,8 @@ namespace BeamBoard
 					Device Device = SynDevice.Device;
 					if (Device.Notificable)
 					{
-						// An operator below PassLevel can see this warning once for each
-						// notifiable device above their level that the loop meets, since the loop
-						// continues after it.
+						// An operator below PassLevel sees this warning for a notifiable device
+						// on this key's matrix line, and the loop continues after it.
 						if (synoptic.synoptic.PasswordLevel >= Device.PassLevel)
 						{
 							if (Device.MatrixLine != Convert.ToInt32(btnForcing.Tag))
@@ -555,7 +554,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -635,7 +634,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -716,7 +715,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -797,7 +796,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -877,7 +876,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -956,7 +955,7 @@ namespace BeamBoard
 							synoptic.mod.ipc.SendDeviceValue(Device.MatrixLine, INewValue);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
