@@ -48,8 +48,8 @@ namespace BeamBoard
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
                 int num;
                 // Linear search that assigns before it compares. On a match it breaks with that
-                // entry. With no match, stForzatura keeps the last element of the list rather than
-                // the default, and that entry's nTreStati decides the next value.
+                // entry. With no match, stForzatura is set back to the default below, so the
+                // device is handled as two-state.
                 for (num = 0; num < this.AG_aForzature.Count; num++)
                 {
                     stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
@@ -57,6 +57,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 // Runs only after the key and entry are resolved. A false result ends the press
                 // silently, with nothing sent and no message.
@@ -76,10 +80,12 @@ namespace BeamBoard
                     // message.
                     if (device.Notificable)
                     {
-                        // The password test runs before the matrix-line test. An operator below a
-                        // device's PassLevel therefore gets the warning for that device even when
-                        // this key does not drive it, and can see it once per such device in a
-                        // single press.
+                        // The matrix-line test runs before the password test, so the warning is
+                        // only shown for a device that this key drives.
+                        if (device.MatrixLine != System.Convert.ToInt32(this.btnForcing.Tag))
+                        {
+                            continue;
+                        }
                         if (_synopticpage.synoptic.PasswordLevel >= device.PassLevel)
                         {
                             // Convert.ToInt32 reads the Tag again for each accessible notifiable
@@ -183,6 +189,10 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
+                }
                 // Checked once per press before the device scan, so a failed check produces no
                 // password warnings.
                 if (!this.TestIpc())
@@ -247,7 +257,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             // The warning does not stop the scan, so a later device on the same
                             // matrix line that the operator may access is still forced.
@@ -292,6 +302,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -345,10 +359,10 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            // Shown once for every notifiable device above the operator's level
-                            // that comes before a write.
+                            // Shown for a notifiable device on this key's line above the operator's
+                            // level.
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
@@ -381,6 +395,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 // A failed check returns before any device is inspected, so a bad Tag on this key
                 // is not reported then.
@@ -436,7 +454,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -473,6 +491,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -521,7 +543,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -554,6 +576,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 // TestIpc is consulted before synoptics[0] is read, so the page is never touched
                 // while the check fails.
@@ -607,7 +633,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -640,6 +666,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -691,7 +721,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -724,6 +754,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -774,7 +808,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -807,6 +841,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -856,7 +894,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             // Being inside the loop, this warning may repeat within one press.
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -890,6 +928,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 // As in every handler, this check sits after the entry search, so the search runs
                 // even when no value can be sent.
@@ -941,7 +983,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -974,6 +1016,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -1023,7 +1069,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             // Message id 6003 supplies the body and id 0 the caption, both from
                             // the first page's synLang.
@@ -1058,6 +1104,10 @@ namespace BeamBoard
                     {
                         break;
                     }
+                }
+                if (num == this.AG_aForzature.Count)
+                {
+                    stForzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -1107,7 +1157,7 @@ namespace BeamBoard
                             _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
