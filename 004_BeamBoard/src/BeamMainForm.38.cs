@@ -37,8 +37,8 @@ namespace BeamBoard
                 if(CercaForzatura("btnTastiFunNewP1R6F3", 1, ref this.btnForcing))
                 {
                     // The Tag holds the matrix line this key drives. The click goes on only when
-                    // the Tag is not the empty string literal.
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    // the Tag is not an empty string.
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -133,7 +133,8 @@ namespace BeamBoard
                                     // the current PasswordLevel. The text is message 0x177b and
                                     // the caption is message 0 from synLang, shown over
                                     // ParentForm.
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -160,7 +161,7 @@ namespace BeamBoard
                 // whatever CercaForzatura left in it during this call.
                 if(CercaForzatura("btnTastiFunNewP1R6F4", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -233,7 +234,8 @@ namespace BeamBoard
                                         // returns.
                                         break;
                                     }
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -259,7 +261,7 @@ namespace BeamBoard
                 // literal as in the search a few lines down.
                 if(CercaForzatura("btnTastiFunNewP1R6F5", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -329,7 +331,8 @@ namespace BeamBoard
                                     }
                                     // Shown through the synoptic's own language object, so the
                                     // text follows the language loaded into synLang.
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -356,7 +359,7 @@ namespace BeamBoard
                 // literal passed here.
                 if(CercaForzatura("btnTastiFunNewP1R6F6", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -431,7 +434,8 @@ namespace BeamBoard
                                     }
                                     // The message box blocks until the operator dismisses it, and
                                     // the scan then moves on to the next device.
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -457,7 +461,7 @@ namespace BeamBoard
                 // CercaForzatura's result and the field it sets.
                 if(CercaForzatura("btnTastiFunNewP1R6F7", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -529,7 +533,8 @@ namespace BeamBoard
                                         // Stops the foreach right after the value is sent.
                                         break;
                                     }
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -558,7 +563,7 @@ namespace BeamBoard
                 {
                     // Without a usable Tag there is no matrix line to match, so the click stops
                     // here.
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -628,9 +633,10 @@ namespace BeamBoard
                                         // the try block.
                                         break;
                                     }
-                                    // The access message is shown per device that fails the level
-                                    // check, and does not stop the scan.
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    // The access message is shown per device on the key's matrix
+                                    // line that fails the level check, and does not stop the scan.
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -657,7 +663,7 @@ namespace BeamBoard
                 // the send alike.
                 if(CercaForzatura("btnTastiFunNewP1R7F2", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -728,7 +734,8 @@ namespace BeamBoard
                                         // not checked.
                                         break;
                                     }
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -753,7 +760,7 @@ namespace BeamBoard
                 // The result of the search gates the whole forcing step, including the link test.
                 if(CercaForzatura("btnTastiFunNewP1R7F3", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -825,7 +832,8 @@ namespace BeamBoard
                                         // at a time.
                                         break;
                                     }
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -850,7 +858,7 @@ namespace BeamBoard
                 // Only a true result from CercaForzatura lets the Tag and forcing entry be used.
                 if(CercaForzatura("btnTastiFunNewP1R7F4", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -920,7 +928,8 @@ namespace BeamBoard
                                         // device in the list.
                                         break;
                                     }
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -947,7 +956,7 @@ namespace BeamBoard
                 // assigns it through the ref argument.
                 if(CercaForzatura("btnTastiFunNewP1R7F5", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -1016,7 +1025,8 @@ namespace BeamBoard
                                         // At most one SendDeviceValue call happens per click.
                                         break;
                                     }
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -1041,7 +1051,7 @@ namespace BeamBoard
                 // the loop below.
                 if(CercaForzatura("btnTastiFunNewP1R7F6", 1, ref this.btnForcing))
                 {
-                    if(!object.ReferenceEquals(((BaseItem)this.btnForcing).Tag, ""))
+                    if(!object.Equals(((BaseItem)this.btnForcing).Tag, ""))
                     {
                         int i;
                         int j;
@@ -1111,7 +1121,8 @@ namespace BeamBoard
                                     }
                                     // The warning is shown over ParentForm, and the scan then
                                     // continues with the next device.
-                                    MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
