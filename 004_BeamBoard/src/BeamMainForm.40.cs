@@ -43,7 +43,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -124,7 +124,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -206,7 +206,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -288,7 +288,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -372,7 +372,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -458,7 +458,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -544,7 +544,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -668,7 +668,7 @@ namespace BeamBoard
 							ngBeam.mod.ipc.SendDeviceValue(pDev.MatrixLine, Stato);	
 							break;
 						}
-						else
+						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
 								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -754,7 +754,7 @@ namespace BeamBoard
 							ngBeam.mod.ipc.SendDeviceValue(pDev.MatrixLine, Stato);	
 							break;
 						}
-						else
+						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
 								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -803,7 +803,7 @@ namespace BeamBoard
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct vDevs in ngBeam.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device pDev = vDevs.Device;										
-					if(pDev.Notificable)
+					if(pDev.Notificable && pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{						
 						if (ngBeam.synoptic.PasswordLevel >= pDev.PassLevel)
 						{					
@@ -927,7 +927,7 @@ namespace BeamBoard
 							ngBeam.mod.ipc.SendDeviceValue(pDev.MatrixLine, Stato);	
 							break;
 						}
-						else
+						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
 								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1013,7 +1013,7 @@ namespace BeamBoard
 							ngBeam.mod.ipc.SendDeviceValue(pDev.MatrixLine, Stato);	
 							break;
 						}
-						else
+						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
 								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
