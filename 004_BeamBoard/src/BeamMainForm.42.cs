@@ -35,7 +35,7 @@ namespace BeamBoard
 				foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct dev in sp.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device Device = dev.Device;
-					if (Device.Notificable)
+					if (Device.Notificable && Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 					{
 						if (sp.synoptic.PasswordLevel >= Device.PassLevel)
 						{
@@ -131,7 +131,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -197,7 +197,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -262,7 +262,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -327,7 +327,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -392,7 +392,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -457,7 +457,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -523,7 +523,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -588,7 +588,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -653,7 +653,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -718,7 +718,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
@@ -783,7 +783,7 @@ namespace BeamBoard
 							sp.mod.ipc.SendDeviceValue (Device.MatrixLine, valore);
 							break;
 						}
-						else
+						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
 								sp.synoptic.synLang.GetMessage (6003),
 								sp.synoptic.synLang.GetMessage (0),
