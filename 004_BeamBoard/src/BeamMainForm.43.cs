@@ -52,7 +52,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -133,7 +133,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -215,7 +215,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -295,7 +295,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -375,7 +375,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -455,7 +455,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -537,7 +537,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -620,7 +620,7 @@ namespace BeamBoard
 							foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 						{
 							RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-							if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+							if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 							{
 								if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 								{
@@ -698,7 +698,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -776,7 +776,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -860,7 +860,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
@@ -938,7 +938,7 @@ namespace BeamBoard
 				foreach (DeviceStruct ul in syn1.digitalSynoptic1.synoptDevices) //tutte le periferiche nella pagina del synottico digitale
 				{
 					RalneVo.DBConf.v2.Device unaPeriferica = ul.Device;
-					if (unaPeriferica.Notificable == true)  //se il dispositivo accetta i comandi
+					if (unaPeriferica.Notificable == true && unaPeriferica.MatrixLine == Convert.ToInt32(btnForcing.Tag))  //se il dispositivo accetta i comandi
 					{
 						if (syn1.synoptic.PasswordLevel >= unaPeriferica.PassLevel)
 						{
