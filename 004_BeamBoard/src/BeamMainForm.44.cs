@@ -67,14 +67,12 @@ namespace BeamBoard
                 foreach (DeviceStruct str in synoptic.digitalSynoptic1.synoptDevices)
                 {
                     Device _device = str.Device;
-                    // Devices that are not notificable are passed over silently: they are never
-                    // forced and never trigger the password warning.
-                    if (_device.Notificable)
+                    // Devices that are not notificable, or not on this key's line, are passed over
+                    // silently: they are never forced and never trigger the password warning.
+                    if (_device.Notificable && _device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
-                        // The password test comes before the line test. An operator below a
-                        // device's PassLevel therefore gets the warning for that device even when
-                        // it is not on this key's line. The scan continues afterwards, so one
-                        // click can raise several warnings.
+                        // The password test applies only to a device on this key's line. An
+                        // operator below its PassLevel gets the warning, and the scan continues.
                         if (synoptic.synoptic.PasswordLevel >= _device.PassLevel)
                         {
                             // Convert.ToInt32 runs again for every device that reaches this test.
@@ -213,7 +211,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -292,7 +290,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -373,7 +371,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -452,7 +450,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -534,7 +532,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -613,7 +611,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -693,7 +691,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -771,7 +769,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -853,7 +851,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
@@ -932,7 +930,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (_device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(ParentForm, synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_PwdInsufficent),
                                             synoptic.synoptic.synLang.GetMessage((Int32)msg.Msg_Alarm),
