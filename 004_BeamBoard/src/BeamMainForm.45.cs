@@ -41,6 +41,9 @@ namespace BeamBoard
 
                     if (d.Notificable)
                     {
+                        if (d.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+                            continue;
+
                         if (_SynPg.synoptic.PasswordLevel >= d.PassLevel)
                         {
 
@@ -148,7 +151,7 @@ namespace BeamBoard
                                 _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                                 break;
                             }
-                            else
+                            else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             {
                                 MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -222,7 +225,7 @@ namespace BeamBoard
                                 _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                                 break;
                             }
-                            else
+                            else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             {
                                 MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -297,7 +300,7 @@ namespace BeamBoard
                                 _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                                 break;
                             }
-                            else
+                            else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             {
                                 MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -371,7 +374,7 @@ namespace BeamBoard
                             _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -442,7 +445,7 @@ namespace BeamBoard
                                _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                                break;
                            }
-                           else
+                           else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                            {
                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -514,7 +517,7 @@ namespace BeamBoard
                             _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -587,7 +590,7 @@ namespace BeamBoard
                             _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -659,7 +662,7 @@ namespace BeamBoard
                             _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -731,7 +734,7 @@ namespace BeamBoard
                             _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -803,7 +806,7 @@ namespace BeamBoard
                             _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -876,7 +879,7 @@ namespace BeamBoard
                                _SynPg.mod.ipc.SendDeviceValue(d.MatrixLine, v);
                                break;
                            }
-                           else
+                           else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                            {
                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
                                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
