@@ -125,7 +125,7 @@ namespace BeamBoard
                             // command.
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // The scan then goes on with the next device, so this warning can
                             // appear more than once in one click.
@@ -220,7 +220,7 @@ namespace BeamBoard
                             _SynPage.mod.ipc.SendDeviceValue(d.MatrixLine, nCommand);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // The warning text is synLang message 6003, the caption is message 0,
                             // and ParentForm owns the box.
@@ -273,7 +273,7 @@ namespace BeamBoard
                 {
                     Device d = DetectedDevice.Device;
 
-                    if (d.Notificable)
+                    if (d.Notificable && d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         // A user below the device's level gets the warning, and that device keeps
                         // its current state.
@@ -410,7 +410,7 @@ namespace BeamBoard
                             _SynPage.mod.ipc.SendDeviceValue(d.MatrixLine, nCommand);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
                                 _SynPage.synoptic.synLang.GetMessage(0),
@@ -462,7 +462,7 @@ namespace BeamBoard
 
                     // Notificable is the first filter, so a device without it is never sent a
                     // command from a function key.
-                    if (d.Notificable)
+                    if (d.Notificable && d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         if (_SynPage.synoptic.PasswordLevel >= d.PassLevel)
                         {
@@ -550,7 +550,7 @@ namespace BeamBoard
                 {
                     Device d = DetectedDevice.Device;
 
-                    if (d.Notificable)
+                    if (d.Notificable && d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         // The permission comes from the synoptic object of the first page, so the
                         // same level applies to every key.
@@ -643,7 +643,7 @@ namespace BeamBoard
                 {
                     Device d = DetectedDevice.Device;
 
-                    if (d.Notificable)
+                    if (d.Notificable && d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         if (_SynPage.synoptic.PasswordLevel >= d.PassLevel)
                         {
@@ -773,7 +773,7 @@ namespace BeamBoard
                             _SynPage.mod.ipc.SendDeviceValue(d.MatrixLine, nCommand);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // The warning is modal, so the scan waits until the user closes it.
                             MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
@@ -821,7 +821,7 @@ namespace BeamBoard
                 {
                     Device d = DetectedDevice.Device;
 
-                    if (d.Notificable)
+                    if (d.Notificable && d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         // A user whose level is too low for this device is refused here, and the
                         // device keeps its state.
@@ -956,7 +956,7 @@ namespace BeamBoard
                             _SynPage.mod.ipc.SendDeviceValue(d.MatrixLine, nCommand);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
                                 _SynPage.synoptic.synLang.GetMessage(0),
@@ -1042,7 +1042,7 @@ namespace BeamBoard
                             _SynPage.mod.ipc.SendDeviceValue(d.MatrixLine, nCommand);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
                                 _SynPage.synoptic.synLang.GetMessage(0),
@@ -1131,7 +1131,7 @@ namespace BeamBoard
                             _SynPage.mod.ipc.SendDeviceValue(d.MatrixLine, nCommand);
                             break;
                         }
-                        else
+                        else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
                                 _SynPage.synoptic.synLang.GetMessage(0),
