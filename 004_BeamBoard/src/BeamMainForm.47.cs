@@ -85,11 +85,10 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					// The level test runs before the MatrixLine match. Every notificable device
-					// whose PassLevel is above the page's PasswordLevel therefore raises the
-					// warning (text message 6003, title message 0) and is skipped, whether or not
-					// it is the target.
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					// The level test applies only to the device whose MatrixLine equals the
+					// button's Tag. When its PassLevel is above the page's PasswordLevel it raises
+					// the warning (text message 6003, title message 0) and is skipped.
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -187,7 +186,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -264,7 +263,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -340,7 +339,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -416,7 +415,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -491,7 +490,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -566,7 +565,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -641,7 +640,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -718,7 +717,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -799,7 +798,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -878,7 +877,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -957,7 +956,7 @@ namespace BeamBoard
 					if(!d1.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel)
+					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
