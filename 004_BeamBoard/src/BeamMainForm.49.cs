@@ -94,7 +94,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -183,7 +183,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -271,7 +271,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -359,7 +359,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -447,7 +447,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -535,7 +535,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -623,7 +623,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -711,7 +711,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -799,7 +799,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -887,7 +887,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -975,7 +975,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
@@ -1063,7 +1063,7 @@ namespace BeamBoard
 
 							}
 						}
-						else
+						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
 								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
