@@ -68,9 +68,8 @@ namespace BeamBoard
 					// warning.
 					if (dev.Notificable)
 					{
-						// The else branch runs for every notificable device above the operator's
-						// level that comes before the match, whatever its matrix line. One click
-						// can therefore show several warnings, or a warning without any send.
+						// The else branch runs only for a notificable device above the operator's
+						// level whose matrix line matches, so other devices raise no warning.
 						if (pag.synoptic.PasswordLevel >= dev.PassLevel)
 						{
 							// The Tag is converted again for each device tested. Convert.ToInt32
@@ -117,7 +116,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							// The owner is ParentForm. The text is message 6003 and the caption is
 							// message 0, both taken from synLang.
@@ -200,7 +199,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -278,7 +277,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -352,7 +351,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -429,7 +428,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -504,7 +503,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -580,7 +579,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -656,7 +655,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -732,7 +731,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -807,7 +806,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -883,7 +882,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -966,7 +965,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(this.ParentForm, pag.synoptic.synLang.GetMessage(6003),
 								pag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
