@@ -72,10 +72,8 @@ namespace BeamBoard
                     // and no message.
                     if (_dev.Notificable)
                     {
-                        // The password test comes before the MatrixLine test, so any notifiable
-                        // device whose PassLevel exceeds the current PasswordLevel shows the
-                        // warning in the else branch even when it belongs to another slot; several
-                        // warnings can appear in one call before the match is reached.
+                        // The password test comes before the MatrixLine test, so the else branch
+                        // checks the MatrixLine itself and warns only for this slot's device.
                         if (_synBoard.synoptic.PasswordLevel >= _dev.PassLevel)
                         {
                             // sTag is converted again on every pass; an empty or non-numeric tag
@@ -222,7 +220,7 @@ namespace BeamBoard
                             // MatrixLine are ignored.
                             break;
                         }
-                        else
+                        else if (_dev.MatrixLine == Convert.ToInt32(stDevice.sTag))
                         {
                             // Title and text come from synLang by message ID; the box is modal
                             // over ParentForm, so the scan waits until the user closes it, then
@@ -287,8 +285,8 @@ namespace BeamBoard
                     {
                         if (_synBoard.synoptic.PasswordLevel >= _dev.PassLevel)
                         {
-                            // continue moves to the next device, so only the password warning can
-                            // fire for devices of other slots.
+                            // continue moves to the next device, so devices of other slots get
+                            // neither a value nor a warning.
                             if (_dev.MatrixLine != Convert.ToInt32(stDevice.sTag)) continue;
 
                             double dInf = 0;
@@ -399,10 +397,9 @@ namespace BeamBoard
                             // undo the button state just set.
                             break;
                         }
-                        else
+                        else if (_dev.MatrixLine == Convert.ToInt32(stDevice.sTag))
                         {
-                            // Shown once for each authorised-level failure met during the scan,
-                            // before or after this slot's device.
+                            // Shown when this slot's device is above the authorised level.
                             MessageBox.Show(this.ParentForm, _synBoard.synoptic.synLang.GetMessage(6003),
                                  _synBoard.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -560,7 +557,7 @@ namespace BeamBoard
                             }
                             break;
                         }
-                        else
+                        else if (_dev.MatrixLine == Convert.ToInt32(stDevice.sTag))
                         {
                             // The user's password level is only read here, never changed, so the
                             // warning repeats on every call until the level is raised.
@@ -714,7 +711,7 @@ namespace BeamBoard
                             // most.
                             break;
                         }
-                        else
+                        else if (_dev.MatrixLine == Convert.ToInt32(stDevice.sTag))
                         {
                             MessageBox.Show(this.ParentForm, _synBoard.synoptic.synLang.GetMessage(6003),
                                  _synBoard.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -860,7 +857,7 @@ namespace BeamBoard
                             }
                             break;
                         }
-                        else
+                        else if (_dev.MatrixLine == Convert.ToInt32(stDevice.sTag))
                         {
                             // The warning blocks the whole scan, including the later devices that
                             // belong to this slot.
@@ -1013,7 +1010,7 @@ namespace BeamBoard
                             }
                             break;
                         }
-                        else
+                        else if (_dev.MatrixLine == Convert.ToInt32(stDevice.sTag))
                         {
                             MessageBox.Show(this.ParentForm, _synBoard.synoptic.synLang.GetMessage(6003),
                                  _synBoard.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);

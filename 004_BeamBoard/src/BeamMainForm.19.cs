@@ -53,7 +53,7 @@ namespace BeamBoard
 				{
 					RalneVo.DBConf.v2.Device dev = locDevice.Device;
 					if (dev.Notificable == false) { continue; }
-					if (_Syn.synoptic.PasswordLevel < dev.PassLevel)
+					if (_Syn.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(stM.sTag))
 					{
 						MessageBox.Show(this.ParentForm, _Syn.synoptic.synLang.GetMessage(6003), _Syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -207,7 +207,7 @@ namespace BeamBoard
 				{
 					RalneVo.DBConf.v2.Device dev = locDevice.Device;
 					if (dev.Notificable == false) { continue; }
-					if (_Syn.synoptic.PasswordLevel < dev.PassLevel)
+					if (_Syn.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(stM.sTag))
 					{
 						MessageBox.Show(this.ParentForm, _Syn.synoptic.synLang.GetMessage(6003), _Syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -359,7 +359,7 @@ namespace BeamBoard
 				{
 					RalneVo.DBConf.v2.Device dev = locDevice.Device;
 					if (dev.Notificable == false) { continue; }
-					if (_Syn.synoptic.PasswordLevel < dev.PassLevel)
+					if (_Syn.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(stM.sTag))
 					{
 						MessageBox.Show(this.ParentForm, _Syn.synoptic.synLang.GetMessage(6003), _Syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -511,7 +511,7 @@ namespace BeamBoard
 				{
 					RalneVo.DBConf.v2.Device dev = locDevice.Device;
 					if (dev.Notificable == false) { continue; }
-					if (_Syn.synoptic.PasswordLevel < dev.PassLevel)
+					if (_Syn.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(stM.sTag))
 					{
 						MessageBox.Show(this.ParentForm, _Syn.synoptic.synLang.GetMessage(6003), _Syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -662,7 +662,7 @@ namespace BeamBoard
 				{
 					RalneVo.DBConf.v2.Device dev = locDevice.Device;
 					if (dev.Notificable == false) { continue; }
-					if (_Syn.synoptic.PasswordLevel < dev.PassLevel)
+					if (_Syn.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(stM.sTag))
 					{
 						MessageBox.Show(this.ParentForm, _Syn.synoptic.synLang.GetMessage(6003), _Syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -814,7 +814,7 @@ namespace BeamBoard
 				{
 					RalneVo.DBConf.v2.Device dev = locDevice.Device;
 					if (dev.Notificable == false) { continue; }
-					if (_Syn.synoptic.PasswordLevel < dev.PassLevel)
+					if (_Syn.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(stM.sTag))
 					{
 						MessageBox.Show(this.ParentForm, _Syn.synoptic.synLang.GetMessage(6003), _Syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;

@@ -153,7 +153,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (stDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, synPag.synoptic.synLang.GetMessage(6003), synPag.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						}
@@ -315,7 +315,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (stDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, synPag.synoptic.synLang.GetMessage(6003), synPag.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						}
@@ -476,7 +476,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (stDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, synPag.synoptic.synLang.GetMessage(6003), synPag.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						}
@@ -637,7 +637,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (stDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, synPag.synoptic.synLang.GetMessage(6003), synPag.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						}
@@ -799,7 +799,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (stDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, synPag.synoptic.synLang.GetMessage(6003), synPag.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						}
@@ -961,7 +961,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (stDevice.MatrixLine == Convert.ToInt32(stManut.sTag))
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, synPag.synoptic.synLang.GetMessage(6003), synPag.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 						}

@@ -48,7 +48,7 @@ namespace BeamBoard
                     if (!synDev.Notificable)
                         continue;
 
-                    if (page.synoptic.PasswordLevel < synDev.PassLevel)
+                    if (page.synoptic.PasswordLevel < synDev.PassLevel && synDev.MatrixLine == Convert.ToInt32(sKey.sTag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -205,7 +205,7 @@ namespace BeamBoard
                     if (!synDev.Notificable)
                         continue;
 
-                    if (page.synoptic.PasswordLevel < synDev.PassLevel)
+                    if (page.synoptic.PasswordLevel < synDev.PassLevel && synDev.MatrixLine == Convert.ToInt32(sKey.sTag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -362,7 +362,7 @@ namespace BeamBoard
                     if (!synDev.Notificable)
                         continue;
 
-                    if (page.synoptic.PasswordLevel < synDev.PassLevel)
+                    if (page.synoptic.PasswordLevel < synDev.PassLevel && synDev.MatrixLine == Convert.ToInt32(sKey.sTag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -519,7 +519,7 @@ namespace BeamBoard
                     if (!synDev.Notificable)
                         continue;
 
-                    if (page.synoptic.PasswordLevel < synDev.PassLevel)
+                    if (page.synoptic.PasswordLevel < synDev.PassLevel && synDev.MatrixLine == Convert.ToInt32(sKey.sTag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -676,7 +676,7 @@ namespace BeamBoard
                     if (!synDev.Notificable)
                         continue;
 
-                    if (page.synoptic.PasswordLevel < synDev.PassLevel)
+                    if (page.synoptic.PasswordLevel < synDev.PassLevel && synDev.MatrixLine == Convert.ToInt32(sKey.sTag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -833,7 +833,7 @@ namespace BeamBoard
                     if (!synDev.Notificable)
                         continue;
 
-                    if (page.synoptic.PasswordLevel < synDev.PassLevel)
+                    if (page.synoptic.PasswordLevel < synDev.PassLevel && synDev.MatrixLine == Convert.ToInt32(sKey.sTag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }

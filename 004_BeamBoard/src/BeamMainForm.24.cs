@@ -146,7 +146,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (devicePar.MatrixLine == Convert.ToInt32(stManut.sTag))
                         {
                             MessageBox.Show(ParentForm, sPage.synoptic.synLang.GetMessage(6003), sPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -285,7 +285,7 @@ namespace BeamBoard
                     break;
                 }
       }
-      else
+      else if (devicePar.MatrixLine == Convert.ToInt32(stManut.sTag))
        {
            MessageBox.Show( ParentForm, sPage.synoptic.synLang.GetMessage(6003), sPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
         }
@@ -419,7 +419,7 @@ namespace BeamBoard
                     break;
                 }
       }
-      else
+      else if (devicePar.MatrixLine == Convert.ToInt32(stManut.sTag))
        {
            MessageBox.Show( ParentForm, sPage.synoptic.synLang.GetMessage(6003), sPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
         }
@@ -552,7 +552,7 @@ namespace BeamBoard
                     break;
                 }
       }
-      else
+      else if (devicePar.MatrixLine == Convert.ToInt32(stManut.sTag))
        {
            MessageBox.Show( ParentForm, sPage.synoptic.synLang.GetMessage(6003), sPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
         }
@@ -686,7 +686,7 @@ namespace BeamBoard
                     break;
                 }
       }
-      else
+      else if (devicePar.MatrixLine == Convert.ToInt32(stManut.sTag))
        {
            MessageBox.Show( ParentForm, sPage.synoptic.synLang.GetMessage(6003), sPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
         }
@@ -819,7 +819,7 @@ namespace BeamBoard
                     break;
                 }
       }
-      else
+      else if (devicePar.MatrixLine == Convert.ToInt32(stManut.sTag))
        {
            MessageBox.Show( ParentForm, sPage.synoptic.synLang.GetMessage(6003), sPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
         }

@@ -94,7 +94,7 @@ namespace BeamBoard {
                                 }
                             }
                             break;
-                        } else {
+                        } else if (d.MatrixLine == Convert.ToInt32(stManutenzioneProgressivo.sTag)) {
                             MessageBox.Show(this.ParentForm, tp.synoptic.synLang.GetMessage(6003), tp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -152,7 +152,7 @@ namespace BeamBoard {
                                 } else if (_Forzature != null) this._Forzature.btnTastiFunP1R2F3.Checked = false;
                             }
                             break;
-                        } else {
+                        } else if (d.MatrixLine == Convert.ToInt32(stForzaturaProgressivo.sTag)) {
                             MessageBox.Show(this.ParentForm, tp.synoptic.synLang.GetMessage(6003), tp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -210,7 +210,7 @@ namespace BeamBoard {
                                 } else if (_Forzature != null) this._Forzature.btnTastiFunP1R1F6.Checked = false;
                             }
                             break;
-                        } else {
+                        } else if (d.MatrixLine == Convert.ToInt32(stForzaturaProgressivo.sTag)) {
                             MessageBox.Show(this.ParentForm, tp.synoptic.synLang.GetMessage(6003), tp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -268,7 +268,7 @@ namespace BeamBoard {
                                 } else if (_Forzature != null) this._Forzature.btnTastiFunP1R1F7.Checked = false;
                             }
                             break;
-                        } else {
+                        } else if (d.MatrixLine == Convert.ToInt32(stForzaturaProgressivo.sTag)) {
                             MessageBox.Show(this.ParentForm, tp.synoptic.synLang.GetMessage(6003), tp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -326,7 +326,7 @@ namespace BeamBoard {
                                 } else if (_Forzature != null) this._Forzature.btnTastiFunP1R1F9.Checked = false;
                             }
                             break;
-                        } else {
+                        } else if (d.MatrixLine == Convert.ToInt32(stForzaturaProgressivo.sTag)) {
                             MessageBox.Show(this.ParentForm, tp.synoptic.synLang.GetMessage(6003), tp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -384,7 +384,7 @@ namespace BeamBoard {
                                 } else if (_Forzature != null) this._Forzature.btnTastiFunP1R2F5.Checked = false;
                             }
                             break;
-                        } else {
+                        } else if (d.MatrixLine == Convert.ToInt32(stForzaturaProgressivo.sTag)) {
                             MessageBox.Show(this.ParentForm, tp.synoptic.synLang.GetMessage(6003), tp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -442,7 +442,7 @@ namespace BeamBoard {
                                 } else if (_Forzature != null) this._Forzature.btnTastiFunP1R2F2.Checked = false;
                             }
                             break;
-                        } else {
+                        } else if (d.MatrixLine == Convert.ToInt32(stForzaturaProgressivo.sTag)) {
                             MessageBox.Show(this.ParentForm, tp.synoptic.synLang.GetMessage(6003), tp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }

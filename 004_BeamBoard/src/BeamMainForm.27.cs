@@ -57,7 +57,7 @@ namespace BeamBoard
                     Device device = ((DeviceStruct)oDevStruct).Device;
                     if (!device.Notificable)
                         continue;
-                    if (oPage.synoptic.PasswordLevel < device.PassLevel)
+                    if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
                     {
                         System.Windows.Forms.MessageBox.Show(this.ParentForm, oPage.synoptic.synLang.GetMessage(6003), oPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -159,7 +159,7 @@ namespace BeamBoard
                     Device device = ((DeviceStruct)oDevStruct).Device;
                     if (!device.Notificable)
                         continue;
-                    if (oPage.synoptic.PasswordLevel < device.PassLevel)
+                    if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
                     {
                         System.Windows.Forms.MessageBox.Show(this.ParentForm, oPage.synoptic.synLang.GetMessage(6003), oPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -260,7 +260,7 @@ namespace BeamBoard
                     Device device = ((DeviceStruct)oDevStruct).Device;
                     if (!device.Notificable)
                         continue;
-                    if (oPage.synoptic.PasswordLevel < device.PassLevel)
+                    if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
                     {
                         System.Windows.Forms.MessageBox.Show(this.ParentForm, oPage.synoptic.synLang.GetMessage(6003), oPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -360,7 +360,7 @@ namespace BeamBoard
                     Device device = ((DeviceStruct)oDevStruct).Device;
                     if (!device.Notificable)
                         continue;
-                    if (oPage.synoptic.PasswordLevel < device.PassLevel)
+                    if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
                     {
                         System.Windows.Forms.MessageBox.Show(this.ParentForm, oPage.synoptic.synLang.GetMessage(6003), oPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -460,7 +460,7 @@ namespace BeamBoard
                     Device device = ((DeviceStruct)oDevStruct).Device;
                     if (!device.Notificable)
                         continue;
-                    if (oPage.synoptic.PasswordLevel < device.PassLevel)
+                    if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
                     {
                         System.Windows.Forms.MessageBox.Show(this.ParentForm, oPage.synoptic.synLang.GetMessage(6003), oPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -560,7 +560,7 @@ namespace BeamBoard
                     Device device = ((DeviceStruct)oDevStruct).Device;
                     if (!device.Notificable)
                         continue;
-                    if (oPage.synoptic.PasswordLevel < device.PassLevel)
+                    if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
                     {
                         System.Windows.Forms.MessageBox.Show(this.ParentForm, oPage.synoptic.synLang.GetMessage(6003), oPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -660,7 +660,7 @@ namespace BeamBoard
                     Device device = ((DeviceStruct)oDevStruct).Device;
                     if (!device.Notificable)
                         continue;
-                    if (oPage.synoptic.PasswordLevel < device.PassLevel)
+                    if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
                     {
                         System.Windows.Forms.MessageBox.Show(this.ParentForm, oPage.synoptic.synLang.GetMessage(6003), oPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }

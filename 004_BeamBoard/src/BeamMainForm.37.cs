@@ -59,7 +59,7 @@ namespace BeamBoard
 					if (notificable)
 					{
 						bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-						if (denied)
+						if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
@@ -145,7 +145,7 @@ namespace BeamBoard
 					if (notificable)
 					{
 						bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-						if (denied)
+						if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
@@ -234,7 +234,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -324,7 +324,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -414,7 +414,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -504,7 +504,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -594,7 +594,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -684,7 +684,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -774,7 +774,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -864,7 +864,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
@@ -954,7 +954,7 @@ namespace BeamBoard
 						if (notificable)
 						{
 							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied)
+							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}

@@ -83,7 +83,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -157,7 +157,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -231,7 +231,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -305,7 +305,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -379,7 +379,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -453,7 +453,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -527,7 +527,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -601,7 +601,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -675,7 +675,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -749,7 +749,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -823,7 +823,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),
@@ -897,7 +897,7 @@ namespace BeamBoard
               synPage.mod.ipc.SendDeviceValue(opDevice.MatrixLine, ForzaValore);
               break;
             }
-            else
+            else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
               System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
                                           synPage.synoptic.synLang.GetMessage(0),

@@ -41,7 +41,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -86,7 +86,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -131,7 +131,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -176,7 +176,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -221,7 +221,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -266,7 +266,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -311,7 +311,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -356,7 +356,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -401,7 +401,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -446,7 +446,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -491,7 +491,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;

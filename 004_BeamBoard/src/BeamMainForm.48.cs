@@ -129,7 +129,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -232,7 +232,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -329,7 +329,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -430,7 +430,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -523,7 +523,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -615,7 +615,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -708,7 +708,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -800,7 +800,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -889,7 +889,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -976,7 +976,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -1062,7 +1062,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
@@ -1151,7 +1151,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
-                        else
+                        else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }

@@ -96,7 +96,7 @@ namespace BeamBoard
                     // A device whose PassLevel is above the synoptic's current PasswordLevel is
                     // skipped after a warning from synLang. Equal levels pass, so an operator at
                     // level 3 may force a device with PassLevel 3.
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -217,7 +217,7 @@ namespace BeamBoard
 
                     // PasswordLevel is read on each pass, so a change in the operator's level
                     // applies from the next click without any other step.
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -323,7 +323,7 @@ namespace BeamBoard
 
                     // The warning box is owned by ParentForm, and its text and caption come from
                     // synLang.
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -425,7 +425,7 @@ namespace BeamBoard
                         continue;
                     }
 
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -527,7 +527,7 @@ namespace BeamBoard
                         continue;
                     }
 
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -628,7 +628,7 @@ namespace BeamBoard
                         continue;
                     }
 
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -731,7 +731,7 @@ namespace BeamBoard
                         continue;
                     }
 
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -832,7 +832,7 @@ namespace BeamBoard
                         continue;
                     }
 
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -934,7 +934,7 @@ namespace BeamBoard
 
                     // A higher PasswordLevel on the synoptic allows more devices, since only a
                     // device with a greater PassLevel is blocked.
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -1033,7 +1033,7 @@ namespace BeamBoard
                         continue;
                     }
 
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -1134,7 +1134,7 @@ namespace BeamBoard
                         continue;
                     }
 
-                    if (page.synoptic.PasswordLevel < dev.PassLevel)
+                    if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
                             page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -74,9 +74,8 @@ namespace BeamBoard
                     {
                         // Access rule: the operator's PasswordLevel must be at least the device's
                         // PassLevel. For example, level 2 may force a PassLevel 1 or 2 device but
-                        // not a PassLevel 3 one. This test runs before the tag match, so the
-                        // warning in the else branch can appear once for every notificable device
-                        // above the operator's level, not only for the linked one.
+                        // not a PassLevel 3 one. This test runs before the tag match, so the else
+                        // branch matches the tag itself and warns only for the linked device.
                         if (sPag.synoptic.PasswordLevel >= dLAM.PassLevel)
                         {
                             //controllo se (nel TAG) vi è l'id del dispositivo forzato
@@ -132,7 +131,7 @@ namespace BeamBoard
                             // devices with the same MatrixLine are left alone.
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -229,7 +228,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -319,7 +318,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -411,7 +410,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -496,7 +495,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -585,7 +584,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -672,7 +671,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -758,7 +757,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -842,7 +841,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -925,7 +924,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -1007,7 +1006,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -1089,7 +1088,7 @@ namespace BeamBoard
                             sPag.mod.ipc.SendDeviceValue(dLAM.MatrixLine, dForce);
                             break;
                         }
-                        else
+                        else if (dLAM.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             MessageBox.Show(this.ParentForm, sPag.synoptic.synLang.GetMessage(6003), sPag.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }

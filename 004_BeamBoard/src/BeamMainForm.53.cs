@@ -70,8 +70,9 @@ namespace BeamBoard
 							_pag1.mod.ipc.SendDeviceValue(currentDevice.MatrixLine, Wparam);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(), 
-							MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						if (currentDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+							MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(), 
+								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
 			}
@@ -146,8 +147,9 @@ namespace BeamBoard
                             _pag1.mod.ipc.SendDeviceValue(currentDevice.MatrixLine, Wparam);
                             break;
                         }
-                        MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
-                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (currentDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+                            MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
             }
@@ -222,8 +224,9 @@ namespace BeamBoard
                             _pag1.mod.ipc.SendDeviceValue(currentDevice.MatrixLine, Wparam);
                             break;
                         }
-                        MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
-                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (currentDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+                            MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
             }
@@ -298,8 +301,9 @@ namespace BeamBoard
                             _pag1.mod.ipc.SendDeviceValue(currentDevice.MatrixLine, Wparam);
                             break;
                         }
-                        MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
-                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (currentDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+                            MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
             }
@@ -374,8 +378,9 @@ namespace BeamBoard
                             _pag1.mod.ipc.SendDeviceValue(currentDevice.MatrixLine, Wparam);
                             break;
                         }
-                        MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
-                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (currentDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+                            MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
             }
@@ -450,8 +455,9 @@ namespace BeamBoard
                             _pag1.mod.ipc.SendDeviceValue(currentDevice.MatrixLine, Wparam);
                             break;
                         }
-                        MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
-                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (currentDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+                            MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
             }
@@ -526,8 +532,9 @@ namespace BeamBoard
                             _pag1.mod.ipc.SendDeviceValue(currentDevice.MatrixLine, Wparam);
                             break;
                         }
-                        MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
-                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        if (currentDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+                            MessageBox.Show(this.ParentForm, _pag1.synoptic.synLang.GetMessage(6003).ToString(), _pag1.synoptic.synLang.GetMessage(0).ToString(),
+                                MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
             }

@@ -114,7 +114,7 @@ namespace BeamBoard
 							page.mod.ipc.SendDeviceValue (dev.MatrixLine, dStato);
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							// Shown when the operator's level is below the device's PassLevel.
 							// Title and text come from the synoptic's language table, and the scan
@@ -193,7 +193,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -264,7 +264,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -335,7 +335,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -403,7 +403,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -472,7 +472,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -540,7 +540,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 								System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -608,7 +608,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -676,7 +676,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 								System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -744,7 +744,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -812,7 +812,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
@@ -879,7 +879,7 @@ namespace BeamBoard
 							
 							break;
 						}
-						else 
+						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}

@@ -79,7 +79,7 @@ namespace BeamBoard
                         lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                         break;
                      }
-                     else
+                     else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         MessageBox.Show(this.ParentForm,
                                         lPage.synoptic.synLang.GetMessage(6003),
                                         lPage.synoptic.synLang.GetMessage(0),
@@ -160,7 +160,7 @@ namespace BeamBoard
                         lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                         break;
                      }
-                     else
+                     else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         MessageBox.Show(this.ParentForm,
                                         lPage.synoptic.synLang.GetMessage(6003),
                                         lPage.synoptic.synLang.GetMessage(0),
@@ -241,7 +241,7 @@ namespace BeamBoard
                         lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                         break;
                      }
-                     else
+                     else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         MessageBox.Show(this.ParentForm,
                                         lPage.synoptic.synLang.GetMessage(6003),
                                         lPage.synoptic.synLang.GetMessage(0),
@@ -321,7 +321,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -402,7 +402,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -482,7 +482,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -563,7 +563,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -644,7 +644,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -725,7 +725,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -807,7 +807,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -886,7 +886,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),
@@ -964,7 +964,7 @@ namespace BeamBoard
                      lPage.mod.ipc.SendDeviceValue(lDevTemp.MatrixLine, nNewVal);
                      break;
                   }
-                  else
+                  else if (lDevTemp.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                      MessageBox.Show(this.ParentForm,
                                      lPage.synoptic.synLang.GetMessage(6003),
                                      lPage.synoptic.synLang.GetMessage(0),

@@ -83,9 +83,8 @@ namespace BeamBoard
                     {
 
                         // The operator's current PasswordLevel must be at least the device's
-                        // PassLevel. This test runs before the matrix-line test below, so the
-                        // warning in the else branch is decided per Notificable device reached in
-                        // the loop.
+                        // PassLevel. This test runs before the matrix-line test below, so the else
+                        // branch compares the matrix line itself before it warns.
                         if (pageSynoptic.synoptic.PasswordLevel >= device.PassLevel)
                         {
 
@@ -155,12 +154,10 @@ namespace BeamBoard
                             // forced per click.
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // The warning text and caption come from message numbers 6003 and 0 of
-                            // the synoptic's language table. The loop continues afterwards, so the
-                            // warning can appear once for each Notificable device whose level is
-                            // above the operator's.
+                            // the synoptic's language table. The loop continues afterwards.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
                         }
 
@@ -276,7 +273,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Shown when the operator's password level is below the device's
                             // PassLevel. Nothing is sent for that device, and the search
@@ -387,7 +384,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Access is refused with the same localized texts as the other keys.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -499,7 +496,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // The warning is modal and owned by ParentForm. The handler waits
                             // until the operator closes it and then continues the loop.
@@ -610,7 +607,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Both the warning text and its caption come from the synoptic's
                             // language table, so they follow the selected language.
@@ -722,10 +719,10 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            // Only devices that are Notificable and above the operator's level
-                            // reach this warning.
+                            // Only devices that are Notificable, on this key's matrix line and above
+                            // the operator's level reach this warning.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
@@ -831,7 +828,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Denied access shows a warning and leaves that device unchanged.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -942,7 +939,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Access warning for a device above the operator's password level.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1050,10 +1047,10 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            // Shown for each Notificable device whose PassLevel is above the
-                            // operator's level before the target is reached.
+                            // Shown for a Notificable device on the key's matrix line whose
+                            // PassLevel is above the operator's level.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
@@ -1158,7 +1155,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Warns that the operator's level is too low for this device.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1265,7 +1262,7 @@ namespace BeamBoard
 
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Same localized access warning as every other key.
                             MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -67,7 +67,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -138,7 +138,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -209,7 +209,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -280,7 +280,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -351,7 +351,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -422,7 +422,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -493,7 +493,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -564,7 +564,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -635,7 +635,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -706,7 +706,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -777,7 +777,7 @@ namespace BeamBoard
 						s.mod.ipc.SendDeviceValue(dev.MatrixLine, dParam);
 						break;
 					}
-					else
+					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}

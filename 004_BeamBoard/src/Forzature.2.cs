@@ -78,8 +78,8 @@ namespace BeamBoard
 						if (synPage.synoptic.PasswordLevel >= device.PassLevel)
 						{
 							// Runs after the permission test, so a device the page's level does
-							// not permit falls through to the warning below even if it is not
-							// bound to this button. Convert.ToInt32 turns a null Tag into 0 and a
+							// not permit falls through to the warning below, which checks the
+							// line itself. Convert.ToInt32 turns a null Tag into 0 and a
 							// numeric string such as "12" into 12, while a non-numeric Tag throws
 							// FormatException.
 							if (device.MatrixLine != System.Convert.ToInt32(btnTastiFunP1R4F7.Tag))
@@ -126,9 +126,10 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						// Runs for every notificable device the page's level does not permit, and
-						// the scan then continues, so one click can raise several warnings.
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						// Runs for a notificable device of this button that the page's level does
+						// not permit, and the scan then continues.
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F7.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -210,7 +211,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F6.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -290,7 +292,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R2F6.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -369,7 +372,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R3F4.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -448,7 +452,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R1F3.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -528,7 +533,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R2F8.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -606,7 +612,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R2F9.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -683,7 +690,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R3F2.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -760,7 +768,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R3F3.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}
@@ -838,7 +847,8 @@ namespace BeamBoard
 							synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 							break;
 						}
-						MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R3F5.Tag))
+							MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 			}

@@ -84,11 +84,10 @@ namespace BeamBoard
                     // line comparison.
                     if (device.Notificable)
                     {
-                        // The access test comes before the line match, so it runs for every
-                        // notificable device met during the scan, whichever line that device sits
-                        // on. When it fails, the warning is shown and the scan goes on with the
+                        // The access test also matches the line, so only a device on this key's
+                        // line is refused. Then the warning is shown and the scan goes on with the
                         // next device instead of returning.
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R3F4.Tag))
                         {
                             MessageBox.Show(this.ParentForm, synopticPage2.synoptic.synLang.GetMessage(6003), synopticPage2.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -210,7 +209,7 @@ namespace BeamBoard
                         // synoptic.PasswordLevel is the page's own level, read separately from the
                         // global level tested at the top. An operator above level 0 can still be
                         // refused here by a device with a higher PassLevel.
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F2.Tag))
                         {
                             MessageBox.Show(this.ParentForm, synopticPage2.synoptic.synLang.GetMessage(6003), synopticPage2.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -308,7 +307,7 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F5.Tag))
                         {
                             MessageBox.Show(this.ParentForm, synopticPage2.synoptic.synLang.GetMessage(6003), synopticPage2.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -406,11 +405,9 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F3.Tag))
                         {
-                            // Each refused device opens its own dialog, so several notificable
-                            // devices above the page's level can produce several warnings in one
-                            // click.
+                            // Each refused device of this key opens its own dialog.
                             MessageBox.Show(this.ParentForm, synopticPage2.synoptic.synLang.GetMessage(6003), synopticPage2.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F3.Tag))
@@ -509,7 +506,7 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F4.Tag))
                         {
                             // The dialog is owned by the parent form, so it stays in front of the
                             // panel that holds this control.
@@ -610,7 +607,7 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunP2R1F2.Tag))
                         {
                             // This warning does not end the handler, so a later device on the
                             // matching line can still be forced after the dialog closes.
@@ -708,7 +705,7 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == System.Convert.ToInt32(btnTastiFunP2R1F3.Tag))
                         {
                             // A refusal here depends only on the page level and the device's
                             // PassLevel, not on which key was pressed.
@@ -807,10 +804,10 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunP2R1F4.Tag))
                         {
-                            // The access test runs before the line match, so reordering the two
-                            // would change which devices can raise the warning.
+                            // The access test runs before the line match, so the else branch
+                            // matches the line itself before it warns.
                             MessageBox.Show(this.ParentForm, synopticPage2.synoptic.synLang.GetMessage(6003), synopticPage2.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         else if (device.MatrixLine == Convert.ToInt32(btnTastiFunP2R1F4.Tag))
@@ -906,7 +903,7 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunP2R1F5.Tag))
                         {
                             // The text and caption come from the page's synLang lookups, so they
                             // follow whatever messages that object returns for 6003 and 0.
@@ -1006,7 +1003,7 @@ namespace BeamBoard
                     Device device = deviceStruct.Device;
                     if (device.Notificable)
                     {
-                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel)
+                        if (synopticPage2.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R1F7.Tag))
                         {
                             // The warning is shown and the loop continues, so a matching device
                             // later in the list can still be forced.

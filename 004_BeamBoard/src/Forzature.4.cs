@@ -66,7 +66,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R2F6.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -133,7 +133,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R2F7.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -200,7 +200,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R3F5.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -267,7 +267,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R3F6.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -334,7 +334,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R3F7.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -401,7 +401,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R5F7.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -468,7 +468,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R6F1.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -535,7 +535,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R6F2.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -602,7 +602,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R6F3.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}
@@ -669,7 +669,7 @@ namespace BeamBoard
 							synPagRif.mod.ipc.SendDeviceValue(dev.MatrixLine, dbNewVal);
 							break;
 						}
-						else	
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R6F4.Tag))	
 						{
 							MessageBox.Show(this.ParentForm, synPagRif.synoptic.synLang.GetMessage(6003), synPagRif.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
 						}

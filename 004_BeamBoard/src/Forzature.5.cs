@@ -43,7 +43,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -123,7 +123,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -203,7 +203,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -283,7 +283,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -363,7 +363,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -443,7 +443,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -523,7 +523,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -603,7 +603,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -683,7 +683,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
@@ -763,7 +763,7 @@ namespace BeamBoard
 				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel )
+					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
 					{
 						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;

@@ -199,7 +199,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R1F6.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -306,7 +306,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R1F7.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -412,7 +412,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R1F9.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -518,7 +518,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R2F5.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -624,7 +624,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R2F2.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -730,7 +730,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R2F3.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -836,7 +836,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R1F5.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -942,7 +942,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R2F4.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 
@@ -1047,7 +1047,7 @@ namespace BeamBoard
 							sp1.mod.ipc.SendDeviceValue(dev.MatrixLine, dValueToSend);
 							break;
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiFunP1R1F8.Tag))
 						{
 							MessageBox.Show (
 								this.ParentForm, 

@@ -66,8 +66,8 @@ namespace BeamBoard
                         // Compares the synoptic page's own PasswordLevel, not the _pswManager
                         // level tested at the top, against the device's PassLevel, and equal
                         // levels pass. On failure the warning is shown and the scan goes on.
-                        // Because this test comes before the MatrixLine match, the warning can
-                        // appear for a device this button does not drive.
+                        // Because this test comes before the MatrixLine match, the else branch
+                        // matches the line itself before it warns.
                         if (spP.synoptic.PasswordLevel >= d.PassLevel)
                         {
                             // The Tag is converted again for every device visited. A Tag that is
@@ -98,7 +98,7 @@ namespace BeamBoard
                             // value is sent per click.
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR2C7.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -169,7 +169,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR3C5.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -238,7 +238,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR3C6.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -305,7 +305,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR3C7.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -372,7 +372,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR5C7.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -414,8 +414,8 @@ namespace BeamBoard
                     Device d = ds.Device;
                     if (d.Notificable == true)
                     {
-                        // When a device fails this check, the else branch shows the warning and
-                        // the foreach continues.
+                        // When a device of this button fails this check, the else branch shows
+                        // the warning and the foreach continues.
                         if (spP.synoptic.PasswordLevel >= d.PassLevel)
                         {
                             if (d.MatrixLine != Convert.ToInt32(btnTastiManR6C1.Tag)) continue;
@@ -438,7 +438,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR6C1.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -499,7 +499,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR6C2.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -560,7 +560,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR6C3.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -619,7 +619,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR6C4.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
@@ -677,7 +677,7 @@ namespace BeamBoard
                             spP.mod.ipc.SendDeviceValue(d.MatrixLine, nNewValue);
                             break;
                         }
-                        else MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
+                        else if (d.MatrixLine == Convert.ToInt32(btnTastiManR6C5.Tag)) MessageBox.Show(this.ParentForm, spP.synoptic.synLang.GetMessage(6003),
                             spP.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }

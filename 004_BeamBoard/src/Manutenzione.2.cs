@@ -80,7 +80,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -177,7 +177,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -274,7 +274,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -371,7 +371,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -468,7 +468,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -565,7 +565,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -662,7 +662,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -761,7 +761,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (d.MatrixLine == Convert.ToInt32(s.sTag))
 								{
 									MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003), sp.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}

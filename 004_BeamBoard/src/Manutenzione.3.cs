@@ -120,11 +120,11 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                // The access check comes before the tag match. So any notificable
-                                // device whose PassLevel is above the current PasswordLevel raises
-                                // message 6003 whatever its MatrixLine, and the loop then moves on
-                                // to the next device.
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                // The access check also matches the tag. So a notificable device on
+                                // this record's MatrixLine whose PassLevel is above the current
+                                // PasswordLevel raises message 6003, and the loop then moves on to
+                                // the next device.
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     // Message 6003 is the body and message 0 the caption, both
                                     // taken from the synoptic's language table and shown modal
@@ -253,7 +253,7 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     MessageBox.Show(this.ParentForm, synoptPage.synoptic.synLang.GetMessage(6003), synoptPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
@@ -365,7 +365,7 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     MessageBox.Show(this.ParentForm, synoptPage.synoptic.synLang.GetMessage(6003), synoptPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
@@ -472,7 +472,7 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     MessageBox.Show(this.ParentForm, synoptPage.synoptic.synLang.GetMessage(6003), synoptPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
@@ -584,7 +584,7 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     MessageBox.Show(this.ParentForm, synoptPage.synoptic.synLang.GetMessage(6003), synoptPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
@@ -692,7 +692,7 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     MessageBox.Show(this.ParentForm, synoptPage.synoptic.synLang.GetMessage(6003), synoptPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
@@ -803,7 +803,7 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     MessageBox.Show(this.ParentForm, synoptPage.synoptic.synLang.GetMessage(6003), synoptPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }
@@ -908,7 +908,7 @@ namespace BeamBoard
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
                             if (tmpDev.Notificable)
                             {
-                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel)
+                                if (synoptPage.synoptic.PasswordLevel < tmpDev.PassLevel && tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                 {
                                     MessageBox.Show(this.ParentForm, synoptPage.synoptic.synLang.GetMessage(6003), synoptPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 }

@@ -129,10 +129,9 @@ namespace BeamBoard
 
                         if (_dispositivo.Notificable)
                         {
-                            // The warning in the else branch is shown inside the loop, once for
-                            // every notifiable device whose PassLevel exceeds the current
-                            // PasswordLevel, including devices not linked to this record; the loop
-                            // carries on afterwards.
+                            // The warning in the else branch is shown inside the loop for a
+                            // notifiable device linked to this record whose PassLevel exceeds the
+                            // current PasswordLevel; the loop carries on afterwards.
                             if (par.synoptic.PasswordLevel >= _dispositivo.PassLevel)
                             {
                                 // sTag is converted on each pass. A value that Convert.ToInt32
@@ -149,7 +148,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -281,7 +280,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -402,7 +401,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -519,7 +518,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -638,7 +637,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -755,7 +754,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -872,7 +871,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -993,7 +992,7 @@ namespace BeamBoard
                                     break;
                                 }
                             }
-                            else
+                            else if (_dispositivo.MatrixLine == Convert.ToInt32(objRec.sTag))
                             {
                                 //messaggio utente senza autorizzazione
                                 MessageBox.Show(this.ParentForm, par.synoptic.synLang.GetMessage(6003), par.synoptic.synLang.GetMessage(0).ToString(), MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -84,7 +84,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}
@@ -180,7 +180,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}
@@ -275,7 +275,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}
@@ -370,7 +370,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}
@@ -465,7 +465,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}
@@ -560,7 +560,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}
@@ -655,7 +655,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}
@@ -750,7 +750,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									MessageBox.Show(this.ParentForm, SynPage.synoptic.synLang.GetMessage(6003), SynPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							}
 						}

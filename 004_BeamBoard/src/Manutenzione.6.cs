@@ -83,7 +83,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -192,7 +192,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -300,7 +300,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -409,7 +409,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -516,7 +516,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -625,7 +625,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -735,7 +735,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}
@@ -843,7 +843,7 @@ namespace BeamBoard
 										break;
 									}
 								}
-								else
+								else if (synoptDef.Device.MatrixLine == Convert.ToInt32(mansel.sTag))
 								{
 									MessageBox.Show(this.ParentForm, tmpsynpge.synoptic.synLang.GetMessage(6003), tmpsynpge.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								}

@@ -52,7 +52,7 @@ namespace BeamBoard {
 										syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dVal);
 										break;
 									}
-								} else {
+								} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(sManut.sTag)) {
 									System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 								}
 							}
@@ -119,7 +119,7 @@ namespace BeamBoard {
 										syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dVal);
 										break;
 									}
-								} else {
+								} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(sManut.sTag)) {
 									System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 								}
 							}
@@ -178,7 +178,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR1C1.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
@@ -227,7 +227,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR1C2.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
@@ -276,7 +276,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR1C3.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
@@ -325,7 +325,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR1C4.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
@@ -374,7 +374,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR1C5.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
@@ -423,7 +423,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR1C6.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
@@ -472,7 +472,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR2C1.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
@@ -521,7 +521,7 @@ namespace BeamBoard {
 								syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dForcedVal);
 								break;
 							}
-						} else {
+						} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(this.btnTastiManR2C2.Tag)) {
 							System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}

@@ -71,9 +71,8 @@ namespace BeamBoard
                     if (device.Notificable)
                     {
                         // The page's PasswordLevel must reach the device's PassLevel. This test
-                        // comes before the matrix-line test, so the warning in the else branch
-                        // appears for every notifiable device above the level, even one not tied
-                        // to this button. It can therefore appear several times in one click.
+                        // comes before the matrix-line test, so the else branch matches the line
+                        // itself and warns only for a device tied to this button.
                         if (syn.synoptic.PasswordLevel >= device.PassLevel)
                         {
                             // btnTastiManR2C3.Tag names the target matrix line. It is converted
@@ -112,7 +111,7 @@ namespace BeamBoard
                             // same matrix line is never sent a value.
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR2C3.Tag))
                         {
                             // Same text as the login warning, but here it is triggered by a single
                             // device's PassLevel.
@@ -192,7 +191,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR2C4.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -268,7 +267,7 @@ namespace BeamBoard
                             // ones that would have raised the level warning.
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR2C5.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -343,7 +342,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR3C1.Tag))
                         {
                             // Showing this warning does not stop the loop, so a later device on
                             // the target line can still be sent a value in the same click.
@@ -420,7 +419,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR3C2.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -497,7 +496,7 @@ namespace BeamBoard
                             // further message is shown.
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR3C3.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -572,7 +571,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR4C1.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -644,7 +643,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR4C2.Tag))
                         {
                             // The warning is owned by ParentForm, so it is modal to the form
                             // hosting this page.
@@ -719,7 +718,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR4C3.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -797,7 +796,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR4C4.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -873,7 +872,7 @@ namespace BeamBoard
                             syn.mod.ipc.SendDeviceValue(device.MatrixLine, doValue);
                             break;
                         }
-                        else
+                        else if (device.MatrixLine == Convert.ToInt32(btnTastiManR4C5.Tag))
                         {
                             System.Windows.Forms.MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }

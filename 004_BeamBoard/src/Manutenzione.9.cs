@@ -66,7 +66,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR4C6.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -143,7 +143,7 @@ namespace BeamBoard
 									break;
 								}
 							}
-							else
+							else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR4C7.Tag))
 							{					
 								MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 							}
@@ -216,7 +216,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR5C1.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -288,7 +288,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR5C2.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -361,7 +361,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR5C3.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -436,7 +436,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR5C4.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -508,7 +508,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR5C5.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -580,7 +580,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR5C6.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -653,7 +653,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR3C4.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -725,7 +725,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR1C7.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}
@@ -797,7 +797,7 @@ namespace BeamBoard
 								break;
 							}
 						}
-						else
+						else if (dev.MatrixLine == Convert.ToInt32(btnTastiManR2C6.Tag))
 						{					
 							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 						}

@@ -170,7 +170,7 @@ namespace BeamBoard
 										break;         
 									}
 								}
-								else
+								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
 									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
 										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
@@ -270,7 +270,7 @@ namespace BeamBoard
 										break;         
 									}
 								}
-								else
+								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
 									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
 										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
@@ -369,7 +369,7 @@ namespace BeamBoard
 										break;         
 									}
 								}
-								else
+								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
 									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
 										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
@@ -468,7 +468,7 @@ namespace BeamBoard
 										break;         
 									}
 								}
-								else
+								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
 									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
 										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
@@ -567,7 +567,7 @@ namespace BeamBoard
 										break;         
 									}
 								}
-								else
+								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
 									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
 										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
@@ -666,7 +666,7 @@ namespace BeamBoard
 										break;         
 									}
 								}
-								else
+								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
 									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
 										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
@@ -765,7 +765,7 @@ namespace BeamBoard
 										break;         
 									}
 								}
-								else
+								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
 									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
 										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 

@@ -114,12 +114,11 @@ namespace BeamBoard
                             return;
 
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR6C6.Tag))
                         {
-                            // This branch does not look at the matrix line. It fires for every
-                            // notificable device whose PassLevel is above the synoptic's level,
-                            // and the loop continues afterwards, so one click can raise several
-                            // warnings, with or without a later send.
+                            // This branch fires for a notificable device on this button's matrix
+                            // line whose PassLevel is above the synoptic's level, and the loop
+                            // continues afterwards.
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
@@ -208,7 +207,7 @@ namespace BeamBoard
                             return;
 
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR6C7.Tag))
                         {
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -297,7 +296,7 @@ namespace BeamBoard
                             return;
                            
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C1.Tag))
                         {
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -386,7 +385,7 @@ namespace BeamBoard
                             return;
                            
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C2.Tag))
                         {
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -474,7 +473,7 @@ namespace BeamBoard
                             return;
 
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C3.Tag))
                         {
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -559,7 +558,7 @@ namespace BeamBoard
                             return;
 
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C4.Tag))
                         {
                             // The warning is shown inside the loop, and each dialog blocks until
                             // the operator confirms before the next device is tested.
@@ -647,7 +646,7 @@ namespace BeamBoard
                             return;
 
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C5.Tag))
                         {
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -731,7 +730,7 @@ namespace BeamBoard
                             return;
 
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C6.Tag))
                         {
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -783,7 +782,7 @@ namespace BeamBoard
 
                         #region CONTROLLO LIVELLO PWD
                         // A device meeting all three tests is forced, even if warnings for other
-                        // devices were already shown during this click.
+                        // devices on its line were already shown during this click.
                         if (dvc.Notificable && (Sinottico.synoptic.PasswordLevel >= dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C7.Tag)))
                         {
                             double evUrgentInProduction;
@@ -818,7 +817,7 @@ namespace BeamBoard
                             return;
 
                         }
-                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel)
+                        else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C7.Tag))
                         {
                             MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
