@@ -217,7 +217,8 @@ namespace BeamBoard.Tests
             Assert.Equal(shown, Program.CncOleInitialization.AlbatrosVisible);
         }
 
-        // J23: the machine raises the maintenance device, its button is enabled; OK with a note writes 0 back and logs the note
+        // J23: the machine raises the maintenance device, its button is enabled; OK with a note writes 0 back and logs the note,
+        // with no password warning for a device on another line above the operator's level
         [Fact]
         public void MaintenanceDeviceEnablesItsButtonAndOkClearsIt()
         {
@@ -237,6 +238,9 @@ namespace BeamBoard.Tests
                 ((Control)MachineHarness.Field(report, "txtQuota")).Text = "blade changed";
                 ((Button)MachineHarness.Field(report, "btnOk")).PerformClick();
             };
+            System.Reflection.FieldInfo level = typeof(RalneVo.DBConf.v2.Device).GetField("_passLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            level.SetValue(DeviceAt(60).Device, 5);
+            int boxes = mBoard.Boxes;
             try
             {
                 mBoard.OnUi(() => maintenance.btnTastiManR1C1_Click(maintenance.btnTastiManR1C1, EventArgs.Empty));
@@ -244,8 +248,10 @@ namespace BeamBoard.Tests
             finally
             {
                 mBoard.Dialog = null;
+                level.SetValue(DeviceAt(60).Device, 0);
             }
             Assert.True(mBoard.WaitFor(() => !service.On && !maintenance.btnTastiManR1C1.Enabled), "the device was not cleared");
+            Assert.Equal(boxes, mBoard.Boxes);
             Assert.Contains(";blade changed;", File.ReadAllText(log).Substring((int)logged));
         }
 
