@@ -1,5 +1,9 @@
+using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using RalneVo.ClassLibraries;
 using RalneVo.StandardOptim.v2;
 using RalneVo.WorkBed.v2;
@@ -95,6 +99,33 @@ namespace RalneVo.ProgList.v2.Tests
             Assert.Equal(new object[] { 2, 5, 1 }, Cells(read, ColumnData.RepeaterColKey));
         }
 
+        [Fact]
+        public void F2OnTheNameOfACollapsedListReloadsItAndKeepsTheRowsBelow()
+        {
+            ListFixture.Program("collapsed.tcn");
+            ListFixture.Program("below.tcn");
+            ProgList collapsed = new ProgList();
+            Assert.True(collapsed.AddRow("#161=collapsed.tcn"));
+            Assert.True(collapsed.WriteListXml(Path.Combine(TpaIni.GetDirList(), "collapsed.xmlst"), new BenchPosition(), false));
+            ProgList list = new ProgList();
+            Assert.True(list.AddRow("#161=collapsed.xmlst"));
+            Assert.True(list.AddRow("#161=below.tcn"));
+
+            ProgListCtrl grid = list.ListControl;
+            grid.Size = new Size(800, 300);
+            grid.DrawToBitmap(new Bitmap(800, 300), new Rectangle(0, 0, 800, 300));
+            Raise(grid, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 2, ((RowData)grid.Rows[0]).yPos + 2, 0));
+            Assert.Equal(new[] { "collapsed.xmlst", "below.tcn" }, Cells(list, ColumnData.FileNameColKey));
+            grid.SelectRow(0);
+            Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.F2));
+            Assert.Equal(new[] { "collapsed.xmlst", "collapsed.tcn", "below.tcn" }, Cells(list, ColumnData.FileNameColKey));
+        }
+
+        private static void Raise(Control control, string handler, EventArgs e)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
         private static object[] Cells(ProgList list, int column)
         {
             return list.Rows.Cast<RowData>().Select(row => row.cells[column].value).ToArray();
@@ -125,6 +156,20 @@ namespace RalneVo.ProgList.v2.Tests
             Assert.Equal(new object[] { 25.5, "ash", 0.0 }, new[] { 9, 10, 11 }.Select(col => row.cells[col].value));
             Assert.True(row.cells[11].disabled);
             Assert.Equal("#161=fields.tcn;#162=Door;#164=1;#165=0;#168=800;#169=600.5;#170=18.35;#171=3;#284=1;@1=25.5;@3=ash;", row.GetRowData());
+        }
+
+        [Fact]
+        public void AColumnDefinitionLoadedAgainReplacesTheOneBefore()
+        {
+            string other = Path.Combine(Path.GetTempPath(), "otherlist.xml");
+            File.WriteAllText(other, "<List><LstFileSettings><Setting Pos=\"1\" DataType=\"161\"/></LstFileSettings>" +
+                "<Column Name=\"Var1\"><DataType>172</DataType></Column><Column Name=\"FileName\"><DataType>161</DataType></Column></List>");
+            Assert.True(ColumnData.LoadXmlConfigurationFile(other));
+            Assert.True(ColumnData.LoadXmlConfigurationFile(other));
+            Assert.Equal(new[] { 1, -1, 0, 0 }, new[] { ColumnData.FileNameColKey, ColumnData.MirrorColKey, ColumnData.FindVarPosition(0), ColumnData.FixedColumnsCount });
+
+            Assert.True(ColumnData.LoadXmlConfigurationFile(Path.Combine(TpaIni.GetDirWsc(), "deflist.xml")));
+            Assert.Equal(new[] { 0, 8, 9, 1 }, new[] { ColumnData.FileNameColKey, ColumnData.MirrorColKey, ColumnData.FindVarPosition(0), ColumnData.FixedColumnsCount });
         }
     }
 
