@@ -99,6 +99,8 @@ namespace BeamBoard
 		{
 			if( disposing )
 			{
+				if (module != null && module.ipc != null)
+					module.ipc.axisUpdate -= new IpcSyn.axisUpdateDelegate(ipc_axisUpdate);
 				if(components != null)
 				{
 					components.Dispose();
@@ -134,7 +136,8 @@ namespace BeamBoard
 			try
 			{
 				BeamMainForm1.Funzioni.ScriveDebug("StepAxisControl", 1, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua, false);
-				Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("Example Machinery").CreateSubKey("Lister").CreateSubKey("AxisControl").CreateSubKey(this.Text);
+				using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Example Machinery\\Lister\\AxisControl\\" + this.Text))
+				{
 				BeamMainForm1.Funzioni.ScriveDebug("StepAxisControl", 2, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua, false);
 				quotaNeg.Text		= readReg(key, "QN", "0.0");
 				quotaPos.Text		= readReg(key, "QP", "0.0");
@@ -152,6 +155,7 @@ namespace BeamBoard
 						stepRb.Checked	= true;
 						break;
 				}
+				}
 				BeamMainForm1.Funzioni.ScriveDebug("StepAxisControl", 3, 0, "ReadFieldsFromRegistry", "", "", 1, BeamMainForm1.AG_sLingua, false);
 			}
 			catch (Exception ex)
@@ -166,7 +170,8 @@ namespace BeamBoard
 		/// </summary>
 		public void WriteFieldsToRegistry()
 		{
-			Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("Example Machinery").CreateSubKey("Lister").CreateSubKey("AxisControl").CreateSubKey(this.Text);
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Example Machinery\\Lister\\AxisControl\\" + this.Text))
+			{
 			key.SetValue("QN", quotaNeg.Text);
 			key.SetValue("QP", quotaPos.Text);
 			key.SetValue("VEL", inputVel.Text);
@@ -186,50 +191,51 @@ namespace BeamBoard
 					key.SetValue("RB", "S");
 				}
 			}
+			}
 		}
 
 		private void readTextBox()
 		{
 			try
 			{
-				float f	= float.Parse(inputVel.Text);
+				float f	= float.Parse(inputVel.Text, formatPuntoDec);
 				if (f > 0)
 				{
 					varInputVel = f;
 				}
 				else
 				{
-					inputVel.Text = varInputVel.ToString();
+					inputVel.Text = varInputVel.ToString(formatPuntoDec);
 				}
 			}
 			catch
 			{
-				inputVel.Text	= varInputVel.ToString();
+				inputVel.Text	= varInputVel.ToString(formatPuntoDec);
 			}
 
 			try
 			{
-				varStep		= double.Parse(stepCb.Text);
+				varStep		= double.Parse(stepCb.Text, formatPuntoDec);
 			}
 			catch
 			{
-				stepCb.Text	= varStep.ToString();
+				stepCb.Text	= varStep.ToString(formatPuntoDec);
 			}
 			try
 			{
-				varQuotaNeg	= double.Parse(quotaNeg.Text);
+				varQuotaNeg	= double.Parse(quotaNeg.Text, formatPuntoDec);
 			}
 			catch
 			{
-				quotaNeg.Text = varQuotaNeg.ToString();
+				quotaNeg.Text = varQuotaNeg.ToString(formatPuntoDec);
 			}
 			try
 			{
-				varQuotaPos	= double.Parse(quotaPos.Text);
+				varQuotaPos	= double.Parse(quotaPos.Text, formatPuntoDec);
 			}
 			catch
 			{
-				quotaPos.Text = varQuotaPos.ToString();
+				quotaPos.Text = varQuotaPos.ToString(formatPuntoDec);
 			}
 			
 		}
