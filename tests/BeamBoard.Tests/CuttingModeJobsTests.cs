@@ -159,6 +159,31 @@ namespace BeamBoard.Tests
             }));
         }
 
+        // J13 on a machine without the 3D simulator: Forward on the "Cuts" bar moves on past the first cut, and the cut loading
+        // ends, so the execution poll may again put the cut index back
+        [Fact]
+        public void CutsForwardMovesOnWithoutThe3DSimulator()
+        {
+            string panel = PanelWithCutSequence("StepsNo3D.Xml");
+            SimulatorCtrl simulator = Form._simul;
+            mBoard.OnUi(() => Form._simul = null);
+            try
+            {
+                OnPanelRow(panel, () => mBoard.OnUi(() =>
+                {
+                    Click(Form.btnCutsManForward);
+                    int cut = int.Parse(Form.txtCutsManIndex.Text);
+                    Click(Form.btnCutsManForward);
+                    Assert.True(int.Parse(Form.txtCutsManIndex.Text) > cut, "Forward does not move on");
+                    Assert.False(Form.AG_bLoadingCutsMan, "the cut loading does not end");
+                }));
+            }
+            finally
+            {
+                mBoard.OnUi(() => Form._simul = simulator);
+            }
+        }
+
         // J13 in 3D, the simulator begun behind its key check: Forward and Back on the "Cuts" bar move its scene with the cuts of a
         // 2400 x 1200 x 18 panel trimmed, then cut into strips 0101 and 0102 (its DATA with Rep="", one repetition): the panel on
         // the bench at the trim, each strip on the stack once its cut is shown, and off it again on Back, with nothing logged

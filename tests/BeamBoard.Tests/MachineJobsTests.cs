@@ -53,6 +53,35 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => Math.Abs(x.quotaT - (before + 25)) < 1e-6), "position " + x.quotaT);
         }
 
+        // J18 on a machine whose decimal mark is a comma: the axis windows read their fields in the dot-decimal form of their step
+        // list and defaults, so a step of 0.5 moves the axis 0.5, not 5 (the axis window, and the Manual tab's one, whose Start steps back)
+        [Theory]
+        [InlineData("plancetta", "stepCb", "plus_Click", 0.5)]
+        [InlineData("plancetta2", "quotaNeg", "start_Click", -0.5)]
+        public void AxisStepUnderACommaCultureMovesByTheDotDecimalStep(string window, string field, string click, double moves)
+        {
+            AxisData x = Synoptic.modHash[0].axises[0];
+            object control = MachineHarness.Field(x, window);
+            double before = x.quotaT;
+            mBoard.OnUi(() =>
+            {
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+                try
+                {
+                    ((RadioButton)MachineHarness.Field(control, "jogRb")).Checked = false;
+                    ((RadioButton)MachineHarness.Field(control, "assolRb")).Checked = false;
+                    ((Control)MachineHarness.Field(control, field)).Text = "0.5";
+                    MachineHarness.Call(control, click, control, EventArgs.Empty);
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+            });
+            Assert.True(mBoard.WaitFor(() => Math.Abs(x.quotaT - (before + moves)) < 1e-6), "position " + x.quotaT);
+        }
+
         // J16/J17: a forcing key on a ribbon page toggles its device at the runtime, whose new value comes back on DeviceStatus
         [Fact]
         public void RibbonForcingKeyTogglesItsDevice()
