@@ -93,6 +93,36 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 6), "no message of the result");
         }
 
+        // J15: each optimisation rewrites the optimiser's own settings (COWIN.INI in the user's application data), and
+        // its blank lines stay single instead of doubling
+        [Fact]
+        public void OptimiserSettingsKeepTheirBlankLines()
+        {
+            string dir = Folders();
+            // the path as the program joins it (its Ardis folder on Windows)
+            string ini = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Ardis\\COWIN.INI");
+            string kept = File.Exists(ini) ? File.ReadAllText(ini) : null;
+            string settings = "[Settings]" + Environment.NewLine + "Lang=ENG" + Environment.NewLine + Environment.NewLine + "[Preferences]" + Environment.NewLine + "Wizard=" + Environment.NewLine;
+            Directory.CreateDirectory(Path.GetDirectoryName(ini));
+            File.WriteAllText(ini, settings);
+            try
+            {
+                mBoard.OnUi(() =>
+                {
+                    FillGrids("0", "4");
+                    Form.Ottimizzazione(dir + "Ini.Csv", true);
+                });
+                Assert.Equal(settings, File.ReadAllText(ini));
+            }
+            finally
+            {
+                if (kept != null)
+                    File.WriteAllText(ini, kept);
+                else
+                    File.Delete(ini);
+            }
+        }
+
         // J14: an optimiser's sheet in the Export folder is chosen in the list of Regenerate and made a panel program
         // (its cut sequence refused without a key, 527) with its list; the count of programs is shown (265)
         [Fact]
