@@ -48,7 +48,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			// Linear search of AG_aForzature for the entry whose sNomeTasto equals this key's
@@ -160,7 +160,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{ return; }
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -237,7 +237,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -313,7 +313,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -390,7 +390,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 			
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -468,7 +468,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -545,7 +545,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -621,7 +621,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -700,7 +700,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -775,7 +775,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();
@@ -852,7 +852,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 
 			// Verifico che ci sia sul button il messaggio corrispondente
-			if (btnForcing.Tag == "")
+			if ((btnForcing.Tag as string) == "")
 			{ return; }
 
 			stForzatura stForzaturaTmp = new stForzatura();

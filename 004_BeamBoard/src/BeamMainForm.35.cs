@@ -43,7 +43,7 @@ namespace BeamBoard
                 
                 // Tag holds the matrix line number later matched against each device; when it is
                 // empty the press is ignored.
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 // If AG_aForzature is empty, the loop never runs and this freshly created value is
                 // the one whose nTreStati decides the step rule.
                 stForzatura structForcing = new stForzatura();
@@ -172,7 +172,7 @@ namespace BeamBoard
                 // gives the operator no feedback at all.
                 if (!CercaForzatura("btnTastiFunNewP1R7F1", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -251,7 +251,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunNewP1R7F2", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -332,7 +332,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunNewP1R7F3", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -414,7 +414,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunNewP1R7F4", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -495,7 +495,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunNewP1R7F5", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -576,7 +576,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunNewP1R7F6", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -656,7 +656,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunNewP1R7F7", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -737,7 +737,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunP1R4F2", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -817,7 +817,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunP1R4F3", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
@@ -898,7 +898,7 @@ namespace BeamBoard
             {                
                 if (!CercaForzatura("btnTastiFunP1R4F4", 1, ref btnForcing)) { return; }                
                 
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura structForcing = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {

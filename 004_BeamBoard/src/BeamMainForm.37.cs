@@ -209,7 +209,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -299,7 +299,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -389,7 +389,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -479,7 +479,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -569,7 +569,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -659,7 +659,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -749,7 +749,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -839,7 +839,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);
@@ -929,7 +929,7 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = this.btnForcing.Tag == "";
+				bool emptyTag = (this.btnForcing.Tag as string) == "";
 				if (!emptyTag)
 				{
 					stForzatura stForzatura = default(stForzatura);

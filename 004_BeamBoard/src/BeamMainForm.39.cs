@@ -28,7 +28,7 @@ namespace BeamBoard
       try
       {
         if (this.CercaForzatura("btnTastiFunNewP1R7F7", 1, ref this.btnForcing) == false) return;
-        if (this.btnForcing.Tag == "") return;
+        if ((this.btnForcing.Tag as string) == "") return;
 
         stForzatura rstF = new stForzatura();
 

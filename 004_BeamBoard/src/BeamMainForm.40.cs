@@ -435,7 +435,7 @@ namespace BeamBoard
 					return;
 				}
 
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 				{
 					return;
 				}
@@ -521,7 +521,7 @@ namespace BeamBoard
 					return;
 				}
 
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 				{
 					return;
 				}
@@ -607,7 +607,7 @@ namespace BeamBoard
 					return;
 				}
 
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 				{
 					return;
 				}
@@ -693,7 +693,7 @@ namespace BeamBoard
 					return;
 				}
 
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 				{
 					return;
 				}
@@ -780,7 +780,7 @@ namespace BeamBoard
 					return;
 				}
 
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 				{
 					return;
 				}
@@ -866,7 +866,7 @@ namespace BeamBoard
 					return;
 				}
 
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 				{
 					return;
 				}
@@ -952,7 +952,7 @@ namespace BeamBoard
 					return;
 				}
 
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 				{
 					return;
 				}

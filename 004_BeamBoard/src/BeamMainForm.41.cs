@@ -26,7 +26,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F1", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -71,7 +71,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F2", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -116,7 +116,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F3", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -161,7 +161,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F4", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -206,7 +206,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F5", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -251,7 +251,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F6", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -296,7 +296,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F7", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -341,7 +341,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R7F1", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -386,7 +386,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R7F2", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -431,7 +431,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R7F3", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA
@@ -476,7 +476,7 @@ namespace BeamBoard
             try
             {
                 if (!CercaForzatura("btnTastiFunNewP1R7F4", 1, ref btnForcing)) { return; }
-                if (btnForcing.Tag == "") { return; }
+                if ((btnForcing.Tag as string) == "") { return; }
                 stForzatura dato = new stForzatura();
 
                 //CERCO FORZATURA

@@ -603,7 +603,7 @@ namespace BeamBoard
 					
 						if (!CercaForzatura("btnTastiFunNewP1R1F7",1,ref btnForcing)) //cerco il nome, false esco
 							return;
-						if (btnForcing.Tag == "") return; //non c'è codice periferica in macchina
+						if ((btnForcing.Tag as string) == "") return; //non c'è codice periferica in macchina
 					
 					
 						for ( n=0;n<AG_aForzature.Count ;n++) //cerco la descrizione coerente del nome argomento
@@ -681,7 +681,7 @@ namespace BeamBoard
 				
 				if (!CercaForzatura("btnTastiFunNewP1R2F6",1,ref btnForcing)) //cerco il nome, false esco
 					return;
-				if (btnForcing.Tag == "") return; //non c'è codice periferica in macchina
+				if ((btnForcing.Tag as string) == "") return; //non c'è codice periferica in macchina
 			
 			
 				for ( n=0;n<AG_aForzature.Count ;n++) //cerco la descrizione coerente del nome argomento
@@ -759,7 +759,7 @@ namespace BeamBoard
 				
 				if (!CercaForzatura("btnTastiFunNewP1R2F7",1,ref btnForcing)) //cerco il nome, false esco
 					return;
-				if (btnForcing.Tag == "") return; //non c'è codice periferica in macchina
+				if ((btnForcing.Tag as string) == "") return; //non c'è codice periferica in macchina
 			
 			
 				for ( n=0;n<AG_aForzature.Count ;n++) //cerco la descrizione coerente del nome argomento
@@ -843,7 +843,7 @@ namespace BeamBoard
 				
 				if (!CercaForzatura("btnTastiFunNewP1R3F5",1,ref btnForcing)) //cerco il nome, false esco
 					return;
-				if (btnForcing.Tag == "") return; //non c'è codice periferica in macchina
+				if ((btnForcing.Tag as string) == "") return; //non c'è codice periferica in macchina
 			
 			
 				for ( n=0;n<AG_aForzature.Count ;n++) //cerco la descrizione coerente del nome argomento
@@ -921,7 +921,7 @@ namespace BeamBoard
 				
 				if (!CercaForzatura("btnTastiFunNewP1R3F6",1,ref btnForcing)) //cerco il nome, false esco
 					return;
-				if (btnForcing.Tag == "") return; //non c'è codice periferica in macchina
+				if ((btnForcing.Tag as string) == "") return; //non c'è codice periferica in macchina
 			
 			
 				for ( n=0;n<AG_aForzature.Count ;n++) //cerco la descrizione coerente del nome argomento

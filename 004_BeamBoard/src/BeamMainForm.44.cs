@@ -40,7 +40,7 @@ namespace BeamBoard
                 // The Tag is later converted to an integer and compared with device matrix lines.
                 // A Tag equal to the empty string ends the click here, before the configuration
                 // lookup and the controller check.
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 // This fresh instance survives only when AG_aForzature is empty; otherwise the
                 // loop below overwrites it with a list entry.
@@ -155,7 +155,7 @@ namespace BeamBoard
                 // keeps whatever the call left in it.
                 if (!CercaForzatura("btnTastiFunNewP1R5F7", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -236,7 +236,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F1", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -317,7 +317,7 @@ namespace BeamBoard
 
                 // This check comes before TestIpc, so a key with an empty Tag never touches the
                 // controller link.
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -398,7 +398,7 @@ namespace BeamBoard
                 // block.
                 if (!CercaForzatura("btnTastiFunNewP1R6F3", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -475,7 +475,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F4", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -557,7 +557,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F5", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -636,7 +636,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F6", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -716,7 +716,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R6F7", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -795,7 +795,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R7F1", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)
@@ -878,7 +878,7 @@ namespace BeamBoard
                 // lookups to refer to one key.
                 if (!CercaForzatura("btnTastiFunNewP1R7F2", 1, ref btnForcing)) return;
 
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 stForzatura _Forzatura = new stForzatura();
                 for (int i = 0; i < AG_aForzature.Count; i++)

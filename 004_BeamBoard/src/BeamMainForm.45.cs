@@ -17,7 +17,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R7F3", 1, ref btnForcing))
                     return;
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
 
@@ -97,7 +97,7 @@ namespace BeamBoard
                 {
                     if (!CercaForzatura("btnTastiFunNewP1R7F4", 1, ref btnForcing))
                         return;
-                    if (btnForcing.Tag == "")
+                    if ((btnForcing.Tag as string) == "")
                         return;
 
 
@@ -171,7 +171,7 @@ namespace BeamBoard
                 {
                     if (!CercaForzatura("btnTastiFunNewP1R7F5", 1, ref btnForcing))
                         return;
-                    if (btnForcing.Tag == "")
+                    if ((btnForcing.Tag as string) == "")
                         return;
 
 
@@ -246,7 +246,7 @@ namespace BeamBoard
                 {
                     if (!CercaForzatura("btnTastiFunNewP1R7F6", 1, ref btnForcing))
                         return;
-                    if (btnForcing.Tag == "")
+                    if ((btnForcing.Tag as string) == "")
                         return;
 
 
@@ -320,7 +320,7 @@ namespace BeamBoard
             {
                 if (!CercaForzatura("btnTastiFunNewP1R7F7", 1, ref btnForcing))
                     return;
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
 

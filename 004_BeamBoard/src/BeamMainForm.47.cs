@@ -774,7 +774,7 @@ namespace BeamBoard
 
 				// Extra guard found only in the last three handlers. It returns before the IPC
 				// test or any device search when this comparison with the empty string holds.
-				if(btnForcing.Tag=="")
+				if((btnForcing.Tag as string)=="")
 					return;
 
 				stForzatura stForzaturaNext = new stForzatura();
@@ -853,7 +853,7 @@ namespace BeamBoard
 				if(!CercaForzatura("btnTastiFunNewP1R2F6",1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag=="")
+				if((btnForcing.Tag as string)=="")
 					return;
 
 				stForzatura stForzaturaNext = new stForzatura();
@@ -932,7 +932,7 @@ namespace BeamBoard
 				if(!CercaForzatura("btnTastiFunNewP1R2F7",1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag=="")
+				if((btnForcing.Tag as string)=="")
 					return;
 
 				stForzatura stForzaturaNext = new stForzatura();

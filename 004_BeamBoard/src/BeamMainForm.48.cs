@@ -40,7 +40,7 @@ namespace BeamBoard
 					return;
 				// The click stops when the Tag is the empty string, because the Tag is later
 				// parsed as the matrix line to match.
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 					return;
 
 				BeamMainForm.stForzatura s;
@@ -157,7 +157,7 @@ namespace BeamBoard
 					return;
 				// This guard exists only on row-7 keys: an empty Tag gives no matrix line to
 				// compare against, so the click is ignored without a message.
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 					return;
 
 				BeamMainForm.stForzatura s;
@@ -257,7 +257,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R7F3",1, ref btnForcing))
 					return;
 				// With an empty Tag the click is ignored and no message is shown.
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 					return;
 
 				BeamMainForm.stForzatura s;
@@ -355,7 +355,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R7F4",1, ref btnForcing))
 					return;
 				// An empty Tag means no matrix line, so nothing is forced.
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 					return;
 
 				BeamMainForm.stForzatura s;
@@ -456,7 +456,7 @@ namespace BeamBoard
 					return;
 				// The empty Tag check keeps the parse below from running when no matrix line is
 				// configured.
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 					return;
 
 				BeamMainForm.stForzatura s;
@@ -548,7 +548,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R7F6",1, ref btnForcing))
 					return;
 				// An empty Tag ends the click before the setup scan.
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 					return;
 
 				BeamMainForm.stForzatura s;
@@ -639,7 +639,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R7F7",1, ref btnForcing))
 					return;
 				// The click is ignored when the Tag is the empty string.
-				if (btnForcing.Tag == "")
+				if ((btnForcing.Tag as string) == "")
 					return;
 
 				BeamMainForm.stForzatura s;

@@ -48,7 +48,7 @@ namespace BeamBoard
 
                 // The Tag is read further down as the device line number; when it compares equal
                 // to an empty string the click ends here.
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 // Starts from a default stForzatura, which the search below overwrites with each
@@ -181,7 +181,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R2F7", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -287,7 +287,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R3F5", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -393,7 +393,7 @@ namespace BeamBoard
                     return;
 
                 // An empty Tag here means no device line is read and nothing is sent.
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -493,7 +493,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R3F7", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -594,7 +594,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R5F7", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -695,7 +695,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R6F1", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -798,7 +798,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R6F2", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -900,7 +900,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R6F3", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -1000,7 +1000,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R6F4", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();
@@ -1100,7 +1100,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R6F5", 1, ref btnForcing))
                     return;
 
-                if (btnForcing.Tag == "")
+                if ((btnForcing.Tag as string) == "")
                     return;
 
                 stForzatura curForzatura = new stForzatura();

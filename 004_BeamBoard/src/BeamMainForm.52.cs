@@ -37,7 +37,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R6F6", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -162,7 +162,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R6F7", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -254,7 +254,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R7F1", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -345,7 +345,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R7F2", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -435,7 +435,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R7F3", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -520,7 +520,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R7F4", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -609,7 +609,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R7F5", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -696,7 +696,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R7F6", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
@@ -781,7 +781,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunNewP1R7F7", 1, ref btnForcing)) return;
 
                 //nudo il tag contenente l'informazione della linea da forzare
-                if (btnForcing.Tag == "") return;
+                if ((btnForcing.Tag as string) == "") return;
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();

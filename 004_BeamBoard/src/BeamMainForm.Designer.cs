@@ -25,7 +25,7 @@ namespace BeamBoard
             {
                return;
             }
-            else if (btnForcing.Tag != "")
+            else if ((btnForcing.Tag as string) != "")
             {
                #region Compatibilità vecchie forzature
                for (int j = 0; j < AG_aForzature.Count; j++)
@@ -106,7 +106,7 @@ namespace BeamBoard
             {
                return;
             }
-            else if (btnForcing.Tag != "")
+            else if ((btnForcing.Tag as string) != "")
             {
                #region Compatibilità vecchie forzature
                for (int j = 0; j < AG_aForzature.Count; j++)
@@ -187,7 +187,7 @@ namespace BeamBoard
             {
                return;
             }
-            else if (btnForcing.Tag != "")
+            else if ((btnForcing.Tag as string) != "")
             {
                #region Compatibilità vecchie forzature
                for (int j = 0; j < AG_aForzature.Count; j++)

@@ -43,7 +43,7 @@ namespace BeamBoard
 
                 // The Tag holds the matrix line of the target device. An empty Tag means no device
                 // is bound to this key, so the handler stops here.
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 // value starts at 0, and this matters for the multi-state branch below: when the
                 // current device value matches no step of the cycle, 0 is what gets sent.
@@ -191,7 +191,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP1R4F6", 1, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -306,7 +306,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP1R4F7", 1, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -416,7 +416,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP2R1F2", 1, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -529,7 +529,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP2R1F3", 1, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -640,7 +640,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP2R1F4", 1, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -752,7 +752,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP2R1F5", 1, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -861,7 +861,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP1R1F3", 2, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -971,7 +971,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP1R1F5", 2, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -1080,7 +1080,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP1R1F6", 2, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
@@ -1187,7 +1187,7 @@ namespace BeamBoard
                 if (!CercaForzatura("btnTastiFunP1R1F7", 2, ref this.btnForcing))
                     return;
 
-                if (this.btnForcing.Tag == "") return;
+                if ((this.btnForcing.Tag as string) == "") return;
 
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 

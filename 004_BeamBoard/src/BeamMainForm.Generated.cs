@@ -13,7 +13,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R3F5", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -84,7 +84,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R3F6", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -155,7 +155,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R3F7", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -226,7 +226,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R5F7", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -297,7 +297,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R6F1", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -368,7 +368,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R6F2", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -439,7 +439,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R6F3", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -510,7 +510,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R6F4", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -581,7 +581,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R6F5", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -652,7 +652,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R6F6", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
@@ -723,7 +723,7 @@ namespace BeamBoard
 				if (!CercaForzatura("btnTastiFunNewP1R6F7", 1, ref btnForcing))
 					return;
 
-				if(btnForcing.Tag == "") return;
+				if((btnForcing.Tag as string) == "") return;
 
 				stForzatura Forzatura = new stForzatura();
 
