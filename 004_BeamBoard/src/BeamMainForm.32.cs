@@ -174,6 +174,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R1F3") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -278,6 +279,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R1F5") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -378,6 +380,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R1F6") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -478,6 +481,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R1F7") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -578,6 +582,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R1F8") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -678,6 +683,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R1F9") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -778,6 +784,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R2F2") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -878,6 +885,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R2F3") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;
@@ -978,6 +986,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzare.sNomeTasto != "btnTastiFunP1R2F4") stForzare = new stForzatura();
 				// cerco lo stato
 				if (!TestIpc()) return;
 				SynopticPage sp;

@@ -44,14 +44,15 @@ namespace BeamBoard
 				if (this.btnForcing.Tag == (object)"")
 					return;
 		
-				// Linear search by key name. If no entry matches, the loop runs to the end and st
-				// holds the last entry in the list, so nTreStati then comes from that entry.
+				// Linear search by key name. If no entry matches, st is set back to the default
+				// after the loop, so nTreStati is 0.
 				for (nIndiceForzatura = 0; nIndiceForzatura < this.AG_aForzature.Count; nIndiceForzatura++)
 				{
 					st = (stForzatura)this.AG_aForzature[nIndiceForzatura];
 					if (st.sNomeTasto == "btnTastiFunP1R2F5")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R2F5") st = new stForzatura();
 				
 				// test IPC
 				if (TestIpc() == false)
@@ -157,6 +158,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunP1R2F6")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R2F6") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -237,6 +239,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunP1R2F8")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R2F8") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -315,6 +318,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunP1R2F9")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R2F9") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -399,6 +403,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunP1R3F2")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R3F2") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -476,6 +481,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunP1R3F3")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R3F3") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -559,6 +565,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunP1R3F4")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R3F4") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -637,6 +644,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunP1R3F5")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunP1R3F5") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -716,6 +724,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunNewP1R3F4")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunNewP1R3F4") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -791,6 +800,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunNewP1R1F7")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunNewP1R1F7") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)
@@ -871,6 +881,7 @@ namespace BeamBoard
 					if (st.sNomeTasto == "btnTastiFunNewP1R2F6")
 						break;
 				}
+				if (st.sNomeTasto != "btnTastiFunNewP1R2F6") st = new stForzatura();
 				
 				// test IPC
 				if(TestIpc() == false)

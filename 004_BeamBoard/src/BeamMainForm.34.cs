@@ -52,9 +52,8 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{ return; }
 
 			// Linear search of AG_aForzature for the entry whose sNomeTasto equals this key's
-			// name; break leaves that entry in stForzaturaTmp. With no match the loop runs out and
-			// stForzaturaTmp holds the last element cast from the list. With an empty list it
-			// keeps this new instance, so nTreStati then comes from that entry instead.
+			// name; break leaves that entry in stForzaturaTmp. With no match, or an empty list,
+			// stForzaturaTmp is a new instance after the loop, so nTreStati is 0.
 			stForzatura stForzaturaTmp = new stForzatura();
 			for (int nCont = 0; nCont < AG_aForzature.Count; nCont++)
 			{
@@ -71,6 +70,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				// used.
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R2F7") stForzaturaTmp = new stForzatura();
 
 			// The IPC link is checked only after both lookups. If TestIpc returns false the
 			// handler returns silently, without touching the synoptic or sending anything.
@@ -175,6 +175,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R3F5") stForzaturaTmp = new stForzatura();
 
 
 			if (!TestIpc()) return;
@@ -250,6 +251,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R3F6") stForzaturaTmp = new stForzatura();
 
 			if (!TestIpc()) return;
 
@@ -326,6 +328,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R3F7") stForzaturaTmp = new stForzatura();
 
 			if (!TestIpc()) return;
 
@@ -403,6 +406,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R5F7") stForzaturaTmp = new stForzatura();
 
 
 			if (!TestIpc()) return;
@@ -481,6 +485,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F1") stForzaturaTmp = new stForzatura();
 
 			// Nothing before this point talks to the controller, so a failed IPC test leaves the
 			// device unchanged.
@@ -558,6 +563,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F2") stForzaturaTmp = new stForzatura();
 
 			if (!TestIpc()) return;
 
@@ -634,6 +640,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F3") stForzaturaTmp = new stForzatura();
 
 			if (!TestIpc()) return;
 
@@ -713,6 +720,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F4") stForzaturaTmp = new stForzatura();
 
 			if (!TestIpc()) return;
 
@@ -788,6 +796,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F5") stForzaturaTmp = new stForzatura();
 
 			if (!TestIpc()) return;
 
@@ -865,6 +874,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				break;
 			}
+			if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F6") stForzaturaTmp = new stForzatura();
 
 			if (!TestIpc()) return;
 

@@ -58,6 +58,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R6F7")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R6F7") structForcing = new stForzatura();
                 
                 // TestIpc gates the rest: when it returns false the press ends before any device
                 // is read or any value is sent.
@@ -180,6 +181,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R7F1")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R7F1") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -259,6 +261,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R7F2")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R7F2") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -340,6 +343,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R7F3")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R7F3") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -422,6 +426,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R7F4")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R7F4") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -503,6 +508,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R7F5")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R7F5") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -585,6 +591,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R7F6")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R7F6") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -664,6 +671,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunNewP1R7F7")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunNewP1R7F7") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -747,6 +755,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunP1R4F2")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunP1R4F2") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -825,6 +834,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunP1R4F3")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunP1R4F3") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;
@@ -906,6 +916,7 @@ namespace BeamBoard
                     if (structForcing.sNomeTasto == "btnTastiFunP1R4F4")
                         break;
                 }
+                if (structForcing.sNomeTasto != "btnTastiFunP1R4F4") structForcing = new stForzatura();
                 
                 if (!TestIpc())
                 	return;

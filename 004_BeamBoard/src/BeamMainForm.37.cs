@@ -47,6 +47,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R3F5") stForzatura = new BeamMainForm.stForzatura();
 				if (!this.TestIpc())
 				{
 					return;
@@ -133,6 +134,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F4") stForzatura = new BeamMainForm.stForzatura();
 				if (!this.TestIpc())
 				{
 					return;
@@ -222,6 +224,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R1F7") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -312,6 +315,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R2F6") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -402,6 +406,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R2F7") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -492,6 +497,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F5") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -582,6 +588,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F6") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -672,6 +679,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F7") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -762,6 +770,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R5F7") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -852,6 +861,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R6F1") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -942,6 +952,7 @@ namespace BeamBoard
 							break;
 						}
 					}
+					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R6F2") stForzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;

@@ -54,6 +54,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R6F3") forzatura = new BeamMainForm.stForzatura();
                         // Nothing is scanned or sent unless TestIpc returns true; otherwise the
                         // click ends without a message.
                         if(this.TestIpc())
@@ -176,6 +177,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R6F4") forzatura = new BeamMainForm.stForzatura();
                         // The link test comes after the entry search, so the list is searched even
                         // when TestIpc then stops the click.
                         if(this.TestIpc())
@@ -276,6 +278,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R6F5") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // Each DeviceStruct pairs a Device, which gives Notificable, PassLevel
@@ -374,6 +377,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R6F6") forzatura = new BeamMainForm.stForzatura();
                         // TestIpc is called once per click, before the device scan starts.
                         if(this.TestIpc())
                         {
@@ -476,6 +480,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R6F7") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // Devices are visited in the order synoptDevices yields them, which
@@ -576,6 +581,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R7F1") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // Each click walks the full device list from the start until a device
@@ -678,6 +684,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R7F2") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // The devices come from digitalSynoptic1 on the first page, not from
@@ -775,6 +782,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R7F3") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // The page is cast to SynopticPage each time it is used; each cast
@@ -873,6 +881,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R7F4") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // If no device passes all the checks, the loop ends on its own and
@@ -971,6 +980,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R7F5") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // The device scan is the only place where a value can be sent.
@@ -1065,6 +1075,7 @@ namespace BeamBoard
                                 break;
                             }
                         }
+                        if (forzatura.sNomeTasto != "btnTastiFunNewP1R7F6") forzatura = new BeamMainForm.stForzatura();
                         if(this.TestIpc())
                         {
                             // Every device is examined in turn until one on the key's matrix line

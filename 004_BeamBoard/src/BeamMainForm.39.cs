@@ -41,6 +41,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunNewP1R7F7") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -113,6 +114,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP1R4F2") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -187,6 +189,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP1R4F3") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -261,6 +264,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP1R4F4") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -335,6 +339,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP1R4F5") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -409,6 +414,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP1R4F6") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -483,6 +489,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP1R4F7") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -557,6 +564,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP2R1F2") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -631,6 +639,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP2R1F3") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -705,6 +714,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP2R1F4") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -779,6 +789,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP2R1F5") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 
@@ -853,6 +864,7 @@ namespace BeamBoard
             break;
           }
         }
+        if (rstF.sNomeTasto != "btnTastiFunP1R1F3") rstF = new stForzatura();
 
         if (TestIpc() == false) return;
 

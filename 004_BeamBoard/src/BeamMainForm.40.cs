@@ -34,6 +34,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunP1R3F2") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -115,6 +116,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunP1R3F3") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -197,6 +199,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunP1R3F4") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -279,6 +282,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunP1R3F5") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -363,6 +367,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R3F4") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -449,6 +454,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R1F7") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -535,6 +541,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R2F6") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -621,6 +628,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R2F7") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -707,6 +715,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R3F5") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -794,6 +803,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R3F6") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -880,6 +890,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R3F7") struForzatura = new stForzatura();
 					
 					
 				int j = 0;
@@ -966,6 +977,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (struForzatura.sNomeTasto != "btnTastiFunNewP1R5F7") struForzatura = new stForzatura();
 					
 					
 				int j = 0;

@@ -35,6 +35,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R6F1") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R6F1") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -80,6 +81,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R6F2") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R6F2") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -125,6 +127,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R6F3") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R6F3") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -170,6 +173,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R6F4") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R6F4") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -215,6 +219,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R6F5") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R6F5") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -260,6 +265,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R6F6") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R6F6") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -305,6 +311,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R6F7") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R6F7") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -350,6 +357,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R7F1") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R7F1") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -395,6 +403,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R7F2") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R7F2") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -440,6 +449,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R7F3") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R7F3") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)
@@ -485,6 +495,7 @@ namespace BeamBoard
                     dato = (stForzatura)AG_aForzature[i];
                     if (dato.sNomeTasto == "btnTastiFunNewP1R7F4") { break; }
                 }
+                if (dato.sNomeTasto != "btnTastiFunNewP1R7F4") dato = new stForzatura();
                 if (!this.TestIpc()) { return; }
                 SynopticPage s = (SynopticPage)(_devicesAndMsg.synoptics[0]);
                 foreach (DeviceStruct d in s.digitalSynoptic1.synoptDevices)

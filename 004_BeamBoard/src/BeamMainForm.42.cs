@@ -29,6 +29,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP2R1F5")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP2R1F5") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -95,6 +96,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R1F3")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R1F3") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -161,6 +163,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R1F5")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R1F5") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -226,6 +229,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R1F6")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R1F6") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -291,6 +295,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R1F7")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R1F7") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -356,6 +361,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R1F8")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R1F8") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -421,6 +427,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R1F9")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R1F9") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -487,6 +494,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R2F2")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R2F2") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -552,6 +560,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R2F3")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R2F3") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -617,6 +626,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R2F4")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R2F4") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -682,6 +692,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R2F5")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R2F5") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];
@@ -747,6 +758,7 @@ namespace BeamBoard
 					if (sF.sNomeTasto == "btnTastiFunP1R2F6")
 						break;
 				}
+				if (sF.sNomeTasto != "btnTastiFunP1R2F6") sF = new stForzatura();
 				if (!TestIpc())
 					return;
 				SynopticPage sp = (SynopticPage)_devicesAndMsg.synoptics[0];

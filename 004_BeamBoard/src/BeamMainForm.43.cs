@@ -44,6 +44,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunP1R2F8")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunP1R2F8") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -125,6 +126,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunP1R2F9")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunP1R2F9") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -207,6 +209,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunP1R3F2")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunP1R3F2") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -287,6 +290,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunP1R3F3")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunP1R3F3") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -367,6 +371,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunP1R3F4")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunP1R3F4") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -447,6 +452,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunP1R3F5")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunP1R3F5") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -529,6 +535,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunNewP1R3F4")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunNewP1R3F4") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -612,6 +619,7 @@ namespace BeamBoard
 							if (ft.sNomeTasto == "btnTastiFunNewP1R1F7")
 								break;
 						}
+						if (ft.sNomeTasto != "btnTastiFunNewP1R1F7") ft = new stForzatura();
 						
 						
 						if (! TestIpc()) return;
@@ -690,6 +698,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunNewP1R2F6")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunNewP1R2F6") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -768,6 +777,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunNewP1R2F7")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunNewP1R2F7") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -852,6 +862,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunNewP1R3F5")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunNewP1R3F5") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;
@@ -930,6 +941,7 @@ namespace BeamBoard
 					if (ft.sNomeTasto == "btnTastiFunNewP1R3F6")
 						break;
 				}
+				if (ft.sNomeTasto != "btnTastiFunNewP1R3F6") ft = new stForzatura();
 				
 				
 				if (! TestIpc()) return;

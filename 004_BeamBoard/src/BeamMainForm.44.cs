@@ -45,14 +45,15 @@ namespace BeamBoard
                 // This fresh instance survives only when AG_aForzature is empty; otherwise the
                 // loop below overwrites it with a list entry.
                 stForzatura _Forzatura = new stForzatura();
-                // Linear search by key name. The entry is assigned before its name is tested, so
-                // when no entry matches, the loop ends holding the last entry of the list and that
-                // entry's nTreStati is used. With duplicate names the first one wins.
+                // Linear search by key name. When no entry matches, the entry is set back to the
+                // default after the loop, so nTreStati is 0. With duplicate names the first one
+                // wins.
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R3F7") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R3F7") _Forzatura = new stForzatura();
 
                 // TestIpc runs only after the configuration lookup. When it fails the handler
                 // returns without sending anything and shows no message of its own.
@@ -163,6 +164,7 @@ namespace BeamBoard
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R5F7") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R5F7") _Forzatura = new stForzatura();
 
                 if (!TestIpc())
                     return;
@@ -243,9 +245,10 @@ namespace BeamBoard
                 {
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     // When the name is found, the loop stops with that entry. When it is not
-                    // found, the last entry read is kept.
+                    // found, the default entry is used.
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R6F1") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R6F1") _Forzatura = new stForzatura();
 
                 if (!TestIpc())
                     return;
@@ -325,6 +328,7 @@ namespace BeamBoard
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R6F2") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R6F2") _Forzatura = new stForzatura();
 
                 if (!TestIpc())
                     return;
@@ -406,6 +410,7 @@ namespace BeamBoard
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R6F3") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R6F3") _Forzatura = new stForzatura();
 
                 if (!TestIpc())
                     return;
@@ -483,6 +488,7 @@ namespace BeamBoard
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R6F4") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R6F4") _Forzatura = new stForzatura();
 
                 // A failed TestIpc leaves btnForcing and the configuration lookup already done,
                 // but nothing is sent.
@@ -567,6 +573,7 @@ namespace BeamBoard
                     // button and the nTreStati come from different keys.
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R6F5") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R6F5") _Forzatura = new stForzatura();
 
                 if (!TestIpc())
                     return;
@@ -644,6 +651,7 @@ namespace BeamBoard
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R6F6") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R6F6") _Forzatura = new stForzatura();
 
                 // The controller link is checked only here, after the key and its configuration
                 // have been resolved.
@@ -724,6 +732,7 @@ namespace BeamBoard
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R6F7") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R6F7") _Forzatura = new stForzatura();
 
                 // Without a passing TestIpc this key has no effect other than the earlier lookups.
                 if (!TestIpc())
@@ -805,6 +814,7 @@ namespace BeamBoard
                     // supplies nTreStati.
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R7F1") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R7F1") _Forzatura = new stForzatura();
 
                 if (!TestIpc())
                     return;
@@ -886,6 +896,7 @@ namespace BeamBoard
                     _Forzatura = (stForzatura)AG_aForzature[i];
                     if (_Forzatura.sNomeTasto == "btnTastiFunNewP1R7F2") break;
                 }
+                if (_Forzatura.sNomeTasto != "btnTastiFunNewP1R7F2") _Forzatura = new stForzatura();
 
                 if (!TestIpc())
                     return;

@@ -30,6 +30,7 @@ namespace BeamBoard
                     if (obj_stForzatura.sNomeTasto == "btnTastiFunNewP1R7F3")
                         break;
                 }
+                if (obj_stForzatura.sNomeTasto != "btnTastiFunNewP1R7F3") obj_stForzatura = new stForzatura();
 
                 int n = 0; ;
                 if (!TestIpc()) return;
@@ -110,6 +111,7 @@ namespace BeamBoard
                         if (obj_stForzatura.sNomeTasto == "btnTastiFunNewP1R7F4")
                             break;
                     }
+                    if (obj_stForzatura.sNomeTasto != "btnTastiFunNewP1R7F4") obj_stForzatura = new stForzatura();
 
                     int n = 0; ;
                     if (!TestIpc()) return;
@@ -184,6 +186,7 @@ namespace BeamBoard
                         if (obj_stForzatura.sNomeTasto == "btnTastiFunNewP1R7F5")
                             break;
                     }
+                    if (obj_stForzatura.sNomeTasto != "btnTastiFunNewP1R7F5") obj_stForzatura = new stForzatura();
 
                     int n = 0; ;
                     if (!TestIpc()) return;
@@ -259,6 +262,7 @@ namespace BeamBoard
                         if (obj_stForzatura.sNomeTasto == "btnTastiFunNewP1R7F6")
                             break;
                     }
+                    if (obj_stForzatura.sNomeTasto != "btnTastiFunNewP1R7F6") obj_stForzatura = new stForzatura();
 
                     int n = 0; ;
                     if (!TestIpc()) return;
@@ -333,6 +337,7 @@ namespace BeamBoard
                     if (obj_stForzatura.sNomeTasto == "btnTastiFunNewP1R7F7")
                         break;
                 }
+                if (obj_stForzatura.sNomeTasto != "btnTastiFunNewP1R7F7") obj_stForzatura = new stForzatura();
 
                 int n = 0; ;
                 if (!TestIpc()) return;
@@ -404,6 +409,7 @@ namespace BeamBoard
                        if (obj_stForzatura.sNomeTasto == "btnTastiFunP1R4F2")
                            break;
                    }
+                   if (obj_stForzatura.sNomeTasto != "btnTastiFunP1R4F2") obj_stForzatura = new stForzatura();
 
                    int n = 0; ;
                    if (!TestIpc()) return;
@@ -476,6 +482,7 @@ namespace BeamBoard
                     if (obj_stForzatura.sNomeTasto == "btnTastiFunP1R4F3")
                         break;
                 }
+                if (obj_stForzatura.sNomeTasto != "btnTastiFunP1R4F3") obj_stForzatura = new stForzatura();
 
                 int n = 0; ;
                 if (!TestIpc()) return;
@@ -549,6 +556,7 @@ namespace BeamBoard
                     if (obj_stForzatura.sNomeTasto == "btnTastiFunP1R4F4")
                         break;
                 }
+                if (obj_stForzatura.sNomeTasto != "btnTastiFunP1R4F4") obj_stForzatura = new stForzatura();
 
                 int n = 0; ;
                 if (!TestIpc()) return;
@@ -621,6 +629,7 @@ namespace BeamBoard
                     if (obj_stForzatura.sNomeTasto == "btnTastiFunP1R4F5")
                         break;
                 }
+                if (obj_stForzatura.sNomeTasto != "btnTastiFunP1R4F5") obj_stForzatura = new stForzatura();
 
                 int n = 0; ;
                 if (!TestIpc()) return;
@@ -693,6 +702,7 @@ namespace BeamBoard
                     if (obj_stForzatura.sNomeTasto == "btnTastiFunP1R4F6")
                         break;
                 }
+                if (obj_stForzatura.sNomeTasto != "btnTastiFunP1R4F6") obj_stForzatura = new stForzatura();
 
                 int n = 0; ;
                 if (!TestIpc()) return;
@@ -765,6 +775,7 @@ namespace BeamBoard
                     if (obj_stForzatura.sNomeTasto == "btnTastiFunP1R4F7")
                         break;
                 }
+                if (obj_stForzatura.sNomeTasto != "btnTastiFunP1R4F7") obj_stForzatura = new stForzatura();
 
                 int n = 0; ;
                 if (!TestIpc()) return;
@@ -838,6 +849,7 @@ namespace BeamBoard
                        if (obj_stForzatura.sNomeTasto == "btnTastiFunP2R1F2")
                            break;
                    }
+                   if (obj_stForzatura.sNomeTasto != "btnTastiFunP2R1F2") obj_stForzatura = new stForzatura();
 
                    int n = 0; ;
                    if (!TestIpc()) return;

@@ -46,14 +46,15 @@ namespace BeamBoard
                 // This default survives only when AG_aForzature is empty, because otherwise the
                 // loop overwrites it with each entry it visits.
                 stForzatura FrzT = new stForzatura();
-                // Linear search by key name. When no entry matches, the loop runs to the end and
-                // FrzT holds the last entry, not the default.
+                // Linear search by key name. When no entry matches, FrzT is set back to the default
+                // after the loop.
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
                     FrzT = (stForzatura)AG_aForzature[i];
                     if (FrzT.sNomeTasto == "btnTastiFunP2R1F3")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP2R1F3") FrzT = new stForzatura();
 
                 // The link test runs after both lookups, so CercaForzatura has already been called
                 // even when the controller cannot be reached.
@@ -169,6 +170,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP2R1F4")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP2R1F4") FrzT = new stForzatura();
 
                 // A failed link test produces no command and no warning from this handler.
                 if (!TestIpc()) return;
@@ -262,6 +264,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP2R1F5")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP2R1F5") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 
@@ -359,6 +362,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R1F3")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R1F3") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 
@@ -451,6 +455,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R1F5")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R1F5") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 
@@ -540,6 +545,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R1F6")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R1F6") FrzT = new stForzatura();
 
                 // Returning here skips the whole device scan, including the level warning.
                 if (!TestIpc()) return;
@@ -632,6 +638,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R1F7")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R1F7") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 
@@ -650,8 +657,8 @@ namespace BeamBoard
                             if (d.MatrixLine != Convert.ToInt32(btnForcing.Tag))
                                 continue;
                             double nCommand = 0;
-                            // nTreStati comes from the entry found above, or from the last entry
-                            // when none matched.
+                            // nTreStati comes from the entry found above, or is 0 when none
+                            // matched.
                             if (FrzT.nTreStati == 0)
                             {
                                 if (DetectedDevice.Value.ToString() == "1")
@@ -723,6 +730,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R1F8")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R1F8") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 
@@ -812,6 +820,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R1F9")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R1F9") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 
@@ -904,6 +913,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R2F2")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R2F2") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 
@@ -993,6 +1003,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R2F3")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R2F3") FrzT = new stForzatura();
 
                 // TestIpc decides alone whether the scan runs, and it prints nothing from this
                 // handler.
@@ -1081,6 +1092,7 @@ namespace BeamBoard
                     if (FrzT.sNomeTasto == "btnTastiFunP1R2F4")
                         break;
                 }
+                if (FrzT.sNomeTasto != "btnTastiFunP1R2F4") FrzT = new stForzatura();
 
                 if (!TestIpc()) return;
 

@@ -65,6 +65,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R2F5")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R2F5") stForzaturaNext = new stForzatura();
 
 				// Runs only after both forcing lookups, so when TestIpc returns false the synoptic
 				// is never read and nothing is sent.
@@ -174,6 +175,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R2F6")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R2F6") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -251,6 +253,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R2F8")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R2F8") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -327,6 +330,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R2F9")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R2F9") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -403,6 +407,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R3F2")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R3F2") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -478,6 +483,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R3F3")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R3F3") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -553,6 +559,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R3F4")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R3F4") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -628,6 +635,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunP1R3F5")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunP1R3F5") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -705,6 +713,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunNewP1R3F4")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunNewP1R3F4") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -786,6 +795,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunNewP1R1F7")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunNewP1R1F7") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -865,6 +875,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunNewP1R2F6")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunNewP1R2F6") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;
@@ -944,6 +955,7 @@ namespace BeamBoard
 					if(stForzaturaNext.sNomeTasto=="btnTastiFunNewP1R2F7")
 						break;
 				}
+				if (stForzaturaNext.sNomeTasto != "btnTastiFunNewP1R2F7") stForzaturaNext = new stForzatura();
 
 				if (!TestIpc()) return;
 				SynopticPage retSynoptic;

@@ -57,6 +57,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunNewP1R7F1")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunNewP1R7F1") s = new BeamMainForm.stForzatura();
 
                 // The controller link is tested only after the setup is found and before any
                 // device is scanned. When the link is down, no value is sent and no access warning
@@ -172,6 +173,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunNewP1R7F2")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunNewP1R7F2") s = new BeamMainForm.stForzatura();
 
                 // When TestIpc reports the link down, no send is attempted and the access check is
                 // never reached.
@@ -270,6 +272,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunNewP1R7F3")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunNewP1R7F3") s = new BeamMainForm.stForzatura();
 
                 // The link test comes before the device scan, so a down link leaves every device
                 // untouched.
@@ -370,6 +373,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunNewP1R7F4")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunNewP1R7F4") s = new BeamMainForm.stForzatura();
 
                 // No device is scanned unless TestIpc returns true.
                 if (!TestIpc())
@@ -469,6 +473,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunNewP1R7F5")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunNewP1R7F5") s = new BeamMainForm.stForzatura();
 
                 // A failed link test ends the click quietly here.
                 if (!TestIpc())
@@ -561,6 +566,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunNewP1R7F6")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunNewP1R7F6") s = new BeamMainForm.stForzatura();
 
                 // The IPC link must be up before any value can be sent.
                 if (!TestIpc())
@@ -652,6 +658,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunNewP1R7F7")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunNewP1R7F7") s = new BeamMainForm.stForzatura();
 
                 // A down link stops the click before the device scan.
                 if (!TestIpc())
@@ -744,6 +751,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunP1R4F2")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunP1R4F2") s = new BeamMainForm.stForzatura();
 
                 // A failed link test ends the click before any device is read.
                 if (!TestIpc())
@@ -836,6 +844,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunP1R4F3")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunP1R4F3") s = new BeamMainForm.stForzatura();
 
                 // Nothing is sent while TestIpc returns false.
                 if (!TestIpc())
@@ -923,6 +932,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunP1R4F4")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunP1R4F4") s = new BeamMainForm.stForzatura();
 
                 // The link must be up before devices are scanned.
                 if (!TestIpc())
@@ -1010,6 +1020,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunP1R4F5")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunP1R4F5") s = new BeamMainForm.stForzatura();
 
                 // A down link ends the click silently.
                 if (!TestIpc())
@@ -1097,6 +1108,7 @@ namespace BeamBoard
 					if (s.sNomeTasto == "btnTastiFunP1R4F6")
 						break;
 				}
+				if (s.sNomeTasto != "btnTastiFunP1R4F6") s = new BeamMainForm.stForzatura();
 
                 // The link test must pass before any device is scanned.
                 if (!TestIpc())

@@ -43,6 +43,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R4F7") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -132,6 +133,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP2R1F2") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -220,6 +222,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP2R1F3") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -308,6 +311,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP2R1F4") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -396,6 +400,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP2R1F5") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -484,6 +489,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R1F3") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -572,6 +578,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R1F5") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -660,6 +667,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R1F6") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -748,6 +756,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R1F7") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -836,6 +845,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R1F8") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -924,6 +934,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R1F9") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{
@@ -1012,6 +1023,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stForzatura.sNomeTasto != "btnTastiFunP1R2F2") stForzatura = new stForzatura();
 
 				if (!TestIpc())
 				{

@@ -52,6 +52,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R2F3") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R2F3") oForz = new BeamMainForm.stForzatura();
 
 				// Runs after the lookup and before any synoptic page is touched, so a false result
 				// means no device value is sent.
@@ -153,6 +154,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R2F4") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R2F4") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -231,6 +233,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R2F5") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R2F5") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -308,6 +311,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R2F6") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R2F6") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -384,6 +388,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R2F8") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R2F8") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -460,6 +465,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R2F9") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R2F9") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -535,6 +541,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R3F2") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R3F2") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -611,6 +618,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R3F3") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R3F3") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -688,6 +696,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R3F4") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R3F4") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -763,6 +772,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunP1R3F5") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunP1R3F5") oForz = new BeamMainForm.stForzatura();
 
 				// If the link check fails, the button's entry has already been looked up but
 				// nothing is sent and no message is shown here.
@@ -839,6 +849,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunNewP1R3F4") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunNewP1R3F4") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 
@@ -922,6 +933,7 @@ namespace BeamBoard
 					oForz = (BeamMainForm.stForzatura)AG_aForzature[i];
 					if (oForz.sNomeTasto == "btnTastiFunNewP1R1F7") break;
 				}
+				if (oForz.sNomeTasto != "btnTastiFunNewP1R1F7") oForz = new BeamMainForm.stForzatura();
 
 				if (!this.TestIpc()) return;
 

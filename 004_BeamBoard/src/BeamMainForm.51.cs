@@ -66,6 +66,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R2F6")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R2F6") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -195,6 +196,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R2F7")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R2F7") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -299,6 +301,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R3F5")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R3F5") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -405,6 +408,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R3F6")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R3F6") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -505,6 +509,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R3F7")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R3F7") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -606,6 +611,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R5F7")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R5F7") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -709,6 +715,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R6F1")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R6F1") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -810,6 +817,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R6F2")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R6F2") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -912,6 +920,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R6F3")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R6F3") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -1012,6 +1021,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R6F4")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R6F4") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 
@@ -1112,6 +1122,7 @@ namespace BeamBoard
                     if (curForzatura.sNomeTasto == "btnTastiFunNewP1R6F5")
                         break;
                 }
+                if (curForzatura.sNomeTasto != "btnTastiFunNewP1R6F5") curForzatura = new stForzatura();
 
                 int nCountDevice = 0;
 

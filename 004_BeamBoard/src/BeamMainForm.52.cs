@@ -41,9 +41,8 @@ namespace BeamBoard
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
-                // Linear search by button name. If no entry carries this name, the loop ends with
-                // stF holding the last entry in AG_aForzature. Only an empty list leaves the
-                // default instance built just above.
+                // Linear search by button name. If no entry carries this name, stF is set back to
+                // the default instance after the loop.
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
                     // Entries are stored untyped and cast one at a time. An item of another type
@@ -53,6 +52,7 @@ namespace BeamBoard
                     // the earlier one supplies nTreStati.
                     if (stF.sNomeTasto == "btnTastiFunNewP1R6F6") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R6F6") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -173,6 +173,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R6F7") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R6F7") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -266,6 +267,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R7F1") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R7F1") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -356,6 +358,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R7F2") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R7F2") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -446,6 +449,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R7F3") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R7F3") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -531,6 +535,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R7F4") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R7F4") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -620,6 +625,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R7F5") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R7F5") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -707,6 +713,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R7F6") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R7F6") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -792,6 +799,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunNewP1R7F7") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunNewP1R7F7") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -875,6 +883,7 @@ namespace BeamBoard
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunP1R4F2") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunP1R4F2") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -950,13 +959,13 @@ namespace BeamBoard
 
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
-                // A failed search still leaves stF usable: it holds the last entry, or the default
-                // instance when the list is empty.
+                // A failed search still leaves stF usable: it holds the default instance.
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunP1R4F3") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunP1R4F3") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;
@@ -1033,12 +1042,13 @@ namespace BeamBoard
                 //cerco di recuperare i dati della forzatura per sapere i no stati della tabella
                 stForzatura stF = new stForzatura();
                 // The literal here must match the name passed to CercaForzatura, or the state
-                // count comes from an unrelated entry.
+                // count is the default's.
                 for (int i = 0; i < AG_aForzature.Count; i++)
                 {
                     stF = (stForzatura)AG_aForzature[i];
                     if (stF.sNomeTasto == "btnTastiFunP1R4F4") break;
                 }
+                if (stF.sNomeTasto != "btnTastiFunP1R4F4") stF = new stForzatura();
 
                 //faccio il test della porta tcpip
                 if (!TestIpc()) return;

@@ -24,6 +24,7 @@ namespace BeamBoard
 						break;
 					}
 				}
+				if (stRicercaForza.sNomeTasto != "btnTastiFunP1R4F5") stRicercaForza = new BeamMainForm.stForzatura();
 				if (!TestIpc())
 				{
 					return;
@@ -101,6 +102,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (stRicercaForza.sNomeTasto != "btnTastiFunP1R4F6") stRicercaForza = new BeamMainForm.stForzatura();
                 if (!TestIpc())
                 {
                     return;
@@ -178,6 +180,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (stRicercaForza.sNomeTasto != "btnTastiFunP1R4F7") stRicercaForza = new BeamMainForm.stForzatura();
                 if (!TestIpc())
                 {
                     return;
@@ -255,6 +258,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (stRicercaForza.sNomeTasto != "btnTastiFunP2R1F2") stRicercaForza = new BeamMainForm.stForzatura();
                 if (!TestIpc())
                 {
                     return;
@@ -332,6 +336,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (stRicercaForza.sNomeTasto != "btnTastiFunP2R1F3") stRicercaForza = new BeamMainForm.stForzatura();
                 if (!TestIpc())
                 {
                     return;
@@ -409,6 +414,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (stRicercaForza.sNomeTasto != "btnTastiFunP2R1F4") stRicercaForza = new BeamMainForm.stForzatura();
                 if (!TestIpc())
                 {
                     return;
@@ -486,6 +492,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (stRicercaForza.sNomeTasto != "btnTastiFunP2R1F5") stRicercaForza = new BeamMainForm.stForzatura();
                 if (!TestIpc())
                 {
                     return;

@@ -48,13 +48,14 @@ namespace BeamBoard
 				double dStato=0;
 				
 				// Linear search by key name, and the first match wins. stF keeps the entry the
-				// loop stopped on. With no match it holds the last entry scanned, and with an
-				// empty list it stays the default built above.
+				// loop stopped on. With no match, or an empty list, it is the default after
+				// the loop.
 				for(int i=0; i<AG_aForzature.Count; i++)
 				{
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R1F5") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R1F5") stF = new stForzatura();
 				nLineaMatrice=0;
 				// When TestIpc returns false the handler exits without scanning devices or sending
 				// anything.
@@ -151,6 +152,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R1F6") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R1F6") stF = new stForzatura();
 				nLineaMatrice=0;
 				// The link check comes after the forcing lookup, so a key with no forcing entry
 				// returns before the link is touched.
@@ -224,6 +226,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R1F7") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R1F7") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -295,6 +298,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R1F8") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R1F8") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -366,6 +370,7 @@ namespace BeamBoard
 					// The search uses an exact, case-sensitive string comparison on sNomeTasto.
 					if(stF.sNomeTasto == "btnTastiFunP1R1F9") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R1F9") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -434,6 +439,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R2F2") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R2F2") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -502,6 +508,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R2F3") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R2F3") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -570,6 +577,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R2F4") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R2F4") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -638,6 +646,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R2F5") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R2F5") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -706,6 +715,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R2F6") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R2F6") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -774,6 +784,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R2F8") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R2F8") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				
@@ -842,6 +853,7 @@ namespace BeamBoard
 					stF=(stForzatura)AG_aForzature[i];
 					if(stF.sNomeTasto == "btnTastiFunP1R2F9") {break;}
 				}
+				if (stF.sNomeTasto != "btnTastiFunP1R2F9") stF = new stForzatura();
 				nLineaMatrice=0;
 				if(!TestIpc())	{ return;}
 				

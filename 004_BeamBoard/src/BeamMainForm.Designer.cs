@@ -34,6 +34,7 @@ namespace BeamBoard
                   if (lStForzatura.sNomeTasto == "btnTastiFunNewP1R7F5")
                      break;
                }
+               if (lStForzatura.sNomeTasto != "btnTastiFunNewP1R7F5") lStForzatura = new stForzatura();
 
                //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
                #endregion
@@ -115,6 +116,7 @@ namespace BeamBoard
                   if (lStForzatura.sNomeTasto == "btnTastiFunNewP1R7F6")
                      break;
                }
+               if (lStForzatura.sNomeTasto != "btnTastiFunNewP1R7F6") lStForzatura = new stForzatura();
 
                //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
                #endregion
@@ -196,6 +198,7 @@ namespace BeamBoard
                   if (lStForzatura.sNomeTasto == "btnTastiFunNewP1R7F7")
                      break;
                }
+               if (lStForzatura.sNomeTasto != "btnTastiFunNewP1R7F7") lStForzatura = new stForzatura();
 
                //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
                #endregion
@@ -276,6 +279,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP1R4F2")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP1R4F2") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -357,6 +361,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP1R4F3")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP1R4F3") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -437,6 +442,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP1R4F4")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP1R4F4") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -518,6 +524,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP1R4F5")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP1R4F5") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -599,6 +606,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP1R4F6")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP1R4F6") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -680,6 +688,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP1R4F7")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP1R4F7") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -761,6 +770,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP2R1F2")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP2R1F2") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -841,6 +851,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP2R1F3")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP2R1F3") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion
@@ -919,6 +930,7 @@ namespace BeamBoard
                if (lStForzatura.sNomeTasto == "btnTastiFunP2R1F4")
                   break;
             }
+            if (lStForzatura.sNomeTasto != "btnTastiFunP2R1F4") lStForzatura = new stForzatura();
 
             //tutto il resto della logica usa i tag del button, cmq è passare dai numeri al testo
             #endregion

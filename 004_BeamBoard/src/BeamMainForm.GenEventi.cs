@@ -50,15 +50,15 @@ namespace BeamBoard
                 stForzatura stForzRichiesta = new stForzatura(); int i; double value = 0;
 
                 // Takes the first forcing entry whose sNomeTasto equals the key name. When nothing
-                // matches, the loop runs to the end and stForzRichiesta holds the last entry read.
-                // When the list is empty, it keeps the default-constructed struct, whose nTreStati
-                // is 0 and selects the on/off branch.
+                // matches, or the list is empty, stForzRichiesta is the default-constructed struct
+                // after the loop, whose nTreStati is 0 and selects the on/off branch.
                 for (i = 0; i < AG_aForzature.Count; i++)
                 {
                     stForzRichiesta = (stForzatura)AG_aForzature[i];
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP1R4F5")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP1R4F5") stForzRichiesta = new stForzatura();
 
                 // The controller link is checked only after the key and its forcing entry are
                 // resolved, but before any device is read or written. When TestIpc returns false,
@@ -198,12 +198,12 @@ namespace BeamBoard
                 for (i = 0; i < AG_aForzature.Count; i++)
                 {
                     // The struct is copied out of the list on each pass. When no entry is named
-                    // for F6, the last entry read decides between the on/off and multi-state
-                    // branches.
+                    // for F6, the default struct selects the on/off branch.
                     stForzRichiesta = (stForzatura)AG_aForzature[i];
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP1R4F6")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP1R4F6") stForzRichiesta = new stForzatura();
 
                 // The link check comes before any device is touched. A failed check returns
                 // silently, because any message comes from TestIpc itself.
@@ -318,6 +318,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP1R4F7")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP1R4F7") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;
@@ -428,6 +429,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP2R1F2")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP2R1F2") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;
@@ -540,6 +542,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP2R1F3")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP2R1F3") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;
@@ -652,6 +655,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP2R1F4")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP2R1F4") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;
@@ -764,6 +768,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP2R1F5")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP2R1F5") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;
@@ -874,6 +879,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP1R1F3")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP1R1F3") stForzRichiesta = new stForzatura();
 
                 // Same link test as on page 1. Nothing is sent while TestIpc reports no link.
                 if (!this.TestIpc())
@@ -983,6 +989,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP1R1F5")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP1R1F5") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;
@@ -1091,6 +1098,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP1R1F6")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP1R1F6") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;
@@ -1199,6 +1207,7 @@ namespace BeamBoard
                     if (stForzRichiesta.sNomeTasto == "btnTastiFunP1R1F7")
                         break;
                 }
+                if (stForzRichiesta.sNomeTasto != "btnTastiFunP1R1F7") stForzRichiesta = new stForzatura();
 
                 if (!this.TestIpc())
                     return;

@@ -23,6 +23,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R3F5")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R3F5") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -94,6 +95,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R3F6")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R3F6") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -165,6 +167,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R3F7")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R3F7") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -236,6 +239,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R5F7")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R5F7") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -307,6 +311,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R6F1")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R6F1") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -378,6 +383,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R6F2")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R6F2") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -449,6 +455,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R6F3")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R6F3") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -520,6 +527,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R6F4")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R6F4") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -591,6 +599,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R6F5")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R6F5") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -662,6 +671,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R6F6")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R6F6") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;
@@ -733,6 +743,7 @@ namespace BeamBoard
 					if (Forzatura.sNomeTasto == "btnTastiFunNewP1R6F7")
 						break;
 				}
+				if (Forzatura.sNomeTasto != "btnTastiFunNewP1R6F7") Forzatura = new stForzatura();
 
 				if (!TestIpc())
 					return;

@@ -54,9 +54,8 @@ namespace BeamBoard
 				// reperimento numero di stati
 				for (nIndex = 0; nIndex < BeamMainForm1.AG_aForzature.Count; nIndex++)
 				{
-					// Assigns each entry before testing it, so after the loop the variable holds
-					// the matching entry, or the last entry of the list when no sNomeTasto
-					// matches.
+					// After the loop the variable holds the matching entry, or the default when no
+					// sNomeTasto matches.
 					struttura_forzature = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[nIndex];
 					// Makes an exact, case-sensitive comparison against the literal button name,
 					// so renaming the control without updating this literal and the list entry
@@ -64,6 +63,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R4F7")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R4F7") struttura_forzature = new BeamMainForm.stForzatura();
 
 				// Always takes the devices from synoptics[0]. The cast throws, and the catch block
 				// shows the error, if that element is not a SynopticPage.
@@ -168,6 +168,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R4F6")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R4F6") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -249,6 +250,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R2F6")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R2F6") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -327,6 +329,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R3F4")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R3F4") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -404,11 +407,11 @@ namespace BeamBoard
 				for (nIndex = 0; nIndex < BeamMainForm1.AG_aForzature.Count; nIndex++)
 				{
 					struttura_forzature = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[nIndex];
-					// Uses whatever entry the loop last read when no entry carries this name, so
-					// the state count then comes from that last entry.
+					// When no entry carries this name, the default entry's state count is used.
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R1F3")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R1F3") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -487,6 +490,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R2F8")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R2F8") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -568,6 +572,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R2F9")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R2F9") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -647,6 +652,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R3F2")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R3F2") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -725,6 +731,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R3F3")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R3F3") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)
@@ -804,6 +811,7 @@ namespace BeamBoard
 					if (struttura_forzature.sNomeTasto == "btnTastiFunP1R3F5")
 						break;
 				}
+				if (struttura_forzature.sNomeTasto != "btnTastiFunP1R3F5") struttura_forzature = new BeamMainForm.stForzatura();
 
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct ds in synPage.digitalSynoptic1.synoptDevices)

@@ -68,6 +68,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunNewP1R3F4") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -197,6 +198,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP1R4F2") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -296,6 +298,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP1R4F5") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -396,6 +399,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP1R4F3") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -497,6 +501,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP1R4F4") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -598,6 +603,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP2R1F2") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -696,6 +702,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP2R1F3") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -795,6 +802,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP2R1F4") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -894,6 +902,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunP2R1F5") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 
@@ -994,6 +1003,7 @@ namespace BeamBoard
                         break;
                     }
                 }
+                if (acForzatura.sNomeTasto != "btnTastiFunNewP1R1F7") acForzatura = new BeamMainForm.stForzatura();
 
                 // Recupero i dati per invio al PLC dalle variabili di stato
 

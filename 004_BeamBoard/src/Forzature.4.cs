@@ -29,6 +29,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R2F6")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R2F6") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -96,6 +97,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R2F7")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R2F7") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -163,6 +165,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R3F5")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R3F5") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -230,6 +233,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R3F6")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R3F6") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -297,6 +301,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R3F7")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R3F7") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -364,6 +369,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R5F7")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R5F7") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -431,6 +437,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R6F1")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R6F1") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -498,6 +505,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R6F2")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R6F2") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -565,6 +573,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R6F3")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R6F3") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{
@@ -632,6 +641,7 @@ namespace BeamBoard
 					if (stTempForzatura.sNomeTasto == "btnTastiFunNewP1R6F4")
 						break;
 				}
+				if (stTempForzatura.sNomeTasto != "btnTastiFunNewP1R6F4") stTempForzatura = new BeamMainForm.stForzatura();
 				SynopticPage synPagRif = (SynopticPage) (BeamMainForm1._devicesAndMsg.synoptics[0]);
 				foreach(DeviceStruct synDev in synPagRif.digitalSynoptic1.synoptDevices)
 				{

@@ -37,6 +37,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R6F5") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R6F5") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -117,6 +118,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R6F6") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R6F6") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -197,6 +199,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R6F7") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R6F7") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -277,6 +280,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F1") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F1") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -357,6 +361,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F2") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F2") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -437,6 +442,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F3") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F3") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -517,6 +523,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F4") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F4") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -597,6 +604,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F5") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F5") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -677,6 +685,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F6") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F6") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -757,6 +766,7 @@ namespace BeamBoard
 					if( stForz.sNomeTasto == ("btnTastiFunNewP1R7F7") )
 						break;
 				}
+				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F7") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
 				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];

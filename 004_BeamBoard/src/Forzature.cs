@@ -153,6 +153,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R1F6")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R1F6") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -260,6 +261,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R1F7")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R1F7") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -366,6 +368,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R1F9")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R1F9") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -472,6 +475,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R2F5")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R2F5") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -578,6 +582,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R2F2")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R2F2") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -684,6 +689,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R2F3")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R2F3") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -790,6 +796,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R1F5")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R1F5") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -896,6 +903,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R2F4")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R2F4") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)
@@ -1002,6 +1010,7 @@ namespace BeamBoard
 					if(stTempFrz.sNomeTasto=="btnTastiFunP1R1F8")
 						break;
 				}
+				if (stTempFrz.sNomeTasto != "btnTastiFunP1R1F8") stTempFrz = new BeamMainForm.stForzatura();
 
 				SynopticPage sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(DeviceStruct dvS in sp1.digitalSynoptic1.synoptDevices)

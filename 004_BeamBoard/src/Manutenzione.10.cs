@@ -46,13 +46,14 @@ namespace BeamBoard
                 // AG_aForzature is empty.
                 BeamMainForm.stForzatura stTemp = new BeamMainForm.stForzatura();
                 // Linear scan by button name that breaks on the first match, so with duplicate
-                // names the earliest entry wins. If no entry matches, the loop runs out and stTemp
-                // keeps the last entry read.
+                // names the earliest entry wins. If no entry matches, stTemp is set back to the
+                // default after the loop.
                 for (int q = 0; q < BeamMainForm1.AG_aForzature.Count; q++)
                 {
                     stTemp = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[q];
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R2F7") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R2F7") stTemp = new BeamMainForm.stForzatura();
                 // The same first synoptic page supplies both the device list and the ipc channel
                 // used for the send.
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -135,6 +136,7 @@ namespace BeamBoard
                     stTemp = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[q];
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R3F5") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R3F5") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -205,6 +207,7 @@ namespace BeamBoard
                     stTemp = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[q];
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R3F6") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R3F6") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -275,6 +278,7 @@ namespace BeamBoard
                     stTemp = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[q];
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R3F7") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R3F7") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -343,6 +347,7 @@ namespace BeamBoard
                     stTemp = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[q];
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R5F7") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R5F7") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -408,6 +413,7 @@ namespace BeamBoard
                     // or another entry's mode is used.
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R6F1") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R6F1") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -472,6 +478,7 @@ namespace BeamBoard
                     stTemp = (BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[q];
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R6F2") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R6F2") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -533,6 +540,7 @@ namespace BeamBoard
                     // type throws before any later match is found.
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R6F3") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R6F3") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -592,6 +600,7 @@ namespace BeamBoard
                     // Finds the mode entry for this handler's own button name.
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R6F4") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R6F4") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {
@@ -651,6 +660,7 @@ namespace BeamBoard
                     // With duplicate names in the list, the first matching entry decides the mode.
                     if (stTemp.sNomeTasto == "btnTastiFunNewP1R6F5") break;
                 }
+                if (stTemp.sNomeTasto != "btnTastiFunNewP1R6F5") stTemp = new BeamMainForm.stForzatura();
                 SynopticPage spP = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in spP.digitalSynoptic1.synoptDevices)
                 {

@@ -152,6 +152,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R2F3") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R2F3") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
@@ -201,6 +202,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R1F6") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R1F6") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
@@ -250,6 +252,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R1F7") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R1F7") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
@@ -299,6 +302,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R1F9") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R1F9") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
@@ -348,6 +352,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R2F5") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R2F5") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
@@ -397,6 +402,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R2F2") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R2F2") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
@@ -446,6 +452,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R1F5") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R1F5") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
@@ -495,6 +502,7 @@ namespace BeamBoard {
 					sForz	=(BeamMainForm.stForzatura)BeamMainForm1.AG_aForzature[ctr];
 					if(sForz.sNomeTasto=="btnTastiFunP1R2F4") break;
 				}
+				if (sForz.sNomeTasto != "btnTastiFunP1R2F4") sForz = new BeamMainForm.stForzatura();
 
 				SynopticPage syn=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 				foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {

@@ -58,6 +58,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R1F8")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R1F8") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 // Both the device list and the page password level come from the first synoptic
                 // page only.
@@ -153,6 +154,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R4F7")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R4F7") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -229,6 +231,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R4F6")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R4F6") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -306,6 +309,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R2F6")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R2F6") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -383,6 +387,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R3F4")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R3F4") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -456,6 +461,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R1F3")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R1F3") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 // The device loop depends on stTestoIngresso only through nTreStati; device
                 // selection comes from the Tag alone.
@@ -533,6 +539,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R2F8")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R2F8") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -607,6 +614,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R2F9")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R2F9") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -682,6 +690,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R3F2")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R3F2") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -758,6 +767,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R3F3")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R3F3") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)
@@ -833,6 +843,7 @@ namespace BeamBoard
                     if (stTestoIngresso.sNomeTasto == "btnTastiFunP1R3F5")
                         break;
                 }
+                if (stTestoIngresso.sNomeTasto != "btnTastiFunP1R3F5") stTestoIngresso = new BeamMainForm.stForzatura();
 
                 SynopticPage syn = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
                 foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct ds in syn.digitalSynoptic1.synoptDevices)

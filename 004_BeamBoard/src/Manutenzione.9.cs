@@ -33,6 +33,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunP1R4F2") 
 						break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunP1R4F2") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -108,6 +109,7 @@ namespace BeamBoard
 						if (stForzature.sNomeTasto == "btnTastiFunP1R4F5") 
 						break;
 					}
+					if (stForzature.sNomeTasto != "btnTastiFunP1R4F5") stForzature = new BeamMainForm.stForzatura();
 
 					int progr=0;
 					SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -183,6 +185,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunP1R4F3") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunP1R4F3") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -255,6 +258,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunP1R4F4") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunP1R4F4") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -328,6 +332,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunP2R1F2") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunP2R1F2") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -403,6 +408,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunP2R1F3") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunP2R1F3") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -475,6 +481,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunP2R1F4") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunP2R1F4") stForzature = new BeamMainForm.stForzatura();
 			
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -547,6 +554,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunP2R1F5") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunP2R1F5") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -620,6 +628,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunNewP1R3F4") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunNewP1R3F4") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -692,6 +701,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunNewP1R1F7") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunNewP1R1F7") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -764,6 +774,7 @@ namespace BeamBoard
 					if (stForzature.sNomeTasto == "btnTastiFunNewP1R2F6") 
 					break;
 				}
+				if (stForzature.sNomeTasto != "btnTastiFunNewP1R2F6") stForzature = new BeamMainForm.stForzatura();
 
 				int progr=0;
 				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];

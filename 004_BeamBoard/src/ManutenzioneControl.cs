@@ -55,8 +55,8 @@ namespace BeamBoard
                     BeamMainForm.stForzatura ForzaturaStruc = new BeamMainForm.stForzatura();
                     // Linear search by button name, done once per click before the device loop. On
                     // a match the loop stops with that entry in ForzaturaStruc. With no match the
-                    // variable keeps the last entry read, so that entry's nTreStati decides the
-                    // cycling mode.
+                    // variable is set back to the default after the loop, so the mode is the
+                    // two-state toggle.
                     for (int i = 0; (i < BeamMainForm1.AG_aForzature.Count); i++)
                     {
                         ForzaturaStruc = ((BeamMainForm.stForzatura)(BeamMainForm1.AG_aForzature[i]));
@@ -65,6 +65,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R6F6") ForzaturaStruc = new BeamMainForm.stForzatura();
                     // Only the first synoptic page is searched for the device, and the cast throws
                     // if that item is not a SynopticPage.
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
@@ -157,7 +158,7 @@ namespace BeamBoard
                     BeamMainForm.stForzatura ForzaturaStruc = new BeamMainForm.stForzatura();
                     // The name must match sNomeTasto exactly, case included, since == on strings
                     // compares ordinally. An entry stored under another spelling is never matched,
-                    // and the last list entry then sets the mode.
+                    // and the default entry then sets the mode.
                     for (int i = 0; (i < BeamMainForm1.AG_aForzature.Count); i++)
                     {
                         ForzaturaStruc = ((BeamMainForm.stForzatura)(BeamMainForm1.AG_aForzature[i]));
@@ -166,6 +167,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R6F7") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     foreach (DeviceStruct device in Sinottico.digitalSynoptic1.synoptDevices)
                     {
@@ -255,6 +257,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R7F1") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     foreach (DeviceStruct device in Sinottico.digitalSynoptic1.synoptDevices)
                     {
@@ -340,6 +343,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R7F2") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     // Devices are visited in the order synoptDevices yields them. That order
                     // decides which device receives the value when several match, and which
@@ -430,6 +434,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R7F3") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     foreach (DeviceStruct device in Sinottico.digitalSynoptic1.synoptDevices)
                     {
@@ -518,6 +523,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R7F4") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     foreach (DeviceStruct device in Sinottico.digitalSynoptic1.synoptDevices)
                     {
@@ -605,6 +611,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R7F5") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     foreach (DeviceStruct device in Sinottico.digitalSynoptic1.synoptDevices)
                     {
@@ -691,6 +698,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R7F6") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     foreach (DeviceStruct device in Sinottico.digitalSynoptic1.synoptDevices)
                     {
@@ -775,6 +783,7 @@ namespace BeamBoard
                             break;
                         }
                     }
+                    if (ForzaturaStruc.sNomeTasto != "btnTastiFunNewP1R7F7") ForzaturaStruc = new BeamMainForm.stForzatura();
                     SynopticPage Sinottico = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                     foreach (DeviceStruct device in Sinottico.digitalSynoptic1.synoptDevices)
                     {
