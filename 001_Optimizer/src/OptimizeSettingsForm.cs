@@ -183,7 +183,7 @@ namespace Optimizer
 
 		public OptimizeSettingsForm()
 		{
-			
+			InitializeComponent();
 		}
 
 		private void ok_Click(object sender, System.EventArgs e)
