@@ -143,7 +143,7 @@ namespace BeamBoard
 
 				}
 
-				FileStream fs = File.Open(listName, FileMode.Open);
+				FileStream fs = File.Open(listName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				fs.Close();
 				
 				ListUserCtrl exeList2 = new ListUserCtrl(_moduleIpcComm, _langManager, this, 0 , this );	//nuovo
