@@ -15,11 +15,8 @@ namespace RalneVo.ProgList.v2.Tests
         [Fact]
         public void AListRowRunsItsProgramsAsOftenAsTheListRepeats()
         {
-            ListFixture.Program("repeated.tcn");
+            ListFixture.List("repeating.xmlst", "repeated.tcn", ";#164=5");
             ListFixture.Program("after.tcn");
-            ProgList inner = new ProgList();
-            Assert.True(inner.AddRow("#161=repeated.tcn;#164=5"));
-            Assert.True(inner.WriteListXml(Path.Combine(TpaIni.GetDirList(), "repeating.xmlst"), new BenchPosition(), false));
 
             ProgList list = new ProgList();
             Assert.True(list.AddRow("#161=repeating.xmlst;#164=2"));

@@ -42,6 +42,17 @@ namespace RalneVo.ProgList.v2.Tests
             File.WriteAllText(path, piece);
             return path;
         }
+
+        /// <summary>
+        /// A list in the list folder whose one row is a new piece program, with the row's other cells
+        /// </summary>
+        public static void List(string name, string program, string cells = "")
+        {
+            Program(program);
+            ProgList list = new ProgList();
+            Assert.True(list.AddRow("#161=" + program + cells));
+            Assert.True(list.WriteListXml(Path.Combine(TpaIni.GetDirList(), name), new BenchPosition(), false));
+        }
     }
 
     [CollectionDefinition("list")]
@@ -78,11 +89,8 @@ namespace RalneVo.ProgList.v2.Tests
         [Fact]
         public void AListInAListKeepsItsRepetitionsAndItsPrograms()
         {
-            ListFixture.Program("inner.tcn");
+            ListFixture.List("inner.xmlst", "inner.tcn", ";#164=5");
             ListFixture.Program("outer.tcn");
-            ProgList inner = new ProgList();
-            Assert.True(inner.AddRow("#161=inner.tcn;#164=5"));
-            Assert.True(inner.WriteListXml(Path.Combine(TpaIni.GetDirList(), "inner.xmlst"), new BenchPosition(), false));
 
             ProgList outer = new ProgList();
             Assert.True(outer.AddRow("#161=inner.xmlst;#164=2;#165=1"));
@@ -102,11 +110,8 @@ namespace RalneVo.ProgList.v2.Tests
         [Fact]
         public void F2OnTheNameOfACollapsedListReloadsItAndKeepsTheRowsBelow()
         {
-            ListFixture.Program("collapsed.tcn");
+            ListFixture.List("collapsed.xmlst", "collapsed.tcn");
             ListFixture.Program("below.tcn");
-            ProgList collapsed = new ProgList();
-            Assert.True(collapsed.AddRow("#161=collapsed.tcn"));
-            Assert.True(collapsed.WriteListXml(Path.Combine(TpaIni.GetDirList(), "collapsed.xmlst"), new BenchPosition(), false));
             ProgList list = new ProgList();
             Assert.True(list.AddRow("#161=collapsed.xmlst"));
             Assert.True(list.AddRow("#161=below.tcn"));
