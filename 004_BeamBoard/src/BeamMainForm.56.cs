@@ -194,7 +194,7 @@ namespace BeamBoard
                                 {
                                     if (appo_ribbonst.nPagina == 1)
                                     {
-                                        this.rbForcing5.Items.RemoveAt(item);
+                                        if (item < this.rbForcing5.Items.Count) this.rbForcing5.Items.RemoveAt(item);
                                         this.rbForcing5.AutoSizeItems = false;
                                         this.rbForcing5.Width = 1000; //--   Imposto 1000 per evitare il too small  --//
                                         if (this.rbForcing5.Items.Count > 0)
@@ -209,7 +209,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 2)
                                     {
-                                        this.rbForcing4.Items.RemoveAt(item);
+                                        if (item < this.rbForcing4.Items.Count) this.rbForcing4.Items.RemoveAt(item);
                                         this.rbForcing4.AutoSizeItems = false;
                                         this.rbForcing4.Width = 1000; //--   Imposto 1000 per evitare il too small  --//
                                         if (this.rbForcing4.Items.Count > 0)
@@ -224,7 +224,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 3)
                                     {
-                                        this.rbForcing3.Items.RemoveAt(item);
+                                        if (item < this.rbForcing3.Items.Count) this.rbForcing3.Items.RemoveAt(item);
                                         this.rbForcing3.AutoSizeItems = false;
                                         this.rbForcing3.Width = 1000; //--   Imposto 1000 per evitare il too small  --//
                                         if (this.rbForcing3.Items.Count > 0)
@@ -239,7 +239,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 4)
                                     {
-                                        this.rbForcing2.Items.RemoveAt(item);
+                                        if (item < this.rbForcing2.Items.Count) this.rbForcing2.Items.RemoveAt(item);
                                         this.rbForcing2.AutoSizeItems = false;
                                         this.rbForcing2.Width = 1000; //--   Imposto 1000 per evitare il too small  --//
                                         if (this.rbForcing2.Items.Count > 0)
@@ -254,7 +254,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 5)
                                     {
-                                        this.rbForcing1.Items.RemoveAt(item);
+                                        if (item < this.rbForcing1.Items.Count) this.rbForcing1.Items.RemoveAt(item);
                                         this.rbForcing1.AutoSizeItems = false;
                                         this.rbForcing1.Width = 1000; //--   Imposto 1000 per evitare il too small  --//
                                         if (this.rbForcing1.Items.Count > 0)
@@ -269,7 +269,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 6)
                                     {
-                                        this.rbForcing6.Items.RemoveAt(item);
+                                        if (item < this.rbForcing6.Items.Count) this.rbForcing6.Items.RemoveAt(item);
                                         this.rbForcing6.AutoSizeItems = false;
                                         this.rbForcing6.Width = 1000; //--   Imposto 1000 per evitare il too small  --//
                                         if (this.rbForcing6.Items.Count > 0)
@@ -287,7 +287,7 @@ namespace BeamBoard
                                 {
                                     if (appo_ribbonst.nPagina == 5)
                                     {
-                                        this.gcForcing1.SubItems.RemoveAt(item);
+                                        if (item < this.gcForcing1.SubItems.Count) this.gcForcing1.SubItems.RemoveAt(item);
                                         if (this.gcForcing1.SubItems.Count > 0)
                                         {
                                             this.gcForcing1.Visible = true;
@@ -299,7 +299,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 4)
                                     {
-                                        this.gcForcing2.SubItems.RemoveAt(item);
+                                        if (item < this.gcForcing2.SubItems.Count) this.gcForcing2.SubItems.RemoveAt(item);
                                         if (this.gcForcing2.SubItems.Count > 0)
                                         {
                                             this.gcForcing2.Visible = true;
@@ -311,7 +311,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 3)
                                     {
-                                        this.gcForcing3.SubItems.RemoveAt(item);
+                                        if (item < this.gcForcing3.SubItems.Count) this.gcForcing3.SubItems.RemoveAt(item);
                                         if (this.gcForcing3.SubItems.Count > 0)
                                         {
                                             this.gcForcing3.Visible = true;
@@ -323,7 +323,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 2)
                                     {
-                                        this.gcForcing4.SubItems.RemoveAt(item);
+                                        if (item < this.gcForcing4.SubItems.Count) this.gcForcing4.SubItems.RemoveAt(item);
                                         if (this.gcForcing4.SubItems.Count > 0)
                                         {
                                             this.gcForcing4.Visible = true;
@@ -335,7 +335,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 1)
                                     {
-                                        this.gcForcing5.SubItems.RemoveAt(item);
+                                        if (item < this.gcForcing5.SubItems.Count) this.gcForcing5.SubItems.RemoveAt(item);
                                         if (this.gcForcing5.SubItems.Count > 0)
                                         {
                                             this.gcForcing5.Visible = true;
@@ -347,7 +347,7 @@ namespace BeamBoard
                                     }
                                     if (appo_ribbonst.nPagina == 6)
                                     {
-                                        this.gcForcing6.SubItems.RemoveAt(item);
+                                        if (item < this.gcForcing6.SubItems.Count) this.gcForcing6.SubItems.RemoveAt(item);
                                         if (this.gcForcing1.SubItems.Count > 0)//--   Problema con le altre  --//
                                         {
                                             this.gcForcing6.Visible = true;
@@ -493,6 +493,7 @@ namespace BeamBoard
             catch (Exception ex)
             {
                 MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
 
             return true;
@@ -874,6 +875,7 @@ namespace BeamBoard
             formConf.Font = AG_fontBarraMessaggi;
 
             formConf.ShowDialog();
+            formConf.Dispose();
         }
 
         private void office2007StartButton1_Click(object sender, EventArgs e)
