@@ -592,7 +592,8 @@ namespace BeamBoard
 									{
 										if (_optimize.grdPart.Rows[ii].Cells[6].Value != null)
 										{
-											nSumN += Convert.ToInt32(_optimize.grdPart.Rows[ii].Cells[6].Value);
+											int nQ;
+											if (Int32.TryParse(_optimize.grdPart.Rows[ii].Cells[6].Value.ToString(), out nQ)) nSumN += nQ;
 											if (nSumN > AG_nMaxPezziArdis)
 											{
 												break;
@@ -603,7 +604,8 @@ namespace BeamBoard
 									{
 										if (_optimize.grdExtraPart.Rows[ii].Cells[6].Value != null)
 										{
-											nSumN += Convert.ToInt32(_optimize.grdExtraPart.Rows[ii].Cells[6].Value);
+											int nQ;
+											if (Int32.TryParse(_optimize.grdExtraPart.Rows[ii].Cells[6].Value.ToString(), out nQ)) nSumN += nQ;
 											if (nSumN > AG_nMaxPezziArdis)
 											{
 												break;
