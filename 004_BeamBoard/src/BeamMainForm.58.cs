@@ -152,7 +152,7 @@ namespace BeamBoard
                         if (_optimize.grdMaterial.Rows.Count <= 2)
                         {
                             int nFaccia = 0;
-                            int.TryParse(_optimize.grdPart.Rows[i].Cells[4].Value.ToString(), out nFaccia);
+                            int.TryParse(_optimize.grdExtraPart.Rows[i].Cells[4].Value.ToString(), out nFaccia);
                             if (nOriginePezzi == 0 || nOriginePezzi == 3)
                             {
                                 if (j == 2 && nFaccia == 5) //Faccia 5
@@ -237,6 +237,7 @@ namespace BeamBoard
         catch (Exception e)
         {
             Funzioni.ScriveDebug("BeamMainForm", 1, 0, "TrovaDimensioneMinimaPezzoX-" + e.Message.ToString() + e.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
+            bRet = false;
         }
 
         return bRet;
@@ -362,7 +363,7 @@ namespace BeamBoard
                                 if (_optimize.grdMaterial.Rows.Count <= 2)
                                 {
                                     int nFaccia = 0;
-                                    int.TryParse(_optimize.grdPart.Rows[i].Cells[4].Value.ToString(), out nFaccia);
+                                    int.TryParse(_optimize.grdExtraPart.Rows[i].Cells[4].Value.ToString(), out nFaccia);
                                     if (nOriginePezzi == 0 || nOriginePezzi == 3)
                                     {
                                         if (j == 2 && nFaccia == 4) //Faccia 4
@@ -447,6 +448,7 @@ namespace BeamBoard
             catch (Exception e)
             {
                 Funzioni.ScriveDebug("BeamMainForm", 1, 0, "TrovaDimensioneMinimaPezzoY-" + e.Message.ToString() + e.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
+                bRet = false;
             }
             return bRet;
         }
