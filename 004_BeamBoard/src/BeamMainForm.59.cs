@@ -80,7 +80,7 @@ namespace BeamBoard
 
                             }
 
-                            if (line.IndexOf("Part") >= 0)
+                            if (line.IndexOf("Part") == 0)
                             {
                                 //parse the line into the fields
                                 string[] fields = line.Split(separazione);
@@ -118,7 +118,7 @@ namespace BeamBoard
                                             _optimize.grdPart.Rows[riga - 1].Cells[5].Value = Lung.Substring(0, IndiceSep);
                                         }
                                         else
-                                            _optimize.grdPart.Rows[riga - 1].Cells[5].Value = fields[5].Trim();
+                                            _optimize.grdPart.Rows[riga - 1].Cells[5].Value = Lung.Trim();
                                     }
                                     else
                                         _optimize.grdPart.Rows[riga - 1].Cells[5].Value = fields[5].Trim();
@@ -248,12 +248,12 @@ namespace BeamBoard
                                 _optimize.chkPretaglio.Checked = false;
                                 _optimize.rbNoPretagli.Checked = true;
 
-                                if (fields[3] == "1")
+                                if (fields.Length > 3 && fields[3] == "1")
                                 {
                                     _optimize.chkPretaglio.Checked = true;
                                     _optimize.rbPretagli.Checked = true;
                                 }
-                                if (fields[3] == "2")
+                                if (fields.Length > 3 && fields[3] == "2")
                                     _optimize.rbSoloPretagli.Checked = true;
                             }
 
