@@ -20,10 +20,10 @@ namespace BeamBoard
         /// </summary>
         private bool SalvaListaOttim(string sListaOttim, ref string sPretaglio, bool bSalvaSempre)
         {
+            StreamWriter swAutoRun = null;
             try
             {
                 bool bAtLeastOnePositive = false;
-                StreamWriter swAutoRun = null;
                 if (File.Exists(sListaOttim))
                 {
                     File.Delete(sListaOttim);
@@ -512,6 +512,10 @@ namespace BeamBoard
             }
             catch (Exception ex)
             {
+                if (swAutoRun != null)
+                {
+                    swAutoRun.Close();
+                }
                 Funzioni.ScriveDebug("BeamMainForm", 1, 0, "SalvaListaOttim-" + ex.Message + ex.StackTrace, "", "", 0, AG_sLingua, false);
                 return false;
             }
