@@ -25,9 +25,9 @@ namespace BeamBoard {
 	{
 		void SalvaListaOttimPinze(string sListaOttim , double dIngombroPinzeX , double dIngombroPinzeY , ref string sPretaglio)
 		{
+			StreamWriter output = null;
 			try
 			{
-				StreamWriter output = null;
 				if (File.Exists(sListaOttim))
 				{
 					File.Delete(sListaOttim);
@@ -354,6 +354,8 @@ namespace BeamBoard {
 			catch (System.Exception ex)
 			{
 				Funzioni.ScriveDebug("BeamMainForm" , 1 , 0, "SalvaListaOttimPinze-" + ex.Message.ToString() + ex.StackTrace.ToString() , "" , "" , 0 , this.AG_sLingua);
+				if (output != null)
+					output.Close();
 			}
 		}
 		private void btnApreOttim_Click(object sender, System.EventArgs e)
@@ -526,6 +528,7 @@ namespace BeamBoard {
 			frmConfigurazione1.BeamMainForm1 = this;            
 			frmConfigurazione1.Font = AG_fontBarraMessaggi;
 			frmConfigurazione1.ShowDialog();	
+			frmConfigurazione1.Dispose();
 		}
 
 		public void btnNuovoOttim_Click(object sender, EventArgs e)
@@ -589,9 +592,10 @@ namespace BeamBoard {
 				ribbonForza = new stRibbonForzatura();
 				for (int i = 0; i < this.AG_aRibbonForzature.Count;i++)
 				{
-					ribbonForza = (stRibbonForzatura)this.AG_aRibbonForzature[i];
-					if(ribbonForza.nPagina == 5)
+					stRibbonForzatura ribbonTemp = (stRibbonForzatura)this.AG_aRibbonForzature[i];
+					if(ribbonTemp.nPagina == 5)
 					{
+						ribbonForza = ribbonTemp;
 						break;
 					}
 				}
@@ -728,6 +732,7 @@ namespace BeamBoard {
 						MessageBox.Show(sTesto,"BeamBoard" , MessageBoxButtons.OK , MessageBoxIcon.Stop);			                				
 					}					
 				}
+				this.AG_frmListaXml1.Dispose();
 				this.AG_frmListaXml1 = null;
 			}
             catch (System.Exception Err)
