@@ -209,7 +209,7 @@ namespace BeamBoard
                 for (int i = 0; i < this._optimize.grdMaterial.SelectedRows.Count; i++)
                 {
                     int index = this._optimize.grdMaterial.SelectedRows[i].Index;
-                    if ((this._optimize.grdMaterial.Rows[index].Cells[0] != null) && (index < this._optimize.grdMaterial.Rows.Count - 1))
+                    if ((this._optimize.grdMaterial.Rows[index].Cells[0] != null) && (this._optimize.grdMaterial.Rows[index].Cells[0].Value != null) && (index < this._optimize.grdMaterial.Rows.Count - 1))
                     {
                         string clonaName = this._optimize.grdMaterial.Rows[index].Cells[0].Value.ToString();
 
@@ -235,7 +235,7 @@ namespace BeamBoard
                 for (int k = 0; k < this._optimize.grdPart.SelectedRows.Count; k++)
                 {
                     int num2 = this._optimize.grdPart.SelectedRows[k].Index;
-                    if ((this._optimize.grdPart.Rows[num2].Cells[0] != null) && (num2 < (this._optimize.grdPart.Rows.Count - 1)))
+                    if ((this._optimize.grdPart.Rows[num2].Cells[0] != null) && (this._optimize.grdPart.Rows[num2].Cells[0].Value != null) && (num2 < (this._optimize.grdPart.Rows.Count - 1)))
                     {
                         string str2 = this._optimize.grdPart.Rows[num2].Cells[0].Value.ToString();
                         this._optimize.grdPart.Rows.Insert(num2 + 1, new object[0]);
@@ -260,7 +260,7 @@ namespace BeamBoard
                 for (int n = 0; n < this._optimize.grdExtraPart.SelectedRows.Count; n++)
                 {
                     int num5 = this._optimize.grdExtraPart.SelectedRows[n].Index;
-                    if ((this._optimize.grdExtraPart.Rows[num5].Cells[0] != null) && (num5 < (this._optimize.grdExtraPart.Rows.Count - 1)))
+                    if ((this._optimize.grdExtraPart.Rows[num5].Cells[0] != null) && (this._optimize.grdExtraPart.Rows[num5].Cells[0].Value != null) && (num5 < (this._optimize.grdExtraPart.Rows.Count - 1)))
                     {
                         string str3 = this._optimize.grdExtraPart.Rows[num5].Cells[0].Value.ToString();
                         this._optimize.grdExtraPart.Rows.Insert(num5 + 1, new object[0]);
