@@ -174,7 +174,7 @@ namespace BeamBoard
                                 {
                                     if (_optimize.grdPart.Rows[nIndex].Cells[6].Value != null && Int32.TryParse(_optimize.grdPart.Rows[nIndex].Cells[6].Value.ToString(), out nPiecesNumber))
                                     {
-                                        if (_optimize.grdPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
+                                        if (_optimize.grdPart.Rows[nIndex].Cells[0].Value != null && _optimize.grdPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
                                         {
                                             nCountQty += nPiecesNumber;
                                         }
@@ -356,7 +356,7 @@ namespace BeamBoard
                                         if (_optimize.grdPart.Rows[nIndex].Cells[6].Value != null && Int32.TryParse(_optimize.grdPart.Rows[nIndex].Cells[6].Value.ToString(), out nPiecesNumber))
                                         {
                                             nCountQty += nPiecesNumber;
-                                            if (_optimize.grdPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
+                                            if (_optimize.grdPart.Rows[nIndex].Cells[0].Value != null && _optimize.grdPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
                                             {
                                                 nCountQty += nPiecesNumber;
                                                 nQtyCode += 1;
@@ -448,7 +448,7 @@ namespace BeamBoard
                                 {
                                     if (_optimize.grdExtraPart.Rows[nIndex].Cells[6].Value != null && Int32.TryParse(_optimize.grdExtraPart.Rows[nIndex].Cells[6].Value.ToString(), out nPiecesNumber))
                                     {
-                                        if (_optimize.grdExtraPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
+                                        if (_optimize.grdExtraPart.Rows[nIndex].Cells[0].Value != null && _optimize.grdExtraPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
                                         {
                                             nCountQty += nPiecesNumber;
                                         }
@@ -625,7 +625,7 @@ namespace BeamBoard
                                         if (_optimize.grdExtraPart.Rows[nIndex].Cells[6].Value != null && Int32.TryParse(_optimize.grdExtraPart.Rows[nIndex].Cells[6].Value.ToString(), out nPiecesNumber))
                                         {
                                             nCountQty += nPiecesNumber;
-                                            if (_optimize.grdExtraPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
+                                            if (_optimize.grdExtraPart.Rows[nIndex].Cells[0].Value != null && _optimize.grdExtraPart.Rows[nIndex].Cells[0].Value.ToString() == aStrRec[0])
                                             {
                                                 nCountQty += nPiecesNumber;
                                                 nQtyCode += 1;
