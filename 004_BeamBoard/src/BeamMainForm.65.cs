@@ -192,7 +192,9 @@ namespace BeamBoard
                         if (intCount3 != intCount)
                           if (_optimize.grdPart.Rows[intCount3].Cells[6].Value != null)
                             {
-                              nTmpInt += Convert.ToInt32(_optimize.grdPart.Rows[intCount3].Cells[6].Value); 
+                              int nValRiga = 0;
+                              if (int.TryParse(Convert.ToString(_optimize.grdPart.Rows[intCount3].Cells[6].Value), out nValRiga))
+                                nTmpInt += nValRiga;
                               if (nTmpInt > AG_nMaxPezziArdis)
                                 break;
                             }
@@ -201,7 +203,9 @@ namespace BeamBoard
                       {                            
                         if (_optimize.grdExtraPart.Rows[intCount4].Cells[6].Value != null)
                           {
-                            nTmpInt += Convert.ToInt32(_optimize.grdExtraPart.Rows[intCount4].Cells[6].Value); 
+                            int nValRiga = 0;
+                            if (int.TryParse(Convert.ToString(_optimize.grdExtraPart.Rows[intCount4].Cells[6].Value), out nValRiga))
+                              nTmpInt += nValRiga;
                             if (nTmpInt > AG_nMaxPezziArdis)
                               break;                        
                           }
@@ -303,7 +307,9 @@ namespace BeamBoard
                       if (intCount3 != intCount)
                         if (_optimize.grdExtraPart.Rows[intCount3].Cells[6].Value != null)
                       {
-                        nTmpInt += Convert.ToInt32(_optimize.grdExtraPart.Rows[intCount3].Cells[6].Value);
+                        int nValRiga = 0;
+                        if (int.TryParse(Convert.ToString(_optimize.grdExtraPart.Rows[intCount3].Cells[6].Value), out nValRiga))
+                          nTmpInt += nValRiga;
                         if (nTmpInt > AG_nMaxPezziArdis)
                           break;
                       }
