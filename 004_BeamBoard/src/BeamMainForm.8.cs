@@ -75,6 +75,7 @@ namespace BeamBoard
                         if (strVariabile == nd.Name)
                         {
                             nd.Attributes[0].Value = AG_sImmagineManuten;
+                            xDoc.Save(AG_strFileXmlManuten);
                         }
                         else
                         {
@@ -412,6 +413,10 @@ namespace BeamBoard
                             }
                         break;
                     }
+                }
+                if (strVariabile != null)
+                {
+                    xDoc.Save(AG_strFileXmlReport);
                 }
             }
             catch(Exception ex)
