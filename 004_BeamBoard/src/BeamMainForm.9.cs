@@ -56,10 +56,9 @@ namespace BeamBoard
                 // place.
                 Funzioni.AggiungeSep(ref sIcone);
                 
-                // Stays null when the folder does not exist. Every icon case tests for that and
-                // breaks before both its folder scan and its built-in fallback, so a missing
-                // folder means no image at all on any button, not the resource image.
-                FileInfo[] aImmagini = null;
+                // Stays empty when the folder does not exist, so every icon case scans nothing
+                // and then uses its built-in fallback where it has one.
+                FileInfo[] aImmagini = new FileInfo[0];
 
                 // Directory.Exists returns false instead of throwing when the path is missing,
                 // empty or cannot be accessed, so an unreachable icon folder only disables folder
@@ -97,17 +96,16 @@ namespace BeamBoard
                             // every button created for it.
                             if (sSepar[n] == _Forzature.panel.Controls[i].Name)
                             {
-                                // This fresh value survives only when AG_aForzature is empty;
-                                // otherwise the search below overwrites it with every element it
-                                // inspects, matching or not.
+                                // This fresh value is what remains when no AG_aForzature entry
+                                // matches; the search below restores it after each element that
+                                // does not match.
                                 BeamMainForm.stForzatura unForc = new BeamMainForm.stForzatura();
 
                                 // Linear search for the AG_aForzature entry whose sNomeTasto
                                 // equals the control Name. It breaks on the first hit, so with
                                 // duplicate keys the earliest entry wins. If nothing matches,
-                                // unForc ends up holding the last element inspected, and the sBmp
-                                // and sNomeTasto of that element are what all six icon switches
-                                // below read.
+                                // unForc ends up as a fresh value, so the six icon switches below
+                                // find no key of their own for it.
                                 for (int y = 0; y < AG_aForzature.Count; y++)
                                 {
                                     // AG_aForzature holds plain objects, so each element is cast
@@ -116,6 +114,7 @@ namespace BeamBoard
                                     // whole pass.
                                     unForc = (BeamMainForm.stForzatura)AG_aForzature[y];
                                     if (unForc.sNomeTasto == _Forzature.panel.Controls[i].Name) break;
+                                    unForc = new BeamMainForm.stForzatura();
                                 }
                                 // Page index 1. CercaForzatura receives the control name and 1 and
                                 // returns whether a button exists for this page; btnForcing is
@@ -167,9 +166,9 @@ namespace BeamBoard
                                             // stay imageless in the same situation. This key falls
                                             // back to _10___LAMA_OFF.
                                             case "btnTastiFunP1R2F3":
-                                                // A missing folder exits the case here, before both
-                                                // the scan and the fallback below, so this key then
-                                                // shows no icon although it has a built-in one.
+                                                // A missing folder leaves the file array empty
+                                                // rather than null, so the scan finds nothing and
+                                                // the fallback below still applies.
                                                 if (aImmagini == null) break;
                                                 // The loop never stops at the first hit: every
                                                 // matching file is loaded in turn and each load
@@ -214,9 +213,9 @@ namespace BeamBoard
                                                         myImg = MainPreview.LoadBMP(sIcone + fi.Name);
                                                     }
                                                 }
-                                                // Reached only when the folder exists. An existing
-                                                // but empty folder, or one with no name starting
-                                                // with sBmp, makes this resource the icon.
+                                                // Reached after every scan. A missing or empty
+                                                // folder, or one with no name starting with sBmp,
+                                                // makes this resource the icon.
                                                 if (unForc.sBmp != "" && myImg == null) myImg = Properties.Resources._5___LAMA_MAX;
                                                 break;
                                             // btnTastiFunP1R1F7 falls back to _6___SOLCHI.
@@ -339,8 +338,8 @@ namespace BeamBoard
                                                 if (unForc.sBmp != "" && myImg == null) myImg = Properties.Resources._30___PRESSORE;
                                                 break;
                                             // _29___BANDELLE is the built-in image for this key;
-                                            // as with every other case, a null file array exits
-                                            // before the fallback is reached.
+                                            // as with every other case, a missing folder still
+                                            // reaches the fallback through an empty file array.
                                             case "btnTastiFunP1R4F6":
                                                 if (aImmagini == null) break;
                                                 foreach (FileInfo fi in aImmagini)
@@ -805,9 +804,8 @@ namespace BeamBoard
                                     // goes and how the container width is computed.
                                     BeamMainForm.stRibbonForzatura ribbFrz = new BeamMainForm.stRibbonForzatura();
                                     // The search breaks on the first entry with the wanted
-                                    // nPagina; with none, ribbFrz keeps the last element
-                                    // inspected, or the freshly constructed value when
-                                    // AG_aRibbonForzature is empty.
+                                    // nPagina; with none, ribbFrz ends as a freshly
+                                    // constructed value.
                                     for (int k = 0; k < AG_aRibbonForzature.Count; k++)
                                     {
                                         ribbFrz = (BeamMainForm.stRibbonForzatura)AG_aRibbonForzature[k];
@@ -815,6 +813,7 @@ namespace BeamBoard
                                         // that entry; changing this number moves the page-1
                                         // buttons onto another entry's layout.
                                         if (ribbFrz.nPagina == 5) break;
+                                        ribbFrz = new BeamMainForm.stRibbonForzatura();
                                     }
                                     // nTipo 0 puts the button straight into rbForcing1's item
                                     // list; any other value nests it in gcForcing1 and resizes
@@ -1447,6 +1446,7 @@ namespace BeamBoard
                                         // The first entry with nPagina 4 wins; later entries with
                                         // the same value are never read.
                                         if (ribbFrz.nPagina == 4) break;
+                                        ribbFrz = new BeamMainForm.stRibbonForzatura();
                                     }
                                     // The nTipo of the nPagina 4 entry alone decides between
                                     // rbForcing2 and gcForcing2, independently of the layout
@@ -1537,8 +1537,8 @@ namespace BeamBoard
                                                         myImg = MainPreview.LoadBMP(sIcone + fi.Name);
                                                     }
                                                 }
-                                                // Fires only after a full scan that found nothing
-                                                // usable, never when the folder is missing.
+                                                // Fires after a full scan that found nothing
+                                                // usable, including the empty scan of a missing folder.
                                                 if (unForc.sBmp != "" && myImg == null) myImg = Properties.Resources._10___LAMA_OFF;
                                                 break;
                                             case "btnTastiFunP1R1F6":
@@ -2064,10 +2064,11 @@ namespace BeamBoard
                                     for (int k = 0; k < AG_aRibbonForzature.Count; k++)
                                     {
                                         ribbFrz = (BeamMainForm.stRibbonForzatura)AG_aRibbonForzature[k];
-                                        // Break on nPagina 3; without a match the last entry in
-                                        // AG_aRibbonForzature supplies nTipo and
+                                        // Break on nPagina 3; without a match a freshly
+                                        // constructed value supplies nTipo and
                                         // nPulsantiForzature.
                                         if (ribbFrz.nPagina == 3) break;
+                                        ribbFrz = new BeamMainForm.stRibbonForzatura();
                                     }
                                     // nTipo 0 sends the button to rbForcing3; other values go
                                     // through the width calculation into gcForcing3.
@@ -2675,9 +2676,10 @@ namespace BeamBoard
                                     for (int k = 0; k < AG_aRibbonForzature.Count; k++)
                                     {
                                         ribbFrz = (BeamMainForm.stRibbonForzatura)AG_aRibbonForzature[k];
-                                        // Break on nPagina 2; otherwise the last entry's settings
-                                        // apply.
+                                        // Break on nPagina 2; otherwise a freshly constructed
+                                        // value applies.
                                         if (ribbFrz.nPagina == 2) break;
+                                        ribbFrz = new BeamMainForm.stRibbonForzatura();
                                     }
                                     // The nPagina 2 entry's nTipo chooses between rbForcing4 and
                                     // gcForcing4.
@@ -2757,7 +2759,7 @@ namespace BeamBoard
                                                     }
                                                 }
                                                 // Reached only after the scan; a missing folder
-                                                // bypasses it through the earlier break.
+                                                // gives an empty scan and still reaches it.
                                                 if (unForc.sBmp != "" && myImg == null) myImg = Properties.Resources._10___LAMA_OFF;
                                                 break;
                                             case "btnTastiFunP1R1F6":
@@ -3278,8 +3280,9 @@ namespace BeamBoard
                                     for (int k = 0; k < AG_aRibbonForzature.Count; k++)
                                     {
                                         ribbFrz = (BeamMainForm.stRibbonForzatura)AG_aRibbonForzature[k];
-                                        // Break on nPagina 1; with none, the last entry applies.
+                                        // Break on nPagina 1; with none, a fresh value applies.
                                         if (ribbFrz.nPagina == 1) break;
+                                        ribbFrz = new BeamMainForm.stRibbonForzatura();
                                     }
                                     // The nPagina 1 entry's nTipo picks rbForcing5 or gcForcing5.
                                     if (ribbFrz.nTipo == 0)
@@ -3869,8 +3872,9 @@ namespace BeamBoard
                                     for (int k = 0; k < AG_aRibbonForzature.Count; k++)
                                     {
                                         ribbFrz = (BeamMainForm.stRibbonForzatura)AG_aRibbonForzature[k];
-                                        // Break on nPagina 6; otherwise the last entry applies.
+                                        // Break on nPagina 6; otherwise a fresh value applies.
                                         if (ribbFrz.nPagina == 6) break;
+                                        ribbFrz = new BeamMainForm.stRibbonForzatura();
                                     }
                                     // The nPagina 6 entry's nTipo picks rbForcing6 or gcForcing6.
                                     if (ribbFrz.nTipo == 0)
