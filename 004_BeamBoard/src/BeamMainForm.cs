@@ -319,7 +319,7 @@ namespace BeamBoard
                     Funzioni.ScriveDebug("BeamMainForm",8,0,"CaricaParametriMacchina", "", "",1, AG_sLingua,false);
                 }
                 //Windows standup
-                if (_header.rows > 5 && _header.cols > 22 && Program.AG_bBeamBoardStandUp)
+                if (_header.rows > 7 && _header.cols > 25 && Program.AG_bBeamBoardStandUp)
                 {
                     AG_sIngombroPinzeX= _mxCnfMac[4, 13].ToString();
                     AG_sIngombroPinzeY = _mxCnfMac[0, 25].ToString();
@@ -361,7 +361,7 @@ namespace BeamBoard
                     Funzioni.ScriveDebug("BeamMainForm",9,0,"CaricaParametriMacchina", "", "",1, AG_sLingua,false);
                 }
                 //Abilitazione fasi del setup
-                if (_header.rows>15 && _header.cols >1)
+                if (_header.rows>15 && _header.cols >19)
                 {
                     AG_sManutenAbil= _mxCnfMac[15, 0].ToString();
                     AG_sManutenAbil1= _mxCnfMac[15, 1].ToString();
@@ -508,14 +508,14 @@ namespace BeamBoard
 
                 //Dalla versione 4.3.0.3 la posizione dellal vel di taglio e' in 6,27 (=38) situaz. precedente 0,29 (=29)
                 //Apre  il file
-                intFile = File.Open(pathNameMac, FileMode.Create, FileAccess.Write,
-                                FileShare.Write);
-                binWrite = new BinaryWriter(intFile);
-                IntestaMxMac2(binWrite);
                 if (_header.rows > 6 && _header.cols > 27)
                 {
                     _mxCnfMac[6, 27] = Convert.ToDouble(sVelTaglio);
                 }
+                intFile = File.Open(pathNameMac, FileMode.Create, FileAccess.Write,
+                                FileShare.Write);
+                binWrite = new BinaryWriter(intFile);
+                IntestaMxMac2(binWrite);
                 for (int i = 0; i < _header.rows; i++)
                 {
                     for (int k = 0; k < _header.cols; k++)
