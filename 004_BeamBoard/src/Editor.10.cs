@@ -174,7 +174,7 @@ namespace BeamBoard
 												Editor.stPezzo strPezLab=(Editor.stPezzo)AG_aPezzi[nPez];
 												if(strPezLab.AG_sCodice==sCodiceLab)
 												{
-													if(Funzioni.Uguale(System.Convert.ToDouble(strPezLab.AG_sLunghezza),0d,0.001) && Funzioni.Uguale(System.Convert.ToDouble(strPezLab.AG_sAltezza),0d,0.001))
+													if((strPezLab.AG_sLunghezza=="" || Funzioni.Uguale(System.Convert.ToDouble(strPezLab.AG_sLunghezza),0d,0.001)) && (strPezLab.AG_sAltezza=="" || Funzioni.Uguale(System.Convert.ToDouble(strPezLab.AG_sAltezza),0d,0.001)))
 													{
 														strPezLab.AG_sLunghezza=Math.Round(dDimX,BeamMainForm1.AG_nDecimaliDouble).ToString();
 														strPezLab.AG_sAltezza=Math.Round(dDimY,BeamMainForm1.AG_nDecimaliDouble).ToString();
@@ -514,6 +514,10 @@ namespace BeamBoard
 								strEtichNuova.AG_nRip=1;
 								strEtichNuova.AG_dDimX=pieceLab.XMax-pieceLab.XMin;
 								strEtichNuova.AG_dDimY=pieceLab.YMax-pieceLab.YMin;
+								if(AG_aPezzi==null)
+								{
+									AG_aPezzi=new ArrayList();
+								}
 								for(int nPez=0;nPez<AG_aPezzi.Count;nPez++)
 								{
 									Editor.stPezzo strPezCfr=(Editor.stPezzo)AG_aPezzi[nPez];
@@ -595,10 +599,15 @@ namespace BeamBoard
 									Editor.stEtichetta strEtich=(Editor.stEtichetta)mxRecTipo.AG_aLabel[nLab];
 									string sDimX="0";
 									string sDimY="0";
+									bPezzoPresente=false;
 									foreach(Piece pieceLab in mxRecTipo.PieceOk)
 									{
 										sDimX=Math.Round(pieceLab.XMax-pieceLab.XMin,BeamMainForm1.AG_nDecimaliDouble).ToString();
 										sDimY=Math.Round(pieceLab.YMax-pieceLab.YMin,BeamMainForm1.AG_nDecimaliDouble).ToString();
+										if(pieceLab._sID==strEtich.AG_sId)
+										{
+											break;
+										}
 									}
 									for(int nPez=0;nPez<AG_aPezzi.Count;nPez++)
 									{
@@ -1947,7 +1956,7 @@ namespace BeamBoard
 										xmlAttrChild = xmlBeamBoardXML.CreateAttribute("Rep");
 										xmlAttrChild.Value =strEtichette.AG_nRip.ToString();
 										xmlChild.Attributes.Append(xmlAttrChild);
-										xmlElemChild3.AppendChild(xmlChild);
+										xmlElemChild4.AppendChild(xmlChild);
 										break;
 									}
 								}
@@ -1955,7 +1964,6 @@ namespace BeamBoard
 
 							xmlElemChild2.AppendChild(xmlElemChild3);
 							//FINE ElementW
-							nR=nR+mxRecord.Rep;
 						}
 						if(mxRecord.CutType==CuttingType.Pretaglio ||
 							mxRecord.CutType==CuttingType.LongitudinaleP ||
@@ -1976,6 +1984,11 @@ namespace BeamBoard
 					//Se il Record non ha pezzi verifico se devo comunque farlo
 					if(mxRecord.PieceOk.Count==0)
 					{
+						if(nNumPanel>1)
+						{
+							//La chiudo se non è prima
+							xmlDrawing.AppendChild(xmlRecord);
+						}
 						//NUOVO PANNELLO
 						xmlRecord = xmlBeamBoardXML.CreateElement("PANEL");
 								
