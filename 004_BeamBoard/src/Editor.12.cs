@@ -436,13 +436,15 @@ namespace BeamBoard
 					if (mx.sID == sID)
 					{
 						precCT = mx.CutType;
-						recPrec = mx;
 						bPrec = true;
 					}
 					else
 					{
 						if (bPrec)
 						{
+							if (recPrec == null)
+								break;
+
 							switch (precCT)
 							{
 								case CuttingType.LongitudinaleP:
@@ -510,7 +512,7 @@ namespace BeamBoard
 									if (recPrec.CutType == CuttingType.Zeta || recPrec.CutType == CuttingType.W)
 									{
 										recOk = recPrec;
-										if (recPrec.CutType == CuttingType.Trasversale || recPrec.CutType == CuttingType.TrasversaleSB)
+										if (recPrec.CutType == CuttingType.Zeta)
 											bRifilo = true;
 
 										return true;
@@ -594,7 +596,7 @@ namespace BeamBoard
 							if (recPrec.CutType == CuttingType.Zeta || recPrec.CutType == CuttingType.W)
 							{
 								recOk = recPrec;
-								if (recPrec.CutType == CuttingType.Trasversale || recPrec.CutType == CuttingType.TrasversaleSB)
+								if (recPrec.CutType == CuttingType.Zeta)
 									bRifilo = true;
 
 								return true;
