@@ -552,6 +552,7 @@ namespace BeamBoard
 
                         fs = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         sr = new StreamReader(fs);
+                        nRigaRicercata = 1;
                     }
 
                     if (bAvantiIndietro == 0 && !bTrovato || bAvantiIndietro == 2)
@@ -673,6 +674,7 @@ namespace BeamBoard
 
                         fs = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         sr = new StreamReader(fs);
+                        nRigaRicercata = 1;
                     }
 
                     if (bAvantiIndietro == 0 && !bTrovato || bAvantiIndietro == 2)
@@ -913,6 +915,8 @@ namespace BeamBoard
                                         CercaPezzo2D(sCodicePezzo, ref dLunghezza, ref dAltezza, ref sCodiceDiConfronto) &&
                                         sCodiceOk == sCodiceDiConfronto)
                                     {
+                                        sr.Close();
+                                        fs.Close();
                                         return (false);
                                     }
 
