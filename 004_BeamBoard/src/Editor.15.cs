@@ -293,6 +293,7 @@ namespace BeamBoard
 							}
 							fileStream = File.Open(text26, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 							streamReader = new StreamReader(fileStream);
+							num25 = 1;
 						}
 						if ((bAvantiIndietro == 0 && !flag4) || bAvantiIndietro == 2)
 						{
