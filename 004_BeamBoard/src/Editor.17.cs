@@ -242,7 +242,7 @@ namespace BeamBoard
 												{
 													dSommaDim = mxNext.Residue[mxNext.Residue.Count-1].YMax - mxNext.Residue[mxNext.Residue.Count-1].YMin;
 													dSommaDim -= Convert.ToDouble(AG_sRifiloLongPrec);
-													if (xFunVal == sLongitudinaleP && !Program.AG_bBeamBoardStandUp)
+													if (xFunVal == sLongitudinale && !Program.AG_bBeamBoardStandUp)
 														dSommaDim -= Convert.ToDouble(BeamMainForm1.AG_sRifiloSuperioreArdis);
 													bZetaL = true;
 												}
