@@ -977,6 +977,8 @@ namespace BeamBoard
                     {
                         this.AG_bModificaEditor = true;
                     }
+
+                    AG_sSpesPrec = txtSpes.Text;
                 }
             }
             catch (System.Exception ex)
