@@ -3768,6 +3768,8 @@ namespace BeamBoard
 			{
 				BeamMainForm1.Funzioni.ScriveDebug("Editor", 1, 0, "LeggePannelloXml-" + exc.Message.ToString() + exc.StackTrace.ToString(),
 					"", "", 0, BeamMainForm1.AG_sLingua, false);
+				AG_bLettura = false;
+				return false;
 			}
 			return true;
 		}
