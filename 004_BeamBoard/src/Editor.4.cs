@@ -79,7 +79,11 @@ namespace BeamBoard
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 5).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 5, k2) ;
+								if (k2 >= 0)
+								{
+									pippo = nodeSezioni.OuterXml.Substring(k1 + 5, k2) ;
+									sRipet5 = pippo ;
+								}
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("CutSpeed=\"");
