@@ -19,7 +19,7 @@ namespace BeamBoard
                 string sLungPannello = "", sLargPannello = "", sSpesPannello = "", sNumRepPan = "", sVelTaglio = "";
                 string sInvCarico = "", sSovrapEscl = "", sRifiloCoda = "", sRepCuts = "";
                 string sPreCut = "", sLongCut = "", sTransvCut = "", sZCut = "";
-                string sElementID = "", sCode = "", sRep = "";
+                string sElementID = "", sCode = "", sRep = "", sPanelID = "";
                 int iCont = 1, iContStriscia = 1, iContElemento = 1, iContElementZ = 1, iContElementW = 1;
 
                 // Controllo presenza di panel
@@ -250,6 +250,7 @@ namespace BeamBoard
                                     sElementID = child.OuterXml.Substring(iPosIn + "ID=\"".Length, iPosFine);
                                 }
                             }
+                            sPanelID = sElementID;
                             iCont = iPzl;
                             iPzl++;
                             if (child.HasChildNodes)
@@ -526,11 +527,11 @@ namespace BeamBoard
                                                 }
                                             }
                                             int k = 0;
-                                            if (CercaIDPannello(iCont, sElementID, ref k))
+                                            if (CercaIDPannello(iCont, sPanelID, ref k))
                                             {
                                                 if (k - 1 < grdTagli.Rows.Count)
                                                 {
-                                                    grdTagli.Rows[k - 1].Cells[3].Tag = grdTagli.Rows[k - 1].Cells[3].Tag + sCode + ";" + sElementID + ";" + sRep + ";";
+                                                    grdTagli.Rows[k - 1].Cells[3].Tag = grdTagli.Rows[k - 1].Cells[3].Tag + sCode + ";" + sPanelID + ";" + sRep + ";";
                                                 }
                                             }
                                             if (bPezzoEtichetta)
@@ -561,6 +562,7 @@ namespace BeamBoard
             }
             catch (System.Exception ex)
             {
+                AG_bLettura = false;
                 BeamMainForm1.Funzioni.ScriveDebug("Editor", 1, 0, "LeggePannelloXmlLabel-" + ex.Message.ToString() + ex.StackTrace.ToString(), "", "", 0, BeamMainForm1.AG_sLingua, false);
             }
         }
