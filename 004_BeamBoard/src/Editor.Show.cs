@@ -140,7 +140,7 @@ namespace BeamBoard
                             pRecord.AG_dProf = Convert.ToDouble(sDati[5 + nCont * 17]);
                             pRecord.AG_dLarg = Convert.ToDouble(sDati[6 + nCont * 17]);
                             Byte bValore;
-                            if (Byte.TryParse(sDati[7], out bValore))
+                            if (Byte.TryParse(sDati[7 + nCont * 17], out bValore))
                             {
                                 pRecord.AG_bInterr = Convert.ToByte(sDati[7 + nCont * 17]);
                             }
@@ -487,7 +487,7 @@ namespace BeamBoard
                                             pRecord.AG_dProf = Convert.ToDouble(sDati[5 + nContLunghezza * 17]);
                                             pRecord.AG_dLarg = Convert.ToDouble(sDati[6 + nContLunghezza * 17]);
                                             Byte bValore;
-                                            if (Byte.TryParse(sDati[7], out bValore))
+                                            if (Byte.TryParse(sDati[7 + nContLunghezza * 17], out bValore))
                                             {
                                                 pRecord.AG_bInterr = Convert.ToByte(sDati[7 + nContLunghezza * 17]);
                                             }
@@ -653,7 +653,7 @@ namespace BeamBoard
                                             pRecord.AG_dProf = Convert.ToDouble(sDati[5 + nContLunghezza * 17]);
                                             pRecord.AG_dLarg = Convert.ToDouble(sDati[6 + nContLunghezza * 17]);
                                             Byte bValore;
-                                            if (Byte.TryParse(sDati[7], out bValore))
+                                            if (Byte.TryParse(sDati[7 + nContLunghezza * 17], out bValore))
                                             {
                                                 pRecord.AG_bInterr = Convert.ToByte(sDati[7 + nContLunghezza * 17]);
                                             }
@@ -680,7 +680,7 @@ namespace BeamBoard
                                             {
                                                 pRecord.AG_dOffsetDx = Convert.ToDouble(sDati[15 + nContLunghezza * 17]);
                                             }
-                                            if (Byte.TryParse(sDati[16], out bValore))
+                                            if (Byte.TryParse(sDati[16 + nContLunghezza * 17], out bValore))
                                             {
                                                 pRecord.AG_bAutoCorrez = Convert.ToByte(sDati[16 + nContLunghezza * 17]);
                                             }
@@ -1073,6 +1073,7 @@ namespace BeamBoard
             }
             catch (Exception ex)
             {
+                bRes = false;
                 MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return bRes;
