@@ -219,6 +219,7 @@ namespace BeamBoard
                                                     bool bModificato = false;
                                                     for (int nP = 0; nP < nNumPz; nP++)
                                                     {
+                                                        bModificato = false;
                                                         // CERCO PEZZO IN MX
                                                         foreach (MxRecord mx in BeamMainForm1._edt.prev._mxExec)
                                                         {
@@ -288,6 +289,7 @@ namespace BeamBoard
                     stPezzo stPzNuovo = new stPezzo();
                     stPzNuovo.Resetta();
                     bool bSovraScrivi = false;
+                    bool bNuovoCod = false;
                     for (int grdRow = 0; grdRow < grdTagli.Rows.Count - 1; grdRow++)
                     {
                         if (grdTagli.Rows[grdRow].Cells[3].Tag != null)
@@ -301,6 +303,8 @@ namespace BeamBoard
                                 bool bValidPz = false;
                                 for (int nP = 0; nP < nNumPz; nP++)
                                 {
+                                    bValidPz = false;
+                                    bSovraScrivi = false;
                                     foreach (MxRecord mx in BeamMainForm1._edt.prev._mxExec)
                                     {
                                         foreach (Piece pz in mx.PieceOk)
@@ -357,8 +361,11 @@ namespace BeamBoard
                                                         }
                                                     }
 
-                                                    sLun = Math.Round((pz.XMax - pz.XMin), BeamMainForm1.AG_nDecimaliDouble).ToString();
-                                                    sH = Math.Round((pz.YMax - pz.YMin), BeamMainForm1.AG_nDecimaliDouble).ToString();
+                                                    if (bSovraScrivi == false)
+                                                    {
+                                                        sLun = Math.Round((pz.XMax - pz.XMin), BeamMainForm1.AG_nDecimaliDouble).ToString();
+                                                        sH = Math.Round((pz.YMax - pz.YMin), BeamMainForm1.AG_nDecimaliDouble).ToString();
+                                                    }
                                                     bValidPz = true;
                                                     break;
                                                 }
@@ -371,6 +378,7 @@ namespace BeamBoard
                                         if (bSovraScrivi == false)
                                         {
                                             sCod += "P" + (pzProgr_max + 1).ToString() + ";" + vCod[1 + nP * 3] + ";" + vCod[2 + nP * 3] + ";";
+                                            bNuovoCod = true;
                                         }
                                         else
                                         {
@@ -392,7 +400,7 @@ namespace BeamBoard
                         }
                     }
                     // AGGIUNGO NUOVO PEZZO ALLA LISTA PEZZI
-                    if (bModificato2 && bSovraScrivi == false)
+                    if (bModificato2 && bNuovoCod)
                     {
                         stPezzo st = new stPezzo();
                         st.Resetta();
