@@ -161,7 +161,7 @@ namespace BeamBoard
                 double dDimX = dLarg;
                 double dDistMin = Convert.ToDouble(BeamMainForm1.AG_sDistanzaMinimaPinze);
                 bool pinzePres = false;
-                if (BeamMainForm1.btnTagli.Checked == false)
+                if ((BeamMainForm1.btnTagli.Checked == false) || ((dDimX > 0.0) && (dDimX < dDistMin)))
                     pinzePres = true;
 
                 string sSelected = comboBox1.Text;
