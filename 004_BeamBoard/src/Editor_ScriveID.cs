@@ -1716,8 +1716,7 @@ namespace BeamBoard
                                                 for (int k3 = 0; k3 < r.Rep; k3++)
                                                 {
                                                     Piece p = (Piece)r.PieceOk[nIndicePezzo];
-                                                    if ((r.CutType != CuttingType.Trasversale) &&
-                                                        ((nLung - 1).ToString().PadLeft(2, '0') == (nBasePretagli + k1).ToString().PadLeft(2, '0')) &&
+                                                    if (((nLung - 1).ToString().PadLeft(2, '0') == (nBasePretagli + k1).ToString().PadLeft(2, '0')) &&
                                                         ((nLong - 1).ToString().PadLeft(2, '0') == (nBaseLong + k2).ToString().PadLeft(2, '0')) &&
                                                         (nTras.ToString().PadLeft(2, '0') == (nBaseTras + k3).ToString().PadLeft(2, '0')))
                                                     {
@@ -1982,7 +1981,7 @@ namespace BeamBoard
                                                                                         ElementLavorazione.Attributes.Append(AttributeLavorazione);
 
                                                                                         AttributeLavorazione = xmlLotto1.CreateAttribute("QL");
-                                                                                        AttributeLavorazione.Value = (oStruttura.AG_dLungBox - dDistanzaFinestraCumulata - oStruttura.AG_dQFin - (oStruttura.AG_dQFin - oStruttura.AG_dQIn) * k7 - oStruttura.AG_dDistanza * k7).ToString();
+                                                                                        AttributeLavorazione.Value = Math.Round(oStruttura.AG_dLungBox - dDistanzaFinestraCumulata - oStruttura.AG_dQFin - (oStruttura.AG_dQFin - oStruttura.AG_dQIn) * k7 - oStruttura.AG_dDistanza * k7, BeamMainForm1.AG_nDecimaliDouble).ToString();
                                                                                         ElementLavorazione.Attributes.Append(AttributeLavorazione);
 
                                                                                         AttributeLavorazione = xmlLotto1.CreateAttribute("QR");
