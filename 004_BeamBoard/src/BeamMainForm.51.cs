@@ -94,9 +94,9 @@ namespace BeamBoard
                         continue;
                     }
 
-                    // A device whose PassLevel is above the synoptic's current PasswordLevel is
-                    // skipped after a warning from synLang. Equal levels pass, so an operator at
-                    // level 3 may force a device with PassLevel 3.
+                    // A device on the key's line whose PassLevel is above the synoptic's current
+                    // PasswordLevel is skipped after a warning from synLang. Equal levels pass, so
+                    // an operator at level 3 may force a device with PassLevel 3.
                     if (page.synoptic.PasswordLevel < dev.PassLevel && dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                     {
                         MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
