@@ -40,7 +40,7 @@ namespace BeamBoard
                     {
                         if (line.Trim() != "")
                         {
-                            if (line.IndexOf("Material") >= 0)
+                            if (line.IndexOf("Material") == 0)
                             {
                                 //parse the line into the fields
                                 string[] fields = line.Split(separazione);
@@ -229,7 +229,7 @@ namespace BeamBoard
 
                             }
 
-                            if (line.IndexOf("Tech") >= 0)
+                            if (line.IndexOf("Tech") == 0)
                             {
 
                                 string[] fields = line.Split(separazione);
@@ -257,7 +257,7 @@ namespace BeamBoard
                                     _optimize.rbSoloPretagli.Checked = true;
                             }
 
-                            if (line.IndexOf("Extra") >= 0)
+                            if (line.IndexOf("Extra") == 0)
                             {
                                
                                 string[] fields = line.Split(separazione);
@@ -442,7 +442,7 @@ namespace BeamBoard
                                     string[] campi = linea.Split(separazione);
                                 }
 
-                                if (linea.IndexOf("Part") >= 0)
+                                if (linea.IndexOf("Part") == 0)
                                 {
                                     string[] campi = linea.Split(separazione);
                                     if (campi.Length > 1 && campi[1].Trim() == sPezzo)
@@ -517,7 +517,7 @@ namespace BeamBoard
                                         break;
                                 }
 
-                                if (linea.IndexOf("Extra") >= 0)
+                                if (linea.IndexOf("Extra") == 0)
                                 {
                                     string[] campi = linea.Split(separazione);
                                     if (campi.Length > 1 && campi[1].Trim() == sPezzo)
@@ -621,7 +621,7 @@ namespace BeamBoard
                     {
                         if (linea.Trim() != "")
                         {
-                            if (linea.IndexOf("Material") >= 0)
+                            if (linea.IndexOf("Material") == 0)
                             {
                                 // parse the line into the fields
                                 string[] campi = linea.Split(separazione);
