@@ -294,7 +294,7 @@ namespace BeamBoard
                                             _optimize.grdExtraPart.Rows[riga - 1].Cells[5].Value = Lung.Substring(0, IndiceSep);
                                         }
                                         else
-                                            _optimize.grdExtraPart.Rows[riga - 1].Cells[5].Value = fields[5].Trim();
+                                            _optimize.grdExtraPart.Rows[riga - 1].Cells[5].Value = Lung.Trim();
                                     }
                                     else
                                         _optimize.grdExtraPart.Rows[riga - 1].Cells[5].Value = fields[5].Trim();
@@ -465,7 +465,7 @@ namespace BeamBoard
                                                     sDescrizione = Parte.Substring(0, IndiceSep);
                                                 }
                                                 else
-                                                    sDescrizione = campi[5].Trim();
+                                                    sDescrizione = Parte.Trim();
                                             }
                                             else
                                                 sDescrizione = campi[5].Trim();
@@ -540,7 +540,7 @@ namespace BeamBoard
                                                     sDescrizione = Parte.Substring(0, IndiceSep);
                                                 }
                                                 else
-                                                    sDescrizione = campi[5].Trim();
+                                                    sDescrizione = Parte.Trim();
                                             }
                                             else
                                                 sDescrizione = campi[5].Trim();
