@@ -690,7 +690,8 @@ namespace BeamBoard
 									{
 										if (_optimize.grdExtraPart.Rows[ii].Cells[6].Value != null)
 										{
-											nSumN += Convert.ToInt32(_optimize.grdExtraPart.Rows[ii].Cells[6].Value);
+											int nQ;
+											if (Int32.TryParse(_optimize.grdExtraPart.Rows[ii].Cells[6].Value.ToString(), out nQ)) nSumN += nQ;
 											if (nSumN > AG_nMaxPezziArdis)
 											{
 												break;

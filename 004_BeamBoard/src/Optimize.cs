@@ -482,7 +482,7 @@ namespace BeamBoard
                             {
                                 if (grdPart.Rows[j].Cells[6].Value != null && j != rowIndex)
                                 {
-                                    num2 += Convert.ToInt32(grdPart.Rows[j].Cells[6].Value);
+                                    if (int.TryParse(grdPart.Rows[j].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
                                     if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
@@ -493,7 +493,7 @@ namespace BeamBoard
                             {
                                 if (grdExtraPart.Rows[k].Cells[6].Value != null)
                                 {
-                                    num2 += Convert.ToInt32(grdExtraPart.Rows[k].Cells[6].Value);
+                                    if (int.TryParse(grdExtraPart.Rows[k].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
                                     if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
@@ -600,7 +600,7 @@ namespace BeamBoard
                             {
                                 if (grdExtraPart.Rows[j].Cells[6].Value != null && j != rowIndex)
                                 {
-                                    num2 += Convert.ToInt32(grdExtraPart.Rows[j].Cells[6].Value);
+                                    if (int.TryParse(grdExtraPart.Rows[j].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
                                     if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
@@ -611,7 +611,7 @@ namespace BeamBoard
                             {
                                 if (grdPart.Rows[k].Cells[6].Value != null)
                                 {
-                                    num2 += Convert.ToInt32(grdPart.Rows[k].Cells[6].Value);
+                                    if (int.TryParse(grdPart.Rows[k].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
                                     if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
