@@ -13,6 +13,7 @@ namespace BeamBoard.Tests
     public class OptimiserJobsTests : IDisposable
     {
         private readonly MachineHarness mBoard;
+        private bool mClear;
 
         public OptimiserJobsTests(MachineHarness board)
         {
@@ -24,13 +25,15 @@ namespace BeamBoard.Tests
             get { return mBoard.Form; }
         }
 
-        /// <summary>The editor is left empty, as before an optimised program was read into it</summary>
+        /// <summary>The editor is left empty, as before an optimised program was read into it, and an opened list's grids too</summary>
         public void Dispose()
         {
             mBoard.OnUi(() =>
             {
                 Form._edt.ResetPannelloTagli();
                 Form.AG_sOptim = "0";
+                if (mClear)
+                    Form.btnNuovoOttim_Click(null, EventArgs.Empty);
             });
         }
 
@@ -152,6 +155,64 @@ namespace BeamBoard.Tests
             Assert.Contains("Csv=\"Reg.Csv\"", File.ReadAllText(export + "Reg_1.Xml"));
             Assert.Contains(export + "Reg_1.Xml", File.ReadAllText(dir + "Lsx" + Path.DirectorySeparatorChar + "Reg.Xmlst"));
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 2), "no message of the result");
+        }
+
+        // J15 Open: each line of a list goes to the grid of its own tag, also where its text names another record (a
+        // particle board, an extra shelf); a description with the customer alone after it keeps the description, and a
+        // Tech line without the precut field stops none of the lines after it
+        [Fact]
+        public void OpenedListFillsEachGridFromItsOwnLines()
+        {
+            Optimize optimize = Open("Material;Particle board;2800;2070;18;1;0", "Part;A;600;400;0;Extra shelf - Smith;2", "Tech;4;2070",
+                "Extra;X;300;200;0;Drawer - Jones;1");
+            mBoard.OnUi(() =>
+            {
+                Assert.Equal(new[] { 2, 2, 2 }, new[] { optimize.grdMaterial.Rows.Count, optimize.grdPart.Rows.Count, optimize.grdExtraPart.Rows.Count });
+                Assert.Equal(new object[] { "A", "Extra shelf", "Smith" }, new[] { optimize.grdPart.Rows[0].Cells[0].Value, optimize.grdPart.Rows[0].Cells[5].Value, optimize.grdPart.Rows[0].Cells[19].Value });
+                Assert.Equal(new object[] { "X", "Drawer", "Jones" }, new[] { optimize.grdExtraPart.Rows[0].Cells[0].Value, optimize.grdExtraPart.Rows[0].Cells[5].Value, optimize.grdExtraPart.Rows[0].Cells[19].Value });
+                Assert.Equal("4", optimize.grdTech.Rows[0].Cells[0].Value);
+            });
+        }
+
+        // J15: the smallest piece that the repeated cuts of an optimisation take off is found among all the extra parts,
+        // each read with its own face, also where they are more than the parts
+        [Fact]
+        public void SmallestPieceCountsEveryExtraPart()
+        {
+            Open("Material;MDF;2800;2070;18;1;0", "Part;A;600;400;0", "Extra;E;700;500;0", "Extra;F;650;450;0", "Extra;G;100;120;0");
+            mBoard.OnUi(() =>
+            {
+                double x, y;
+                Assert.True(Form.TrovaDimensioneMinimaPezzoX(out x));
+                Assert.True(Form.TrovaDimensioneMinimaPezzoY(out y));
+                Assert.Equal(new[] { 100.0, 100.0 }, new[] { x, y });
+            });
+        }
+
+        // J15: Optimize refuses (250) a quantity that is no integer on a part below the first, as on the first
+        [Fact]
+        public void QuantityThatIsNoIntegerOnALaterPartIsRefused()
+        {
+            int boxes = mBoard.Boxes;
+            mBoard.OnUi(() =>
+            {
+                FillGrids("1", "4");
+                Form._optimize.grdPart.Rows[1].Cells[6].Value = "2.5";
+                MachineHarness.Call(Form, "btnSalvaOttim_Click", null, EventArgs.Empty);
+                Form._optimize.grdPart.CancelEdit();
+                Form._optimize.grdPart.Rows[1].Cells[6].Value = "2";
+            });
+            Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "the quantity was not refused");
+        }
+
+        /// <summary>Opens a list of the given lines as Open on the Optimizer tab does; New empties the grids again after the test</summary>
+        private Optimize Open(params string[] lines)
+        {
+            string list = Path.Combine(ProgramJobsTests.TempDir(), "Open.Csv");
+            File.WriteAllLines(list, lines);
+            mBoard.OnUi(() => Form.ApreOttimizzazione(list));
+            mClear = true;
+            return Form._optimize;
         }
 
         /// <summary>The panels folder with its Lsx folder, and an optimiser folder (its settings, Export, and the optimiser)
