@@ -711,6 +711,7 @@ namespace BeamBoard
 					stForzaRibbon = (stRibbonForzatura)AG_aRibbonForzature[nIdx];
 					if (stForzaRibbon.nPagina == 5)
 						break;
+					stForzaRibbon = new stRibbonForzatura();
 				}
 				if (stForzaRibbon.nTipo == 0)
 				{

@@ -601,12 +601,12 @@ namespace BeamBoard
 										// stRibbonForzatura make the cast throw, and the handler
 										// ends in the catch.
 										ForzRibbonPag = (stRibbonForzatura) AG_aRibbonForzature[i];
-										// If no record has nPagina 5, the loop ends holding the
-										// last record of AG_aRibbonForzature, and that record's
-										// nTipo and button count decide this page. An empty list
-										// leaves the newly created record in place.
+										// If no record has nPagina 5, or the list is empty, the
+										// loop ends holding a newly created record, whose nTipo
+										// and button count decide this page.
 										if (ForzRibbonPag.nPagina == 5)
 											break;
+										ForzRibbonPag = new stRibbonForzatura ();
 									}
 									// nTipo 0 puts the item straight onto rbForcing1, with no
 									// width calculation. Any other value adds it to gcForcing1,
@@ -636,7 +636,7 @@ namespace BeamBoard
 											// gives 53 * 10 + 50 = 580. A count of 0 gives 50, and
 											// a negative count such as -1 gives -3. The count
 											// comes from the record picked by nPagina, so falling
-											// back to the last record also changes the width.
+											// back to a fresh record also changes the width.
 											nLargPul = 53 * ForzRibbonPag.nPulsantiForzature + 50;
 											// With an image, the slot width follows the icon. For
 											// example, 24-pixel icons and 8 slots give (24 + 5) *
@@ -1055,19 +1055,20 @@ namespace BeamBoard
 									// item carried.
 									btnForcing.Image = BitmapMain;
 
-									// Fresh ribbon record for page 2. If AG_aRibbonForzature is
-									// empty, this value is what nTipo and nPulsantiForzature are
-									// read from.
+									// Fresh ribbon record for page 2. If no record has the
+									// wanted nPagina, this value is what nTipo and
+									// nPulsantiForzature are read from.
 									stRibbonForzatura ForzRibbonPag = new stRibbonForzatura ();
 									// Legge struttura ribbon
 									for (int i = 0; i < AG_aRibbonForzature.Count; i++)
 									{
 										ForzRibbonPag = (stRibbonForzatura) AG_aRibbonForzature[i];
 										// rbForcing2 is governed by the record with nPagina 4.
-										// Without such a record, the last record of the list
-										// decides both placement and width.
+										// Without such a record, a fresh record decides both
+										// placement and width.
 										if (ForzRibbonPag.nPagina == 4)
 											break;
+										ForzRibbonPag = new stRibbonForzatura ();
 									}
 									// nTipo 0 adds straight to rbForcing2.Items. Any other value
 									// goes through the gcForcing2 container and its width formula.
@@ -1501,6 +1502,7 @@ namespace BeamBoard
 										// 6.
 										if (ForzRibbonPag.nPagina == 3)
 											break;
+										ForzRibbonPag = new stRibbonForzatura ();
 									}
 									// nTipo 0 places the item directly on rbForcing3. Any other
 									// value uses gcForcing3 with a computed width.
@@ -1916,10 +1918,10 @@ namespace BeamBoard
 									{
 										ForzRibbonPag = (stRibbonForzatura) AG_aRibbonForzature[i];
 										// rbForcing4 uses the record with nPagina 2. If it is
-										// missing, the last record of AG_aRibbonForzature decides
-										// placement and width.
+										// missing, a fresh record decides placement and width.
 										if (ForzRibbonPag.nPagina == 2)
 											break;
+										ForzRibbonPag = new stRibbonForzatura ();
 									}
 									// nTipo 0 adds the item to the bar directly. Otherwise it goes
 									// into gcForcing4, whose width is recomputed first.
@@ -2328,6 +2330,7 @@ namespace BeamBoard
 										// respectively, not by matching numbers.
 										if (ForzRibbonPag.nPagina == 1)
 											break;
+										ForzRibbonPag = new stRibbonForzatura ();
 									}
 									// nTipo 0 adds directly to rbForcing5. Other values use
 									// gcForcing5 and the width formulas below.
@@ -2734,10 +2737,11 @@ namespace BeamBoard
 									for (int i = 0; i < AG_aRibbonForzature.Count; i++)
 									{
 										ForzRibbonPag = (stRibbonForzatura) AG_aRibbonForzature[i];
-										// Bar 6 uses nPagina 6. If there is no such record, the
-										// last record of the list decides, as with the other bars.
+										// Bar 6 uses nPagina 6. If there is no such record, a
+										// fresh record decides, as with the other bars.
 										if (ForzRibbonPag.nPagina == 6)
 											break;
+										ForzRibbonPag = new stRibbonForzatura ();
 									}
 									// nTipo 0 places the item directly on rbForcing6. Other values
 									// use gcForcing6 with a computed width.
