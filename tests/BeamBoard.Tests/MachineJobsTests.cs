@@ -96,6 +96,15 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => saw.On == before), "the device did not change back");
         }
 
+        // J17: without an icon folder a ribbon forcing key shows its built-in icon, as its key on the forcing tab does
+        [Fact]
+        public void RibbonForcingKeyShowsItsBuiltInIconWithoutAnIconFolder()
+        {
+            Assert.False(Directory.Exists(mBoard.Form.AG_sDirIcone));
+            Assert.NotNull(mBoard.Form._Forzature.btnTastiFunP1R1F6.Image);
+            Assert.NotNull(mBoard.Form.btnTastiFunP1R1F6_Pagina1.Image);
+        }
+
         // J16: a key of the forcing tab is refused at password level 0 (the login stand-in's level) and sends nothing
         [Fact]
         public void ForcingKeyIsRefusedAtPasswordLevelZero()

@@ -96,6 +96,22 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 6), "no message of the result");
         }
 
+        // J15: Save As of the list refuses a quantity that is no integer (250) in a row after the one being checked,
+        // instead of stopping without a word
+        [Fact]
+        public void SavingTheListRefusesALaterQuantityThatIsNoNumber()
+        {
+            int boxes = mBoard.Boxes;
+            mBoard.OnUi(() =>
+            {
+                FillGrids("1", "4");
+                Form._optimize.grdPart.Rows[1].Cells[6].Value = "x";
+                MachineHarness.Call(Form, "btnSalvaOttim5_Click", null, EventArgs.Empty);
+                Form._optimize.grdPart.CancelEdit();
+            });
+            Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no refusal");
+        }
+
         // J15: each optimisation rewrites the optimiser's own settings (COWIN.INI in the user's application data), and
         // its blank lines stay single instead of doubling
         [Fact]
