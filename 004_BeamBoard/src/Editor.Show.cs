@@ -167,7 +167,7 @@ namespace BeamBoard
                             {
                                 pRecord.AG_dOffsetDx = Convert.ToDouble(sDati[15 + nCont * 17]);
                             }
-                            if (Byte.TryParse(sDati[16], out bValore))
+                            if (Byte.TryParse(sDati[16 + nCont * 17], out bValore))
                             {
                                 pRecord.AG_bAutoCorrez = Convert.ToByte(sDati[16 + nCont * 17]);
                             }
@@ -514,7 +514,7 @@ namespace BeamBoard
                                             {
                                                 pRecord.AG_dOffsetDx = Convert.ToDouble(sDati[15 + nContLunghezza * 17]);
                                             }
-                                            if (Byte.TryParse(sDati[16], out bValore))
+                                            if (Byte.TryParse(sDati[16 + nContLunghezza * 17], out bValore))
                                             {
                                                 pRecord.AG_bAutoCorrez = Convert.ToByte(sDati[16 + nContLunghezza * 17]);
                                             }
