@@ -57,7 +57,7 @@ namespace BeamBoard
                     st.AG_dProf = Convert.ToDouble(sVal[5 + i * 17]);
                     st.AG_dLarg = Convert.ToDouble(sVal[6 + i * 17]);
                     byte bInterr;
-                    if (byte.TryParse(sVal[7], out bInterr))
+                    if (byte.TryParse(sVal[7 + i * 17], out bInterr))
                     {
                         st.AG_bInterr = Convert.ToByte(sVal[7 + i * 17]);
                     }
@@ -91,7 +91,7 @@ namespace BeamBoard
                         st.AG_dOffsetDx = Convert.ToDouble(sVal[15 + i * 17]);
                     }
                     byte bAuto;
-                    if (byte.TryParse(sVal[16], out bAuto))
+                    if (byte.TryParse(sVal[16 + i * 17], out bAuto))
                     {
                         st.AG_bAutoCorrez = Convert.ToByte(sVal[16 + i * 17]);
                     }
