@@ -3,6 +3,8 @@
 // "no key", so list Open/Save stay disabled and the tests call the code behind those buttons.
 using System;
 using System.IO;
+using System.Linq;
+using System.Xml;
 using BeamBoard;
 using Xunit;
 
@@ -126,6 +128,63 @@ namespace BeamBoard.Tests
             mBoard.OnUi(() => SavePanel(Form, dir, "Wide.Xml", (double.Parse(Form.AG_sLarghezzaMaxPannello) + 1).ToString()));
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no message of the refusal");
             Assert.False(File.Exists(dir + "Wide.Xml"));
+        }
+
+        // J5, J14: a panel read again whose strip is cut by plain transverse cuts (ELEMENTNOSB, as an optimiser's sheet holds
+        // them) is saved, as Regenerate saves it, with those pieces as the strip's ELEMENTs, which the cut sequence reads
+        [Fact]
+        public void PlainTransverseCutsAreSavedAsThePiecesOfTheirStrip()
+        {
+            string dir = TempDir() + Path.DirectorySeparatorChar;
+            File.WriteAllText(dir + "Plain.Xml", "<MAIN><DIM L=\"2000\" H=\"1000\" T=\"18\" /><PIECESLIST /><DRAW><DIM L=\"2000\" H=\"1000\" T=\"18\" />"
+                + "<DATA NumRepPan=\"1\" /><PANEL ID=\"01\" REP=\"1\" L=\"2000\" H=\"1000\"><STRIPE ID=\"0101\" REP=\"1\" L=\"2000\" H=\"400\">"
+                + "<ELEMENTNOSB ID=\"010101\" REP=\"2\" L=\"300\" H=\"400\" /></STRIPE></PANEL></DRAW></MAIN>");
+            mBoard.OnUi(() =>
+            {
+                Assert.True(Read(dir + "Plain.Xml"));
+                int panels = 0, repeats = 0;
+                Form._edt.SalvaPannelloXml(dir + "Plain.Xml", "", false, false, ref panels, ref repeats, false);
+                NewPanel();
+            });
+            XmlDocument panel = new XmlDocument();
+            panel.Load(dir + "Plain.Xml");
+            Assert.Equal(new[] { "300", "300" }, panel.SelectNodes("/MAIN/PANEL/STRIPE/ELEMENT").Cast<XmlElement>().Select(e => e.GetAttribute("L")));
+        }
+
+        // J5: a panel file that is no XML is not taken as read, and the editor's fields answer again after it: the panel's
+        // read says it failed (its caller then clears the editor), and neither it nor the read of its labels stays reading
+        [Fact]
+        public void BrokenPanelFileIsNotTakenAsRead()
+        {
+            string file = Path.Combine(TempDir(), "Broken.Xml");
+            File.WriteAllText(file, "<MAIN><DIM L=\"2000\"");
+            bool read = true, reading = true, readingLabels = true;
+            mBoard.OnUi(() =>
+            {
+                read = Read(file);
+                reading = Form._edt.AG_bLettura;
+                Form._edt.LeggePannelloXmlLabel(file, false, false);
+                readingLabels = Form._edt.AG_bLettura;
+                NewPanel();
+            });
+            Assert.False(read, "a broken panel is taken as read");
+            Assert.False(reading, "the editor stays reading after the panel");
+            Assert.False(readingLabels, "the editor stays reading after the labels");
+        }
+
+        /// <summary>Reads a panel program into the editor as Open does, drawing it</summary>
+        private bool Read(string file)
+        {
+            string thickness = "", repetitions = "", optimised = "";
+            bool groovesWindows = false;
+            return Form._edt.LeggePannelloXml(file, true, false, false, false, ref thickness, ref repetitions, ref optimised, ref groovesWindows);
+        }
+
+        /// <summary>A new panel, as the Editor's New does, for the jobs that follow</summary>
+        private void NewPanel()
+        {
+            Form._edt.AG_bModificaEditor = false;
+            MachineHarness.Call(Form, "btnNew_Click", null, EventArgs.Empty);
         }
 
         // J25: the settings written to BeamBoard.Xml are read back
