@@ -102,13 +102,13 @@ namespace BeamBoard
                                             if (Funzioni.Uguale(stEd.AG_dDimX, 0, 0.001) || Funzioni.Uguale(stEd.AG_dDimY, 0, 0.001))
                                                 break;
                                             bAdd = false;
-                                            if (
+                                            if (stPzDim.AG_sLunghezza != "" && stPzDim.AG_sAltezza != "" && (
                                                (Funzioni.Uguale(stEd.AG_dDimX, System.Convert.ToDouble(stPzDim.AG_sLunghezza), 0.001) &&
                                                 Funzioni.Uguale(stEd.AG_dDimY, System.Convert.ToDouble(stPzDim.AG_sAltezza), 0.001))
                                                 ||
                                                (Funzioni.Uguale(stEd.AG_dDimX, System.Convert.ToDouble(stPzDim.AG_sAltezza), 0.001) &&
                                                 Funzioni.Uguale(stEd.AG_dDimY, System.Convert.ToDouble(stPzDim.AG_sLunghezza), 0.001))
-                                                )
+                                                ))
                                             {
                                                 bAdd = true;
                                                 break;
@@ -141,8 +141,8 @@ namespace BeamBoard
                                                 Editor.stPezzo stPz = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[j];
                                                 if (stPz.AG_sCodice == stEd.AG_sCodice)
                                                 {
-                                                    double dLungO = System.Convert.ToDouble(stPz.AG_sLunghezza);
-                                                    double dAltO = System.Convert.ToDouble(stPz.AG_sAltezza);
+                                                    double dLungO = stPz.AG_sLunghezza == "" ? 0 : System.Convert.ToDouble(stPz.AG_sLunghezza);
+                                                    double dAltO = stPz.AG_sAltezza == "" ? 0 : System.Convert.ToDouble(stPz.AG_sAltezza);
                                                     stPz.AG_sLunghezza = stEd.AG_dDimX.ToString();
                                                     stPz.AG_sAltezza = stEd.AG_dDimY.ToString();
                                                     if (dLungO > dAltO)
