@@ -144,6 +144,78 @@ namespace BeamBoard.Tests
             Assert.False(File.Exists(dir + "PreCut.Xml_Copia"));
         }
 
+        // J5, J9, J10: a panel program opened and saved again completes its pieces list from its labels: a piece that has no
+        // size yet takes its strip's, and the piece of a label that the list lacks is added, though the label before it has its own
+        [Fact]
+        public void OpenedPanelCompletesItsPiecesFromItsLabels()
+        {
+            XmlDocument panel = OpenAndSave("<PIECESLIST><PIECE Code=\"DOOR\" L=\"\" H=\"\" /></PIECESLIST><PANEL ID=\"01\" L=\"2000\" H=\"1000\">"
+                + "<STRIPE ID=\"0101\" L=\"2000\" H=\"300\"><LABEL Code=\"DOOR\" Rep=\"1\" /></STRIPE>"
+                + "<STRIPE ID=\"0102\" L=\"2000\" H=\"300\"><LABEL Code=\"SHELF\" Rep=\"1\" /></STRIPE></PANEL>",
+                "<STRIPE ID=\"0101\" REP=\"2\" L=\"2000\" H=\"300\"><LABEL Code=\"DOOR\" Rep=\"1\" /></STRIPE>");
+            foreach (string code in new[] { "DOOR", "SHELF" })
+            {
+                XmlElement piece = (XmlElement)panel.SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='" + code + "']");
+                Assert.True(piece != null, "no piece " + code);
+                Assert.Equal("2000", piece.GetAttribute("L"));
+                Assert.Equal("300", piece.GetAttribute("H"));
+            }
+            Assert.Equal("SHELF", ((XmlElement)panel.SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0102']/LABEL")).GetAttribute("Code"));
+        }
+
+        // J5, J9: the two W cuts of a Z cut, each with its label, keep their numbers and their own labels when the panel program
+        // is opened and saved again
+        [Fact]
+        public void WCutsKeepTheirNumbersAndLabelsWhenThePanelIsSavedAgain()
+        {
+            XmlDocument panel = OpenAndSave("<PIECESLIST><PIECE Code=\"WA\" L=\"200\" H=\"100\" /><PIECE Code=\"WB\" L=\"150\" H=\"100\" /></PIECESLIST>",
+                "<STRIPE ID=\"0101\" REP=\"1\" L=\"2000\" H=\"300\"><ELEMENT ID=\"010101\" REP=\"1\" L=\"500\" H=\"300\">"
+                + "<ELEMENTZ ID=\"01010101\" REP=\"1\" L=\"500\" H=\"100\">"
+                + "<ELEMENTW ID=\"0101010101\" REP=\"1\" L=\"200\" H=\"100\"><LABEL Code=\"WA\" Rep=\"1\" /></ELEMENTW>"
+                + "<ELEMENTW ID=\"0101010102\" REP=\"1\" L=\"150\" H=\"100\"><LABEL Code=\"WB\" Rep=\"1\" /></ELEMENTW></ELEMENTZ></ELEMENT></STRIPE>");
+            XmlElement[] cuts = panel.SelectNodes("/MAIN/DRAW/PANEL/STRIPE/ELEMENT/ELEMENTZ/ELEMENTW").Cast<XmlElement>().ToArray();
+            Assert.Equal(new[] { "0101010101", "0101010102" }, cuts.Select(w => w.GetAttribute("ID")).ToArray());
+            Assert.Equal(new[] { "WA", "WB" }, cuts.Select(w => w.SelectSingleNode("LABEL") is XmlElement label ? label.GetAttribute("Code") : "").ToArray());
+        }
+
+        /// <summary>A panel program of 2000 x 1000 (the given top elements, then a drawing of the given strips) opened as the
+        /// Editor's Open does after its file dialog, then saved as the Editor's Save writes it; gives the saved XML</summary>
+        private XmlDocument OpenAndSave(string top, string strips)
+        {
+            string dir = ProgramJobsTests.TempDir() + Path.DirectorySeparatorChar, file = dir + "Opened.Xml";
+            File.WriteAllText(file, "<MAIN><DIM L=\"2000\" H=\"1000\" T=\"18\" />" + top + "<DRAW><DIM L=\"2000\" H=\"1000\" T=\"18\" />"
+                + "<DIMTRIMS PreCut=\"8\" LongCut=\"10\" TransvCut=\"5\" ZCut=\"2\" /><DATA NumRepPan=\"1\" /><PANEL ID=\"01\" REP=\"1\" L=\"2000\" H=\"1000\">"
+                + strips + "</PANEL></DRAW></MAIN>");
+            mBoard.OnUi(() =>
+            {
+                string thickness = "", repetitions = "", optimised = "";
+                bool groovesWindows = false;
+                int panels = 0, repeats = 0;
+                Form.AG_sDirPannelli = dir;
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor;
+                try
+                {
+                    Assert.True(Form._edt.LeggePannelloXml(file, true, false, false, true, ref thickness, ref repetitions, ref optimised, ref groovesWindows));
+                    Form._edt.AggiornaTrasversali();
+                    Form._edt.LeggePannelloXmlLabel(file, false, true);
+                    Form._edt.SettaTagliRip();
+                    Form.AG_bRicorsivo = true;
+                    Form._edt.ShowIDPezzi();
+                    Form.AG_bRicorsivo = false;
+                    Form._edt.SalvaPannelloXml(file, "", false, false, ref panels, ref repeats, false);
+                }
+                finally
+                {
+                    Form._edt.AG_bModificaEditor = false;
+                    MachineHarness.Call(Form, "btnNew_Click", null, null);
+                    Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine;
+                }
+            });
+            XmlDocument panel = new XmlDocument();
+            panel.Load(file);
+            return panel;
+        }
+
         /// <summary>A new panel in the Editor tab, a right click on it, each menu item answered with its fields, then Save;
         /// counts the messages that the dialogs show</summary>
         private XmlDocument EditAndSave(string name, params string[][] steps)
