@@ -96,22 +96,6 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 6), "no message of the result");
         }
 
-        // J15: Save As of the list refuses a quantity that is no integer (250) in a row after the one being checked,
-        // instead of stopping without a word
-        [Fact]
-        public void SavingTheListRefusesALaterQuantityThatIsNoNumber()
-        {
-            int boxes = mBoard.Boxes;
-            mBoard.OnUi(() =>
-            {
-                FillGrids("1", "4");
-                Form._optimize.grdPart.Rows[1].Cells[6].Value = "x";
-                MachineHarness.Call(Form, "btnSalvaOttim5_Click", null, EventArgs.Empty);
-                Form._optimize.grdPart.CancelEdit();
-            });
-            Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no refusal");
-        }
-
         // J15: each optimisation rewrites the optimiser's own settings (COWIN.INI in the user's application data), and
         // its blank lines stay single instead of doubling
         [Fact]
@@ -205,20 +189,24 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J15: Optimize refuses (250) a quantity that is no integer on a part below the first, as on the first
+        // J15: Save As of the list, and Optimize, refuse a quantity that is no integer (250) in a row after the one
+        // being checked, instead of stopping without a word
         [Fact]
         public void QuantityThatIsNoIntegerOnALaterPartIsRefused()
         {
-            int boxes = mBoard.Boxes;
-            mBoard.OnUi(() =>
+            foreach (string handler in new[] { "btnSalvaOttim5_Click", "btnSalvaOttim_Click" })
             {
-                FillGrids("1", "4");
-                Form._optimize.grdPart.Rows[1].Cells[6].Value = "2.5";
-                MachineHarness.Call(Form, "btnSalvaOttim_Click", null, EventArgs.Empty);
-                Form._optimize.grdPart.CancelEdit();
-                Form._optimize.grdPart.Rows[1].Cells[6].Value = "2";
-            });
-            Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "the quantity was not refused");
+                int boxes = mBoard.Boxes;
+                mBoard.OnUi(() =>
+                {
+                    FillGrids("1", "4");
+                    Form._optimize.grdPart.Rows[1].Cells[6].Value = "2.5";
+                    MachineHarness.Call(Form, handler, null, EventArgs.Empty);
+                    Form._optimize.grdPart.CancelEdit();
+                    Form._optimize.grdPart.Rows[1].Cells[6].Value = "2";
+                });
+                Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "the quantity was not refused by " + handler);
+            }
         }
 
         /// <summary>Opens a list of the given lines as Open on the Optimizer tab does; New empties the grids again after the test</summary>
