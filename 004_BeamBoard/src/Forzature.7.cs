@@ -32,7 +32,7 @@ namespace BeamBoard
 			try {
 
 				if (this.BeamMainForm1 != null) {
-					BeamMainForm1.CercaForcing("btnTastiFunP1R2F2");
+					BeamMainForm1.CercaForcing("btnTastiFunNewP1R5F7");
 				}
 
 			} catch (Exception ex) {
