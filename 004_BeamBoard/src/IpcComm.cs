@@ -1234,6 +1234,7 @@ namespace BeamBoard
 			object obj = reg.GetValue("Default");
 			if (obj == null)
 				obj = reg.GetValue(null);
+			reg.Close();
 
 			localeIdHex = obj.ToString();
 			cultureCode = int.Parse(localeIdHex, NumberStyles.HexNumber);
