@@ -605,7 +605,7 @@ namespace BeamBoard
 				}
 				break;
 			}
-			if(bring == 1 && synoptic.tab.TabPages.Count>1)
+			if(bring == 1 && macchina != "-1" && synoptic.tab.TabPages.Count>1)
 				synoptic.tab.SelectedIndex = synoptic.synPageHash[macchina].TabNumber;
 
 			if (iLog == 1)
