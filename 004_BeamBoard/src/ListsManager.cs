@@ -164,7 +164,7 @@ namespace BeamBoard
             }
             catch
             {
-                return _lists[0];
+                return null;
             }
         }
 
@@ -186,7 +186,7 @@ namespace BeamBoard
                     {
                         tabControl1.Tabs.Remove(tab);
                     }
-                    if (_lists.Count != 0 || !IsManufacturerOpen) break;
+                    if (_lists.Count != 0 || IsManufacturerOpen) break;
                     Visible = false;
                     return ;
                 }
