@@ -433,12 +433,12 @@ namespace BeamBoard
 
                         if (NewMx[i].CutType == CuttingType.Pretaglio)
                         {
-                            xRifilo = _mxExec[i - 1].Residue[_mxExec[i - 1].Residue.Count - 1].XMax;
+                            xRifilo = _mxExec[i + nAppo - 1].Residue[_mxExec[i + nAppo - 1].Residue.Count - 1].XMax;
                         }
                         else if (NewMx[i].CutType == CuttingType.Longitudinale ||
                                  NewMx[i].CutType == CuttingType.LongitudinaleP)
                         {
-                            yRifilo = _mxExec[i - 1].Residue[_mxExec[i - 1].Residue.Count - 1].YMin;
+                            yRifilo = _mxExec[i + nAppo - 1].Residue[_mxExec[i + nAppo - 1].Residue.Count - 1].YMin;
                         }
 
                         var nIndexTrovato = 0;
@@ -1432,7 +1432,7 @@ namespace BeamBoard
                                             case CuttingType.Trasversale:
                                             case CuttingType.W:
                                             case CuttingType.WP:
-                                                _pieceRifiloCodaX = _mxExec[y].PieceOk[0];
+                                                _pieceRifiloCodaX = _mxExec[y + nAppo].PieceOk[0];
                                                 XMin5 = _pieceRifiloCodaX.XMin;
                                                 XMax5 = _pieceRifiloCodaX.XMax;
                                                 YMin5 = _pieceRifiloCodaX.YMin;
@@ -1536,7 +1536,7 @@ namespace BeamBoard
 
                                     // aggiungo una riga
                                     _mxExec.Add(new MxRecord(NewMx[i],
-                                        _mxExec[y],
+                                        _mxExec[y + nAppo],
                                         _mxExec,
                                         i,
                                         nNumeroSpostamentiX,
