@@ -45,6 +45,8 @@ namespace BeamBoard
 
 					 //costruisco telaio asse e graffette
 					 Gl.glPushMatrix();
+					 try
+					 {
 					 _piece.Draw(_scale); //telaio
 
 					 //Disegno ricorsivamente tutti i pezzi che ho nella tela
@@ -1012,7 +1014,11 @@ namespace BeamBoard
 							
 						}
 
+					 }
+					 finally
+					 {
 						Gl.glPopMatrix();
+					 }
 				   
 				 }
 		  }
