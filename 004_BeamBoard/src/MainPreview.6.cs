@@ -344,7 +344,7 @@ namespace BeamBoard {
                                                 string s3 = "";
                                                 string s4 = "";
                                                 Funzioni.RisorsaStringa(22, _edt.BeamMainForm1.AG_sLingua, out s2);
-                                                Funzioni.RisorsaStringa(24, _edt.BeamMainForm1.AG_sLingua, out s3);
+                                                Funzioni.RisorsaStringa(23, _edt.BeamMainForm1.AG_sLingua, out s3);
                                                 Funzioni.RisorsaStringa(24, _edt.BeamMainForm1.AG_sLingua, out s4);
                                                 if (_edt.grdTagli.Rows[prec].Cells[0].Value!.ToString()! == s4 || _edt.grdTagli.Rows[prec].Cells[0].Value!.ToString()! == s3) {
                                                     if (_edt.grdTagli.Rows[prec - 1].Cells[0].Value!.ToString()! == s2) {
