@@ -158,7 +158,8 @@ namespace BeamBoard
                             if (sTipoTaglio == sMovimentoSelezionato || sTipoTaglio == sTrasversale || sTipoTaglio == sLongitudinale || sTipoTaglio == sLongitudinaleDaArdis || sTipoTaglio == sZetaDaArdis || sTipoTaglio == sTrasversaleStandUp)
                             {
                                 dLimite2 = (step.PieceOk[step.PieceOk.Count - 1].XMax - step.PieceOk[step.PieceOk.Count - 1].XMin) * step.PieceOk[step.PieceOk.Count - 1]._nRep5 + step.PieceOk[step.PieceOk.Count - 1]._nRep5 * Convert.ToDouble(AG_sSpessoreLama);
-                                dLimiteSx = step1.Residue[step1.Residue.Count - 1].XMax - step1.Residue[step1.Residue.Count - 1].XMin;
+                                if (step1 != null)
+                                    dLimiteSx = step1.Residue[step1.Residue.Count - 1].XMax - step1.Residue[step1.Residue.Count - 1].XMin;
                                 switch (step.CutType)
                                 {
                                     case CuttingType.Pretaglio:
@@ -221,7 +222,8 @@ namespace BeamBoard
                             }
                             if (bUltimoParziale)
                             {
-                                dLimiteSx += step1.Residue[step1.Residue.Count - 1].XMax - step1.Residue[step1.Residue.Count - 1].XMin;
+                                if (step1 != null)
+                                    dLimiteSx += step1.Residue[step1.Residue.Count - 1].XMax - step1.Residue[step1.Residue.Count - 1].XMin;
                                 bUltimoParziale = false;
                                 break;
                             }
@@ -370,6 +372,8 @@ namespace BeamBoard
                     {
                         if (frmModificaStandUP.AG_bErrore)
                         {
+                            frmModifica.Dispose();
+                            frmModificaStandUP.Dispose();
                             return;
                         }
 
@@ -508,6 +512,8 @@ namespace BeamBoard
                     {
                         if (frmModifica.AG_bErrore)
                         {
+                            frmModifica.Dispose();
+                            frmModificaStandUP.Dispose();
                             return;
                         }
 
@@ -637,6 +643,8 @@ namespace BeamBoard
                         }
                     }
                 }
+                frmModifica.Dispose();
+                frmModificaStandUP.Dispose();
             }
         }
     }
