@@ -577,7 +577,7 @@ namespace BeamBoard
                             if (_mxAppo.CutType == CuttingType.Longitudinale)
                                 break;
                     }
-                    for (int k = j; k < _mxExec.Count; k++)
+                    for (int k = Math.Max(j, 0); k < _mxExec.Count; k++)
                     {
                         _mxAppo = _mxExec[k];
                         if (_mxAppo.AG_nIndiceTagli <= AG_nIndiceTagli)
@@ -627,7 +627,11 @@ namespace BeamBoard
                 if (dialog2.ShowDialog() == DialogResult.OK)
                 {
                     if (dialog2.AG_bErrore)
+                    {
+                        dialog1.Dispose();
+                        dialog2.Dispose();
                         return;
+                    }
                     bool _bBreakEsegue = false;
                     bool _bBreakDim = false;
                     if (Program.AG_bBeamBoardStandUp)
@@ -775,6 +779,8 @@ namespace BeamBoard
                             _edt.BeamMainForm1.btnSimul5Stop.Command = null;
                         }
 
+                        dialog1.Dispose();
+                        dialog2.Dispose();
                         return;
                     }
                 }
@@ -786,7 +792,11 @@ namespace BeamBoard
                 {
 
                     if (dialog1.AG_bErrore)
+                    {
+                        dialog1.Dispose();
+                        dialog2.Dispose();
                         return;
+                    }
 
                     bool _bBreakEsegue = false;
                     bool _bBreakDim = false;
@@ -987,10 +997,14 @@ namespace BeamBoard
                             _edt.BeamMainForm1.btnSimul5Stop.Command = null;
                         }
 
+                        dialog1.Dispose();
+                        dialog2.Dispose();
                         return;
                     }
                 }
             }
+            dialog1.Dispose();
+            dialog2.Dispose();
         }
     }
 }
