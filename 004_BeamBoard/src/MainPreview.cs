@@ -159,7 +159,7 @@ namespace BeamBoard
         }
         public void SetTooltipResiduoHide()
         {
-            this.tpResiduo.Hide(this);
+            this.tpResiduo.Hide(ctrOGL);
         }
 
         public MainPreview(BeamMainForm BeamMainForm5)
@@ -460,7 +460,7 @@ namespace BeamBoard
                 Gdi.ANTIALIASED_QUALITY, // Output Quality
                 Gdi.FF_DONTCARE | Gdi.DEFAULT_PITCH, // Family And Pitch
                 f.Name); // Font Name
-            Gdi.SelectObject(hDC, hFont);							// Selects The Font We Want
+            IntPtr hOldFont = Gdi.SelectObject(hDC, hFont);							// Selects The Font We Want
             Wgl.wglUseFontOutlinesA(hDC, // Select The Current DC
                 0, // Starting Character
                 256, // Number Of Display Lists To Build
@@ -469,6 +469,7 @@ namespace BeamBoard
                 0.0f, // Font Thickness In The Z Direction
                 Gdi.WGL_FONT_POLYGONS, // Use Polygons, Not Lines
                 gmf); // Address Of Buffer To Recieve Data
+            Gdi.SelectObject(hDC, hOldFont);
             Gdi.DeleteObject(hFont);							// Delete The Font
         }
 
