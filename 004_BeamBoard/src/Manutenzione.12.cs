@@ -20,7 +20,7 @@ namespace BeamBoard
 			{
 				if (BeamMainForm1 != null)
 				{
-					BeamMainForm1.CercaForcing("btnTastiFunP1R2F2");
+					BeamMainForm1.CercaForcing("btnTastiFunNewP1R5F7");
 				}
 			}
 			catch (Exception ex)
