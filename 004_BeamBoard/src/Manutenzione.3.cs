@@ -100,8 +100,11 @@ namespace BeamBoard
                             // result is ignored, so however it is closed, the report dialog comes
                             // next.
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
 
                     // The report dialog is the confirmation gate. Any result other than OK ends
@@ -178,6 +181,7 @@ namespace BeamBoard
                         this.btnTastiManR3C2.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)
