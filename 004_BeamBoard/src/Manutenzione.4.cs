@@ -106,8 +106,11 @@ namespace BeamBoard
                         // Modal: the report dialog below opens only after the picture window is
                         // closed.
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 // The report dialog decides everything that follows. Any result other than OK
                 // leaves the counter, the log and the button untouched, so the operator can click
@@ -185,6 +188,7 @@ namespace BeamBoard
                     this.btnTastiManR4C3.StopPulse();
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)
