@@ -33,6 +33,7 @@ namespace BeamBoard.Tests
             {
                 Assert.True((bool)MachineHarness.Field(Form, "_loaded"), "Load did not run to its end");
                 Assert.Equal(2, Program.AG_nChiave);
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor;
                 Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine;
                 foreach (DevComponents.DotNetBar.BaseItem tab in new DevComponents.DotNetBar.BaseItem[] { Form.TabMachine, Form.TabEditor,
                     Form.TabSynoptic, Form.TabDiagnostic, Form.tabForcing, Form.tabOptim, Form.tabManutenzione })
@@ -66,6 +67,7 @@ namespace BeamBoard.Tests
                 Assert.True(active.SaveListAs(list));
                 MachineHarness.Call(Form, "CloseExeList");
                 Assert.Null(Form._listsManager.GetActiveList());
+                Assert.False(Form._listsManager.Visible, "the empty lists control stays shown");
                 MachineHarness.Call(Form, "OpenFileList", list);
                 active = Form._listsManager.GetActiveList();
                 Assert.Equal("Cuts.xmlst", active.Text);
