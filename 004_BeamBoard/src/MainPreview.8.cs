@@ -199,6 +199,7 @@ namespace BeamBoard
             {
                 if (frmSolchi.AG_bErrore)
                 {
+                    frmSolchi.Dispose();
                     return;
                 }
                 if (frmSolchi.AG_bElimina)
@@ -271,6 +272,7 @@ namespace BeamBoard
                 (_edt.BeamMainForm1.btnSimul5 as DevComponents.DotNetBar.BaseItem).Enabled = true;
                 (_edt.BeamMainForm1.btnLaser as DevComponents.DotNetBar.BaseItem).Enabled = false;
             }
+            frmSolchi.Dispose();
         }
 
         private void cmsFinestre_Click(object sender, EventArgs e)
@@ -324,6 +326,7 @@ namespace BeamBoard
             {
                 if (frmSolchi.AG_bErrore)
                 {
+                    frmSolchi.Dispose();
                     return;
                 }
                 if (frmSolchi.AG_bElimina)
@@ -370,6 +373,7 @@ namespace BeamBoard
                 (_edt.BeamMainForm1.btnSimul5 as DevComponents.DotNetBar.BaseItem).Enabled = true;
                 (_edt.BeamMainForm1.btnLaser as DevComponents.DotNetBar.BaseItem).Enabled = false;
             }
+            frmSolchi.Dispose();
         }
 
         private void cmsEtichette_Click(object sender, EventArgs e)
