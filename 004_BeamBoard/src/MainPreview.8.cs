@@ -452,6 +452,7 @@ namespace BeamBoard
                 _edt.AG_bModificaEditor = true;
                 (_edt.BeamMainForm1.btnLaser as DevComponents.DotNetBar.BaseItem).Enabled = false;
             }
+            frmEtich.Dispose();
         }
 
         internal void Print(string text, float size, double dQuotaXMin, double dQuotaYMax, double dQuotaXMax, double dQuotaYMin, double dMargine, bool bPrintDimY)
