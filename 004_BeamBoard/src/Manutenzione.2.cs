@@ -58,14 +58,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -77,6 +81,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -86,21 +91,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR2C1 = DateTime.Now;
-						btnTastiManR2C1.ForeColor = SystemColors.ControlText;
-						btnTastiManR2C1.Enabled = false;
-						btnTastiManR2C1.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR2C1 = DateTime.Now;
+							btnTastiManR2C1.ForeColor = SystemColors.ControlText;
+							btnTastiManR2C1.Enabled = false;
+							btnTastiManR2C1.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -155,14 +164,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -174,6 +187,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -183,21 +197,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR2C2 = DateTime.Now;
-						btnTastiManR2C2.ForeColor = SystemColors.ControlText;
-						btnTastiManR2C2.Enabled = false;
-						btnTastiManR2C2.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR2C2 = DateTime.Now;
+							btnTastiManR2C2.ForeColor = SystemColors.ControlText;
+							btnTastiManR2C2.Enabled = false;
+							btnTastiManR2C2.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -252,14 +270,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -271,6 +293,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -280,21 +303,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR2C3 = DateTime.Now;
-						btnTastiManR2C3.ForeColor = SystemColors.ControlText;
-						btnTastiManR2C3.Enabled = false;
-						btnTastiManR2C3.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR2C3 = DateTime.Now;
+							btnTastiManR2C3.ForeColor = SystemColors.ControlText;
+							btnTastiManR2C3.Enabled = false;
+							btnTastiManR2C3.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -349,14 +376,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -368,6 +399,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -377,21 +409,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR2C4 = DateTime.Now;
-						btnTastiManR2C4.ForeColor = SystemColors.ControlText;
-						btnTastiManR2C4.Enabled = false;
-						btnTastiManR2C4.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR2C4 = DateTime.Now;
+							btnTastiManR2C4.ForeColor = SystemColors.ControlText;
+							btnTastiManR2C4.Enabled = false;
+							btnTastiManR2C4.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -446,14 +482,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -465,6 +505,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -474,21 +515,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR2C5 = DateTime.Now;
-						btnTastiManR2C5.ForeColor = SystemColors.ControlText;
-						btnTastiManR2C5.Enabled = false;
-						btnTastiManR2C5.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR2C5 = DateTime.Now;
+							btnTastiManR2C5.ForeColor = SystemColors.ControlText;
+							btnTastiManR2C5.Enabled = false;
+							btnTastiManR2C5.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -543,14 +588,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -562,6 +611,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -571,21 +621,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR2C6 = DateTime.Now;
-						btnTastiManR2C6.ForeColor = SystemColors.ControlText;
-						btnTastiManR2C6.Enabled = false;
-						btnTastiManR2C6.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR2C6 = DateTime.Now;
+							btnTastiManR2C6.ForeColor = SystemColors.ControlText;
+							btnTastiManR2C6.Enabled = false;
+							btnTastiManR2C6.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -640,14 +694,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -659,6 +717,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -668,21 +727,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR2C7 = DateTime.Now;
-						btnTastiManR2C7.ForeColor = SystemColors.ControlText;
-						btnTastiManR2C7.Enabled = false;
-						btnTastiManR2C7.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR2C7 = DateTime.Now;
+							btnTastiManR2C7.ForeColor = SystemColors.ControlText;
+							btnTastiManR2C7.Enabled = false;
+							btnTastiManR2C7.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -739,14 +802,18 @@ namespace BeamBoard
 							o.Height += h;
 							o.pbManuten.Image = bmp;
 							o.ShowDialog();
+							o.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}
+					o.Dispose();
 
 					frmManutenReport f = new frmManutenReport();
 					f.BeamMainForm1 = BeamMainForm1;
 					if (f.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (DeviceStruct ds in sp.digitalSynoptic1.synoptDevices)
 						{
 							Device d = ds.Device;
@@ -758,6 +825,7 @@ namespace BeamBoard
 									{
 										double value = 0d;
 										sp.mod.ipc.SendDeviceValue(d.MatrixLine, value);
+										bResettato = true;
 										break;
 									}
 								}
@@ -767,21 +835,25 @@ namespace BeamBoard
 								}
 							}
 						}
-						String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += @"Bin";
-						Funzioni.AggiungeSep(ref sFile);
-						sFile += "CfgMac.Dll";
-						System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-						sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							String sFile = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += @"Bin";
+							Funzioni.AggiungeSep(ref sFile);
+							sFile += "CfgMac.Dll";
+							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR3C1 = DateTime.Now;
-						btnTastiManR3C1.ForeColor = SystemColors.ControlText;
-						btnTastiManR3C1.Enabled = false;
-						btnTastiManR3C1.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR3C1 = DateTime.Now;
+							btnTastiManR3C1.ForeColor = SystemColors.ControlText;
+							btnTastiManR3C1.Enabled = false;
+							btnTastiManR3C1.StopPulse();
+							this.Refresh();
+						}
 					}
+					f.Dispose();
 				}
 			}
 			catch (Exception ex)
