@@ -63,8 +63,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -105,6 +108,7 @@ namespace BeamBoard
 						this.btnTastiManR5C4.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
@@ -159,8 +163,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -200,6 +207,7 @@ namespace BeamBoard
 						this.btnTastiManR5C5.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
@@ -254,8 +262,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -295,6 +306,7 @@ namespace BeamBoard
 						this.btnTastiManR5C6.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
@@ -349,8 +361,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -390,6 +405,7 @@ namespace BeamBoard
 						this.btnTastiManR5C7.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
@@ -444,8 +460,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -485,6 +504,7 @@ namespace BeamBoard
 						this.btnTastiManR6C1.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
@@ -539,8 +559,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -580,6 +603,7 @@ namespace BeamBoard
 						this.btnTastiManR6C2.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
@@ -634,8 +658,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -675,6 +702,7 @@ namespace BeamBoard
 						this.btnTastiManR6C3.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
@@ -729,8 +757,11 @@ namespace BeamBoard
 							frmMan.Height += DiffAltezza;			
 							frmMan.pbManuten.Image = bmp;
 							frmMan.ShowDialog();
+							frmMan.pbManuten.Image = null;
+							bmp.Dispose();
 						}
 					}										
+					frmMan.Dispose();
 					frmManutenReport frmSalvaAssistenza = new frmManutenReport();
 					frmSalvaAssistenza.BeamMainForm1 = BeamMainForm1;
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
@@ -770,6 +801,7 @@ namespace BeamBoard
 						this.btnTastiManR6C4.StopPulse();
 						this.Refresh();
 					}
+					frmSalvaAssistenza.Dispose();
 				}
 			}
 			catch(Exception ex)
