@@ -61,8 +61,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -108,6 +111,7 @@ namespace BeamBoard
 						btnTastiManR6C5.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 			}
@@ -169,8 +173,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -216,6 +223,7 @@ namespace BeamBoard
 						btnTastiManR6C6.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 
@@ -278,8 +286,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -324,6 +335,7 @@ namespace BeamBoard
 						btnTastiManR6C7.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 
@@ -387,8 +399,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -433,6 +448,7 @@ namespace BeamBoard
 						btnTastiManR7C1.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 			}
@@ -494,8 +510,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -540,6 +559,7 @@ namespace BeamBoard
 						btnTastiManR7C2.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 			}
@@ -603,8 +623,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -649,6 +672,7 @@ namespace BeamBoard
 						btnTastiManR7C3.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 
@@ -713,8 +737,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -759,6 +786,7 @@ namespace BeamBoard
 						btnTastiManR7C4.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 			}
@@ -821,8 +849,11 @@ namespace BeamBoard
 							FrmVisBmp.Height += Hdiff;
 							FrmVisBmp.pbManuten.Image = (Image)DrwImg;
 							FrmVisBmp.ShowDialog();
+							FrmVisBmp.pbManuten.Image = null;
+							DrwImg.Dispose();
 						}
 					}
+					FrmVisBmp.Dispose();
 
 					frmManutenReport frmManBmpU = new frmManutenReport();
 					frmManBmpU.BeamMainForm1 = BeamMainForm1;
@@ -867,6 +898,7 @@ namespace BeamBoard
 						btnTastiManR7C5.StopPulse();
 						this.Refresh();
 					}
+					frmManBmpU.Dispose();
 
 				}
 			}
