@@ -34,8 +34,11 @@ namespace BeamBoard {
 							frmManut.pbManuten.Image	=bmpManut;
 					
 							frmManut.ShowDialog();
+							frmManut.pbManuten.Image = null;
+							bmpManut.Dispose();
 						}
 					}
+					frmManut.Dispose();
 
 					frmManutenReport frmManutRep	=new frmManutenReport();
 					frmManutRep.BeamMainForm1	=BeamMainForm1;
@@ -43,6 +46,7 @@ namespace BeamBoard {
 					if(frmManutRep.ShowDialog()==DialogResult.OK) {
 						//Autorisation successful, do the reset
 						SynopticPage syn							=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato	=false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
 							RalneVo.DBConf.v2.Device deviceInfo	=dev.Device;
 							if(deviceInfo.Notificable) {
@@ -50,6 +54,7 @@ namespace BeamBoard {
 									if(deviceInfo.MatrixLine==System.Convert.ToInt32(sManut.sTag)) {
 										double dVal	=0;
 										syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dVal);
+										bResettato	=true;
 										break;
 									}
 								} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(sManut.sTag)) {
@@ -57,15 +62,18 @@ namespace BeamBoard {
 								}
 							}
 						}	//foreach(object dev in syn.digitalSynoptic1.synoptDevices)
-						string sFileDir				=RalneVo.ClassLibraries.TpaIni.GetDirBin();Funzioni.AggiungeSep(ref sFileDir);sFileDir+="Bin";Funzioni.AggiungeSep(ref sFileDir);sFileDir+="CfgMac.Dll";
-						System.IO.StreamWriter sw	=System.IO.File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + sManut.sDescr + ";" + frmManutRep.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR7C6	=DateTime.Now;
-						btnTastiManR7C6.ForeColor	=System.Drawing.SystemColors.ControlText;
-						btnTastiManR7C6.Enabled		=false;btnTastiManR7C6.StopPulse();
-						this.Refresh();
+						if(bResettato) {
+							string sFileDir				=RalneVo.ClassLibraries.TpaIni.GetDirBin();Funzioni.AggiungeSep(ref sFileDir);sFileDir+="Bin";Funzioni.AggiungeSep(ref sFileDir);sFileDir+="CfgMac.Dll";
+							System.IO.StreamWriter sw	=System.IO.File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + sManut.sDescr + ";" + frmManutRep.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR7C6	=DateTime.Now;
+							btnTastiManR7C6.ForeColor	=System.Drawing.SystemColors.ControlText;
+							btnTastiManR7C6.Enabled		=false;btnTastiManR7C6.StopPulse();
+							this.Refresh();
+						}
 					}
+					frmManutRep.Dispose();
 				}	//if(bManut)
 			} catch(Exception ex) {
 				System.Windows.Forms.MessageBox.Show(ex.Message);
@@ -101,8 +109,11 @@ namespace BeamBoard {
 							frmManut.pbManuten.Image	=bmpManut;
 					
 							frmManut.ShowDialog();
+							frmManut.pbManuten.Image = null;
+							bmpManut.Dispose();
 						}
 					}
+					frmManut.Dispose();
 				
 					frmManutenReport frmManutRep	=new frmManutenReport();
 					frmManutRep.BeamMainForm1	=BeamMainForm1;
@@ -110,6 +121,7 @@ namespace BeamBoard {
 					if(frmManutRep.ShowDialog()==DialogResult.OK) {
 						//Autorisation successful, do the reset
 						SynopticPage syn							=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato	=false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct dev in syn.digitalSynoptic1.synoptDevices) {
 							RalneVo.DBConf.v2.Device deviceInfo	=dev.Device;
 							if(deviceInfo.Notificable) {
@@ -117,6 +129,7 @@ namespace BeamBoard {
 									if(deviceInfo.MatrixLine==System.Convert.ToInt32(sManut.sTag)) {
 										double dVal	=0;
 										syn.mod.ipc.SendDeviceValue(deviceInfo.MatrixLine, dVal);
+										bResettato	=true;
 										break;
 									}
 								} else if (deviceInfo.MatrixLine == System.Convert.ToInt32(sManut.sTag)) {
@@ -124,15 +137,18 @@ namespace BeamBoard {
 								}
 							}
 						}	//foreach(object dev in syn.digitalSynoptic1.synoptDevices)
-						string sFileDir				=RalneVo.ClassLibraries.TpaIni.GetDirBin();Funzioni.AggiungeSep(ref sFileDir);sFileDir+="Bin";Funzioni.AggiungeSep(ref sFileDir);sFileDir+="CfgMac.Dll";
-						System.IO.StreamWriter sw	=System.IO.File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + sManut.sDescr + ";" + frmManutRep.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR7C7	=DateTime.Now;
-						btnTastiManR7C7.ForeColor	=System.Drawing.SystemColors.ControlText;
-						btnTastiManR7C7.Enabled		=false;btnTastiManR7C7.StopPulse();
-						this.Refresh();
+						if(bResettato) {
+							string sFileDir				=RalneVo.ClassLibraries.TpaIni.GetDirBin();Funzioni.AggiungeSep(ref sFileDir);sFileDir+="Bin";Funzioni.AggiungeSep(ref sFileDir);sFileDir+="CfgMac.Dll";
+							System.IO.StreamWriter sw	=System.IO.File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + sManut.sDescr + ";" + frmManutRep.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR7C7	=DateTime.Now;
+							btnTastiManR7C7.ForeColor	=System.Drawing.SystemColors.ControlText;
+							btnTastiManR7C7.Enabled		=false;btnTastiManR7C7.StopPulse();
+							this.Refresh();
+						}
 					}
+					frmManutRep.Dispose();
 				}	//if(bManut)
 			} catch(Exception ex) {
 				System.Windows.Forms.MessageBox.Show(ex.Message);
