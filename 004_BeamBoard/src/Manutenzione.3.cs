@@ -241,8 +241,11 @@ namespace BeamBoard
                             frmManutenBmp1.Height += dHeigth;
                             frmManutenBmp1.pbManuten.Image = img;
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
                     frmManutenReport frmManutenReport1 = new frmManutenReport();
                     frmManutenReport1.BeamMainForm1 = BeamMainForm1;
@@ -294,6 +297,7 @@ namespace BeamBoard
                         this.btnTastiManR3C3.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)
@@ -354,8 +358,11 @@ namespace BeamBoard
                             frmManutenBmp1.Height += dHeigth;
                             frmManutenBmp1.pbManuten.Image = img;
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
                     frmManutenReport frmManutenReport1 = new frmManutenReport();
                     frmManutenReport1.BeamMainForm1 = BeamMainForm1;
@@ -402,6 +409,7 @@ namespace BeamBoard
                         this.btnTastiManR3C4.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)
@@ -461,8 +469,11 @@ namespace BeamBoard
                             frmManutenBmp1.Height += dHeigth;
                             frmManutenBmp1.pbManuten.Image = img;
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
                     frmManutenReport frmManutenReport1 = new frmManutenReport();
                     frmManutenReport1.BeamMainForm1 = BeamMainForm1;
@@ -514,6 +525,7 @@ namespace BeamBoard
                         this.btnTastiManR3C5.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)
@@ -572,8 +584,11 @@ namespace BeamBoard
                             frmManutenBmp1.Height += dHeigth;
                             frmManutenBmp1.pbManuten.Image = img;
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
 
                     frmManutenReport frmManutenReport1 = new frmManutenReport();
@@ -625,6 +640,7 @@ namespace BeamBoard
                         this.btnTastiManR3C6.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)
@@ -681,8 +697,11 @@ namespace BeamBoard
                             frmManutenBmp1.Height += dHeigth;
                             frmManutenBmp1.pbManuten.Image = img;
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
                     frmManutenReport frmManutenReport1 = new frmManutenReport();
                     frmManutenReport1.BeamMainForm1 = BeamMainForm1;
@@ -732,6 +751,7 @@ namespace BeamBoard
                         this.btnTastiManR3C7.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)
@@ -791,8 +811,11 @@ namespace BeamBoard
                             frmManutenBmp1.Height += dHeigth;
                             frmManutenBmp1.pbManuten.Image = img;
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
 
                     frmManutenReport frmManutenReport1 = new frmManutenReport();
@@ -839,6 +862,7 @@ namespace BeamBoard
                         this.btnTastiManR4C1.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)
@@ -898,8 +922,11 @@ namespace BeamBoard
                             // The picture form blocks until closed, so the report dialog cannot
                             // appear while the image is still shown.
                             frmManutenBmp1.ShowDialog();
+                            frmManutenBmp1.pbManuten.Image = null;
+                            img.Dispose();
                         }
                     }
+                    frmManutenBmp1.Dispose();
 
                     frmManutenReport frmManutenReport1 = new frmManutenReport();
                     frmManutenReport1.BeamMainForm1 = BeamMainForm1;
@@ -947,6 +974,7 @@ namespace BeamBoard
                         this.btnTastiManR4C2.StopPulse();
                         this.Refresh();
                     }
+                    frmManutenReport1.Dispose();
                 }
             }
             catch (Exception ex)

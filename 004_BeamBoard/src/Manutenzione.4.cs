@@ -254,8 +254,11 @@ namespace BeamBoard
 
                         frm1.pbManuten.Image = objImg;
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 frmManutenReport frm = new frmManutenReport();
                 frm.BeamMainForm1 = BeamMainForm1;
@@ -313,6 +316,7 @@ namespace BeamBoard
                     this.btnTastiManR4C4.StopPulse();
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)
@@ -377,8 +381,11 @@ namespace BeamBoard
 
                         frm1.pbManuten.Image = objImg;
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 frmManutenReport frm = new frmManutenReport();
                 frm.BeamMainForm1 = BeamMainForm1;
@@ -432,6 +439,7 @@ namespace BeamBoard
                     this.btnTastiManR4C5.StopPulse();
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)
@@ -493,8 +501,11 @@ namespace BeamBoard
 
                         frm1.pbManuten.Image = objImg;
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 frmManutenReport frm = new frmManutenReport();
                 frm.BeamMainForm1 = BeamMainForm1;
@@ -551,6 +562,7 @@ namespace BeamBoard
                     this.btnTastiManR4C6.StopPulse();
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)
@@ -613,8 +625,11 @@ namespace BeamBoard
                         // The picture form's result is not checked; closing it in any way leads to
                         // the report dialog.
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 frmManutenReport frm = new frmManutenReport();
                 frm.BeamMainForm1 = BeamMainForm1;
@@ -668,6 +683,7 @@ namespace BeamBoard
                     this.btnTastiManR4C7.StopPulse();
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)
@@ -730,8 +746,11 @@ namespace BeamBoard
 
                         frm1.pbManuten.Image = objImg;
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 frmManutenReport frm = new frmManutenReport();
                 frm.BeamMainForm1 = BeamMainForm1;
@@ -787,6 +806,7 @@ namespace BeamBoard
                     this.btnTastiManR5C1.StopPulse();
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)
@@ -849,8 +869,11 @@ namespace BeamBoard
 
                         frm1.pbManuten.Image = objImg;
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 frmManutenReport frm = new frmManutenReport();
                 frm.BeamMainForm1 = BeamMainForm1;
@@ -904,6 +927,7 @@ namespace BeamBoard
                     // for the next paint message.
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)
@@ -967,8 +991,11 @@ namespace BeamBoard
                         // ShowDialog returns when the picture window is closed, and the report
                         // dialog follows.
                         frm1.ShowDialog();
+                        frm1.pbManuten.Image = null;
+                        objImg.Dispose();
                     }
                 }
+                frm1.Dispose();
 
                 frmManutenReport frm = new frmManutenReport();
                 frm.BeamMainForm1 = BeamMainForm1;
@@ -1025,6 +1052,7 @@ namespace BeamBoard
                     this.btnTastiManR5C3.StopPulse();
                     this.Refresh();
                 }
+                frm.Dispose();
             }
         }
         catch (Exception v_errore)

@@ -149,8 +149,11 @@ namespace BeamBoard
 							frmBmp.Height += BmpDiffHeight;    
 							frmBmp.pbManuten.Image = bm;
 							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
+							bm.Dispose();
 						}
 					}
+					frmBmp.Dispose();
 
 					frmManutenReport FrmManutenReport = new frmManutenReport();
 					FrmManutenReport.BeamMainForm1 = BeamMainForm1;
@@ -192,6 +195,7 @@ namespace BeamBoard
 						this.btnTastiManR1C1.StopPulse();
 						this.Refresh();
 					}
+					FrmManutenReport.Dispose();
 				}  
 			}
 			catch(Exception ex)
@@ -249,8 +253,11 @@ namespace BeamBoard
 							frmBmp.Height += BmpDiffHeight;
 							frmBmp.pbManuten.Image = bm;
 							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
+							bm.Dispose();
 						}
 					}
+					frmBmp.Dispose();
 
 					frmManutenReport FrmManutenReport = new frmManutenReport();
 					FrmManutenReport.BeamMainForm1 = BeamMainForm1;
@@ -291,6 +298,7 @@ namespace BeamBoard
 						this.btnTastiManR1C2.StopPulse();
 						this.Refresh();
 					}
+					FrmManutenReport.Dispose();
 				}  
 			}
 			catch(Exception ex)
@@ -348,8 +356,11 @@ namespace BeamBoard
 							frmBmp.Height += BmpDiffHeight;
 							frmBmp.pbManuten.Image = bm;
 							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
+							bm.Dispose();
 						}
 					}
+					frmBmp.Dispose();
 
 					frmManutenReport FrmManutenReport = new frmManutenReport();
 					FrmManutenReport.BeamMainForm1 = BeamMainForm1;
@@ -390,6 +401,7 @@ namespace BeamBoard
 						this.btnTastiManR1C3.StopPulse();
 						this.Refresh();
 					}
+					FrmManutenReport.Dispose();
 				}  
 			}
 			catch(Exception ex)
@@ -447,8 +459,11 @@ namespace BeamBoard
 							frmBmp.Height += BmpDiffHeight;
 							frmBmp.pbManuten.Image = bm;
 							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
+							bm.Dispose();
 						}
 					}
+					frmBmp.Dispose();
 
 					frmManutenReport FrmManutenReport = new frmManutenReport();
 					FrmManutenReport.BeamMainForm1 = BeamMainForm1;
@@ -489,6 +504,7 @@ namespace BeamBoard
 						this.btnTastiManR1C4.StopPulse();
 						this.Refresh();
 					}
+					FrmManutenReport.Dispose();
 				}  
 			}
 			catch(Exception ex)
@@ -546,8 +562,11 @@ namespace BeamBoard
 							frmBmp.Height += BmpDiffHeight;
 							frmBmp.pbManuten.Image = bm;
 							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
+							bm.Dispose();
 						}
 					}
+					frmBmp.Dispose();
 
 					frmManutenReport FrmManutenReport = new frmManutenReport();
 					FrmManutenReport.BeamMainForm1 = BeamMainForm1;
@@ -588,6 +607,7 @@ namespace BeamBoard
 						this.btnTastiManR1C5.StopPulse();
 						this.Refresh();
 					}
+					FrmManutenReport.Dispose();
 				}  
 			}
 			catch(Exception ex)
@@ -645,8 +665,11 @@ namespace BeamBoard
 							frmBmp.Height += BmpDiffHeight;
 							frmBmp.pbManuten.Image = bm;
 							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
+							bm.Dispose();
 						}
 					}
+					frmBmp.Dispose();
 
 					frmManutenReport FrmManutenReport = new frmManutenReport();
 					FrmManutenReport.BeamMainForm1 = BeamMainForm1;
@@ -687,6 +710,7 @@ namespace BeamBoard
 						this.btnTastiManR1C6.StopPulse();
 						this.Refresh();
 					}
+					FrmManutenReport.Dispose();
 				}  
 			}
 			catch(Exception ex)
@@ -744,8 +768,11 @@ namespace BeamBoard
 							frmBmp.Height += BmpDiffHeight;
 							frmBmp.pbManuten.Image = bm;
 							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
+							bm.Dispose();
 						}
 					}
+					frmBmp.Dispose();
 
 					frmManutenReport FrmManutenReport = new frmManutenReport();
 					FrmManutenReport.BeamMainForm1 = BeamMainForm1;
@@ -786,6 +813,7 @@ namespace BeamBoard
 						this.btnTastiManR1C7.StopPulse();
 						this.Refresh();
 					}
+					FrmManutenReport.Dispose();
 				}  
 			}
 			catch(Exception ex)
