@@ -116,6 +116,7 @@ namespace BeamBoard
                         // Only the first synoptic page is used. An empty synoptics list throws
                         // here, and the catch shows the message before anything is sent or logged.
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         // Searches the page's devices for the one to reset, checking only devices
                         // marked Notificable.
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
@@ -143,43 +144,47 @@ namespace BeamBoard
                                         // Writing 0 to the device's matrix line clears the task's
                                         // signal on the controller. The break means at most one
                                         // device is reset. If no device matches, nothing is sent,
-                                        // but the log line and button change below still happen.
+                                        // and nothing below is logged or changed.
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
                             }
                         }
 
-                        // The log path is the binary directory plus "Bin" plus the file name, with
-                        // AggiungeSep applied to the path before each part is added.
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        // AppendText creates the file when it does not exist and adds to its end
-                        // otherwise. The writer is closed right after its single line, which
-                        // flushes that line to disk.
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        // One record per confirmation: the current time in the current culture's
-                        // default format, the entry description and the report text, each followed
-                        // by a semicolon, for example "time;Grease bearings;Done;". A semicolon or
-                        // line break inside the report text shifts the fields or starts a new
-                        // line.
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            // The log path is the binary directory plus "Bin" plus the file name, with
+                            // AggiungeSep applied to the path before each part is added.
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            // AppendText creates the file when it does not exist and adds to its end
+                            // otherwise. The writer is closed right after its single line, which
+                            // flushes that line to disk.
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            // One record per confirmation: the current time in the current culture's
+                            // default format, the entry description and the report text, each followed
+                            // by a semicolon, for example "time;Grease bearings;Done;". A semicolon or
+                            // line break inside the report text shifts the fields or starts a new
+                            // line.
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // The completion time is stored only after the log line is written, so a
-                        // failed write leaves this field and the button unchanged.
-                        BeamMainForm1.AG_dtR3C2 = DateTime.Now;
-                        // Resets the text colour, disables the button so the task cannot be
-                        // confirmed again from it, and stops its DotNetBar pulse effect. Refresh
-                        // then repaints the control at once.
-                        this.btnTastiManR3C2.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR3C2.Enabled = false;
-                        this.btnTastiManR3C2.StopPulse();
-                        this.Refresh();
+                            // The completion time is stored only after the log line is written, so a
+                            // failed write leaves this field and the button unchanged.
+                            BeamMainForm1.AG_dtR3C2 = DateTime.Now;
+                            // Resets the text colour, disables the button so the task cannot be
+                            // confirmed again from it, and stops its DotNetBar pulse effect. Refresh
+                            // then repaints the control at once.
+                            this.btnTastiManR3C2.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR3C2.Enabled = false;
+                            this.btnTastiManR3C2.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }
@@ -255,6 +260,7 @@ namespace BeamBoard
                     if (frmManutenReport1.ShowDialog() == DialogResult.OK)
                     {
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
                         {
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
@@ -274,28 +280,32 @@ namespace BeamBoard
                                         // Resetta il tasto
                                         double value = 0;
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
                             }
                         }
 
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // AG_dtR3C3 is written on the shared main form, so this time is visible to
-                        // other code holding BeamMainForm1.
-                        BeamMainForm1.AG_dtR3C3 = DateTime.Now;
-                        this.btnTastiManR3C3.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR3C3.Enabled = false;
-                        this.btnTastiManR3C3.StopPulse();
-                        this.Refresh();
+                            // AG_dtR3C3 is written on the shared main form, so this time is visible to
+                            // other code holding BeamMainForm1.
+                            BeamMainForm1.AG_dtR3C3 = DateTime.Now;
+                            this.btnTastiManR3C3.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR3C3.Enabled = false;
+                            this.btnTastiManR3C3.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }
@@ -371,6 +381,7 @@ namespace BeamBoard
                     if (frmManutenReport1.ShowDialog() == DialogResult.OK)
                     {
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
                         {
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
@@ -387,27 +398,31 @@ namespace BeamBoard
                                         // Resetta il tasto
                                         double value = 0;
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
                             }
                         }
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // The time comes from a second call to DateTime.Now, so it can differ
-                        // slightly from the time written in the log line.
-                        BeamMainForm1.AG_dtR3C4 = DateTime.Now;
-                        this.btnTastiManR3C4.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR3C4.Enabled = false;
-                        this.btnTastiManR3C4.StopPulse();
-                        this.Refresh();
+                            // The time comes from a second call to DateTime.Now, so it can differ
+                            // slightly from the time written in the log line.
+                            BeamMainForm1.AG_dtR3C4 = DateTime.Now;
+                            this.btnTastiManR3C4.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR3C4.Enabled = false;
+                            this.btnTastiManR3C4.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }
@@ -482,6 +497,7 @@ namespace BeamBoard
                     if (frmManutenReport1.ShowDialog() == DialogResult.OK)
                     {
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
                         {
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
@@ -494,13 +510,14 @@ namespace BeamBoard
                                 else
                                 {
                                     // If the converted tag matches no notificable device the user
-                                    // may reset, the loop ends without sending anything and the
-                                    // handler continues to the log.
+                                    // may reset, the loop ends without sending anything and
+                                    // nothing is logged.
                                     if (tmpDev.MatrixLine == Convert.ToInt32(manutenzione.sTag))
                                     {
                                         // Resetta il tasto
                                         double value = 0;
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
@@ -508,22 +525,25 @@ namespace BeamBoard
                         }
 
 
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // Disabling the button here is the only change to its state, so it stays
-                        // disabled until other code enables it again.
-                        BeamMainForm1.AG_dtR3C5 = DateTime.Now;
-                        this.btnTastiManR3C5.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR3C5.Enabled = false;
-                        this.btnTastiManR3C5.StopPulse();
-                        this.Refresh();
+                            // Disabling the button here is the only change to its state, so it stays
+                            // disabled until other code enables it again.
+                            BeamMainForm1.AG_dtR3C5 = DateTime.Now;
+                            this.btnTastiManR3C5.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR3C5.Enabled = false;
+                            this.btnTastiManR3C5.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }
@@ -598,6 +618,7 @@ namespace BeamBoard
                     if (frmManutenReport1.ShowDialog() == DialogResult.OK)
                     {
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
                         {
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
@@ -616,6 +637,7 @@ namespace BeamBoard
                                         // The value sent is always 0. Whatever the controller does
                                         // with it is outside this handler.
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
@@ -623,22 +645,25 @@ namespace BeamBoard
                         }
 
 
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // The time field, colour, enabled state and pulse are set together, after
-                        // a successful log write.
-                        BeamMainForm1.AG_dtR3C6 = DateTime.Now;
-                        this.btnTastiManR3C6.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR3C6.Enabled = false;
-                        this.btnTastiManR3C6.StopPulse();
-                        this.Refresh();
+                            // The time field, colour, enabled state and pulse are set together, after
+                            // a successful log write.
+                            BeamMainForm1.AG_dtR3C6 = DateTime.Now;
+                            this.btnTastiManR3C6.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR3C6.Enabled = false;
+                            this.btnTastiManR3C6.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }
@@ -708,6 +733,7 @@ namespace BeamBoard
                     if (frmManutenReport1.ShowDialog() == DialogResult.OK)
                     {
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         // The device list is read fresh on every click, so changes to
                         // synoptDevices between clicks are picked up.
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
@@ -729,27 +755,31 @@ namespace BeamBoard
                                         // after this point leaves the signal cleared with no
                                         // record and the button still enabled.
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
                             }
                         }
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // Setting Enabled to false stops further clicks, while StopPulse ends the
-                        // animation that is separate from the enabled state.
-                        BeamMainForm1.AG_dtR3C7 = DateTime.Now;
-                        this.btnTastiManR3C7.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR3C7.Enabled = false;
-                        this.btnTastiManR3C7.StopPulse();
-                        this.Refresh();
+                            // Setting Enabled to false stops further clicks, while StopPulse ends the
+                            // animation that is separate from the enabled state.
+                            BeamMainForm1.AG_dtR3C7 = DateTime.Now;
+                            this.btnTastiManR3C7.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR3C7.Enabled = false;
+                            this.btnTastiManR3C7.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }
@@ -825,6 +855,7 @@ namespace BeamBoard
                     if (frmManutenReport1.ShowDialog() == DialogResult.OK)
                     {
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
                         {
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
@@ -841,26 +872,30 @@ namespace BeamBoard
                                         // Resetta il tasto
                                         double value = 0;
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
                             }
                         }
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // AG_dtR4C1 is updated only on OK followed by a successful log write.
-                        BeamMainForm1.AG_dtR4C1 = DateTime.Now;
-                        this.btnTastiManR4C1.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR4C1.Enabled = false;
-                        this.btnTastiManR4C1.StopPulse();
-                        this.Refresh();
+                            // AG_dtR4C1 is updated only on OK followed by a successful log write.
+                            BeamMainForm1.AG_dtR4C1 = DateTime.Now;
+                            this.btnTastiManR4C1.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR4C1.Enabled = false;
+                            this.btnTastiManR4C1.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }
@@ -934,6 +969,7 @@ namespace BeamBoard
                     if (frmManutenReport1.ShowDialog() == DialogResult.OK)
                     {
                         SynopticPage synoptPage = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct s in synoptPage.digitalSynoptic1.synoptDevices)
                         {
                             RalneVo.DBConf.v2.Device tmpDev = s.Device;
@@ -950,29 +986,33 @@ namespace BeamBoard
                                         // Resetta il tasto
                                         double value = 0;
                                         synoptPage.mod.ipc.SendDeviceValue(tmpDev.MatrixLine, value);
+                                        bResettato = true;
                                         break;
                                     }
                                 }
                             }
                         }
-                        // The log file is the same for every button, so records from all tasks go
-                        // into one file in the order they are confirmed.
-                        string sDirBin = PrinefenIni.GetDirBin();
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"Bin";
-                        Funzioni.AggiungeSep(ref sDirBin);
-                        sDirBin += @"CfgMac.Dll";
-                        StreamWriter sw = File.AppendText(sDirBin);
-                        sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
-                        sw.Close();
+                        if (bResettato)
+                        {
+                            // The log file is the same for every button, so records from all tasks go
+                            // into one file in the order they are confirmed.
+                            string sDirBin = PrinefenIni.GetDirBin();
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"Bin";
+                            Funzioni.AggiungeSep(ref sDirBin);
+                            sDirBin += @"CfgMac.Dll";
+                            StreamWriter sw = File.AppendText(sDirBin);
+                            sw.WriteLine(DateTime.Now.ToString() + ";" + manutenzione.sDescr + ";" + frmManutenReport1.AG_sMsg + ";");
+                            sw.Close();
 
-                        // The time field and the button are set last, after the controller write
-                        // and the log line have both succeeded.
-                        BeamMainForm1.AG_dtR4C2 = DateTime.Now;
-                        this.btnTastiManR4C2.ForeColor = SystemColors.ControlText;
-                        this.btnTastiManR4C2.Enabled = false;
-                        this.btnTastiManR4C2.StopPulse();
-                        this.Refresh();
+                            // The time field and the button are set last, after the controller write
+                            // and the log line have both succeeded.
+                            BeamMainForm1.AG_dtR4C2 = DateTime.Now;
+                            this.btnTastiManR4C2.ForeColor = SystemColors.ControlText;
+                            this.btnTastiManR4C2.Enabled = false;
+                            this.btnTastiManR4C2.StopPulse();
+                            this.Refresh();
+                        }
                     }
                     frmManutenReport1.Dispose();
                 }

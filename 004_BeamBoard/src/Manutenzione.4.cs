@@ -122,6 +122,7 @@ namespace BeamBoard
                     // Only the first synoptic page is searched, and the cast throws if that entry
                     // is not a SynopticPage.
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     // Walks every device of that page. Only notifiable devices are considered, and
                     // each is checked against the user's password level before its MatrixLine is
                     // compared with the record.
@@ -145,9 +146,9 @@ namespace BeamBoard
                                     double p_nuovovalore = 0;
                                     // Sends 0 for the matched matrix line through the page's ipc,
                                     // then stops at the first match. If no device matches, no
-                                    // value is sent, but the logging and disabling below still
-                                    // happen.
+                                    // value is sent, and nothing below is logged or disabled.
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     break;
                                 }
                             }
@@ -159,34 +160,37 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    // The log path is the directory from TpaIni.GetDirBin, then a Bin folder, then
-                    // CfgMac.Dll, with Funzioni.AggiungeSep called before each part is appended.
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        // The log path is the directory from TpaIni.GetDirBin, then a Bin folder, then
+                        // CfgMac.Dll, with Funzioni.AggiungeSep called before each part is appended.
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "CfgMac.Dll";
 
-                    // AppendText creates the file when it does not exist and otherwise writes at
-                    // its end, so earlier entries are kept.
-                    StreamWriter sw = File.AppendText(_path);
-                    // Writes one line per confirmation: the local time in the current culture's
-                    // default format, the record's sDescr and the note in frm.AG_sMsg, each
-                    // followed by a semicolon. A semicolon inside the note or description is
-                    // written as it is and splits that field.
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        // AppendText creates the file when it does not exist and otherwise writes at
+                        // its end, so earlier entries are kept.
+                        StreamWriter sw = File.AppendText(_path);
+                        // Writes one line per confirmation: the local time in the current culture's
+                        // default format, the record's sDescr and the note in frm.AG_sMsg, each
+                        // followed by a semicolon. A semicolon inside the note or description is
+                        // written as it is and splits that field.
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
                
-                    // The stored time comes from its own DateTime.Now call, so it can differ
-                    // slightly from the time in the log line.
-                    BeamMainForm1.AG_dtR4C3 = DateTime.Now;
-                    this.btnTastiManR4C3.ForeColor = System.Drawing.SystemColors.ControlText;
-                    // Because the button is disabled after a confirmed report, the same entry
-                    // cannot be reset again from this button until other code enables it.
-                    this.btnTastiManR4C3.Enabled = false;
-                    this.btnTastiManR4C3.StopPulse();
-                    this.Refresh();
+                        // The stored time comes from its own DateTime.Now call, so it can differ
+                        // slightly from the time in the log line.
+                        BeamMainForm1.AG_dtR4C3 = DateTime.Now;
+                        this.btnTastiManR4C3.ForeColor = System.Drawing.SystemColors.ControlText;
+                        // Because the button is disabled after a confirmed report, the same entry
+                        // cannot be reset again from this button until other code enables it.
+                        this.btnTastiManR4C3.Enabled = false;
+                        this.btnTastiManR4C3.StopPulse();
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }
@@ -267,6 +271,7 @@ namespace BeamBoard
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDeviceStruct in par.digitalSynoptic1.synoptDevices)
                     {
                         // leggo il dispositivo
@@ -284,6 +289,7 @@ namespace BeamBoard
                                     // p_nuovovalore is always 0 here, so confirming maintenance
                                     // writes zero to the linked device.
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     break;
                                 }
                             }
@@ -295,26 +301,29 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "CfgMac.Dll";
 
-                    // The writer is closed right after its single line, before the button is
-                    // updated.
-                    StreamWriter sw = File.AppendText(_path);
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        // The writer is closed right after its single line, before the button is
+                        // updated.
+                        StreamWriter sw = File.AppendText(_path);
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
                
-                    BeamMainForm1.AG_dtR4C4 = DateTime.Now;
-                    // ForeColor goes back to the system control text colour, StopPulse ends the
-                    // DotNetBar pulse effect, and Refresh repaints the control at once.
-                    this.btnTastiManR4C4.ForeColor = System.Drawing.SystemColors.ControlText;
-                    this.btnTastiManR4C4.Enabled = false;
-                    this.btnTastiManR4C4.StopPulse();
-                    this.Refresh();
+                        BeamMainForm1.AG_dtR4C4 = DateTime.Now;
+                        // ForeColor goes back to the system control text colour, StopPulse ends the
+                        // DotNetBar pulse effect, and Refresh repaints the control at once.
+                        this.btnTastiManR4C4.ForeColor = System.Drawing.SystemColors.ControlText;
+                        this.btnTastiManR4C4.Enabled = false;
+                        this.btnTastiManR4C4.StopPulse();
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }
@@ -392,6 +401,7 @@ namespace BeamBoard
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDeviceStruct in par.digitalSynoptic1.synoptDevices)
                     {
                         // leggo il dispositivo
@@ -407,6 +417,7 @@ namespace BeamBoard
                                 {
                                     double p_nuovovalore = 0;
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     // break leaves only the foreach, not the method, so the log
                                     // write below still runs.
                                     break;
@@ -420,24 +431,27 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "CfgMac.Dll";
 
-                    StreamWriter sw = File.AppendText(_path);
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        StreamWriter sw = File.AppendText(_path);
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
                
-                    // AG_dtR4C5 is written on BeamMainForm1, so the time is kept outside this
-                    // control.
-                    BeamMainForm1.AG_dtR4C5 = DateTime.Now;
-                    this.btnTastiManR4C5.ForeColor = System.Drawing.SystemColors.ControlText;
-                    this.btnTastiManR4C5.Enabled = false;
-                    this.btnTastiManR4C5.StopPulse();
-                    this.Refresh();
+                        // AG_dtR4C5 is written on BeamMainForm1, so the time is kept outside this
+                        // control.
+                        BeamMainForm1.AG_dtR4C5 = DateTime.Now;
+                        this.btnTastiManR4C5.ForeColor = System.Drawing.SystemColors.ControlText;
+                        this.btnTastiManR4C5.Enabled = false;
+                        this.btnTastiManR4C5.StopPulse();
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }
@@ -514,6 +528,7 @@ namespace BeamBoard
                     // synoptics[0] is read on each confirmation. An empty synoptics collection
                     // throws here after the report was confirmed, and nothing is sent or logged.
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDeviceStruct in par.digitalSynoptic1.synoptDevices)
                     {
                         // leggo il dispositivo
@@ -527,6 +542,7 @@ namespace BeamBoard
                                 {
                                     double p_nuovovalore = 0;
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     // Because of this break, at most one device is reset per
                                     // confirmation, even if several notifiable devices share the
                                     // same MatrixLine.
@@ -541,26 +557,29 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "CfgMac.Dll";
 
-                    StreamWriter sw = File.AppendText(_path);
-                    // frm.AG_sMsg is read after the report form has closed, through the same frm
-                    // reference used to show it.
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        StreamWriter sw = File.AppendText(_path);
+                        // frm.AG_sMsg is read after the report form has closed, through the same frm
+                        // reference used to show it.
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
                
-                    BeamMainForm1.AG_dtR4C6 = DateTime.Now;
-                    this.btnTastiManR4C6.ForeColor = System.Drawing.SystemColors.ControlText;
-                    // Once the button is disabled, a second click cannot reach this handler, so a
-                    // confirmed entry is logged once per enabling.
-                    this.btnTastiManR4C6.Enabled = false;
-                    this.btnTastiManR4C6.StopPulse();
-                    this.Refresh();
+                        BeamMainForm1.AG_dtR4C6 = DateTime.Now;
+                        this.btnTastiManR4C6.ForeColor = System.Drawing.SystemColors.ControlText;
+                        // Once the button is disabled, a second click cannot reach this handler, so a
+                        // confirmed entry is logged once per enabling.
+                        this.btnTastiManR4C6.Enabled = false;
+                        this.btnTastiManR4C6.StopPulse();
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }
@@ -636,6 +655,7 @@ namespace BeamBoard
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDeviceStruct in par.digitalSynoptic1.synoptDevices)
                     {
                         // leggo il dispositivo
@@ -653,6 +673,7 @@ namespace BeamBoard
                                     // SendDeviceValue gets the device's own MatrixLine, which at
                                     // this point equals the converted sTag.
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     break;
                                 }
                             }
@@ -664,24 +685,27 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    // The file name ends in .Dll, but it receives plain text lines from
-                    // StreamWriter.
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        // The file name ends in .Dll, but it receives plain text lines from
+                        // StreamWriter.
+                        _path += "CfgMac.Dll";
 
-                    StreamWriter sw = File.AppendText(_path);
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        StreamWriter sw = File.AppendText(_path);
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
                
-                    BeamMainForm1.AG_dtR4C7 = DateTime.Now;
-                    this.btnTastiManR4C7.ForeColor = System.Drawing.SystemColors.ControlText;
-                    this.btnTastiManR4C7.Enabled = false;
-                    this.btnTastiManR4C7.StopPulse();
-                    this.Refresh();
+                        BeamMainForm1.AG_dtR4C7 = DateTime.Now;
+                        this.btnTastiManR4C7.ForeColor = System.Drawing.SystemColors.ControlText;
+                        this.btnTastiManR4C7.Enabled = false;
+                        this.btnTastiManR4C7.StopPulse();
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }
@@ -759,6 +783,7 @@ namespace BeamBoard
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDeviceStruct in par.digitalSynoptic1.synoptDevices)
                     {
                         // leggo il dispositivo
@@ -772,6 +797,7 @@ namespace BeamBoard
                                 {
                                     double p_nuovovalore = 0;
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     // Reaching this break needs all three: a notifiable device, a
                                     // sufficient password level and an equal matrix line.
                                     break;
@@ -785,26 +811,29 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "CfgMac.Dll";
 
-                    StreamWriter sw = File.AppendText(_path);
-                    // DateTime.Now.ToString() uses the current culture, so the date layout in the
-                    // log follows the machine's regional settings.
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        StreamWriter sw = File.AppendText(_path);
+                        // DateTime.Now.ToString() uses the current culture, so the date layout in the
+                        // log follows the machine's regional settings.
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
                
-                    BeamMainForm1.AG_dtR5C1 = DateTime.Now;
-                    this.btnTastiManR5C1.ForeColor = System.Drawing.SystemColors.ControlText;
-                    this.btnTastiManR5C1.Enabled = false;
-                    // The order here is fixed: time stored, colour reset, button disabled, pulse
-                    // stopped, then a single repaint.
-                    this.btnTastiManR5C1.StopPulse();
-                    this.Refresh();
+                        BeamMainForm1.AG_dtR5C1 = DateTime.Now;
+                        this.btnTastiManR5C1.ForeColor = System.Drawing.SystemColors.ControlText;
+                        this.btnTastiManR5C1.Enabled = false;
+                        // The order here is fixed: time stored, colour reset, button disabled, pulse
+                        // stopped, then a single repaint.
+                        this.btnTastiManR5C1.StopPulse();
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }
@@ -880,6 +909,7 @@ namespace BeamBoard
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDeviceStruct in par.digitalSynoptic1.synoptDevices)
                     {
                         // leggo il dispositivo
@@ -895,6 +925,7 @@ namespace BeamBoard
                                 {
                                     double p_nuovovalore = 0;
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     break;
                                 }
                             }
@@ -906,26 +937,29 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "CfgMac.Dll";
 
-                    StreamWriter sw = File.AppendText(_path);
-                    // The trailing semicolon after the note means each line ends with an empty
-                    // field when split on semicolons.
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        StreamWriter sw = File.AppendText(_path);
+                        // The trailing semicolon after the note means each line ends with an empty
+                        // field when split on semicolons.
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
                
-                    BeamMainForm1.AG_dtR5C2 = DateTime.Now;
-                    this.btnTastiManR5C2.ForeColor = System.Drawing.SystemColors.ControlText;
-                    this.btnTastiManR5C2.Enabled = false;
-                    this.btnTastiManR5C2.StopPulse();
-                    // Refresh repaints this control and its children at once instead of waiting
-                    // for the next paint message.
-                    this.Refresh();
+                        BeamMainForm1.AG_dtR5C2 = DateTime.Now;
+                        this.btnTastiManR5C2.ForeColor = System.Drawing.SystemColors.ControlText;
+                        this.btnTastiManR5C2.Enabled = false;
+                        this.btnTastiManR5C2.StopPulse();
+                        // Refresh repaints this control and its children at once instead of waiting
+                        // for the next paint message.
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }
@@ -1004,6 +1038,7 @@ namespace BeamBoard
                     // This handler reaches the machine only through par.mod.ipc, and only after
                     // the report has been confirmed with OK.
                     SynopticPage par = (SynopticPage) this.BeamMainForm1._devicesAndMsg.synoptics[0] ;
+                    bool bResettato = false;
                     foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDeviceStruct in par.digitalSynoptic1.synoptDevices)
                     {
                         // leggo il dispositivo
@@ -1011,15 +1046,16 @@ namespace BeamBoard
 
                         if (_dispositivo.Notificable)
                         {
-                            // A user below the device's level gets the warning, but the log line
-                            // and the disabled button still follow, since neither depends on the
-                            // loop's outcome.
+                            // A user below the device's level gets the warning, and then neither
+                            // the log line nor the disabled button follows, since both wait for
+                            // a reset sent by the loop.
                             if (par.synoptic.PasswordLevel >= _dispositivo.PassLevel)
                             {
                                 if (_dispositivo.MatrixLine ==  Convert.ToInt32(objRec.sTag))
                                 {
                                     double p_nuovovalore = 0;
                                     par.mod.ipc.SendDeviceValue(_dispositivo.MatrixLine, p_nuovovalore);
+                                    bResettato = true;
                                     break;
                                 }
                             }
@@ -1031,26 +1067,29 @@ namespace BeamBoard
                         }
                     }
                 
-                    // salvo il messaggio con data e ora in CfgMac.dll
-                    string _path = TpaIni.GetDirBin();
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "Bin";
-                    Funzioni.AggiungeSep(ref _path);
-                    _path += "CfgMac.Dll";
+                    if (bResettato)
+                    {
+                        // salvo il messaggio con data e ora in CfgMac.dll
+                        string _path = TpaIni.GetDirBin();
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "Bin";
+                        Funzioni.AggiungeSep(ref _path);
+                        _path += "CfgMac.Dll";
 
-                    StreamWriter sw = File.AppendText(_path);
-                    // The line is written even when no device matched the tag, so a log entry does
-                    // not by itself show that a counter was reset.
-                    sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
-                    sw.Close();
+                        StreamWriter sw = File.AppendText(_path);
+                        // The line is written only when a device matched the tag and was reset, so a
+                        // log entry shows that a counter was reset.
+                        sw.WriteLine(DateTime.Now.ToString() + ";" + objRec.sDescr + ";" + frm.AG_sMsg + ";");
+                        sw.Close();
 
-                    // From here on, the button stays disabled with its normal text colour until
-                    // code elsewhere enables it again.
-                    BeamMainForm1.AG_dtR5C3 = DateTime.Now;
-                    this.btnTastiManR5C3.ForeColor = System.Drawing.SystemColors.ControlText;
-                    this.btnTastiManR5C3.Enabled = false;
-                    this.btnTastiManR5C3.StopPulse();
-                    this.Refresh();
+                        // From here on, the button stays disabled with its normal text colour until
+                        // code elsewhere enables it again.
+                        BeamMainForm1.AG_dtR5C3 = DateTime.Now;
+                        this.btnTastiManR5C3.ForeColor = System.Drawing.SystemColors.ControlText;
+                        this.btnTastiManR5C3.Enabled = false;
+                        this.btnTastiManR5C3.StopPulse();
+                        this.Refresh();
+                    }
                 }
                 frm.Dispose();
             }

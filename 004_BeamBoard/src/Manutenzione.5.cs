@@ -73,6 +73,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -83,7 +84,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -92,21 +94,24 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR5C4 = DateTime.Now;
-						this.btnTastiManR5C4.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR5C4.Enabled = false;
-						this.btnTastiManR5C4.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR5C4 = DateTime.Now;
+							this.btnTastiManR5C4.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR5C4.Enabled = false;
+							this.btnTastiManR5C4.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}
@@ -173,6 +178,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -183,7 +189,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -192,20 +199,23 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR5C5 = DateTime.Now;
-						this.btnTastiManR5C5.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR5C5.Enabled = false;
-						this.btnTastiManR5C5.StopPulse();
-						this.Refresh();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR5C5 = DateTime.Now;
+							this.btnTastiManR5C5.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR5C5.Enabled = false;
+							this.btnTastiManR5C5.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}
@@ -272,6 +282,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -282,7 +293,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -291,20 +303,23 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR5C6 = DateTime.Now;
-						this.btnTastiManR5C6.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR5C6.Enabled = false;
-						this.btnTastiManR5C6.StopPulse();
-						this.Refresh();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR5C6 = DateTime.Now;
+							this.btnTastiManR5C6.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR5C6.Enabled = false;
+							this.btnTastiManR5C6.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}
@@ -371,6 +386,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -381,7 +397,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -390,20 +407,23 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR5C7 = DateTime.Now;
-						this.btnTastiManR5C7.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR5C7.Enabled = false;
-						this.btnTastiManR5C7.StopPulse();
-						this.Refresh();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR5C7 = DateTime.Now;
+							this.btnTastiManR5C7.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR5C7.Enabled = false;
+							this.btnTastiManR5C7.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}
@@ -470,6 +490,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -480,7 +501,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -489,20 +511,23 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR6C1 = DateTime.Now;
-						this.btnTastiManR6C1.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR6C1.Enabled = false;
-						this.btnTastiManR6C1.StopPulse();
-						this.Refresh();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR6C1 = DateTime.Now;
+							this.btnTastiManR6C1.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR6C1.Enabled = false;
+							this.btnTastiManR6C1.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}
@@ -569,6 +594,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -579,7 +605,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -588,20 +615,23 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR6C2 = DateTime.Now;
-						this.btnTastiManR6C2.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR6C2.Enabled = false;
-						this.btnTastiManR6C2.StopPulse();
-						this.Refresh();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR6C2 = DateTime.Now;
+							this.btnTastiManR6C2.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR6C2.Enabled = false;
+							this.btnTastiManR6C2.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}
@@ -668,6 +698,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -678,7 +709,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -687,20 +719,23 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR6C3 = DateTime.Now;
-						this.btnTastiManR6C3.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR6C3.Enabled = false;
-						this.btnTastiManR6C3.StopPulse();
-						this.Refresh();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR6C3 = DateTime.Now;
+							this.btnTastiManR6C3.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR6C3.Enabled = false;
+							this.btnTastiManR6C3.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}
@@ -767,6 +802,7 @@ namespace BeamBoard
 					if(frmSalvaAssistenza.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage SynPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach(RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDevice in SynPage.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device tmpDevice = synoptDevice.Device;
@@ -777,7 +813,8 @@ namespace BeamBoard
 									if(tmpDevice.MatrixLine == Convert.ToInt32(stDati.sTag))
 									{
 										double  val = 0d;
-										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);										
+										SynPage.mod.ipc.SendDeviceValue(tmpDevice.MatrixLine,val);
+										bResettato = true;										
 										break;
 									}
 								}
@@ -786,20 +823,23 @@ namespace BeamBoard
 							}
 						}
 
-						string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"Bin";
-						Funzioni.AggiungeSep(ref sFileDir);
-						sFileDir += @"CfgMac.Dll";
+						if (bResettato)
+						{
+							string sFileDir = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"Bin";
+							Funzioni.AggiungeSep(ref sFileDir);
+							sFileDir += @"CfgMac.Dll";
 
-						StreamWriter sw = File.AppendText(sFileDir);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
-						sw.Close();
-						BeamMainForm1.AG_dtR6C4 = DateTime.Now;
-						this.btnTastiManR6C4.ForeColor = SystemColors.ControlText;
-						this.btnTastiManR6C4.Enabled = false;
-						this.btnTastiManR6C4.StopPulse();
-						this.Refresh();
+							StreamWriter sw = File.AppendText(sFileDir);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + stDati.sDescr + ";" + frmSalvaAssistenza.AG_sMsg + ";");
+							sw.Close();
+							BeamMainForm1.AG_dtR6C4 = DateTime.Now;
+							this.btnTastiManR6C4.ForeColor = SystemColors.ControlText;
+							this.btnTastiManR6C4.Enabled = false;
+							this.btnTastiManR6C4.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmSalvaAssistenza.Dispose();
 				}

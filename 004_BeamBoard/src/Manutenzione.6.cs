@@ -73,6 +73,7 @@ namespace BeamBoard
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -83,6 +84,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -94,22 +96,25 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
 						
-						BeamMainForm1.AG_dtR6C5 = DateTime.Now;
-						btnTastiManR6C5.ForeColor = SystemColors.ControlText;
-						btnTastiManR6C5.Enabled = false;
-						btnTastiManR6C5.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR6C5 = DateTime.Now;
+							btnTastiManR6C5.ForeColor = SystemColors.ControlText;
+							btnTastiManR6C5.Enabled = false;
+							btnTastiManR6C5.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 
@@ -186,6 +191,7 @@ namespace BeamBoard
 
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -196,6 +202,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -207,21 +214,24 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR6C6 = DateTime.Now;
-						btnTastiManR6C6.ForeColor = SystemColors.ControlText;
-						btnTastiManR6C6.Enabled = false;
-						btnTastiManR6C6.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR6C6 = DateTime.Now;
+							btnTastiManR6C6.ForeColor = SystemColors.ControlText;
+							btnTastiManR6C6.Enabled = false;
+							btnTastiManR6C6.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 
@@ -298,6 +308,7 @@ namespace BeamBoard
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -308,6 +319,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -319,21 +331,24 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR6C7 = DateTime.Now;
-						btnTastiManR6C7.ForeColor = SystemColors.ControlText;
-						btnTastiManR6C7.Enabled = false;
-						btnTastiManR6C7.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR6C7 = DateTime.Now;
+							btnTastiManR6C7.ForeColor = SystemColors.ControlText;
+							btnTastiManR6C7.Enabled = false;
+							btnTastiManR6C7.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 
@@ -411,6 +426,7 @@ namespace BeamBoard
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -421,6 +437,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -432,21 +449,24 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR7C1 = DateTime.Now;
-						btnTastiManR7C1.ForeColor = SystemColors.ControlText;
-						btnTastiManR7C1.Enabled = false;
-						btnTastiManR7C1.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR7C1 = DateTime.Now;
+							btnTastiManR7C1.ForeColor = SystemColors.ControlText;
+							btnTastiManR7C1.Enabled = false;
+							btnTastiManR7C1.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 
@@ -522,6 +542,7 @@ namespace BeamBoard
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -532,6 +553,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -543,21 +565,24 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR7C2 = DateTime.Now;
-						btnTastiManR7C2.ForeColor = SystemColors.ControlText;
-						btnTastiManR7C2.Enabled = false;
-						btnTastiManR7C2.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR7C2 = DateTime.Now;
+							btnTastiManR7C2.ForeColor = SystemColors.ControlText;
+							btnTastiManR7C2.Enabled = false;
+							btnTastiManR7C2.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 
@@ -635,6 +660,7 @@ namespace BeamBoard
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -645,6 +671,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -656,21 +683,24 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR7C3 = DateTime.Now;
-						btnTastiManR7C3.ForeColor = SystemColors.ControlText;
-						btnTastiManR7C3.Enabled = false;
-						btnTastiManR7C3.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR7C3 = DateTime.Now;
+							btnTastiManR7C3.ForeColor = SystemColors.ControlText;
+							btnTastiManR7C3.Enabled = false;
+							btnTastiManR7C3.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 
@@ -749,6 +779,7 @@ namespace BeamBoard
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -759,6 +790,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -770,21 +802,24 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR7C4 = DateTime.Now;
-						btnTastiManR7C4.ForeColor = SystemColors.ControlText;
-						btnTastiManR7C4.Enabled = false;
-						btnTastiManR7C4.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR7C4 = DateTime.Now;
+							btnTastiManR7C4.ForeColor = SystemColors.ControlText;
+							btnTastiManR7C4.Enabled = false;
+							btnTastiManR7C4.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 
@@ -861,6 +896,7 @@ namespace BeamBoard
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+                        bool bResettato = false;
                         foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct synoptDef in tmpsynpge.digitalSynoptic1.synoptDevices)
 						{
 							if(synoptDef.Device.Notificable)
@@ -871,6 +907,7 @@ namespace BeamBoard
 									{
 										double dVal = 0;
                                         tmpsynpge.mod.ipc.SendDeviceValue(synoptDef.Device.MatrixLine, dVal);
+                                        bResettato = true;
 										break;
 									}
 								}
@@ -882,21 +919,24 @@ namespace BeamBoard
 							}
 						}
 
-						string tmpPath;
-						tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="Bin";
-						Funzioni.AggiungeSep(ref tmpPath);
-						tmpPath +="CfgMac.Dll";
-						StreamWriter sw = File.AppendText(tmpPath);
-						sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
-						sw.Close();
+						if (bResettato)
+						{
+							string tmpPath;
+							tmpPath = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="Bin";
+							Funzioni.AggiungeSep(ref tmpPath);
+							tmpPath +="CfgMac.Dll";
+							StreamWriter sw = File.AppendText(tmpPath);
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.Close();
 
-						BeamMainForm1.AG_dtR7C5 = DateTime.Now;
-						btnTastiManR7C5.ForeColor = SystemColors.ControlText;
-						btnTastiManR7C5.Enabled = false;
-						btnTastiManR7C5.StopPulse();
-						this.Refresh();
+							BeamMainForm1.AG_dtR7C5 = DateTime.Now;
+							btnTastiManR7C5.ForeColor = SystemColors.ControlText;
+							btnTastiManR7C5.Enabled = false;
+							btnTastiManR7C5.StopPulse();
+							this.Refresh();
+						}
 					}
 					frmManBmpU.Dispose();
 

@@ -160,6 +160,7 @@ namespace BeamBoard
 					if (FrmManutenReport.ShowDialog() == DialogResult.OK)  
 					{
 						SynopticPage page = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct iDevice in page.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device Device = iDevice.Device;
@@ -170,6 +171,7 @@ namespace BeamBoard
 									if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 									{
 										page.mod.ipc.SendDeviceValue(Device.MatrixLine, 0);
+										bResettato = true;
 										break;         
 									}
 								}
@@ -180,20 +182,23 @@ namespace BeamBoard
 								}
 							}
 						}
-						string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "Bin";    
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "CfgMac.Dll";
-						System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
-						fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
-						fileOut.Close();
-						BeamMainForm1.AG_dtR1C1 = DateTime.Now;
-						btnTastiManR1C1.ForeColor = System.Drawing.SystemColors.ControlText;
-						btnTastiManR1C1.Enabled =false;
+						if (bResettato)
+						{
+							string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "Bin";    
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "CfgMac.Dll";
+							System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
+							fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
+							fileOut.Close();
+							BeamMainForm1.AG_dtR1C1 = DateTime.Now;
+							btnTastiManR1C1.ForeColor = System.Drawing.SystemColors.ControlText;
+							btnTastiManR1C1.Enabled =false;
 
-						this.btnTastiManR1C1.StopPulse();
-						this.Refresh();
+							this.btnTastiManR1C1.StopPulse();
+							this.Refresh();
+						}
 					}
 					FrmManutenReport.Dispose();
 				}  
@@ -264,6 +269,7 @@ namespace BeamBoard
 					if (FrmManutenReport.ShowDialog() == DialogResult.OK)  
 					{
 						SynopticPage page = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct iDevice in page.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device Device = iDevice.Device;
@@ -274,6 +280,7 @@ namespace BeamBoard
 									if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 									{
 										page.mod.ipc.SendDeviceValue(Device.MatrixLine, 0);
+										bResettato = true;
 										break;         
 									}
 								}
@@ -284,19 +291,22 @@ namespace BeamBoard
 								}
 							}
 						}
-						string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "Bin";    
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "CfgMac.Dll";
-						System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
-						fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
-						fileOut.Close();
-						BeamMainForm1.AG_dtR1C2 = DateTime.Now;
-						btnTastiManR1C2.ForeColor = System.Drawing.SystemColors.ControlText;
-						btnTastiManR1C2.Enabled =false;
-						this.btnTastiManR1C2.StopPulse();
-						this.Refresh();
+						if (bResettato)
+						{
+							string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "Bin";    
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "CfgMac.Dll";
+							System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
+							fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
+							fileOut.Close();
+							BeamMainForm1.AG_dtR1C2 = DateTime.Now;
+							btnTastiManR1C2.ForeColor = System.Drawing.SystemColors.ControlText;
+							btnTastiManR1C2.Enabled =false;
+							this.btnTastiManR1C2.StopPulse();
+							this.Refresh();
+						}
 					}
 					FrmManutenReport.Dispose();
 				}  
@@ -367,6 +377,7 @@ namespace BeamBoard
 					if (FrmManutenReport.ShowDialog() == DialogResult.OK)  
 					{
 						SynopticPage page = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct iDevice in page.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device Device = iDevice.Device;
@@ -377,6 +388,7 @@ namespace BeamBoard
 									if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 									{
 										page.mod.ipc.SendDeviceValue(Device.MatrixLine, 0);
+										bResettato = true;
 										break;         
 									}
 								}
@@ -387,19 +399,22 @@ namespace BeamBoard
 								}
 							}
 						}
-						string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "Bin";    
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "CfgMac.Dll";
-						System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
-						fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
-						fileOut.Close();
-						BeamMainForm1.AG_dtR1C3 = DateTime.Now;
-						btnTastiManR1C3.ForeColor = System.Drawing.SystemColors.ControlText;
-						btnTastiManR1C3.Enabled =false;
-						this.btnTastiManR1C3.StopPulse();
-						this.Refresh();
+						if (bResettato)
+						{
+							string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "Bin";    
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "CfgMac.Dll";
+							System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
+							fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
+							fileOut.Close();
+							BeamMainForm1.AG_dtR1C3 = DateTime.Now;
+							btnTastiManR1C3.ForeColor = System.Drawing.SystemColors.ControlText;
+							btnTastiManR1C3.Enabled =false;
+							this.btnTastiManR1C3.StopPulse();
+							this.Refresh();
+						}
 					}
 					FrmManutenReport.Dispose();
 				}  
@@ -470,6 +485,7 @@ namespace BeamBoard
 					if (FrmManutenReport.ShowDialog() == DialogResult.OK)  
 					{
 						SynopticPage page = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct iDevice in page.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device Device = iDevice.Device;
@@ -480,6 +496,7 @@ namespace BeamBoard
 									if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 									{
 										page.mod.ipc.SendDeviceValue(Device.MatrixLine, 0);
+										bResettato = true;
 										break;         
 									}
 								}
@@ -490,19 +507,22 @@ namespace BeamBoard
 								}
 							}
 						}
-						string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "Bin";    
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "CfgMac.Dll";
-						System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
-						fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
-						fileOut.Close();
-						BeamMainForm1.AG_dtR1C4 = DateTime.Now;
-						btnTastiManR1C4.ForeColor = System.Drawing.SystemColors.ControlText;
-						btnTastiManR1C4.Enabled =false;
-						this.btnTastiManR1C4.StopPulse();
-						this.Refresh();
+						if (bResettato)
+						{
+							string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "Bin";    
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "CfgMac.Dll";
+							System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
+							fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
+							fileOut.Close();
+							BeamMainForm1.AG_dtR1C4 = DateTime.Now;
+							btnTastiManR1C4.ForeColor = System.Drawing.SystemColors.ControlText;
+							btnTastiManR1C4.Enabled =false;
+							this.btnTastiManR1C4.StopPulse();
+							this.Refresh();
+						}
 					}
 					FrmManutenReport.Dispose();
 				}  
@@ -573,6 +593,7 @@ namespace BeamBoard
 					if (FrmManutenReport.ShowDialog() == DialogResult.OK)  
 					{
 						SynopticPage page = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct iDevice in page.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device Device = iDevice.Device;
@@ -583,6 +604,7 @@ namespace BeamBoard
 									if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 									{
 										page.mod.ipc.SendDeviceValue(Device.MatrixLine, 0);
+										bResettato = true;
 										break;         
 									}
 								}
@@ -593,19 +615,22 @@ namespace BeamBoard
 								}
 							}
 						}
-						string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "Bin";    
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "CfgMac.Dll";
-						System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
-						fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
-						fileOut.Close();
-						BeamMainForm1.AG_dtR1C5 = DateTime.Now;
-						btnTastiManR1C5.ForeColor = System.Drawing.SystemColors.ControlText;
-						btnTastiManR1C5.Enabled =false;
-						this.btnTastiManR1C5.StopPulse();
-						this.Refresh();
+						if (bResettato)
+						{
+							string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "Bin";    
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "CfgMac.Dll";
+							System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
+							fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
+							fileOut.Close();
+							BeamMainForm1.AG_dtR1C5 = DateTime.Now;
+							btnTastiManR1C5.ForeColor = System.Drawing.SystemColors.ControlText;
+							btnTastiManR1C5.Enabled =false;
+							this.btnTastiManR1C5.StopPulse();
+							this.Refresh();
+						}
 					}
 					FrmManutenReport.Dispose();
 				}  
@@ -676,6 +701,7 @@ namespace BeamBoard
 					if (FrmManutenReport.ShowDialog() == DialogResult.OK)  
 					{
 						SynopticPage page = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct iDevice in page.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device Device = iDevice.Device;
@@ -686,6 +712,7 @@ namespace BeamBoard
 									if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 									{
 										page.mod.ipc.SendDeviceValue(Device.MatrixLine, 0);
+										bResettato = true;
 										break;         
 									}
 								}
@@ -696,19 +723,22 @@ namespace BeamBoard
 								}
 							}
 						}
-						string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "Bin";    
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "CfgMac.Dll";
-						System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
-						fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
-						fileOut.Close();
-						BeamMainForm1.AG_dtR1C6 = DateTime.Now;
-						btnTastiManR1C6.ForeColor = System.Drawing.SystemColors.ControlText;
-						btnTastiManR1C6.Enabled =false;
-						this.btnTastiManR1C6.StopPulse();
-						this.Refresh();
+						if (bResettato)
+						{
+							string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "Bin";    
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "CfgMac.Dll";
+							System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
+							fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
+							fileOut.Close();
+							BeamMainForm1.AG_dtR1C6 = DateTime.Now;
+							btnTastiManR1C6.ForeColor = System.Drawing.SystemColors.ControlText;
+							btnTastiManR1C6.Enabled =false;
+							this.btnTastiManR1C6.StopPulse();
+							this.Refresh();
+						}
 					}
 					FrmManutenReport.Dispose();
 				}  
@@ -779,6 +809,7 @@ namespace BeamBoard
 					if (FrmManutenReport.ShowDialog() == DialogResult.OK)  
 					{
 						SynopticPage page = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+						bool bResettato = false;
 						foreach (RalneVo.DigitalSynoptic.v2.DeviceStruct iDevice in page.digitalSynoptic1.synoptDevices)
 						{
 							RalneVo.DBConf.v2.Device Device = iDevice.Device;
@@ -789,6 +820,7 @@ namespace BeamBoard
 									if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 									{
 										page.mod.ipc.SendDeviceValue(Device.MatrixLine, 0);
+										bResettato = true;
 										break;         
 									}
 								}
@@ -799,19 +831,22 @@ namespace BeamBoard
 								}
 							}
 						}
-						string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "Bin";    
-						Funzioni.AggiungeSep(ref sFileReport);
-						sFileReport += "CfgMac.Dll";
-						System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
-						fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
-						fileOut.Close();
-						BeamMainForm1.AG_dtR1C7 = DateTime.Now;
-						btnTastiManR1C7.ForeColor = System.Drawing.SystemColors.ControlText;
-						btnTastiManR1C7.Enabled =false;
-						this.btnTastiManR1C7.StopPulse();
-						this.Refresh();
+						if (bResettato)
+						{
+							string sFileReport = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "Bin";    
+							Funzioni.AggiungeSep(ref sFileReport);
+							sFileReport += "CfgMac.Dll";
+							System.IO.StreamWriter fileOut = System.IO.File.AppendText(sFileReport);
+							fileOut.WriteLine(System.DateTime.Now.ToString()+";"+stManutenz.sDescr+";"+FrmManutenReport.AG_sMsg+";");
+							fileOut.Close();
+							BeamMainForm1.AG_dtR1C7 = DateTime.Now;
+							btnTastiManR1C7.ForeColor = System.Drawing.SystemColors.ControlText;
+							btnTastiManR1C7.Enabled =false;
+							this.btnTastiManR1C7.StopPulse();
+							this.Refresh();
+						}
 					}
 					FrmManutenReport.Dispose();
 				}  
