@@ -293,6 +293,55 @@ namespace BeamBoard.Tests
             Assert.Contains(";blade changed;", File.ReadAllText(log).Substring((int)logged));
         }
 
+        // J23 refused: when the key's own device is above the operator's level, OK with a note sends no reset, so the note is not
+        // logged as done and the key stays enabled
+        [Fact]
+        public void MaintenanceRefusedByPasswordLevelIsNotLoggedAsDone()
+        {
+            Manutenzione maintenance = mBoard.Form._Manutenzione;
+            mBoard.OnTab(mBoard.Form.tabManutenzione, () => Assert.True(mBoard.WaitFor(() => maintenance.AG_bManutenzioneLoad), "the maintenance tab does not open"));
+            RalneVo.DigitalSynoptic.v2.DeviceStruct service = DeviceAt(71);
+            MachineSets(71, 1.0);
+            Assert.True(mBoard.WaitFor(() => service.On && maintenance.btnTastiManR1C1.Enabled, 40), "the maintenance button is not enabled");
+
+            string log = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirBin(), "Bin", "CfgMac.Dll");
+            long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
+            mBoard.Dialog = dialog =>
+            {
+                frmManutenReport report = dialog as frmManutenReport;
+                if (report == null)
+                    return;
+                ((Control)MachineHarness.Field(report, "txtQuota")).Text = "belt checked";
+                ((Button)MachineHarness.Field(report, "btnOk")).PerformClick();
+            };
+            // the poller, which would warn on every tick while the level is raised, is held for the click
+            System.Reflection.FieldInfo level = typeof(RalneVo.DBConf.v2.Device).GetField("_passLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            System.Windows.Forms.Timer poller = (System.Windows.Forms.Timer)MachineHarness.Field(mBoard.Form, "timerMain");
+            bool enabled = false;
+            try
+            {
+                mBoard.OnUi(() =>
+                {
+                    poller.Stop();
+                    level.SetValue(service.Device, 5);
+                    maintenance.btnTastiManR1C1_Click(maintenance.btnTastiManR1C1, EventArgs.Empty);
+                    enabled = maintenance.btnTastiManR1C1.Enabled;
+                });
+            }
+            finally
+            {
+                mBoard.Dialog = null;
+                mBoard.OnUi(() =>
+                {
+                    level.SetValue(service.Device, 0);
+                    poller.Start();
+                });
+                MachineSets(71, 0.0);
+            }
+            Assert.True(enabled, "the refused key was disabled");
+            Assert.DoesNotContain(";belt checked;", File.Exists(log) ? File.ReadAllText(log).Substring((int)logged) : "");
+        }
+
         // J24: without the hardware key the code keeps its 3D bit and tab, and the simulator's own key check refuses to load
         [Fact]
         public void SimulatorRefusesToLoadWithoutKey()
