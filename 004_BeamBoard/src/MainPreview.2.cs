@@ -56,6 +56,7 @@ namespace BeamBoard
                 _rowSelectedId = int.MaxValue;
                 _mxLoaded = false;
                 var nAppo = 0;
+                var nRigaExec = new List<int>(); // prima riga di _mxExec di ogni riga di NewMx
                 var pretaglio = false;
                 var longitudinale = false;
                 var trasversale = false;
@@ -97,6 +98,7 @@ namespace BeamBoard
 
                 for (var i = 0; i < NewMx.Count; i++)
                 {
+                    nRigaExec.Add(i + nAppo);
                     if (RifiloAZero)
                     {
                         if (NewMx[i].CutType == CuttingType.Longitudinale ||
@@ -450,8 +452,8 @@ namespace BeamBoard
                             {
                                 if (nIndexRifiloPretaglio < 0 || j == nIndexRifiloPretaglio)
                                 {
-                                    pResiduoNuovo = _mxExec[j].Residue[_mxExec[j].Residue.Count - 1];
-                                    listTemp = _mxExec[j].Residue;
+                                    pResiduoNuovo = _mxExec[nRigaExec[j]].Residue[_mxExec[nRigaExec[j]].Residue.Count - 1];
+                                    listTemp = _mxExec[nRigaExec[j]].Residue;
                                     nIndexTrovato = j;
                                     if (TaglioInferiore(NewMx[i].CutType, NewMx[j].CutType) ||
                                         NewMx[j].CutType == NewMx[i].CutType)
@@ -620,7 +622,7 @@ namespace BeamBoard
                                                         case CuttingType.WP:
                                                             if (j > 0)
                                                             {
-                                                                _pieceRifiloCodaX = _mxExec[j - 1].PieceOk[0];
+                                                                _pieceRifiloCodaX = _mxExec[nRigaExec[j] - 1].PieceOk[0];
                                                             }
                                                             else
                                                             {
@@ -761,7 +763,7 @@ namespace BeamBoard
                                                 case CuttingType.Trasversale:
                                                 case CuttingType.W:
                                                 case CuttingType.WP:
-                                                    _pieceRifiloCodaX = _mxExec[y].PieceOk[0];
+                                                    _pieceRifiloCodaX = _mxExec[nRigaExec[y]].PieceOk[0];
                                                     XMin5 = _pieceRifiloCodaX.XMin;
                                                     XMax5 = _pieceRifiloCodaX.XMax;
                                                     YMin5 = _pieceRifiloCodaX.YMin;
@@ -814,7 +816,7 @@ namespace BeamBoard
                                                             case CuttingType.WP:
                                                                 if (j > 0)
                                                                 {
-                                                                    _pieceRifiloCodaX = _mxExec[j - 1].PieceOk[0];
+                                                                    _pieceRifiloCodaX = _mxExec[nRigaExec[j] - 1].PieceOk[0];
                                                                 }
                                                                 else
                                                                 {
@@ -864,11 +866,11 @@ namespace BeamBoard
                                             }
                                         }
 
-                                        listTemp = _mxExec[nIndexTrovato + (y - nIndiceAttacco)].Residue;
+                                        listTemp = _mxExec[nRigaExec[nIndexTrovato] + (y - nIndiceAttacco)].Residue;
 
                                         // aggiungo una riga
                                         _mxExec.Add(new MxRecord(NewMx[i],
-                                            _mxExec[y],
+                                            _mxExec[nRigaExec[y]],
                                             _mxExec,
                                             i,
                                             tagliana,
