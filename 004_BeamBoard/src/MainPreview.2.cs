@@ -408,7 +408,7 @@ namespace BeamBoard
 
                         if (NewMx[i - 1].CutType == CuttingType.Pretaglio)
                         {
-                            xRifilo = _mxExec[i - 1].Residue[_mxExec[i - 1].Residue.Count - 1].XMax;
+                            xRifilo = _mxExec[i + nAppo - 1].Residue[_mxExec[i + nAppo - 1].Residue.Count - 1].XMax;
                         }
 
                         if (NewMx[i - 1].CutType == CuttingType.Pretaglio ||
@@ -1116,12 +1116,12 @@ namespace BeamBoard
 
                         if (NewMx[i - 1].CutType == CuttingType.Pretaglio)
                         {
-                            xRifilo = _mxExec[i - 1].Residue[_mxExec[i - 1].Residue.Count - 1].XMax;
+                            xRifilo = _mxExec[i + nAppo - 1].Residue[_mxExec[i + nAppo - 1].Residue.Count - 1].XMax;
                         }
 
                         if (NewMx[i].CutType == CuttingType.Pretaglio)
                         {
-                            xRifilo = _mxExec[i - 1].Residue[_mxExec[i - 1].Residue.Count - 1].XMax;
+                            xRifilo = _mxExec[i + nAppo - 1].Residue[_mxExec[i + nAppo - 1].Residue.Count - 1].XMax;
                         }
                         else if (NewMx[i].CutType == CuttingType.Longitudinale ||
                                  NewMx[i].CutType == CuttingType.LongitudinaleP)
