@@ -144,6 +144,45 @@ namespace BeamBoard.Tests
             Assert.False(File.Exists(dir + "PreCut.Xml_Copia"));
         }
 
+        // J5, J7: a panel read again whose transverse cuts each go over two strips, group after group (the last group cut twice), is
+        // previewed (rear trim on) with each strip next to the one before and each cut on its own strips, their rests the right way round
+        [Fact]
+        public void TransverseCutsOverSeveralStripsArePreviewedOnTheirOwnStrips()
+        {
+            string file = Path.Combine(ProgramJobsTests.TempDir(), "Groups.Xml");
+            string Strip(string id, int width, params string[] cuts) => "<STRIPE ID=\"" + id + "\" REP=\"1\" L=\"2000\" H=\"" + width + "\">"
+                + string.Concat(cuts.Select((cut, i) => "<ELEMENTNOSB ID=\"" + id + "0" + (i + 1) + "\" REP=\"1\" L=\"" + cut + "\" H=\"" + width + "\" />")) + "</STRIPE>";
+            File.WriteAllText(file, "<MAIN><DIM L=\"2000\" H=\"1000\" T=\"18\" /><PIECESLIST /><DRAW><DIM L=\"2000\" H=\"1000\" T=\"18\" />"
+                + "<DIMTRIMS PreCut=\"8\" LongCut=\"10\" TransvCut=\"5\" ZCut=\"2\" /><DATA NumRepPan=\"1\" RearTrim=\"1\" /><PANEL ID=\"01\" REP=\"1\" L=\"2000\" H=\"1000\">"
+                + Strip("0101", 200) + Strip("0102", 100, "500") + Strip("0103", 150) + Strip("0104", 120, "700")
+                + Strip("0105", 100) + Strip("0106", 80, "600", "300") + "</PANEL></DRAW></MAIN>");
+            string[] rows = null;
+            bool rightWayRound = false;
+            mBoard.OnUi(() =>
+            {
+                string thickness = "", repetitions = "", optimised = "";
+                bool groovesWindows = false;
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor;
+                try
+                {
+                    Assert.True(Form._edt.LeggePannelloXml(file, true, false, false, false, ref thickness, ref repetitions, ref optimised, ref groovesWindows));
+                    System.Collections.Generic.List<MxRecord> mx = (System.Collections.Generic.List<MxRecord>)MachineHarness.Field(Preview, "_mxExec");
+                    double y = mx[0].PieceOk[0].YMin;
+                    rows = mx.Select(m => m.CutType.ToString()[0] + " " + (m.PieceOk[0].YMin - y) + "-" + (m.PieceOk[0].YMax - y)).ToArray();
+                    rightWayRound = mx.All(m => m.Residue.Last().XMin <= m.Residue.Last().XMax);
+                }
+                finally
+                {
+                    Form._edt.AG_bModificaEditor = false;
+                    MachineHarness.Call(Form, "btnNew_Click", null, null);
+                    Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine;
+                }
+            });
+            Assert.Equal(new[] { "L 0-200", "L 204-304", "T 0-200", "T 204-304", "L 308-458", "L 462-582", "T 308-458", "T 462-582",
+                "L 586-686", "L 690-770", "T 586-686", "T 690-770", "T 586-686", "T 690-770" }, rows);
+            Assert.True(rightWayRound, "a rest of a strip is turned inside out");
+        }
+
         // J5, J9, J10: a panel program opened and saved again completes its pieces list from its labels: a piece that has no
         // size yet takes its strip's, and the piece of a label that the list lacks is added, though the label before it has its own
         [Fact]
