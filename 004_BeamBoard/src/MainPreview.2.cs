@@ -1434,7 +1434,7 @@ namespace BeamBoard
                                             case CuttingType.Trasversale:
                                             case CuttingType.W:
                                             case CuttingType.WP:
-                                                _pieceRifiloCodaX = _mxExec[y + nAppo].PieceOk[0];
+                                                _pieceRifiloCodaX = _mxExec[nRigaExec[y]].PieceOk[0];
                                                 XMin5 = _pieceRifiloCodaX.XMin;
                                                 XMax5 = _pieceRifiloCodaX.XMax;
                                                 YMin5 = _pieceRifiloCodaX.YMin;
@@ -1487,7 +1487,7 @@ namespace BeamBoard
                                                         case CuttingType.WP:
                                                             if (j > 0)
                                                             {
-                                                                _pieceRifiloCodaX = _mxExec[j - 1].PieceOk[0];
+                                                                _pieceRifiloCodaX = _mxExec[nRigaExec[j] - 1].PieceOk[0];
                                                             }
                                                             else
                                                             {
@@ -1538,7 +1538,7 @@ namespace BeamBoard
 
                                     // aggiungo una riga
                                     _mxExec.Add(new MxRecord(NewMx[i],
-                                        _mxExec[y + nAppo],
+                                        _mxExec[nRigaExec[y]],
                                         _mxExec,
                                         i,
                                         nNumeroSpostamentiX,
