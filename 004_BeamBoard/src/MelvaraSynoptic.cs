@@ -40,7 +40,11 @@ namespace BeamBoard
         private bool InstantiateSynoptic(ref string errorMsg)
         {
             string str;
-            this.GetTpaIniDir(out str);
+            if (!this.GetTpaIniDir(out str))
+            {
+                errorMsg = "Tpa.ini file not found.";
+                return false;
+            }
             try
             {
                 ComponentResourceManager resources = new ComponentResourceManager(typeof(MelvaraSynoptic));
