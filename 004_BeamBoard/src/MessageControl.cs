@@ -137,6 +137,7 @@ namespace BeamBoard
                 }
             
                 this.ultraGrid1.DisplayLayout.Bands[0].Override.RowAppearance.BackColor = this.errorBackColor;
+                this.ultraGrid1.DisplayLayout.Bands[0].Override.RowAppearance.ForeColor = this.errorForeColor;
 
                 this.ultraGrid1.Update();
             }
