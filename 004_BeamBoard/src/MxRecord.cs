@@ -856,10 +856,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -998,10 +998,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -1137,10 +1137,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -1278,10 +1278,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -1418,10 +1418,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -1555,10 +1555,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -1691,10 +1691,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -1828,10 +1828,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -1972,10 +1972,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -2127,10 +2127,10 @@ namespace BeamBoard
 			_pieceSolchiOkEdgeColor	= POKSEC;
 			_pieceSolchiOkHighlightColor	= POKSHC;
 			_pieceFinestreOkColor		= POKFINC;
-			_pieceFinestreOkEdgeColor	= POKFINC;
+			_pieceFinestreOkEdgeColor	= POKFINEC;
 			_pieceFinestreOkHighlightColor	= POKFINHC;
 			_pieceRifiliOkColor		= POKRIFC;
-			_pieceRifiliOkEdgeColor	= POKRIFC;
+			_pieceRifiliOkEdgeColor	= POKRIFEC;
 			_pieceRifiliOkHighlightColor	= POKRIFHC;
 			_pieceTagliOkColor		= POKEC;
 			_pieceTagliOkEdgeColor	= POKEC;
@@ -3635,7 +3635,7 @@ namespace BeamBoard
 
 							dQuote	= OrigPiece.XMin + (_quote * k  + Convert.ToDouble(AG_sSpessoreLama) * k);
 
-							if (Funzioni.Uguale(OrigPiece.XMin, AG_dLunghezza, 0.001) && _cuttingType == CuttingType.Pretaglio)
+							if (Funzioni.Uguale(OrigPiece.XMin, 0, 0.001) && _cuttingType == CuttingType.Pretaglio)
 							{
 								dQuote	+= Convert.ToDouble(AG_sRifiloPretaglio);
 								dQuotaZetaDX	= Convert.ToDouble(AG_sRifiloPretaglio);
@@ -3952,7 +3952,7 @@ namespace BeamBoard
 						//
 						if (bOffsetTrasvFinestra)
 						{
-							dQuoteF		+= Convert.ToDouble(AG_sRifiloTrasversale);
+							dQuoteFNetto		= dQuoteF + Convert.ToDouble(AG_sRifiloTrasversale);
 						}
 						double	dDistanzaSolchi	= 0.0;
 						for (int xx = 0; xx < AG_aRecord.Count; xx++)
@@ -3967,7 +3967,7 @@ namespace BeamBoard
 						    {
 						        if (stSol.AG_bOrient == 0)
 						        {
-									_pieceSolchi.Add(new Piece(dQuoteF - stSol.AG_dQFin, dQuoteF - stSol.AG_dQIn,
+									_pieceSolchi.Add(new Piece(dQuoteFNetto - stSol.AG_dQFin, dQuoteFNetto - stSol.AG_dQIn,
 										dQuoteG + dDistanzaSolchi + stSol.AG_dQBaseT + stSol.AG_dLarg * jj + stSol.AG_dDistanza * jj,
 										dQuoteG + dDistanzaSolchi + stSol.AG_dQBaseT + stSol.AG_dLarg + stSol.AG_dLarg * jj + stSol.AG_dDistanza * jj,
 										sEtiCodice, 0, 0,
@@ -3980,8 +3980,8 @@ namespace BeamBoard
 						        }
 						        else if (stSol.AG_bOrient == 1)
 						        {
-									_pieceSolchi.Add(new Piece(dQuoteF - dDistanzaSolchi - stSol.AG_dQFin - (stSol.AG_dQFin - stSol.AG_dQIn) * jj- stSol.AG_dDistanza * jj,
-										dQuoteF - dDistanzaSolchi - stSol.AG_dQIn - (stSol.AG_dQFin - stSol.AG_dQIn) * jj- stSol.AG_dDistanza * jj,
+									_pieceSolchi.Add(new Piece(dQuoteFNetto - dDistanzaSolchi - stSol.AG_dQFin - (stSol.AG_dQFin - stSol.AG_dQIn) * jj- stSol.AG_dDistanza * jj,
+										dQuoteFNetto - dDistanzaSolchi - stSol.AG_dQIn - (stSol.AG_dQFin - stSol.AG_dQIn) * jj- stSol.AG_dDistanza * jj,
 										dQuoteG + stSol.AG_dQBaseT,
 										dQuoteG + stSol.AG_dQBaseT + stSol.AG_dLarg,
 										sEtiCodice, 0, 0,
@@ -4011,20 +4011,20 @@ namespace BeamBoard
 						//
 						if (bOffsetTrasvFinestra)
 						{
-							dQuoteF		+= Convert.ToDouble(AG_sRifiloTrasversale);
+							dQuoteFNetto		= dQuoteF + Convert.ToDouble(AG_sRifiloTrasversale);
 						}
 						//
 						if (bCentraOriz)
 						{
 							double	dWind	= (dQFin - dQIn);
-							dQIn			= (dQuoteF - dQuote) / 2d - (dWind / 2d);
-							dQFin			= (dQuoteF - dQuote) / 2d + (dWind / 2d);
+							dQIn			= (dQuoteFNetto - dQuote) / 2d - (dWind / 2d);
+							dQFin			= (dQuoteFNetto - dQuote) / 2d + (dWind / 2d);
 						}
 						if (bCentraVert)
 						{
 							dQBaseT			= (dQuoteH - dQuoteG) / 2d - (dAlt / 2d);
 						}
-						_pieceFinestre.Add(new Piece(dQuoteF - dQFin, dQuoteF - dQIn, dQuoteG + dQBaseT, dQuoteG + dQBaseT + dAlt, sEtiCodice, 0, 0, 
+						_pieceFinestre.Add(new Piece(dQuoteFNetto - dQFin, dQuoteFNetto - dQIn, dQuoteG + dQBaseT, dQuoteG + dQBaseT + dAlt, sEtiCodice, 0, 0, 
 							_cuttingType, bZetaFinale,
 							false,
 							true,
