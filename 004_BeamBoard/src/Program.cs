@@ -121,6 +121,7 @@ namespace BeamBoard
 			{
 				for (int i = p.Length - 1;i >= 0;i--)
 				{
+					p[i].Kill();
 					p[i].Close();
 				}
 			}
