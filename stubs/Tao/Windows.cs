@@ -68,9 +68,11 @@ namespace Tao.Platform.Windows
             Gdi.GLYPHMETRICSFLOAT[] glyphMetrics) => true;
     }
 
-    /// <summary>User32 call: the device context of a window is named by its handle.</summary>
+    /// <summary>User32 calls: the device context of a window is named by its handle, and nothing is held to release.</summary>
     public static class User
     {
         public static IntPtr GetDC(IntPtr windowHandle) => windowHandle;
+
+        public static bool ReleaseDC(IntPtr windowHandle, IntPtr deviceContext) => true;
     }
 }

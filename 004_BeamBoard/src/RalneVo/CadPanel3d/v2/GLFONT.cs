@@ -54,17 +54,22 @@ namespace RalneVo.CadPanel3d.v2
             int height = -this.MulDiv(font.Height, 0x60, (int) font.Size);
             this.fontbase = Gl.glGenLists(0x100);
             IntPtr hfont = Gdi.CreateFont(height, 0, 0, 0, 700, font.Italic, font.Underline, font.Strikeout, 0, 4, 0, 4, 0, font.Name);
-            Gdi.SelectObject(this.hDC, hfont);
+            IntPtr oldFont = Gdi.SelectObject(this.hDC, hfont);
             if (!Wgl.wglUseFontOutlinesA(this.hDC, 0, 0x100, this.fontbase, 0f, 0f, 1, this.gmf))
             {
                 this.KillFont();
             }
+            Gdi.SelectObject(this.hDC, oldFont);
             Gdi.DeleteObject(hfont);
+            User.ReleaseDC(handle, this.hDC);
         }
 
         private void KillFont()
         {
-            Gl.glDeleteLists(this.fontbase, 0x100);
+            if (this.fontbase != 0)
+            {
+                Gl.glDeleteLists(this.fontbase, 0x100);
+            }
         }
     }
 }
