@@ -1149,6 +1149,10 @@ namespace BeamBoard
                             {
                                 bAffiancati = false;
                                 bSovrapposti = false;
+                                nAffiancati = 0;
+                                nSovrapposti = 0;
+                                if (aPezziPrelevati != null)
+                                    aPezziPrelevati.Clear();
                             }
 
                             if (nRiga == nRigaSimul3D)
