@@ -196,7 +196,7 @@ namespace BeamBoard
         {
             try
             {
-                if (BeamMainForm1._edt.AG_bSimul2D || AG_bSimul3D == true)
+                if ((BeamMainForm1 != null && BeamMainForm1._edt.AG_bSimul2D) || AG_bSimul3D == true)
                     return;
 
                 if (BeamMainForm1 != null)
@@ -341,7 +341,7 @@ namespace BeamBoard
         {
             try
             {
-                if (BeamMainForm1._edt.AG_bSimul2D || AG_bSimul3D == true)
+                if ((BeamMainForm1 != null && BeamMainForm1._edt.AG_bSimul2D) || AG_bSimul3D == true)
                     return;
 
                 if (BeamMainForm1 != null )
