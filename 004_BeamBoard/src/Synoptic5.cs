@@ -347,7 +347,10 @@ namespace BeamBoard
 					{
 						foreach (Module modorig in this.SynopticOriginale.modHash.Values)
 						{
-							mod.ipc = modorig.ipc;
+							if (modorig.modNum == mod.modNum)
+							{
+								mod.ipc = modorig.ipc;
+							}
 						}
 					}	
 				}
