@@ -59,13 +59,25 @@ namespace BeamBoard {
 			_tabNumber = index;
 			InitializeComponent();
 			labelDelegate = new SetLabelText(SetLabelTextMethod);
-			messBackColor = ColorTranslator.FromHtml("#8BEFA0");
-			cycleBackColor = ColorTranslator.FromHtml("#FFFFC0");
+			if (messBackColor == Color.Lime)
+				messBackColor = ColorTranslator.FromHtml("#8BEFA0");
+			if (cycleBackColor == Color.Yellow)
+				cycleBackColor = ColorTranslator.FromHtml("#FFFFC0");
 		}
 
 		protected override void Dispose(bool disposing) {
 			if (disposing && components != null) {
 				components.Dispose();
+			}
+			if (disposing) {
+				if (_tmrMessage != null) {
+					_tmrMessage.Stop();
+					_tmrMessage.Dispose();
+				}
+				if (_tmrErrCyc != null) {
+					_tmrErrCyc.Stop();
+					_tmrErrCyc.Dispose();
+				}
 			}
 			base.Dispose(disposing);
 		}
@@ -979,7 +991,7 @@ namespace BeamBoard {
 					splitter1.SplitPosition = BeamMainForm1.AG_nSplitterDigitale;
 				}
 			}
-			if (BeamMainForm1._devicesAndMsgTaglioManuale != null && BeamMainForm1._devicesAndMsgTaglioManuale.synPageList.Count > 0 && _AssiInManuale)
+			if (BeamMainForm1 != null && BeamMainForm1._devicesAndMsgTaglioManuale != null && BeamMainForm1._devicesAndMsgTaglioManuale.synPageList.Count > 0 && _AssiInManuale)
 			{
 				SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsgTaglioManuale.synPageList[0];
 				if (panelManuale != null)
