@@ -43,7 +43,7 @@ namespace BeamBoard
             {
                 return false;
             }
-            sChiaveOk=sRigaFile.Substring(sChiave.Length);
+            sChiaveOk=sRigaFile.Substring(sRigaFile.IndexOf(sChiave)+sChiave.Length);
             return true;
         }
 
@@ -57,7 +57,7 @@ namespace BeamBoard
             {
                 return false;
             }
-            sChiaveOk = sRigaFile.Substring(nIndice + 1);
+            sChiaveOk = sRigaFile.Substring(nIndice + sChiave.Length);
             if (nIndice >= 1)
             {
                 sChiaveOk2 = sRigaFile.Substring(0, nIndice);
@@ -257,7 +257,7 @@ namespace BeamBoard
             {
                 if (sValore.Substring(nPos - 1, 1).IndexOfAny(cDelim) < 0) bIzq = false;
             }
-            if (nPos + sVariabile.Length < sValore.Length - 1)
+            if (nPos + sVariabile.Length < sValore.Length)
             {
                 if (sValore.Substring(nPos + sVariabile.Length, 1).IndexOfAny(cDelim) < 0) bDer = false;
             }
@@ -335,6 +335,10 @@ namespace BeamBoard
                         sValore=sValore.Substring(0,nParIni)+System.Convert.ToString(dRisultato)+sValore.Substring(nParFin+1);
                     }
                 }
+                else
+                {
+                    return false;
+                }
             }while(nParIni>=0);
 
             nPos=sValore.IndexOf("*-");
@@ -380,7 +384,7 @@ namespace BeamBoard
                 switch (sFunz)
                 {       
                     case "LN" :
-                        dRisultatoMath=Math.Log10(dRisultato);
+                        dRisultatoMath=Math.Log(dRisultato);
                         bTrovato=true;
                         break;
                  }
@@ -408,7 +412,7 @@ namespace BeamBoard
                         break;
 
                     case "EXP":
-                        dRisultatoMath=Math.Pow(dRisultato,2);
+                        dRisultatoMath=Math.Exp(dRisultato);
                         bTrovato=true;
                         break;
 
@@ -437,17 +441,17 @@ namespace BeamBoard
                 switch (sFunz)
                 {
                     case "ARCSIN":
-                        dRisultatoMath=Math.Asin(dRisultato*0.0174532925199433);
+                        dRisultatoMath=Math.Asin(dRisultato)/0.0174532925199433;
                         bTrovato=true;
                         break;
                     
                     case "ARCCOS":
-                        dRisultatoMath=Math.Acos(dRisultato*0.0174532925199433);
+                        dRisultatoMath=Math.Acos(dRisultato)/0.0174532925199433;
                         bTrovato=true;
                         break;
                     
                     case "ARCTAN":
-                        dRisultatoMath=Math.Atan(dRisultato*0.0174532925199433);
+                        dRisultatoMath=Math.Atan(dRisultato)/0.0174532925199433;
                         bTrovato=true;
                         break;
                 }
@@ -955,6 +959,14 @@ namespace BeamBoard
             if (sMessaggio==""||sCerca==""||sNuovo=="")
             {
                 return false;
+            }
+            if (!string.IsNullOrEmpty(sCerca2))
+            {
+                sNuovoMessaggio=sNuovoMessaggio.Replace(sCerca2,sNuovo2);
+            }
+            if (!string.IsNullOrEmpty(sCerca3))
+            {
+                sNuovoMessaggio=sNuovoMessaggio.Replace(sCerca3,sNuovo3);
             }
             if (sMessaggio.IndexOf(sCerca)>=0)
             {
