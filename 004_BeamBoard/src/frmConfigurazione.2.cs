@@ -568,8 +568,9 @@ namespace BeamBoard
 			if(txtFontFamigliaAlt.Text!="")
 			{
 				string[] sTmp=txtFontFamigliaAlt.Text.Split(';');
-				if(sTmp.Length>=2)
-					fontDialog1.Font=new Font(sTmp[0], (float)Convert.ToDouble(sTmp[1]));
+				double dSize;
+				if(sTmp.Length>=2&&double.TryParse(sTmp[1], out dSize))
+					fontDialog1.Font=new Font(sTmp[0], (float)dSize);
 				if(fontDialog1.ShowDialog()==System.Windows.Forms.DialogResult.OK)
 					txtFontFamigliaAlt.Text=fontDialog1.Font.Name.ToString()+";"+fontDialog1.Font.SizeInPoints;
 			}
