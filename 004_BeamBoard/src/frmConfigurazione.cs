@@ -183,6 +183,11 @@ namespace BeamBoard
 		{
 			if (BeamMainForm1 != null)
 			{
+				if (!CampiNumericiValidi())
+				{
+					this.DialogResult = DialogResult.None;
+					return;
+				}
 				BeamMainForm1.AG_nAngoloPosizione = Convert.ToInt32(txtAngoloPos.Text);
 				BeamMainForm1.AG_nAngoloPosizioneY = Convert.ToInt32(txtAngoloPosY.Text);
 				BeamMainForm1.AG_nAngoloPosizioneZ = Convert.ToInt32(txtAngoloPosZ.Text);
@@ -374,6 +379,24 @@ namespace BeamBoard
 					MessageBox.Show(this, sTitolo, System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Verifica che i campi numerici siano convertibili prima di applicarli
+		/// </summary>
+		private bool CampiNumericiValidi()
+		{
+			int n;
+			double d;
+			foreach (Control c in new Control[] { txtAngoloPos, txtAngoloPosY, txtAngoloPosZ, txtAngoloPosXAlto, txtAngoloPosYAlto, txtAngoloPosZAlto, txtVel3D, txtRitCmd3D, txtColumnTabPezzi, txtAltezzaBarraMessaggi, txtAltezzaRibbon, txtSpaziForzRib, txtSpaziForzGal })
+			{
+				if (!int.TryParse(c.Text, out n)) { c.Focus(); return false; }
+			}
+			foreach (Control c in new Control[] { txtQuotaYPos, txtLimiteXCarico, txtQuotaXCatStr, txtQuotaYCatStr, txtQuotaXCatEle, txtQuotaYCatEle, txtQuotaXEsp, txtQuotaYEsp, txtQuotaYTavolaElev })
+			{
+				if (!double.TryParse(c.Text, out d)) { c.Focus(); return false; }
+			}
+			return true;
 		}
 
 
