@@ -85,9 +85,10 @@ namespace BeamBoard
                             {
                                 for (int j = 0; j < aTemp.Count; j++)
                                 {
-                                    stEd = (Editor.stEtichetta)aTemp[j];
-                                    if (stEd.AG_sId == stNew.AG_sId)
+                                    Editor.stEtichetta stCand = (Editor.stEtichetta)aTemp[j];
+                                    if (stCand.AG_sId == stNew.AG_sId)
                                     {
+                                        stEd = stCand;
                                         stEd.AG_sCodice = stNew.AG_sCodice;
                                         break;
                                     }
@@ -208,7 +209,7 @@ namespace BeamBoard
                     }
                 }
 
-                if (bAllO == true && bPezzoVuoto == true && grdEtichette.Rows.Count > 1)
+                if (bAllO == true && bPezzoVuoto == true && grdEtichette.Rows.Count > 1 && AG_aEtichette.Count > 0)
                 {
                     Editor.stEtichetta stSingola = (Editor.stEtichetta)AG_aEtichette[0];
                     if (stSingola.AG_sCodice != "" && stSingola.AG_sId != "")
@@ -317,7 +318,7 @@ namespace BeamBoard
             try
             {
                 int nR = e.RowIndex;
-                if (e.ColumnIndex != 0)
+                if (e.ColumnIndex != 0 || nR < 0)
                     return;
                 int nConta = 0;
                 for (int i = 0; i < grdEtichette.Rows.Count; i++)
