@@ -780,6 +780,11 @@ namespace BeamBoard
                 double dQFin = dQIn + Convert.ToDouble(txtLongitudinale.Text);
                 double dQBaseT = Convert.ToDouble(txtBordoInf.Text);
                 double dAlt = Convert.ToDouble(txtTrasversale.Text);
+                double dCorrez;
+                if (!double.TryParse(txtCorrezione.Text, out dCorrez))
+                {
+                    dCorrez = AG_dCorrez;
+                }
                 if (!Funzioni.Uguale(Convert.ToDouble(txtLongitudinale.Text), 0, 0.001) &&
                     !Funzioni.Uguale(Convert.ToDouble(txtTrasversale.Text), 0, 0.001))
                 {
@@ -819,7 +824,7 @@ namespace BeamBoard
                     PieceFinestra = _piece;
 
                     MxRecord mxRec = new MxRecord(IdAnalisi, Tipo, dAngolo, nEsecLavorazione, "", 1,
-                        dQIn, dQFin, dQBaseT, dAlt, AG_dCorrez, bAnalisi, bAnalisi1,
+                        dQIn, dQFin, dQBaseT, dAlt, dCorrez, bAnalisi, bAnalisi1,
                         AG_dLungBox, AG_dAltBox, AG_bAutoCorrez, BeamMainForm1._edt.AG_nRifiloCoda, nFinestreModPosizione,
                         dFinestreAltezzaBase, nPrioritaFinestra, dLarghezzaSolco,
                         ref PieceRifilo,
