@@ -1195,7 +1195,7 @@ namespace BeamBoard
         {
             string sMsg = "";
             Funzioni.RisorsaStringa(246, BeamMainForm1.AG_sLingua, out sMsg);
-            if (MessageBox.Show(sMsg, "BeamBoard") == DialogResult.OK)
+            if (MessageBox.Show(sMsg, "BeamBoard", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
                 AG_bElimina = true;
             }
@@ -1433,12 +1433,17 @@ namespace BeamBoard
             if (AG_nRec < AG_aRecord.Count - 1)
                 AG_nRec = AG_nRec + 1;
             stRecord station = (stRecord)AG_aRecord[AG_nRec];
+            AG_bPrimaVolta = true;
             if (station.AG_bOrient == 0)
             {
+                rbOrizz.Checked = true;
+                txtQuota.Text = station.AG_dQBaseT.ToString();
                 txtLarghezza.Text = station.AG_dLarg.ToString();
             }
             else if (station.AG_bOrient == 1)
             {
+                rbVerticale.Checked = true;
+                txtQuota.Text = station.AG_dQIn.ToString();
                 txtLarghezza.Text = (station.AG_dQFin - station.AG_dQIn).ToString();
             }
             txtDistanza.Text = station.AG_dDistanza.ToString();
@@ -1472,6 +1477,8 @@ namespace BeamBoard
                 btnSucc.Enabled = false;
             else
                 btnSucc.Enabled = true;
+            AG_bPrimaVolta = false;
+            chkInterr_CheckedChanged(chkInterr, EventArgs.Empty);
         }
 
         private void btnPrec_Click(object sender, EventArgs e)
@@ -1479,12 +1486,17 @@ namespace BeamBoard
             if (AG_nRec > 0)
                 AG_nRec = AG_nRec - 1;
             stRecord station = (stRecord)AG_aRecord[AG_nRec];
+            AG_bPrimaVolta = true;
             if (station.AG_bOrient == 0)
             {
+                rbOrizz.Checked = true;
+                txtQuota.Text = station.AG_dQBaseT.ToString();
                 txtLarghezza.Text = station.AG_dLarg.ToString();
             }
             else if (station.AG_bOrient == 1)
             {
+                rbVerticale.Checked = true;
+                txtQuota.Text = station.AG_dQIn.ToString();
                 txtLarghezza.Text = (station.AG_dQFin - station.AG_dQIn).ToString();
             }
             txtDistanza.Text = station.AG_dDistanza.ToString();
@@ -1518,6 +1530,8 @@ namespace BeamBoard
                 btnSucc.Enabled = false;
             else
                 btnSucc.Enabled = true;
+            AG_bPrimaVolta = false;
+            chkInterr_CheckedChanged(chkInterr, EventArgs.Empty);
         }
 
         private void btnEliminaRec_Click(object sender, EventArgs e)
@@ -1531,7 +1545,7 @@ namespace BeamBoard
                 if (bDec)
                     AG_nRec--;
                 stRecord station = (stRecord)AG_aRecord[AG_nRec];
-                txtLarghezza.Text = station.AG_dLarg.ToString();
+                txtLarghezza.Text = (station.AG_bOrient == 1 ? station.AG_dQFin - station.AG_dQIn : station.AG_dLarg).ToString();
                 txtDistanza.Text = station.AG_dDistanza.ToString();
                 txtRipetizioni.Text = station.AG_nRipetizioni.ToString();
                 txtProf.Text = station.AG_dProf.ToString();
