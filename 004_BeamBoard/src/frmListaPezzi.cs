@@ -64,6 +64,8 @@ namespace BeamBoard
         public frmListaPezzi(string sQuota, string sRipetizioni)
         {
             InitializeComponent();
+            Funzioni         = new FunzioniGlobali();
+            AG_aPezziParam   = new ArrayList();
             AG_sQuota        = sQuota;
             AG_sRipetizioni  = sRipetizioni;
         }
@@ -80,7 +82,9 @@ namespace BeamBoard
 
                 if (null != BeamMainForm1._edt)
                 {
-                    if (!BeamMainForm1.AG_bAbilitaDimLabel)
+                    BeamMainForm1.AG_bAbilitaDimLabel = chkAbilitaDimLabel.Checked;
+
+                    if (!chkAbilitaDimLabel.Checked)
                     {
                         grdPezzi.Columns[2].ReadOnly = true;
                         grdPezzi.Columns[2].DefaultCellStyle.BackColor = System.Drawing.SystemColors.Control;
@@ -409,22 +413,22 @@ namespace BeamBoard
 
                         if (stPezzoTmp.AG_nPezzo >= 1)
                         {
-                            grdPezzi.Rows.Add();
-                            grdPezzi.Rows[i].Cells[0].Value = stPezzoTmp.AG_sCodice;
-                            grdPezzi.Rows[i].Cells[1].Value = stPezzoTmp.AG_sProg;
-                            grdPezzi.Rows[i].Cells[2].Value = stPezzoTmp.AG_sLunghezza;
-                            grdPezzi.Rows[i].Cells[3].Value = stPezzoTmp.AG_sAltezza;
-                            grdPezzi.Rows[i].Cells[4].Value = stPezzoTmp.AG_sDescr;
-                            grdPezzi.Rows[i].Cells[5].Value = stPezzoTmp.AG_sMateriale;
-                            grdPezzi.Rows[i].Cells[6].Value = stPezzoTmp.AG_sMatBordo1;
-                            grdPezzi.Rows[i].Cells[7].Value = stPezzoTmp.AG_sSpesBordo1;
-                            grdPezzi.Rows[i].Cells[8].Value = stPezzoTmp.AG_sMatBordo2;
-                            grdPezzi.Rows[i].Cells[9].Value = stPezzoTmp.AG_sSpesBordo2;
-                            grdPezzi.Rows[i].Cells[10].Value = stPezzoTmp.AG_sMatBordo3;
-                            grdPezzi.Rows[i].Cells[11].Value = stPezzoTmp.AG_sSpesBordo3;
-                            grdPezzi.Rows[i].Cells[12].Value = stPezzoTmp.AG_sMatBordo4;
-                            grdPezzi.Rows[i].Cells[13].Value = stPezzoTmp.AG_sSpesBordo4;
-                            grdPezzi.Rows[i].Cells[14].Value = stPezzoTmp.AG_sCliente;
+                            int nRiga = grdPezzi.Rows.Add();
+                            grdPezzi.Rows[nRiga].Cells[0].Value = stPezzoTmp.AG_sCodice;
+                            grdPezzi.Rows[nRiga].Cells[1].Value = stPezzoTmp.AG_sProg;
+                            grdPezzi.Rows[nRiga].Cells[2].Value = stPezzoTmp.AG_sLunghezza;
+                            grdPezzi.Rows[nRiga].Cells[3].Value = stPezzoTmp.AG_sAltezza;
+                            grdPezzi.Rows[nRiga].Cells[4].Value = stPezzoTmp.AG_sDescr;
+                            grdPezzi.Rows[nRiga].Cells[5].Value = stPezzoTmp.AG_sMateriale;
+                            grdPezzi.Rows[nRiga].Cells[6].Value = stPezzoTmp.AG_sMatBordo1;
+                            grdPezzi.Rows[nRiga].Cells[7].Value = stPezzoTmp.AG_sSpesBordo1;
+                            grdPezzi.Rows[nRiga].Cells[8].Value = stPezzoTmp.AG_sMatBordo2;
+                            grdPezzi.Rows[nRiga].Cells[9].Value = stPezzoTmp.AG_sSpesBordo2;
+                            grdPezzi.Rows[nRiga].Cells[10].Value = stPezzoTmp.AG_sMatBordo3;
+                            grdPezzi.Rows[nRiga].Cells[11].Value = stPezzoTmp.AG_sSpesBordo3;
+                            grdPezzi.Rows[nRiga].Cells[12].Value = stPezzoTmp.AG_sMatBordo4;
+                            grdPezzi.Rows[nRiga].Cells[13].Value = stPezzoTmp.AG_sSpesBordo4;
+                            grdPezzi.Rows[nRiga].Cells[14].Value = stPezzoTmp.AG_sCliente;
 
                             BeamBoard.BeamMainForm.stPiecesParamXml stPiecesParamXmlTmp = new BeamBoard.BeamMainForm.stPiecesParamXml();
                             stPiecesParamXmlTmp.Resetta();
@@ -492,7 +496,7 @@ namespace BeamBoard
                     {
                         for (int i = 0; i < grdPezzi.SelectedRows.Count; i++)
                         {
-                            if ((grdPezzi.Rows[grdPezzi.SelectedRows[i].Index].Cells[0] != null) && (grdPezzi.SelectedRows[i].Index < (grdPezzi.Rows.Count - 1)))
+                            if ((grdPezzi.Rows[grdPezzi.SelectedRows[i].Index].Cells[0].Value != null) && (grdPezzi.SelectedRows[i].Index < (grdPezzi.Rows.Count - 1)))
                             {
                                 if (BeamMainForm1.AG_sPannelloEditor != "")
                                 {
@@ -617,6 +621,8 @@ namespace BeamBoard
                             }
                         }
                     }
+
+                    frmStampaEtichetteTmp.Dispose();
                 }
 
                 if (nStampate > 0)
