@@ -228,14 +228,14 @@ namespace BeamBoard
 					{
 						if(BeamMainForm1._edt.AG_aPezzi.Count >= 1)
 						{
-							for(int j = 0; j < BeamMainForm1._edt.AG_aPezzi.Count; j++)
+							for(int j = 0, k = 0; k < BeamMainForm1._edt.AG_aPezzi.Count; k++)
 							{
-								Editor.stPezzo stPezzo = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[j];
+								Editor.stPezzo stPezzo = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[k];
 								
-								stPieceParam = (BeamMainForm.stPiecesParamXml)frmListaPezzi1.AG_aPezziParam[j];
-
 								if(stPezzo.AG_nPezzo >= 1)
 								{
+									stPieceParam = (BeamMainForm.stPiecesParamXml)frmListaPezzi1.AG_aPezziParam[j];
+
 									grdPezzi.Rows.Add();
 
 									grdPezzi.Rows[j].Cells[0].Value = stPezzo.AG_sCodice;
@@ -296,6 +296,7 @@ namespace BeamBoard
 												grdPezzi.Rows[j].Cells[i + 1].Value = stPieceParam.sParam15; break;
 										}
 									}
+									j++;
 								}
 							}
 						}
