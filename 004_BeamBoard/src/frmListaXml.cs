@@ -407,6 +407,7 @@ namespace BeamBoard
 			if (grdPezzi.SelectedRows.Count < 1)
 			{
 				MessageBox.Show(RIS_sRis, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.DialogResult = DialogResult.None;
                 return;
 			}
 
