@@ -47,6 +47,7 @@ namespace BeamBoard
         private void frmInsLavorazione_Load(object sender, EventArgs e)
         {
             if (BeamMainForm1 != null) { Funzioni.frmMain1 = BeamMainForm1; }
+            else { return; }
 
             string sRisposta = "";
 
