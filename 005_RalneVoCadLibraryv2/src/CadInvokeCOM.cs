@@ -453,7 +453,6 @@ namespace RalneVo.CadLibrary.v2
 				{
 					for (int sleepCount = 0; sleepCount <= 10; sleepCount += 1)
 					{
-						_objinstance = null;
 						if (_objinstance == null || Marshal.ReleaseComObject(_objinstance) == 0)
 						{
 							break;
