@@ -482,6 +482,7 @@ namespace RalneVo.CadLibrary.v2 {
 				bRet = myListLng[idFile].Close(false);
 				myListLng.Remove(idFile);
 			} else if (myListDll.ContainsKey(idFile)) {
+				myListDll[idFile].Close();
 				myListDll.Remove(idFile);
 			}
 			return bRet;
@@ -502,6 +503,7 @@ namespace RalneVo.CadLibrary.v2 {
 				bRet = myListLng[idFile].Close(bWrite, bModifyAll, bRetry);
 				if (bRet || !bRetry) { myListLng.Remove(idFile); }
 			} else if (myListDll.ContainsKey(idFile)) {
+				myListDll[idFile].Close();
 				myListDll.Remove(idFile);
 			}
 			
