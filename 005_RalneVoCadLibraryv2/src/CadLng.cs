@@ -358,7 +358,7 @@ namespace RalneVo.CadLibrary.v2
 					if (culLocalName != null && culLocalName != "")
 					{
 						if (string.Compare(culLocalName, "chs", StringComparison.CurrentCultureIgnoreCase) == 0)
-							culLocalName = "EN";
+							culLocalName = "zhs";
 						else
 						if (string.Compare(culLocalName, "cht", StringComparison.CurrentCultureIgnoreCase) == 0)
 							culLocalName = "zht";
@@ -1132,7 +1132,7 @@ namespace RalneVo.CadLibrary.v2
 						{
 							vStr = Directory.GetFiles(
 								fPath,
-								fName + "_??" + ".lng",
+								fName + "_???" + ".lng",
 								SearchOption.TopDirectoryOnly);
 						}
 						catch
@@ -1257,6 +1257,7 @@ namespace RalneVo.CadLibrary.v2
 			foundEx = false;
 			foundDefEx = false;
 			m_fileNameEx = string.Empty;
+			maxId = 0;
 			
 			// forzatura chiusura stream
 			try
@@ -2044,7 +2045,7 @@ namespace RalneVo.CadLibrary.v2
 				case "Norwegian - Nynorsk,non,0814":
 					stEn = "Norwegian_Nynorsk";
 					stLet = "non";
-					stLcid = "0414";
+					stLcid = "0814";
 					break;
 				case "Polish,plk,0415":
 					stEn = "Polish";
@@ -2243,10 +2244,10 @@ namespace RalneVo.CadLibrary.v2
 
 			XmlNode msgNode = langNode.FirstChild;
 			int toBeDel = delMsgVec.Count;
-			while (msgNode != null && msgNode.NodeType == XmlNodeType.Element)
+			while (msgNode != null)
 			{
 				int num = CastToInt(LeggiAttributo(msgNode, "id"), 0);
-				if (delMsgVec.Contains(num))
+				if (msgNode.NodeType == XmlNodeType.Element && delMsgVec.Contains(num))
 				{
 					try
 					{
