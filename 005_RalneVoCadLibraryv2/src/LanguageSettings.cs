@@ -573,7 +573,7 @@ namespace RalneVo.CadLibrary.v2
                     stValue = "";                               // la lingua contiene caratteri non validi
             }
 
-            if (String.IsNullOrEmpty(stValue))
+            if (String.IsNullOrEmpty(stValue) || ((stValue != "ANY") && !MatchLangWin(stValue)))
                 return GetLanguage();
 
             _TpaIniFile.IniWriteValueString(_MainSection, "WinLanguage", stValue);
@@ -669,7 +669,7 @@ namespace RalneVo.CadLibrary.v2
                     stCompare = ciTemp.TextInfo.CultureName;
                     if ((idx = stCompare.IndexOf("-", StringComparison.InvariantCultureIgnoreCase)) > 0)
                         stCompare = stCompare.Substring(0, idx);
-                    if (String.Compare(stCompare, stLang, StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (String.Compare(ciTemp.TextInfo.CultureName, stLang, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
                         ci = ciTemp;
                         return true;
@@ -930,7 +930,7 @@ namespace RalneVo.CadLibrary.v2
                                 stTemp = ciTemp.TextInfo.CultureName;
                                 if ((idx = stTemp.IndexOf("-", StringComparison.InvariantCultureIgnoreCase)) > 0)
                                     stTemp = stTemp.Substring(0, idx);
-                                if (String.Compare(stLng, stTemp, StringComparison.InvariantCultureIgnoreCase) == 0)
+                                if (String.Compare(stLng, ciTemp.TextInfo.CultureName, StringComparison.InvariantCultureIgnoreCase) == 0)
                                 {
                                     stLangWIN = ciTemp.ThreeLetterWindowsLanguageName.ToUpperInvariant();       // ora ho la lingua adatta
 
