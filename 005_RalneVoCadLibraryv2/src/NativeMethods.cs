@@ -6,10 +6,10 @@ namespace RalneVo.CadLibrary.v2 {
     internal static class NativeMethods {
 
         [DllImport("kernel32", CharSet = CharSet.Ansi)]
-            internal static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+            internal static extern int WritePrivateProfileString(string section, string key, string val, string filePath);
 
         [DllImport("kernel32", CharSet = CharSet.Unicode)]
-            internal static extern long WritePrivateProfileStringW(string section, string key, string val, string filePath);
+            internal static extern int WritePrivateProfileStringW(string section, string key, string val, string filePath);
 
         [DllImport("kernel32", CharSet = CharSet.Ansi)]
             internal static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
