@@ -51,7 +51,10 @@ namespace RalneVo.CadOpti.v2
 		{
 			if (!this.disposed)
 			{
-				mySett.Dispose();
+				if (disposing)
+				{
+					mySett.Dispose();
+				}
 				disposed = true;
 			}
 		}
@@ -824,11 +827,13 @@ namespace RalneVo.CadOpti.v2
 				{
 					if ((stModLock.IndexOf(";dim;") >= 0 && !string.IsNullOrEmpty(szDims)) || (stModLock.IndexOf(";varo;") >= 0 && !string.IsNullOrEmpty(szVarsO)) || (stModLock.IndexOf(";varv;") >= 0 && !string.IsNullOrEmpty(szVarsV)) || (stModLock.IndexOf(";varr;") >= 0 && !string.IsNullOrEmpty(szVarsR)) || (stModLock.IndexOf(";spec;") >= 0 && !string.IsNullOrEmpty(szCstSpec)) || (stModLock.IndexOf(";info;") >= 0 && !string.IsNullOrEmpty(szCstInfo)) || (stModLock.IndexOf(";opti;") >= 0 && !string.IsNullOrEmpty(szCstOpti)) || (stModLock.IndexOf(";link;") >= 0 && !string.IsNullOrEmpty(szCstLink)))
 					{
+						mySett.mCadPiece.FileClose();
 						szError = mySett.LeggiMessaggio(ERR_LOCKED);
 						return -(ERR_LOCKED);
 					}
 					if ((stModLock.IndexOf(";exe;") >= 0 && !string.IsNullOrEmpty(szModeExe)) && (szModeExe.IndexOf("#0=") >= 0 || szModeExe.IndexOf("#1=") >= 0 || szModeExe.IndexOf("#2=") >= 0 || szModeExe.IndexOf("#3=") >= 0 || szModeExe.IndexOf("#4=") >= 0))
 					{
+						mySett.mCadPiece.FileClose();
 						szError = mySett.LeggiMessaggio(ERR_LOCKED);
 						return -(ERR_LOCKED);
 					}
