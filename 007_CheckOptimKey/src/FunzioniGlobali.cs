@@ -65,7 +65,7 @@ namespace CheckOptimKey
             {
                 return false;
             }
-            sChiaveOk = sRigaFile.Substring(sChiave.Length);
+            sChiaveOk = sRigaFile.Substring(sRigaFile.IndexOf(sChiave) + sChiave.Length);
             return true;
         }
 
@@ -305,7 +305,7 @@ namespace CheckOptimKey
                     bAP = false;
                 }
             }
-            if (nPos + sVariabile.Length < sValore.Length - 1)
+            if (nPos + sVariabile.Length < sValore.Length)
             {
                 if (sValore.Substring(nPos + sVariabile.Length, 1).IndexOfAny(cCaratteri) < 0)
                 {
@@ -403,6 +403,10 @@ namespace CheckOptimKey
                     {
                         sValore = sValore.Substring(0, nIndex) + Convert.ToString(dRet) + sValore.Substring(nIndexLast + 1);
                     }
+                }
+                else
+                {
+                    return false;
                 }
             } while (nIndex >= 0);
             nInd2 = sValore.IndexOf("*-");
@@ -513,15 +517,15 @@ namespace CheckOptimKey
                     switch (sFunzMath)
                     {
                         case "ARCSIN":
-                            dRisultatoMath = Math.Asin((dRisultato * (Math.PI / 180)));
+                            dRisultatoMath = Math.Asin(dRisultato) * (180 / Math.PI);
                             bFunzione = true;
                             break;
                         case "ARCCOS":
-                            dRisultatoMath = Math.Acos((dRisultato * (Math.PI / 180)));
+                            dRisultatoMath = Math.Acos(dRisultato) * (180 / Math.PI);
                             bFunzione = true;
                             break;
                         case "ARCTAN":
-                            dRisultatoMath = Math.Atan((dRisultato * (Math.PI / 180)));
+                            dRisultatoMath = Math.Atan(dRisultato) * (180 / Math.PI);
                             bFunzione = true;
                             break;
                     }
@@ -1083,7 +1087,7 @@ namespace CheckOptimKey
             nLenPath = strPathName.Length;
             nPosLastBackSlash = strPathName.LastIndexOf('\\');
             nPosLastSlash = strPathName.LastIndexOf('/');
-            if (nPosLastBackSlash == nLenPath - 1 || nPosLastSlash == nLenPath - 1)
+            if (nLenPath > 0 && (nPosLastBackSlash == nLenPath - 1 || nPosLastSlash == nLenPath - 1))
             {
                 strPathName = strPathName.Substring(0, nLenPath - 1);
             }
