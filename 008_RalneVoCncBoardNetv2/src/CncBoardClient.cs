@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
@@ -145,7 +146,10 @@ namespace RalneVo.CncBoardNet.v2
             StopListen();
 
             // Create a new channel using a TCP protocol
-            _miChannel = new TcpChannel(port);
+            IDictionary channelProps = new Hashtable();
+            channelProps["port"] = port;
+            channelProps["rejectRemoteRequests"] = true;
+            _miChannel = new TcpChannel(channelProps, null, null);
 
             //registro il canale con il sistema
             ChannelServices.RegisterChannel(_miChannel,false);
