@@ -97,6 +97,11 @@ namespace RalneVo.CncBoardNet.v2
             }//try
             catch
             {
+                if (_ConnectTimer != null)
+                {
+                    _ConnectTimer.Enabled = false;
+                    _ConnectTimer.Dispose();
+                }
                 _ConnectTimer = new Timer();
                 _ConnectTimer.Tick += new EventHandler(_ConnectTimer_Tick);
                 _ConnectTimer.Interval = 1000;
