@@ -75,15 +75,20 @@ namespace RalneVo.OptiCutter.v2
 
     public int CreaSequenzaTagli(string FullPathProgram, string DataGen, ref List<string> LstRowsProgr, ref string MsgError)
     {
-      _lstRowsOut.Clear();
       LstRowsProgr.Clear();
       MsgError = string.Empty;
       
       if (!_initialized)
       {
+        if (_gestError == null)
+        {
+          _gestError = new OptiErrors();
+          _gestError.LoadFileError();
+        }
         _gestError.SetErrMessage(OptiErrors.ERR_NOT_INITIALIZED);
         return _gestError.NumError;
       }
+      _lstRowsOut.Clear();
 
       if (VerificaLicenza() != 0)
       {
