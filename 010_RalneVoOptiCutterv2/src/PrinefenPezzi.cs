@@ -249,6 +249,10 @@ namespace RalneVo.OptiCutter.v2
             List<Solco> lstSolchiY = GetSolchiVerticali();
             lstSolchiY.Sort(new Solco.SortSolchi());
 
+            this._lstSolchi.Clear();
+            this._lstSolchi.AddRange(lstSolchiX);
+            this._lstSolchi.AddRange(lstSolchiY);
+
         } // ----------- fine OrdinaSolchi ----------
 
 
