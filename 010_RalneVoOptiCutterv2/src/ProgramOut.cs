@@ -645,7 +645,7 @@ namespace RalneVo.OptiCutter.v2 {
 
             for (int i = 0; i < elCurr.LstElementiZ.Count; i++) {
                 elZCurr = elCurr.LstElementiZ[i];
-                List<Solco> lstSolchiZ = elZCurr.GetSolchiVerticali();
+                List<Solco> lstSolchiZ = elZCurr.GetSolchiOrizzontali();
                 foreach (Solco s in lstSolchiZ) {
                     yOld = yNew - (s.QuotaBaseTaglio + this._tecnoMacc.Lama.Spessore);
                     er = this._tecnoMacc.Spintore.VerificaLimiti(yOld);
