@@ -218,7 +218,7 @@ namespace RalneVo.OptiCutter.v2
                     {
                         ret = 1;
                     }
-                    else
+                    else if (a.QuotaBaseTaglio < b.QuotaBaseTaglio)
                     {
                         ret = -1;
                     }
