@@ -825,7 +825,7 @@ namespace RalneVo.SelveZo
                 int axisType = simulator.GetType(_jointHnd);
                 if (axisType == 0) // è un albero
                 {
-                    parTime = parVel / (parTime / 1000);
+                    parTime = parVel / ClsJoint.CONV_RAD_GRAD / (parTime / 1000);
                 }
                 else // è un asse lineare
                 {
@@ -841,7 +841,7 @@ namespace RalneVo.SelveZo
                 int axisType = simulator.GetType(_jointHnd);
                 if (axisType == 0) // è un albero
                 {
-                    parTime = parVel / (parTime / 1000);
+                    parTime = parVel / ClsJoint.CONV_RAD_GRAD / (parTime / 1000);
                 }
                 else // è un asse lineare
                 {
