@@ -34,6 +34,7 @@ namespace RalneVo.FieldSelector.v2 {
 		public FieldForm()
 		{
 			/// <summary>Constructor</summary>
+			InitializeComponent();
 		}
 
 		///////////////////////////////////////////////////////////////
