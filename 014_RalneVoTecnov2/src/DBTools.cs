@@ -407,6 +407,7 @@ namespace RalneVo.Tecno.v2 {
 					writer.Flush ();
 					writer.Close ();
 				}
+				ConvertMeasureUnit(false);
 			}
 		}
 
