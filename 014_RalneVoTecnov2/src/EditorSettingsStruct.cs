@@ -59,7 +59,7 @@ namespace RalneVo.Tecno.v2
 			string fileGeneralSettings = TpaIni.GetDirCadConfig() + "\\" + SETTINGS_FILENAME;
 			if (File.Exists(fileGeneralSettings))
 			{
-				using (FileStream fp = new FileStream(fileGeneralSettings, FileMode.Open))
+				using (FileStream fp = new FileStream(fileGeneralSettings, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					BinaryReader br = new BinaryReader(fp);				
 					for (int i = 0; i < colors.Length; i++ )
