@@ -32,7 +32,7 @@ namespace RalneVo.Tecno.v2
         public Outfit(Outfit o)
             : this()
         {
-            Description = o.Description;
+            m_description = o.m_description;
 			m_nOutfit = o.m_nOutfit;
             for (int nGroup = 0; nGroup < 4; nGroup++)
                 for (int nPos = 0; nPos < 2000; nPos++)
@@ -145,7 +145,7 @@ namespace RalneVo.Tecno.v2
                 m_description = new string(br.ReadChars(50));
                 m_description = m_description.Trim();
                 for (int nGrp = 0; nGrp < 4; nGrp++)
-                    for (int nPos = 0; nPos < 2000; nPos++)
+                    for (int nPos = 0; nPos < 50; nPos++)
                         m_toolName[nGrp, nPos] = new string(br.ReadChars(30));
 			}
 			catch
@@ -538,8 +538,8 @@ namespace RalneVo.Tecno.v2
 		}
 		protected override void OnSet(Object key, Object oldValue, Object newValue)
 		{
-			if (key.GetType() != Type.GetType("System.String"))
-				throw new ArgumentException("image key must be of type String.", "key");
+			if (key.GetType() != Type.GetType("System.Int16"))
+				throw new ArgumentException("image key must be of type System.Int16.", "key");
 			
 			short outfitNumber = (short)key;
             if (!Outfit.OkNumOutfit(outfitNumber))
@@ -591,6 +591,7 @@ namespace RalneVo.Tecno.v2
                         if (!outfit.Read(br))
                         {
                             errorMessage = "Error reading field " + i;
+                            Dictionary.Clear();
                             return false;
                         }
                         Add(outfit);
