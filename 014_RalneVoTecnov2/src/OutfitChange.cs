@@ -187,8 +187,8 @@ namespace RalneVo.Tecno.v2 {
                         string WriteParamString = WriteToolData[4];
                         double NewVal = double.Parse(WriteToolData[5]);
 
-                        if (WriteParamString.Equals("nRecord") || WriteParamString.Equals("toolid") ||
-                            WriteParamString.Equals("description") || WriteParamString.Equals("codBmp")) {
+                        if (WriteParamString.Equals("nRecord", StringComparison.OrdinalIgnoreCase) || WriteParamString.Equals("toolid", StringComparison.OrdinalIgnoreCase) ||
+                            WriteParamString.Equals("description", StringComparison.OrdinalIgnoreCase) || WriteParamString.Equals("codBmp", StringComparison.OrdinalIgnoreCase)) {
                             _lastResutlStr = "ChangeOutfit: unable to modify the \"" + WriteParamString + "\" value.";
                             break;
                         }
