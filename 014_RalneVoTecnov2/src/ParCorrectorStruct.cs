@@ -35,7 +35,10 @@ namespace RalneVo.Tecno.v2
             {
                 return
 CorrX == 0 && CorrY == 0 && CorrZ == 0 &&  NumChToolPos == 0 && NumChTool == 0 &&
- RelativeSpindle == 0 &&  MaskSide == 0 && WorkType == 0;
+ RelativeSpindle == 0 &&  MaskSide == 0 && WorkType == 0 &&
+ DepthLimit == 0 && MaximumDiameterAllowed == 0 && MaximumLengthAllowed == 0 &&
+ DistanceNextPosition == 0 && CorsaPneumaticaBoccola == 0 &&
+ Array.TrueForAll(CustParam, delegate(double v) { return v == 0; });
             }
         }
         internal void Read(BinaryReader br)
@@ -236,7 +239,8 @@ CorrX == 0 && CorrY == 0 && CorrZ == 0 &&  NumChToolPos == 0 && NumChTool == 0 &
                  Offset2 == 0 &&
                  Offset3 == 0 &&
                  Offset4 == 0 &&
-                 Offset5 == 0;
+                 Offset5 == 0 &&
+                 Array.TrueForAll(CustParam, delegate(double v) { return v == 0; });
 
             }
         }
