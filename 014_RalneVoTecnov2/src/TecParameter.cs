@@ -387,6 +387,8 @@ namespace RalneVo.Tecno.v2
             
             BinaryReader readerTecParameter = new BinaryReader(new FileStream(fileNameOld, FileMode.Open, FileAccess.Read, FileShare.Read));
 
+            try
+            {
             Header.Read(readerTecParameter);
             
             ParGeneral.Read(readerTecParameter);
@@ -397,7 +399,11 @@ namespace RalneVo.Tecno.v2
             for (int i = 0; i < 32; i++)
                 ParMachine[i].Read(readerTecParameter);
 
-            readerTecParameter.Close();
+            }
+            finally
+            {
+                readerTecParameter.Close();
+            }
             
             Save();
 
