@@ -116,7 +116,7 @@ namespace RalneVo.Tecno.v2
         // access to the current instance
         public virtual object SyncRoot
         {
-            get { return m_array.SyncRoot; }
+            get { return this; }
         }
 
         // This property provides the ability to access a specific element in the collection by using the following syntax: myCollection[index].
@@ -160,9 +160,9 @@ namespace RalneVo.Tecno.v2
         // Creates a shallow copy of the ToolList.
         public virtual object Clone()
         {
-            ToolList newColl = new ToolList(m_count);
-            Array.Copy(m_array, 0, newColl.m_array, 0, m_count);
-            newColl.m_count = m_count;
+            ToolList newColl = new ToolList(Count);
+            CopyTo(newColl.m_array, 0);
+            newColl.m_count = newColl.m_array.Length;
             newColl.m_version = m_version;
             return newColl;
         }
@@ -291,7 +291,7 @@ namespace RalneVo.Tecno.v2
         {
             if ((m_count + x.Count) >= m_array.Length)
                 EnsureCapacity(m_count + x.Count);
-            Array.Copy(x.m_array, 0, m_array, m_count, x.Count);
+            x.CopyTo(m_array, m_count);
             m_count += x.Count;
             m_version++;
 
@@ -357,7 +357,8 @@ namespace RalneVo.Tecno.v2
         }
         void System.Collections.ICollection.CopyTo(System.Array array, int start)
         {
-            Array.Copy(m_array, 0, array, start, m_count);
+            ToolList copy = (ToolList)Clone();
+            Array.Copy(copy.m_array, 0, array, start, copy.m_count);
         }
 
         // This property provides the ability to access a specific element in the collection by using the following syntax: myCollection[index].
@@ -749,8 +750,7 @@ namespace RalneVo.Tecno.v2
                 Dictionary.Clear();
             }
 
-            LoadXmlFile(filePath_NEW);
-            return true;
+            return LoadXmlFile(filePath_NEW);
         }
 
         //------------------------------------------------------
@@ -832,7 +832,7 @@ namespace RalneVo.Tecno.v2
             System.IO.DirectoryInfo dirInfo = new System.IO.DirectoryInfo(dir);
             foreach (System.IO.FileSystemInfo fi in dirInfo.GetFileSystemInfos())
             {
-                if (fi.Attributes == System.IO.FileAttributes.Archive)
+                if ((fi.Attributes & (System.IO.FileAttributes.Directory | System.IO.FileAttributes.Hidden | System.IO.FileAttributes.System)) == 0)
                 {
                     ToolImage ti = new ToolImage(fi.FullName, System.IO.Path.GetFileNameWithoutExtension(fi.FullName));
                     if (ti.Icon != null)
