@@ -426,6 +426,7 @@ namespace RalneVo.Tecno.v2
 				{
 					return "";
 				}
+				nT = nTpos;
 			}
 
 			// Ritorna la descrizione dell'utensile richiesto
@@ -1462,7 +1463,7 @@ namespace RalneVo.Tecno.v2
 			string bsPnt2, string bsPnt3, ref double qVal)
 		{
 			double dummy;
-			if (IsNewFourAxisEnabled(nT, nGr))
+			if (IsNewFourAxisEnabled(nT, nGr) == false)
 			{
 				dummy = 0;
 				// Metodo di default
@@ -1916,7 +1917,6 @@ namespace RalneVo.Tecno.v2
 						}
 					}
 				}
-				cor += 1;
 			}
 		}
 
