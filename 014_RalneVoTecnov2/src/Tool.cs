@@ -215,8 +215,8 @@ namespace RalneVo.Tecno.v2
 						XmlElement FirstElement = XmlDoc.CreateElement("linear");
 						height = 0;
 						width = line.Vertex1[1] > line.Vertex2[1] ? line.Vertex1[0] : line.Vertex2[0];
-						FirstElement.SetAttribute("height", height.ToString("0.###"));
-						FirstElement.SetAttribute("width", width.ToString("0.###"));
+						FirstElement.SetAttribute("height", height.ToString("0.###", CultureInfo.InvariantCulture));
+						FirstElement.SetAttribute("width", width.ToString("0.###", CultureInfo.InvariantCulture));
 						SecondChild.AppendChild(FirstElement);
 					}
 					XmlElement LinearElement = XmlDoc.CreateElement("linear");
@@ -225,8 +225,8 @@ namespace RalneVo.Tecno.v2
 						width = width == line.Vertex1[0] ? line.Vertex2[0] : line.Vertex1[0];
 					else
 						width = line.Vertex1[1] < line.Vertex2[1] ? line.Vertex1[0] : line.Vertex2[0];
-					LinearElement.SetAttribute("height", height.ToString("0.###"));
-					LinearElement.SetAttribute("width", width.ToString("0.###"));
+					LinearElement.SetAttribute("height", height.ToString("0.###", CultureInfo.InvariantCulture));
+					LinearElement.SetAttribute("width", width.ToString("0.###", CultureInfo.InvariantCulture));
 					SecondChild.AppendChild(LinearElement);
 				}
 				else if(entity.GetType().Name == "OGLArc")
@@ -239,8 +239,8 @@ namespace RalneVo.Tecno.v2
 						XmlElement FirstElement = XmlDoc.CreateElement("linear");
 						height = 0;
 						width = arc.Vertices[last, 1] > arc.Vertices[0, 1] ? arc.Vertices[last, 0] : arc.Vertices[0, 0];
-						FirstElement.SetAttribute("height", height.ToString("0.###"));
-						FirstElement.SetAttribute("width", width.ToString("0.###"));
+						FirstElement.SetAttribute("height", height.ToString("0.###", CultureInfo.InvariantCulture));
+						FirstElement.SetAttribute("width", width.ToString("0.###", CultureInfo.InvariantCulture));
 						SecondChild.AppendChild(FirstElement);
 					}
 					XmlElement RoundElement = XmlDoc.CreateElement("round");
@@ -249,9 +249,9 @@ namespace RalneVo.Tecno.v2
 					radius = arc.Radius;
 					if(arc.Vertices[last, 1] < arc.Vertices[0, 1])
 						radius = -radius;
-					RoundElement.SetAttribute("height", height.ToString("0.###"));
-					RoundElement.SetAttribute("width", width.ToString("0.###"));
-					RoundElement.SetAttribute("radius", radius.ToString("0.###"));
+					RoundElement.SetAttribute("height", height.ToString("0.###", CultureInfo.InvariantCulture));
+					RoundElement.SetAttribute("width", width.ToString("0.###", CultureInfo.InvariantCulture));
+					RoundElement.SetAttribute("radius", radius.ToString("0.###", CultureInfo.InvariantCulture));
 					SecondChild.AppendChild(RoundElement);
 				}
 				isFirst = false;
@@ -266,9 +266,9 @@ namespace RalneVo.Tecno.v2
 			ThirdChild.AppendChild(FourthChild);
 			//Se crea
 			XmlElement FifthChild = XmlDoc.CreateElement("diffuseColor");
-			FifthChild.SetAttribute("r", (profile.ProfileColor.R / 255f).ToString("0.###"));
-			FifthChild.SetAttribute("g", (profile.ProfileColor.G / 255f).ToString("0.###"));
-			FifthChild.SetAttribute("b", (profile.ProfileColor.B / 255f).ToString("0.###"));
+			FifthChild.SetAttribute("r", (profile.ProfileColor.R / 255f).ToString("0.###", CultureInfo.InvariantCulture));
+			FifthChild.SetAttribute("g", (profile.ProfileColor.G / 255f).ToString("0.###", CultureInfo.InvariantCulture));
+			FifthChild.SetAttribute("b", (profile.ProfileColor.B / 255f).ToString("0.###", CultureInfo.InvariantCulture));
 			ThirdChild.AppendChild(FifthChild);
 			//Se crea
 			XmlElement SixthChild = XmlDoc.CreateElement("emissiveColor");
@@ -302,8 +302,8 @@ namespace RalneVo.Tecno.v2
 			XmlElement MainChild = XmlDoc.CreateElement("parametric-object");
 			XmlDoc.AppendChild(MainChild);
 			XmlElement SecondChild = XmlDoc.CreateElement("cylinder");
-			SecondChild.SetAttribute("height", length.ToString("0.###"));
-			SecondChild.SetAttribute("radius", (diameter / 2).ToString("0.###"));
+			SecondChild.SetAttribute("height", length.ToString("0.###", CultureInfo.InvariantCulture));
+			SecondChild.SetAttribute("radius", (diameter / 2).ToString("0.###", CultureInfo.InvariantCulture));
 			MainChild.AppendChild(SecondChild);
 			// Se crea un elemento ...
 			XmlElement ThirdChild = XmlDoc.CreateElement("appearance");
@@ -314,9 +314,9 @@ namespace RalneVo.Tecno.v2
 			ThirdChild.AppendChild(FourthChild);
 			//Se crea
 			XmlElement FifthChild = XmlDoc.CreateElement("diffuseColor");
-			FifthChild.SetAttribute("r", (toolColor.R / 255f).ToString("0.###"));
-			FifthChild.SetAttribute("g", (toolColor.G / 255f).ToString("0.###"));
-			FifthChild.SetAttribute("b", (toolColor.B / 255f).ToString("0.###"));
+			FifthChild.SetAttribute("r", (toolColor.R / 255f).ToString("0.###", CultureInfo.InvariantCulture));
+			FifthChild.SetAttribute("g", (toolColor.G / 255f).ToString("0.###", CultureInfo.InvariantCulture));
+			FifthChild.SetAttribute("b", (toolColor.B / 255f).ToString("0.###", CultureInfo.InvariantCulture));
 			ThirdChild.AppendChild(FifthChild);
 			//Se crea
 			XmlElement SixthChild = XmlDoc.CreateElement("emissiveColor");
@@ -350,13 +350,13 @@ namespace RalneVo.Tecno.v2
 			XmlElement MainElement = XmlDoc.CreateElement("structures");
 			XmlDoc.AppendChild(MainElement);
 			XmlElement BoxElement = XmlDoc.CreateElement("box");
-			BoxElement.SetAttribute("x", (diameter / 2).ToString("0.###"));
-			BoxElement.SetAttribute("y", (diameter / 2).ToString("0.###"));
-			BoxElement.SetAttribute("z", (length / 2).ToString("0.###"));
+			BoxElement.SetAttribute("x", (diameter / 2).ToString("0.###", CultureInfo.InvariantCulture));
+			BoxElement.SetAttribute("y", (diameter / 2).ToString("0.###", CultureInfo.InvariantCulture));
+			BoxElement.SetAttribute("z", (length / 2).ToString("0.###", CultureInfo.InvariantCulture));
 			BoxElement.SetAttribute("id", idName);
 			MainElement.AppendChild(BoxElement);
 			XmlElement TranformElement = XmlDoc.CreateElement("transform");
-			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###");
+			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###", CultureInfo.InvariantCulture);
 			BoxElement.AppendChild(TranformElement);
 			if(profile != null && !profile.IsEmpty())
 			{
@@ -375,13 +375,13 @@ namespace RalneVo.Tecno.v2
 			XmlElement MainElement = XmlDoc.CreateElement("structures");
 			XmlDoc.AppendChild(MainElement);
 			XmlElement BoxElement = XmlDoc.CreateElement("box");
-			BoxElement.SetAttribute("x", (diameter / 2).ToString("0.###"));
-			BoxElement.SetAttribute("y", (diameter / 2).ToString("0.###"));
-			BoxElement.SetAttribute("z", (length / 2).ToString("0.###"));
+			BoxElement.SetAttribute("x", (diameter / 2).ToString("0.###", CultureInfo.InvariantCulture));
+			BoxElement.SetAttribute("y", (diameter / 2).ToString("0.###", CultureInfo.InvariantCulture));
+			BoxElement.SetAttribute("z", (length / 2).ToString("0.###", CultureInfo.InvariantCulture));
 			BoxElement.SetAttribute("id", idName);
 			MainElement.AppendChild(BoxElement);
 			XmlElement TranformElement = XmlDoc.CreateElement("transform");
-			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###");
+			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###", CultureInfo.InvariantCulture);
 			BoxElement.AppendChild(TranformElement);
 			XmlDoc.Save(csxName);
 			return true;
@@ -395,12 +395,12 @@ namespace RalneVo.Tecno.v2
 			XmlElement MainElement = XmlDoc.CreateElement("structures");
 			XmlDoc.AppendChild(MainElement);
 			XmlElement BoxElement = XmlDoc.CreateElement("cylinder");
-			BoxElement.SetAttribute("radius", (diameter / 2).ToString("0.###"));
-			BoxElement.SetAttribute("height", (length / 2).ToString("0.###"));
+			BoxElement.SetAttribute("radius", (diameter / 2).ToString("0.###", CultureInfo.InvariantCulture));
+			BoxElement.SetAttribute("height", (length / 2).ToString("0.###", CultureInfo.InvariantCulture));
 			BoxElement.SetAttribute("id", idName);
 			MainElement.AppendChild(BoxElement);
 			XmlElement TranformElement = XmlDoc.CreateElement("transform");
-			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###");
+			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###", CultureInfo.InvariantCulture);
 			BoxElement.AppendChild(TranformElement);
 			if(profile != null && !profile.IsEmpty())
 			{
@@ -419,12 +419,12 @@ namespace RalneVo.Tecno.v2
 			XmlElement MainElement = XmlDoc.CreateElement("structures");
 			XmlDoc.AppendChild(MainElement);
 			XmlElement BoxElement = XmlDoc.CreateElement("cylinder");
-			BoxElement.SetAttribute("radius", (diameter / 2).ToString("0.###"));
-			BoxElement.SetAttribute("height", (length / 2).ToString("0.###"));
+			BoxElement.SetAttribute("radius", (diameter / 2).ToString("0.###", CultureInfo.InvariantCulture));
+			BoxElement.SetAttribute("height", (length / 2).ToString("0.###", CultureInfo.InvariantCulture));
 			BoxElement.SetAttribute("id", idName);
 			MainElement.AppendChild(BoxElement);
 			XmlElement TranformElement = XmlDoc.CreateElement("transform");
-			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###");
+			TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (length / 2).ToString("0.###", CultureInfo.InvariantCulture);
 			BoxElement.AppendChild(TranformElement);
 			XmlDoc.Save(csxName);
 			return true;
@@ -443,6 +443,7 @@ namespace RalneVo.Tecno.v2
 			}
 			newTool._profiles = this._profiles.Clone();
 			newTool._unitName = this._unitName;
+			newTool._toolPhoto = this._toolPhoto == null ? null : (byte[])this._toolPhoto.Clone();
 			return newTool;
 		}
 		internal void ConvertMeasureUnit(bool Write)
@@ -613,12 +614,12 @@ namespace RalneVo.Tecno.v2
 					if (Ldr[i][0] > 0 && Ldr[i][1]> 0)
 					{
 						XmlElement ChildElement = XmlDoc.CreateElement("cylinder");
-						ChildElement.SetAttribute("radius", (Ldr[i][0] / 2).ToString("0.###"));
-						ChildElement.SetAttribute("height", (Ldr[i][1] / 2).ToString("0.###"));
+						ChildElement.SetAttribute("radius", (Ldr[i][0] / 2).ToString("0.###", CultureInfo.InvariantCulture));
+						ChildElement.SetAttribute("height", (Ldr[i][1] / 2).ToString("0.###", CultureInfo.InvariantCulture));
 						ChildElement.SetAttribute("id", idName);
 						Children.AppendChild(ChildElement);
 						XmlElement TranformElement = XmlDoc.CreateElement("transform");
-						TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (lTool - totalH - Ldr[i][1] / 2).ToString("0.###");
+						TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (lTool - totalH - Ldr[i][1] / 2).ToString("0.###", CultureInfo.InvariantCulture);
 						ChildElement.AppendChild(TranformElement);
 					}
 					totalH += Ldr[i][1];
@@ -631,13 +632,13 @@ namespace RalneVo.Tecno.v2
 					if (Ldr[i][0] > 0 && Ldr[i][1]> 0)
 					{
 						XmlElement ChildElement = XmlDoc.CreateElement("box");
-						ChildElement.SetAttribute("x", (Ldr[i][0] / 2).ToString("0.###"));
-						ChildElement.SetAttribute("y", (Ldr[i][0] / 2).ToString("0.###"));
-						ChildElement.SetAttribute("z", (Ldr[i][1] / 2).ToString("0.###"));
+						ChildElement.SetAttribute("x", (Ldr[i][0] / 2).ToString("0.###", CultureInfo.InvariantCulture));
+						ChildElement.SetAttribute("y", (Ldr[i][0] / 2).ToString("0.###", CultureInfo.InvariantCulture));
+						ChildElement.SetAttribute("z", (Ldr[i][1] / 2).ToString("0.###", CultureInfo.InvariantCulture));
 						ChildElement.SetAttribute("id", idName);
 						Children.AppendChild(ChildElement);
 						XmlElement TranformElement = XmlDoc.CreateElement("transform");
-						TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (lTool - totalH - Ldr[i][1] / 2).ToString("0.###");
+						TranformElement.InnerText = "1.0 0.0 0.0 0.0 0.0 1.0 0.0 0.0 0.0 0.0 1.0 " + (lTool - totalH - Ldr[i][1] / 2).ToString("0.###", CultureInfo.InvariantCulture);
 						ChildElement.AppendChild(TranformElement);
 					}
 					totalH += Ldr[i][1];
