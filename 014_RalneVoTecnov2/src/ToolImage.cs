@@ -75,7 +75,10 @@ namespace RalneVo.Tecno.v2
 			set
 			{
 				m_graphics.DrawImage(value, 0, 0);
+				m_graphics.Dispose();
+				m_icon.Dispose();
 				m_icon = value;
+				m_graphics = System.Drawing.Graphics.FromImage(m_icon);
 				this.IconToPixelBuffer();
 			}
 		}
@@ -149,7 +152,13 @@ namespace RalneVo.Tecno.v2
 		/// <param name="pixelBuffer">Buffer de píxeis</param>
 		private void PixelBufferToImage(byte[] pixelBuffer)
 		{
-			m_icon = new Bitmap(PixelBufferToGetImage(pixelBuffer));
+			Image img = PixelBufferToGetImage(pixelBuffer);
+			Bitmap bmp = new Bitmap(img);
+			img.Dispose();
+			m_graphics.Dispose();
+			m_icon.Dispose();
+			m_icon = bmp;
+			m_graphics = System.Drawing.Graphics.FromImage(m_icon);
 		}
 
 		/// <summary>
@@ -172,7 +181,7 @@ namespace RalneVo.Tecno.v2
 		private void PixelBufferToIcon(Bitmap icon, byte[] pixelBuffer)
 		{
 			BitmapData bmpData = icon.LockBits(new Rectangle(0, 0, IMAGE_width, IMAGE_height), 
-				ImageLockMode.ReadOnly, IMAGE_format);
+				ImageLockMode.WriteOnly, IMAGE_format);
 			Marshal.Copy(pixelBuffer, 0, bmpData.Scan0, GetPixelsSize());
 			icon.UnlockBits(bmpData);
 		}
@@ -252,10 +261,11 @@ namespace RalneVo.Tecno.v2
 			}
 
 
-			if(bmp != null && bmp.Width == IMAGE_width && bmp.Height == IMAGE_height)
-				return true;
+			bool ok = bmp != null && bmp.Width == IMAGE_width && bmp.Height == IMAGE_height;
+			if(bmp != null)
+				bmp.Dispose();
 
-			return false;
+			return ok;
 		}
 
 
@@ -427,8 +437,11 @@ namespace RalneVo.Tecno.v2
 
 		internal void Clone(ToolImage Source)
 		{
-			m_icon = (System.Drawing.Bitmap) Source.m_icon.Clone();
-			m_graphics.DrawImage(m_icon, 0, 0);
+			System.Drawing.Bitmap copy = (System.Drawing.Bitmap) Source.m_icon.Clone();
+			m_graphics.Dispose();
+			m_icon.Dispose();
+			m_icon = copy;
+			m_graphics = System.Drawing.Graphics.FromImage(m_icon);
 			m_key = Source.m_key;
 			this.m_side = Source.m_side;
 			this.m_subWork = Source.m_subWork;
