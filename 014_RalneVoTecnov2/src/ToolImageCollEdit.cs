@@ -12,6 +12,7 @@
  */
 using System;
 using System.ComponentModel;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
@@ -806,6 +807,8 @@ namespace RalneVo.Tecno.v2
 		{
 
 			UltraTreeNode selectdNode = treeToolImage.SelectedNodes[0];
+			UltraTreeNode heldTree = _clipBoardTree;
+			ToolImage heldImage = _clipBoardImage;
 			// Remains set until ClickOk or ClickCancel fires, and meanwhile keeps
 			// updateBtnAbilitation from enabling OK just because a leaf is the tool's current
 			// icon.
@@ -880,8 +883,8 @@ namespace RalneVo.Tecno.v2
 			// is not yet used.
 			newitemnode.Override.NodeAppearance.Reset();
 			newitemnode.Override.SelectedNodeAppearance.Reset();
-			_clipBoardTree = null;
-			this._clipBoardImage = null;
+			_clipBoardTree = heldTree;
+			this._clipBoardImage = heldImage;
 			updateBtnAbilitation();
 			collChanged = true;
 			// Renaming in the dialog also rekeys the node, which is why tmpSelected is read from
@@ -1278,7 +1281,7 @@ namespace RalneVo.Tecno.v2
 			UltraTreeNode sel = treeToolImage.SelectedNodes[0];
 			sel.Override.NodeAppearance.BackColor = Color.Red;
 			sel.Override.SelectedNodeAppearance.BackColor = Color.Purple;
-			if (_imgRelease != null)
+			if (_imgRelease != null && _imgRelease != sel)
 			{
 				_imgRelease.Override.NodeAppearance.Reset();
 				_imgRelease.Override.SelectedNodeAppearance.Reset();
@@ -1491,7 +1494,10 @@ namespace RalneVo.Tecno.v2
 			UltraTreeNode child;
 			string work1, side1, subWork1;
 			
-			foreach (UltraTreeNode ch in treeToolImage.Nodes[UNASSIGNED_KEY].Nodes)
+			List<UltraTreeNode> unassigned = new List<UltraTreeNode>();
+			foreach (UltraTreeNode n in treeToolImage.Nodes[UNASSIGNED_KEY].Nodes)
+				unassigned.Add(n);
+			foreach (UltraTreeNode ch in unassigned)
 			{					
 				if (!IsFreeImage(ch.Key))
 				{
@@ -1958,6 +1964,10 @@ namespace RalneVo.Tecno.v2
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if (edit != null)
+				{
+					edit.Dispose();
 				}
 			}
 			base.Dispose( disposing );
