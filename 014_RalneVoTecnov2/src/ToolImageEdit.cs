@@ -148,6 +148,8 @@ namespace RalneVo.Tecno.v2
 			g = Graphics.FromImage(iconImg);
 			// Magenta marks background pixels; RefreshPreview turns them transparent.
 			g.FillRectangle(new SolidBrush(Color.Magenta), 0, 0, 32, 32);
+			iconStack.Clear();
+			toolbars.Tools["Undo"].SharedProps.Enabled = false;
 
 			RefreshPreview();
 		}
@@ -1114,6 +1116,8 @@ namespace RalneVo.Tecno.v2
 		{
 			if (clipImg != null)
 			{
+				if (selectImg != null)
+					Unselect();
 				selectPos = pos;
 				selectRect.Location = pos;
 				// Subtracting one restores the inclusive Width/Height convention of selectRect.
@@ -1190,11 +1194,11 @@ namespace RalneVo.Tecno.v2
 			y1 = y1 / SCALE;
 			y2 = y2 / SCALE;
 
-			if (x2 > x1 && y2 > y1)
+			if (x2 >= x1 && y2 >= y1)
 				return new Rectangle(x1, y1, x2 - x1, y2 - y1);
-			else if (x2 > x1 && y2 < y1)
+			else if (x2 >= x1 && y2 < y1)
 				return new Rectangle(x1, y2, x2 - x1, y1 - y2);
-			else if (x2 < x1 && y2 > y1)
+			else if (x2 < x1 && y2 >= y1)
 				return new Rectangle(x2, y1, x1 - x2, y2 - y1);
 			else
 				return new Rectangle(x2, y2, x1 - x2, y1 - y2);
@@ -1211,8 +1215,11 @@ namespace RalneVo.Tecno.v2
 		private void RefreshPreview()
 		{
 			// A clone is made transparent, so magenta stays real in iconImg and in saved files.
+			Image oldPreview = pbPreview.Image;
 			pbPreview.Image = (Bitmap)iconImg.Clone();
 			((Bitmap)pbPreview.Image).MakeTransparent(Color.Magenta);
+			if (oldPreview != null)
+				oldPreview.Dispose();
 			pbPreview.Refresh();
 		}
 
@@ -1538,6 +1545,7 @@ namespace RalneVo.Tecno.v2
 			gp.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
 			gp.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
 			gp.DrawImage(bmp, new Rectangle(0, 0, pbIcon.Width - 4, pbIcon.Height - 4));
+			g.Dispose();
 			bmp.Dispose();
 
 			// Draw grid
@@ -1598,7 +1606,8 @@ namespace RalneVo.Tecno.v2
 					if (openFileDlg.ShowDialog(this) == DialogResult.OK)
 					{
 						// Goes through IconImage, which also clears the undo history.
-						this.IconImage = new Bitmap(openFileDlg.FileName);
+						using (Bitmap imported = new Bitmap(openFileDlg.FileName))
+							this.IconImage = imported;
 						if (txtName.Text.Equals(string.Empty) && !txtName.ReadOnly)
 						{
 							System.Text.StringBuilder sb = new System.Text.StringBuilder(
@@ -1626,7 +1635,12 @@ namespace RalneVo.Tecno.v2
                         if (selectImg != null)
                             Unselect();
 
-						iconImg.Save(saveFileDlg.FileName);
+						if (saveFileDlg.FilterIndex == 1)
+							iconImg.Save(saveFileDlg.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
+						else if (saveFileDlg.FilterIndex == 2)
+							iconImg.Save(saveFileDlg.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+						else
+							iconImg.Save(saveFileDlg.FileName);
 						return;
 					}
 					break;
