@@ -53,6 +53,10 @@ namespace RalneVo.Tecno.v2
 			{
 				components.Dispose();
 			}
+			if(disposing && this.pictModel!=null && this.pictModel.Image!=null)
+			{
+				this.pictModel.Image.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 		#region Windows Form Designer generated code
@@ -165,8 +169,13 @@ namespace RalneVo.Tecno.v2
 		private void lstUnit_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// For example, selecting "unit3" loads unit3.bmp from the unit folder.
+			Image oldImage=this.pictModel.Image;
 			this.pictModel.Image=Image.FromFile(this._simulUnitFolder+"\\"+
 				this.lstUnit.SelectedItem.ToString()+".bmp");
+			if(oldImage!=null)
+			{
+				oldImage.Dispose();
+			}
 			this._unitName=this.lstUnit.SelectedItem.ToString();
 			if(!this._inLoading)
 			{
