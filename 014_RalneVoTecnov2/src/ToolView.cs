@@ -354,7 +354,9 @@ namespace RalneVo.Tecno.v2
 					g.Clear(imgHelp.BackColor);
 					imageName = PrinefenIni.GetDirSystem() + @"\tecno\img" + imageName;
 					// This handles a missing image file
-					g.DrawString("Image not found:\n" + imageName, this.Font,new SolidBrush(Color.Red), 10, 10);
+					using (SolidBrush brush = new SolidBrush(Color.Red))
+						g.DrawString("Image not found:\n" + imageName, this.Font, brush, 10, 10);
+					g.Dispose();
 					imgHelp.Image = (Image)bitmap;				
 				}
 				if (images != null)
@@ -939,13 +941,16 @@ namespace RalneVo.Tecno.v2
 					MessageBox.Show("Too large file");
 					return;
 				}
-				Bitmap bmp = ImageProcessing.StretchImage(new Bitmap(openDlg.FileName), picTool.Size.Width, picTool.Size.Height);
+				Bitmap src = new Bitmap(openDlg.FileName);
+				Bitmap bmp = ImageProcessing.StretchImage(src, picTool.Size.Width, picTool.Size.Height);
 				if (File.Exists(PrinefenIni.GetDirTmp()+IMG_FILE_TMP))
 					File.Delete(PrinefenIni.GetDirTmp()+IMG_FILE_TMP);
 				bmp.Save(PrinefenIni.GetDirTmp()+IMG_FILE_TMP);
+				bmp.Dispose();
+				src.Dispose();
 				FileStream fs = new FileStream(PrinefenIni.GetDirTmp()+IMG_FILE_TMP, FileMode.OpenOrCreate, FileAccess.Read, FileShare.Read);
 				BinaryReader br = new BinaryReader(fs);
-				byte[] photo = br.ReadBytes((int)file.Length);
+				byte[] photo = br.ReadBytes((int)fs.Length);
 				br.Close();
 				ToolPhoto = photo;
 			}
