@@ -85,7 +85,7 @@ namespace RalneVo.Tecno.v2
                     break;
 
                 case "System.String[]":
-                    values = valueBuffer.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                    values = valueBuffer.Split(separator, StringSplitOptions.None);
                     for (int i = 0; i < ((string[])value).Length; i++)
                         ((string[])value)[i] = values[i];
                     break;
@@ -189,7 +189,7 @@ namespace RalneVo.Tecno.v2
 
                 case "System.String[]" :
                     for (int i = 0; i < ((string[])obj).Length; i++)
-                        stb.Append(((string[])obj)[i].ToString() + ";");
+                        stb.Append(((string[])obj)[i] + ";");
                     return stb.ToString();
 
                 case "System.Single[]" :
