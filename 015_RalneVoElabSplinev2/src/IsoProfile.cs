@@ -43,8 +43,10 @@ namespace RalneVo.ElabSpline.v2
 			_TipoTesta = copyFrom.TecnologiaTesta;
 			_VelInterpDef = copyFrom.VelDefInterp;
 			_VelRapidoDef = copyFrom.VelDefRapid;
-			_MaxRot = double.MaxValue;
-			_MaxXYZ = double.MaxValue;
+			_MaxRot = copyFrom.MaxRot;
+			_MaxXYZ = copyFrom.MaxXYZ;
+			FoundTool = copyFrom.FoundTool;
+			ToolId = copyFrom.ToolId;
 
 		}
 		#region Properties...
@@ -159,11 +161,23 @@ namespace RalneVo.ElabSpline.v2
 							{
 								newRow.PointXYZ.X = -newRow.PointXYZ.X;
 								newRow.VectPQR.X = -newRow.VectPQR.X;
+								newRow.VectIJK.X = -newRow.VectIJK.X;
+								prevLetto.PointXYZ.X = -prevLetto.PointXYZ.X;
 							}
 							if (_MirrorY)
 							{
 								newRow.PointXYZ.Y = -newRow.PointXYZ.Y;
 								newRow.VectPQR.Y = -newRow.VectPQR.Y;
+								newRow.VectIJK.Y = -newRow.VectIJK.Y;
+								prevLetto.PointXYZ.Y = -prevLetto.PointXYZ.Y;
+							}
+							// Lo specchio su un solo asse inverte il verso dell'arco...
+							if (_MirrorX != _MirrorY)
+							{
+								if (newRow.Cod == EnumOperativeCode.ArcoCW)
+									newRow.Cod = EnumOperativeCode.ArcoCCW;
+								else if (newRow.Cod == EnumOperativeCode.ArcoCCW)
+									newRow.Cod = EnumOperativeCode.ArcoCW;
 							}
 
 							// Linearizza gli archi...
@@ -287,14 +301,32 @@ namespace RalneVo.ElabSpline.v2
 					{
 						newRow.PointXYZ.X = -newRow.PointXYZ.X;
 						newRow.VectPQR.X = -newRow.VectPQR.X;
+						newRow.VectIJK.X = -newRow.VectIJK.X;
+						prevLetto.PointXYZ.X = -prevLetto.PointXYZ.X;
 					}
 					if (this._MirrorY)
 					{
 						newRow.PointXYZ.Y = -newRow.PointXYZ.Y;
 						newRow.VectPQR.Y = -newRow.VectPQR.Y;
+						newRow.VectIJK.Y = -newRow.VectIJK.Y;
+						prevLetto.PointXYZ.Y = -prevLetto.PointXYZ.Y;
+					}
+					// Lo specchio su un solo asse inverte il verso dell'arco...
+					if (this._MirrorX != this._MirrorY)
+					{
+						if (newRow.Cod == EnumOperativeCode.ArcoCW)
+							newRow.Cod = EnumOperativeCode.ArcoCCW;
+						else if (newRow.Cod == EnumOperativeCode.ArcoCCW)
+							newRow.Cod = EnumOperativeCode.ArcoCW;
 					}
 
-					if (newRow.Cod != EnumOperativeCode.FineIso)
+					// Linearizza gli archi...
+					if ((newRow.Cod == EnumOperativeCode.ArcoCCW) || (newRow.Cod == EnumOperativeCode.ArcoCW))
+					{
+						// Aggiunge i punti dell'arco...
+						this.MyIsoProfile.AddRange(SplitArcInLines(prevLetto, newRow));
+					}
+					else if (newRow.Cod != EnumOperativeCode.FineIso)
 					{
 						// Puo' comunque esserci la necessità di infittire in alcuni casi...
 						notInsert = newRow.PointXYZ.DistanceFromPoint(prevLetto.PointXYZ) > this._MaxXYZ
