@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using RalneVo.PrinefenMath;
 
 namespace RalneVo.ElabSpline.v2
@@ -309,7 +310,7 @@ namespace RalneVo.ElabSpline.v2
 				
 				// Converte il carattere trovato in un valore numerico...
 				numDigit = CountDigit(workString, true);
-				risValue = double.Parse(workString.Substring(0, numDigit));
+				risValue = double.Parse(workString.Substring(0, numDigit), CultureInfo.InvariantCulture);
 				withoutSearch += workString.Substring(numDigit);
 			}
 			else
@@ -335,7 +336,7 @@ namespace RalneVo.ElabSpline.v2
 
 				// Converte il carattere trovato in un valore numerico...
 				numDigit = CountDigit(workString, true);
-				risValue = float.Parse(workString.Substring(0, numDigit));
+				risValue = float.Parse(workString.Substring(0, numDigit), CultureInfo.InvariantCulture);
 				withoutSearch += workString.Substring(numDigit);
 			}
 			else
@@ -430,7 +431,7 @@ namespace RalneVo.ElabSpline.v2
 			}
 			// Eventuale commento da '(...)'...
 			parPos = strWork.IndexOf("(");
-			if (parPos >= 0)
+			while (parPos >= 0)
 			{
 				string strParentesi = strWork.Substring(parPos);
 				commentPos = strWork.IndexOf(")", parPos);
@@ -440,6 +441,7 @@ namespace RalneVo.ElabSpline.v2
 				}
 				strWork = strWork.Remove(parPos, strParentesi.Length);
 				strWork = strWork.Trim();
+				parPos = strWork.IndexOf("(");
 			}
 			return strWork;
 		} //RemoveCommentsFromString
