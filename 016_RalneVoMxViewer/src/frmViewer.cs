@@ -178,7 +178,7 @@ namespace RalneVo.MxViewer
 
             try
             {
-                fs = File.Open(_myFile.FullName, FileMode.Open, FileAccess.Read, FileShare.None);
+                fs = File.Open(_myFile.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 sr = new StreamReader(fs);
 
                 // Lettura del singolo rigo
@@ -276,7 +276,7 @@ namespace RalneVo.MxViewer
             // decodificare i bit attivi ed attivare pure la tooltip
             for (int numCol = 0; numCol < nodeList.Count; numCol++)
             {
-               if (nodeList[numCol].Attributes["MaskUt"].InnerText == "2")
+               if (nodeList[numCol].Attributes["MaskUt"].InnerText == "2" && grid[numRow, numCol] != null)
                {
                   grid[numRow, numCol].ToolTipText = this.GetBitAltiFromMaskBin(numRow, numCol);
                   grid[numRow, numCol].AddController(ToolTipController2);
