@@ -621,9 +621,12 @@ namespace RalneVo.Elaborator.v2
                     if (_mxCodOpInfo[rowWork].OptimzeCU == true)
                         OttimizzaCambiUtensile(initBloccoFacce, init);
                 }
-                initBloccoFacce = init + 1;
-                if (init >= fineBloccoFacce - 1)
-                    break;
+                if (bFoundWork)
+                {
+                    initBloccoFacce = init + 1;
+                    if (init >= fineBloccoFacce - 1)
+                        break;
+                }
             }
         }
 
