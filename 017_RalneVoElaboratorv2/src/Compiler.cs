@@ -242,6 +242,7 @@ namespace RalneVo.Elaborator.v2
 						break;
 					}
 
+					int iPrev = i;
 					//itero per tutta la lissta finché non trovo il numero di lavoro "i" della lissta che mi da il client
 					for(int j=0;j<this.mxPezzoOut.Count;j++)
 					{
@@ -259,6 +260,8 @@ namespace RalneVo.Elaborator.v2
 							break;
 						}
 					}
+					if (i == iPrev)
+						throw new InvalidOperationException();
 				}
 			}catch
 			{
@@ -407,9 +410,9 @@ namespace RalneVo.Elaborator.v2
             {
                 nFace = (nFace > 1000) ? (short)(nFace - 1000) : nFace;
 
-                bFoundFace0 = true;
+                nIndexStartFace0 = (!bFoundFace0) ? nRec : nIndexStartFace0;
 
-                nIndexStartFace0 = (nIndexStartFace0 == 0) ? nRec : nIndexStartFace0;
+                bFoundFace0 = true;
                 nIndexEndFace0 = nRec;
             }
         }
