@@ -2393,8 +2393,8 @@ namespace RalneVo.Elaborator.v2
                     errorMessage = _lang.GetMessage(104) + axisLimit.ExtraLimitInfo;
                     continue;// next aiOffsetNTry
                 }
-                _lastQuotaB *= factorB;
-                _lastQuotaC += currentOffsetC;
+                lastQuotaB *= factorB;
+                lastQuotaC += currentOffsetC;
                 return true;
             }
             return false;
