@@ -733,7 +733,7 @@ public class Header5Axis
 
 			try
 			{
-				fs = File.Open(fileName, FileMode.OpenOrCreate);
+				fs = File.Open(fileName, FileMode.Create);
 				bw = new BinaryWriter(fs);
 				// The header goes first so that the records start at byte 328; this writes a plain
 				// tag, and MatrixRows should equal spline.Count.
