@@ -179,7 +179,7 @@ namespace RalneVo.Elaborator.v2
             bw.Write(_pgmOffsetPiece.Y);
             bw.Write(_pgmOffsetPiece.Z);
             byte[] bytesStr = System.Text.Encoding.ASCII.GetBytes(_pgmVariables);
-            bw.Write(bytesStr);
+            bw.Write(bytesStr, 0, Math.Min(bytesStr.Length, (int)DIMSTRING_VARIABLES));
             if (bytesStr.Length < DIMSTRING_VARIABLES)
             {
                 string strFilling = new string(' ', (int)(DIMSTRING_VARIABLES - bytesStr.Length));
@@ -235,7 +235,7 @@ namespace RalneVo.Elaborator.v2
                         {
                             RecMxPezzoOut prfl = new RecMxPezzoOut();
                             RecMxPezzoOut.Read(ref prfl, br);
-                            pezzoOut.Add(prfl);
+                            pezzo.profileList.Add(prfl);
                             if (RecMxPezzoOut.IsEndProfile(prfl)) break;
                         }
                     }
