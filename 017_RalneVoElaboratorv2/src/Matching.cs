@@ -882,7 +882,7 @@ namespace RalneVo.Elaborator.v2
                             else
                             {
                                 minDiffy = 2.0 + (qyHead - (_groupsData[primaryHead].LimYNeg + _groupsData[primaryHead].HalfDiffW)) * (-1);
-                                if (_runningMatch.Count > 1)
+                                if (_runningMatch.Count > 0)
                                     _runningMatch[0].Diffy = minDiffy;
                                 minYOpp = qyHead;
                                 maxYOpp = qyHead + _groupsData[primaryHead].DiffW;
@@ -986,7 +986,7 @@ namespace RalneVo.Elaborator.v2
                 foreach ( WorkInfo wrkLav in _mxOptiLav[side] )
 				{
 					if (!wrkLav.Matched &&
-                        (wrkLav.Group == -1 || wrkLav.Group == primaryHead || wrkLav.Group == oppositeHead) &&
+                        (wrkLav.Group == -1 || wrkLav.Group == primaryHead / 2) &&
                         wrkLav.Origin == _mxOptiLav[side][0].Origin &&
 						IsEqualDiameter(wrkLav.Diameter, _groupSideToolInfo[oppositeHead, side][nToolOpp].Diameter) &&
 						wrkLav.Type == _groupSideToolInfo[oppositeHead, side][nToolOpp].Type )
@@ -1058,7 +1058,7 @@ namespace RalneVo.Elaborator.v2
                         q = _mxOptiLav[side][n].Qy;
 
                     if ((Math.Abs(q - primaryDistance) <= _headHeight) && !_mxOptiLav[side][n].Matched &&
-                        (_mxOptiLav[side][n].Group == -1 || _mxOptiLav[side][n].Group == primaryHead || _mxOptiLav[side][n].Group == oppositeHead) &&
+                        (_mxOptiLav[side][n].Group == -1 || _mxOptiLav[side][n].Group == primaryHead / 2) &&
 						IsEqualDiameter(_mxOptiLav[side][n].Diameter, toolRif.Diameter) &&
 						_mxOptiLav[side][n].Type == toolRif.Type )
 					{
