@@ -412,7 +412,7 @@ namespace RalneVo.Elaborator.v2
         {
             errorMessage = "";
             nTime = 0d;
-            if (OptimizeOnField(fileName, nField, execMode, false, spoilTick, out errorMessage))
+            if (OptimizeOnField(fileName, nField, execMode, mirrorY, spoilTick, out errorMessage))
             {
                 nTime = ComputeProgramTime();
                 return true;
@@ -483,6 +483,8 @@ namespace RalneVo.Elaborator.v2
                 fileNameDest = PrinefenIni.GetDirReport() + @"\" + DEF_FILEPIECEBENCH_SIM;
             }
 
+            if (System.IO.File.Exists(fileNameDest))
+                System.IO.File.Delete(fileNameDest);
             System.IO.File.Move(fileNameSource, fileNameDest);
 
             return true;
@@ -513,7 +515,7 @@ namespace RalneVo.Elaborator.v2
                 // gestisco differentemente il caso di file wrl perchè non esso contiene la descrizione dell'utensile
                 if (ext == ".wrl")
                 {
-                    File.Copy(sourceFile, destFile);
+                    File.Copy(sourceFile, destFile, true);
                 }
                 else
                 {
@@ -1546,6 +1548,7 @@ namespace RalneVo.Elaborator.v2
         	OptimizeForm formDlg = new OptimizeForm(this, pathFile, _wscSettings);
             fromEditor = true;
             formDlg.ShowDialog();
+            formDlg.Dispose();
 
             return 0;            
         }
@@ -1581,6 +1584,7 @@ namespace RalneVo.Elaborator.v2
         	OptimizeForm formDlg = new OptimizeForm(this, szPathFile, _wscSettings);
             fromEditor = true;
             formDlg.ShowDialog();
+            formDlg.Dispose();
 
             return 0;            
         }
@@ -1700,6 +1704,7 @@ namespace RalneVo.Elaborator.v2
                     {
                         errorMessage = "Invalid fictitius field [" + (short)(ExeField)pgmInfo.pgmField + "]";
 
+                        Cursor.Current = Cursors.Default;
                         return false;
                     }
 
@@ -1715,6 +1720,7 @@ namespace RalneVo.Elaborator.v2
                     pgmInfo.pgmOffsetPiece.Z += offsetZfield;
                 }
 
+                ConvertOffsetY((int)(short)nField, mArrayFields);
                 result = _compiler.Compile();
 
 
@@ -1722,7 +1728,6 @@ namespace RalneVo.Elaborator.v2
                 pgmInfo.pgmOffsetPiece.X = offsetX;
                 pgmInfo.pgmOffsetPiece.Y = offsetY;
                 pgmInfo.pgmOffsetPiece.Z = offsetZ;
-                ConvertOffsetY((int)(short)pgmInfo.pgmField, mArrayFields);
             }
 
 			errorMessage = pgmInfo.compileError;
@@ -1897,6 +1902,7 @@ namespace RalneVo.Elaborator.v2
 				pgmInfo.pgmOffsetPiece.X   += offsetXfield;
 				pgmInfo.pgmOffsetPiece.Y   += offsetYfield;
 				pgmInfo.pgmOffsetPiece.Z   += offsetZfield + Spoilboard;
+				pgmInfo.pgmField            = nField;
 
                 ConvertOffsetY((int) nField);
 
