@@ -105,8 +105,11 @@ namespace RalneVo.Elaborator.v2
 			
 			// CreateSubKey opens each key if it already exists, so saved choices carry over
 			// between sessions.
-			_reg = Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("T.P.A. S.p.A.").
-						CreateSubKey("OptimizeForm").CreateSubKey("ProgramInfo");
+			using (RegistryKey softKey = Registry.CurrentUser.CreateSubKey("Software"))
+			using (RegistryKey companyKey = softKey.CreateSubKey("T.P.A. S.p.A."))
+			using (RegistryKey formKey = companyKey.CreateSubKey("OptimizeForm"))
+				_reg = formKey.CreateSubKey("ProgramInfo");
+			this.Disposed += delegate { _reg.Close(); };
 				
 			// Masks are read before InitializeComponent and the field setup below, because that
 			// setup checks boxes from them.
@@ -172,7 +175,8 @@ namespace RalneVo.Elaborator.v2
 				{
                     // For example, a standard field whose value is 3 is sent as 4, while a
                     // fictitious field of value 105 is sent as 105.
-                    int fieldNum = ((short)mArrayFields[i]) < FIRST_FICT_FIELD_ID ? ((short)mArrayFields[i]) + 1 : ((short)mArrayFields[i]);
+                    ExeField queued = _tpaCompact ? ExeField.N_Field : mArrayFields[i];
+                    int fieldNum = ((short)queued) < FIRST_FICT_FIELD_ID ? ((short)queued) + 1 : ((short)queued);
                     // Each line holds the prefix, the file name with the product directory
                     // stripped, a semicolon, the second prefix and the field number.
                     _cncServer.AddLine(listId, DTT_FILENAME + CompactFileName(_fileName) + ";" + DTT_FIELD + fieldNum.ToString());
