@@ -494,7 +494,7 @@ namespace RalneVo.Elaborator.v2
                             }
                             else // senso antiorario
                             {
-                                recSide.P0.X = this._pgmInfo.L - defside.P1.Y;
+                                recSide.P0.X = defside.P1.Y;
                                 recSide.P0.Y = this._pgmInfo.H - defside.P1.X;
                                 recSide.P1.X = defside.P2.Y;
                                 recSide.P1.Y = this._pgmInfo.H - defside.P1.X;
