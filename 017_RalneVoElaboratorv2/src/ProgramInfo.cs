@@ -319,14 +319,14 @@ namespace RalneVo.Elaborator.v2
                     int upP = mxSideOrder.GetUpperBound(0), upQ = mxSideOrder.GetUpperBound(1);
                     for (short i = 0; i <= upP; i++)
                         for (short j = 0; j <= upQ; j++)
-                            mxSideOrder[i, j] = Convert.ToInt16(szMulti[i * upQ + j + 1]);
+                            mxSideOrder[i, j] = Convert.ToInt16(szMulti[i * (upQ + 1) + j + 1]);
 
                     int offQ = (upP + 1) * (upQ + 1) + 1;
                     upP = mxCodeOrder.GetUpperBound(0); upQ = mxCodeOrder.GetUpperBound(1) - 2;
                     for (short i = 0; i <= upP; i++)
                     {
                         for (short j = 0; j <= upQ; j++)
-                            mxCodeOrder[i, j] = Convert.ToInt16(szMulti[i * upQ + j + offQ]);
+                            mxCodeOrder[i, j] = Convert.ToInt16(szMulti[i * (upQ + 1) + j + offQ]);
                         mxCodeOrder[i, 7] = mxCodeOrder[i, 5];
                         mxCodeOrder[i, 8] = mxCodeOrder[i, 6];
                         mxCodeOrder[i, 5] = 0;
