@@ -97,6 +97,7 @@ namespace RalneVo.Elaborator.v2
 		recDef.ZMaxIng = ZMaxIng;
 		recDef.NumSimilSide	= NumSimilSide;
 		recDef.Face	= Face.Clone();
+		recDef.NumParalleSide	= NumParalleSide;
 		return recDef;
 	}
 
