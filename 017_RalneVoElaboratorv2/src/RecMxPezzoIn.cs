@@ -234,7 +234,7 @@ namespace RalneVo.Elaborator.v2
                         _counterComplexWorkLevel++;
                         if (IsEnabledworksName(fields) && IsValidWorkName(fields) && string.IsNullOrEmpty(_lastComplexWorkName))
                         {
-                            _lastComplexWorkName = Format(fields[63]);
+                            _lastComplexWorkName = Format(fields[63].Substring(1, fields[63].Length - 2));      // Toggle single quote English quoting
                         }
                         InvalidRow = true;
                         break;
@@ -269,14 +269,14 @@ namespace RalneVo.Elaborator.v2
                     {
                         Tool2 = StringToInt(fields[30]);
                         Tool3 = StringToInt(fields[31]);
-                        Tool4 = StringToInt(fields[32]);
-                        Tool5 = StringToInt(fields[33]);
-                        Tool6 = StringToInt(fields[34]);
                     }
                     catch (Exception)
                     {
                         // qui il campo N. contiene un path
                     }
+                    Tool4 = StringToInt(fields[32]);
+                    Tool5 = StringToInt(fields[33]);
+                    Tool6 = StringToInt(fields[34]);
                     QRe = StringToDouble(fields[35]);
                     QRu = StringToDouble(fields[36]);
                     VRe = StringToFloat(fields[37]);
@@ -642,6 +642,8 @@ namespace RalneVo.Elaborator.v2
             _msgTable.Clear();
             _worksName.Clear();
             _counterMsg = 0;
+            _counterComplexWorkLevel = 0;
+            _lastComplexWorkName = string.Empty;
         }
 
         public RecMxPezzoIn Clone()
@@ -707,6 +709,11 @@ namespace RalneVo.Elaborator.v2
             newRecord.Gen3 = Gen3;
             newRecord.Gen4 = Gen4;
             newRecord.Gen5 = Gen5;
+            newRecord.FourAxisNew = FourAxisNew;
+            newRecord.ZLayer = ZLayer;
+            newRecord.ZAbs = ZAbs;
+            newRecord.CorrOriented = CorrOriented;
+            newRecord.InvalidRow = InvalidRow;
             return newRecord;
         }
 
