@@ -338,15 +338,21 @@ namespace RalneVo.Elaborator.v2
 
 			FileStream fileStr=new FileStream(fileMxPezzoOut,FileMode.Open);
 			BinaryReader rFile=new BinaryReader(fileStr);
-			while (fileStr.Length>fileStr.Position)
+			try
 			{
-				Read(ref rec,rFile);
-				row=new MxPezzoOutTable(rec);
-				row.idx = ++idx;
-				gridTable.Add(row);
+				while (fileStr.Length>fileStr.Position)
+				{
+					Read(ref rec,rFile);
+					row=new MxPezzoOutTable(rec);
+					row.idx = ++idx;
+					gridTable.Add(row);
+				}
 			}
-			rFile.Close();
-			fileStr.Close();
+			finally
+			{
+				rFile.Close();
+				fileStr.Close();
+			}
 
 			return gridTable;
 		}
@@ -388,6 +394,8 @@ namespace RalneVo.Elaborator.v2
 			
 			RecMxPezzoOut item;
 			RecMxPezzoOut profItem;
+			try
+			{
 			while( fileStr.Length > fileStr.Position )
 			{
 				item=new RecMxPezzoOut();
@@ -412,7 +420,11 @@ namespace RalneVo.Elaborator.v2
 					}
 				}
 			}
-			rFile.Close(); fileStr.Close();
+			}
+			finally
+			{
+				rFile.Close(); fileStr.Close();
+			}
 
 			return records;
 		}
