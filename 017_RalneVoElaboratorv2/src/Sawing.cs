@@ -644,7 +644,7 @@ namespace RalneVo.Elaborator.v2 {
                 }
                 if(_onlySecondPass) {
                     _itemSetup.qRe = itemOut.qI + (_usedAirQuota - recPrevious.QRu) * _SinB * _CosC;
-                    if(!_axisLimit.TestLimiteX(itemOut.qRe)) {
+                    if(!_axisLimit.TestLimiteX(_itemSetup.qRe)) {
                         errorMessage = _lang.GetMessage(100) + _axisLimit.ExtraLimitInfo;
                         return(null);
                     }
@@ -657,7 +657,7 @@ namespace RalneVo.Elaborator.v2 {
                 }
                 if(_onlySecondPass) {
                     _itemSetup.qLav = itemOut.qJ + (_usedAirQuota - recPrevious.QRu) * _SinB * _SinC;
-                    if(!_axisLimit.TestLimiteY(itemOut.qLav)) {
+                    if(!_axisLimit.TestLimiteY(_itemSetup.qLav)) {
                         errorMessage = _lang.GetMessage(101) + _axisLimit.ExtraLimitInfo;
                         return(null);
                     }
