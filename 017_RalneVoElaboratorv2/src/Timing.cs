@@ -362,7 +362,6 @@ namespace RalneVo.Elaborator.v2
                 _deltaxyz = Math.Sqrt(Math.Pow(_deltax, 2.0) + Math.Pow(_deltay, 2.0) + Math.Pow(_deltaz, 2.0));
                 if ((int)mypz.T[(int)SawProfilesTools.CrossCut] == 1)
                 {
-                    _timeParz = _timeParz + _time_xyz;
                     _time_xyz = FunDetTimePP(
                         _axisLimit.velMaxInterp,
                         _axisLimit.accInterp,
@@ -399,7 +398,7 @@ namespace RalneVo.Elaborator.v2
                 qYUltLav = mypzTop.qLav;
 
                 _deltax = Math.Abs(qXUltLav - mypz.qI);
-                _deltay = Math.Abs(qYUltLav - mypz.qI);
+                _deltay = Math.Abs(qYUltLav - mypz.qJ);
                 _deltaz = Math.Abs(mypz.qZ - mypz.qK);
                 _deltaxyz = Math.Sqrt(Math.Pow(_deltax, 2.0) + Math.Pow(_deltay, 2.0) + Math.Pow(_deltaz, 2.0));
                 _time_xyz = FunDetTimePP(
@@ -413,7 +412,7 @@ namespace RalneVo.Elaborator.v2
                 _timeParz = _timeParz + _time_xyz;
 
                 _deltax = Math.Abs(mypz.qI - mypz.qRe);
-                _deltay = Math.Abs(mypz.qI - mypz.qLav);
+                _deltay = Math.Abs(mypz.qJ - mypz.qLav);
                 _deltaxyz = Math.Sqrt(Math.Pow(_deltax, 2.0) + Math.Pow(_deltay, 2.0) + Math.Pow(_deltaz, 2.0));
                 _time_xyz = FunDetTimePP(
                     _axisLimit.velMaxInterp,
@@ -561,6 +560,8 @@ namespace RalneVo.Elaborator.v2
             #region //costruzione tempo ciclo
 
             _timeParz = _timeParz + FunDetMaxTime(_time_x, _time_y, _time_chtool);
+
+            _timeParz = _timeParz + _time_z;
 
             _time_z = FunDetTimePP(
                 _axisLimit.velMaxZ,
