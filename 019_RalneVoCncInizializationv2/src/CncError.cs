@@ -358,7 +358,7 @@ namespace RalneVo.CncInizialization.v2
                 string[] parts = entry.Split(separators, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length >= 1)
                     entry = parts[0];
-                ProcessKill(TpaIni.GetDirExe() + "\\" + entry + ".exe");
+                ProcessKill(TpaIni.GetDirExe() + Path.DirectorySeparatorChar + entry + ".exe");
             }
         }
 
@@ -367,7 +367,7 @@ namespace RalneVo.CncInizialization.v2
             processName = processName.ToUpperInvariant();
             foreach (Process process in Process.GetProcesses())
             {
-                if (processName.Contains(process.ProcessName.ToUpperInvariant()))
+                if (Path.GetFileNameWithoutExtension(processName) == process.ProcessName.ToUpperInvariant())
                 {
                     process.Kill();
                     return;
@@ -460,10 +460,20 @@ namespace RalneVo.CncInizialization.v2
 
         private bool CreateCustomExe()
         {
-            for (int index = 1; index <= 10; index++)
+            Process optimizer = mOptimizer;
+            bool alreadyRun = mAlreadyRun;
+            try
             {
-                string exeName = TpaIni.GetIniStringInSection("CNCBOARD", "CUSTOMEXE" + index.ToString(), "");
-                RunProcess(exeName, null);
+                for (int index = 1; index <= 10; index++)
+                {
+                    string exeName = TpaIni.GetIniStringInSection("CNCBOARD", "CUSTOMEXE" + index.ToString(), "");
+                    RunProcess(exeName, null);
+                }
+            }
+            finally
+            {
+                mOptimizer = optimizer;
+                mAlreadyRun = alreadyRun;
             }
             return false;
         }
