@@ -93,14 +93,15 @@ namespace BeamBoard
 
                         if ((null != BeamMainForm1._edt) && (null != BeamMainForm1._edt.AG_aPezzi) && (BeamMainForm1._edt.AG_aPezzi.Count >= 1))
                         {
-                            for (int i = 0; i < BeamMainForm1._edt.AG_aPezzi.Count; i++)
+                            for (int i = 0, k = 0; k < BeamMainForm1._edt.AG_aPezzi.Count; k++)
                             {
-                                Editor.stPezzo stPezzoTmp = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[i];
+                                Editor.stPezzo stPezzoTmp = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[k];
 
                                 if (stPezzoTmp.AG_nPezzo >= 1)
                                 {
                                     grdPezzi.Rows[i].Cells[2].Value = "0";
                                     grdPezzi.Rows[i].Cells[3].Value = "0";
+                                    i++;
                                 }
                             }
                         }
@@ -677,14 +678,15 @@ namespace BeamBoard
             {
                 if (BeamMainForm1._edt != null)
                 {
-                    for (int i = 0; i < grdPezzi.Rows.Count; i++)
+                    for (int i = 0, k = 0; i < grdPezzi.Rows.Count; i++, k++)
                     {
                         Editor.stPezzo stPezzo = new Editor.stPezzo();
                         stPezzo.Resetta();
 
-                        if (i < BeamMainForm1._edt.AG_aPezzi.Count)
+                        while (k < BeamMainForm1._edt.AG_aPezzi.Count && ((Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[k]).AG_nPezzo < 1) k++;
+                        if (k < BeamMainForm1._edt.AG_aPezzi.Count)
                         {
-                            stPezzo = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[i];
+                            stPezzo = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[k];
                         }
 
                         if ((grdPezzi.Rows[i].Cells[0].Value != null) && (grdPezzi.Rows[i].Cells[0].Value.ToString().Trim() != ""))
@@ -774,9 +776,9 @@ namespace BeamBoard
                                 stPezzo.AG_sParam15 = stPiecesParamXmlTmp.sParam15;
                             }
 
-                            if (i < BeamMainForm1._edt.AG_aPezzi.Count)
+                            if (k < BeamMainForm1._edt.AG_aPezzi.Count)
                             {
-                                BeamMainForm1._edt.AG_aPezzi[i] = stPezzo;
+                                BeamMainForm1._edt.AG_aPezzi[k] = stPezzo;
                             }
                             else
                             {
@@ -848,9 +850,9 @@ namespace BeamBoard
 
                     if ((null != BeamMainForm1._edt) && (null != BeamMainForm1._edt.AG_aPezzi) && (BeamMainForm1._edt.AG_aPezzi.Count >= 1))
                     {
-                        for (int i = 0; i < BeamMainForm1._edt.AG_aPezzi.Count; i++)
+                        for (int i = 0, k = 0; k < BeamMainForm1._edt.AG_aPezzi.Count; k++)
                         {
-                            Editor.stPezzo stPezzoTmp = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[i];
+                            Editor.stPezzo stPezzoTmp = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[k];
 
                             if (stPezzoTmp.AG_nPezzo >= 1)
                             {
@@ -869,6 +871,7 @@ namespace BeamBoard
                                 grdPezzi.Rows[i].Cells[12].Value = stPezzoTmp.AG_sMatBordo4;
                                 grdPezzi.Rows[i].Cells[13].Value = stPezzoTmp.AG_sSpesBordo4;
                                 grdPezzi.Rows[i].Cells[14].Value = stPezzoTmp.AG_sCliente;
+                                i++;
                             }
                         }
                     }
@@ -882,14 +885,15 @@ namespace BeamBoard
 
                     if ((null != BeamMainForm1._edt) && (null != BeamMainForm1._edt.AG_aPezzi) && (BeamMainForm1._edt.AG_aPezzi.Count >= 1))
                     {
-                        for (int i = 0; i < BeamMainForm1._edt.AG_aPezzi.Count; i++)
+                        for (int i = 0, k = 0; k < BeamMainForm1._edt.AG_aPezzi.Count; k++)
                         {
-                            Editor.stPezzo stPezzoTmp = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[i];
+                            Editor.stPezzo stPezzoTmp = (Editor.stPezzo)BeamMainForm1._edt.AG_aPezzi[k];
 
                             if (stPezzoTmp.AG_nPezzo >= 1)
                             {
                                 grdPezzi.Rows[i].Cells[2].Value = "0";
                                 grdPezzi.Rows[i].Cells[3].Value = "0";
+                                i++;
                             }
                         }
                     }
