@@ -1164,7 +1164,7 @@ namespace BeamBoard
             int charPos;
             int nLength;
 
-            if (strPathName == null)
+            if (string.IsNullOrEmpty(strPathName))
                 return;
 
             nLength = strPathName.Length;
