@@ -79,7 +79,7 @@ namespace CheckOptimKey
             {
                 return false;
             }
-            sChiaveOk = sRigaFile.Substring(nPos + 1);
+            sChiaveOk = sRigaFile.Substring(nPos + sChiave.Length);
             if (nPos >= 1)
             {
                 sChiaveOk2 = sRigaFile.Substring(0, nPos);
@@ -452,7 +452,7 @@ namespace CheckOptimKey
             nLunFunzMath = 0;
             bool bFunzione = false;
 
-            //LN Logaritmo base 10
+            //LN Logaritmo naturale
             if (nIndice >= "LN".Length)
             {
                 string sFunzMath = sValore.Substring(nIndice - "LN".Length, "LN".Length);
@@ -461,7 +461,7 @@ namespace CheckOptimKey
                     switch (sFunzMath)
                     {
                         case "LN":
-                            dRisultatoMath = Math.Log10(dRisultato);
+                            dRisultatoMath = Math.Log(dRisultato);
                             bFunzione = true;
                             break;
                     }
@@ -489,7 +489,7 @@ namespace CheckOptimKey
                             bFunzione = true;
                             break;
                         case "EXP":
-                            dRisultatoMath = Math.Pow(dRisultato, 2);
+                            dRisultatoMath = Math.Exp(dRisultato);
                             bFunzione = true;
                             break;
                         case "MOD":
@@ -1044,6 +1044,14 @@ namespace CheckOptimKey
             if (sMessaggio == "" || sCerca == "" || sNuovo == "")
             {
                 return false;
+            }
+            if (!string.IsNullOrEmpty(sCerca2))
+            {
+                sNuovoMessaggio = sNuovoMessaggio.Replace(sCerca2, sNuovo2);
+            }
+            if (!string.IsNullOrEmpty(sCerca3))
+            {
+                sNuovoMessaggio = sNuovoMessaggio.Replace(sCerca3, sNuovo3);
             }
             if (sMessaggio.IndexOf(sCerca) >= 0)
             {
