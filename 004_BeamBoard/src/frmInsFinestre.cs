@@ -930,7 +930,7 @@ namespace BeamBoard
         {
             string sAnalisi = "";
             Funzioni.RisorsaStringa(245, BeamMainForm1.AG_sLingua, out sAnalisi);
-            if (MessageBox.Show(sAnalisi, "BeamBoard") == System.Windows.Forms.DialogResult.OK)
+            if (MessageBox.Show(sAnalisi, "BeamBoard", MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.OK)
             {
                 AG_bElimina = true;
             }
