@@ -128,6 +128,39 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no message of the repeated code");
         }
 
+        // J10: sizes enabled in the pieces list itself, while the setting is off, are kept with the size the user gives
+        [Fact]
+        public void PiecesListKeepsTheSizeGivenWithSizesEnabledInTheList()
+        {
+            bool before = Form.AG_bAbilitaDimLabel;
+            string length = null;
+            mBoard.Dialog = dialog =>
+            {
+                if (dialog is frmListaPezzi list)
+                {
+                    ((CheckBox)MachineHarness.Field(list, "chkAbilitaDimLabel")).Checked = true;
+                    list.grdPezzi.Rows[0].Cells[2].Value = "600";
+                    ((Button)MachineHarness.Field(list, "btnOk")).PerformClick();
+                    length = ((Editor.stPezzo)Form._edt.AG_aPezzi[0]).AG_sLunghezza;
+                }
+            };
+            try
+            {
+                mBoard.OnUi(() =>
+                {
+                    Form.AG_bAbilitaDimLabel = false;
+                    Form._edt.AG_aPezzi = new ArrayList { Piece("P1") };
+                    MachineHarness.Call(Form, "btnTabPezzi_Click", null, EventArgs.Empty);
+                });
+            }
+            finally
+            {
+                mBoard.Dialog = null;
+                Form.AG_bAbilitaDimLabel = before;
+            }
+            Assert.Equal("600", length);
+        }
+
         // J11: the selected piece's label is printed once: the print file is the template filled for that piece
         [Fact]
         public void LabelOfTheSelectedPieceFillsThePrintFile()
