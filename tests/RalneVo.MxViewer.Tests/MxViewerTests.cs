@@ -59,6 +59,31 @@ public class MxViewerTests : IDisposable
     }
 
     [Fact]
+    public void ALineWithFewerFieldsThanColumnsIsShownWithoutItsMissingCells()
+    {
+        frmViewer.CloseFormEventHandler onClose = name => { };
+        frmViewer.formIsClosing += onClose;
+        try
+        {
+            using (var host = new Form { IsMdiContainer = true })
+            {
+                frmViewer viewer = OpenViewer("10;12.5;3;\n30;250;\n");
+                viewer.MdiParent = host;
+                host.Show();
+                Assert.True(viewer.LoadMatrixFile());
+                viewer.Show();
+
+                Assert.Equal("250", GridOf(viewer)[2, 2].Value);
+                Assert.Null(GridOf(viewer)[2, 3]);
+            }
+        }
+        finally
+        {
+            frmViewer.formIsClosing -= onClose;
+        }
+    }
+
+    [Fact]
     public void OpenedInAHostRowHeadersTakeTheCodOpColourAndBitColumnsListTheirBits()
     {
         string closed = null;
