@@ -114,6 +114,19 @@ namespace RalneVo.ElabSpline.v2.Tests
         }
 
         [Fact]
+        public void MirrorXMirrorsArcsToo()
+        {
+            Create5AxCurve generatore = NuovoGeneratore(Programma);
+            generatore.MirrorX = true;
+            ArrayList centri;
+            Assert.True(generatore.GetMxCenterFromFile(_File, out centri));
+            // The half circle round (-50,20), from (-50,0) to (-50,40), bulges towards -X.
+            RowIsoProfile metaArco = (RowIsoProfile)centri[10];
+            Uguale(-70, metaArco.PointXYZ.X);
+            Uguale(20, metaArco.PointXYZ.Y);
+        }
+
+        [Fact]
         public void G9ForcesAStopOnAStraightPath()
         {
             const string senzaArresto = "G0 X0 Y0 Z0 C0 B0 F30000\nG1 X20 F6000\nG1 X40\nM02\n";
