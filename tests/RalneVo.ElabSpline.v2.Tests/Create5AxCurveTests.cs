@@ -127,6 +127,17 @@ namespace RalneVo.ElabSpline.v2.Tests
         }
 
         [Fact]
+        public void EveryCommentOfALineIsSkipped()
+        {
+            Create5AxCurve generatore = NuovoGeneratore("G0 X0 Y0 Z0 C0 B0 F30000\nG1 X20 F6000 (first) (Y5)\nM02\n");
+            ArrayList centri;
+            Assert.True(generatore.GetMxCenterFromFile(_File, out centri));
+            RowIsoProfile linea = (RowIsoProfile)centri[1];
+            Uguale(20, linea.PointXYZ.X);
+            Uguale(0, linea.PointXYZ.Y);
+        }
+
+        [Fact]
         public void G9ForcesAStopOnAStraightPath()
         {
             const string senzaArresto = "G0 X0 Y0 Z0 C0 B0 F30000\nG1 X20 F6000\nG1 X40\nM02\n";
