@@ -473,7 +473,7 @@ namespace RalneVo.Tecno.v2 {
 		private void ReadRpmInfoForSafety ( out Hashtable toolFromFile ) {
 			toolFromFile = new Hashtable ();
 			try {
-				using ( FileStream fs = new FileStream(this._fileNameRpm, FileMode.Open)) {
+				using ( FileStream fs = new FileStream(this._fileNameRpm, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
 					using ( BinaryReader br = new BinaryReader ( fs ) ) {
 						int nrTools = br.ReadInt32 ();
 						int dummyInt;
