@@ -38,4 +38,13 @@ public class ToolDataTests
         // An outfit that the file does not hold is refused
         Assert.False(new TecnoManager().LoadTecno(2));
     }
+
+    [Fact]
+    public void AToolIdGivesTheCommentOfTheToolAtItsPositionInTheOutfit()
+    {
+        TecnoManager tecno = new TecnoManager();
+
+        Assert.True(tecno.LoadTecno(1));
+        Assert.Equal("Blade D300", tecno.GetToolComment(1, 1, 0, 0, 1002));
+    }
 }
