@@ -47,4 +47,15 @@ public class ToolDataTests
         Assert.True(tecno.LoadTecno(1));
         Assert.Equal("Blade D300", tecno.GetToolComment(1, 1, 0, 0, 1002));
     }
+
+    [Fact]
+    public void ForACustomerWithoutTheNewFourAxisMethodTheBetaDiameterIsTheToolsDiameter()
+    {
+        TecnoManager tecno = new TecnoManager();
+        double diameter = 0;
+
+        Assert.True(tecno.LoadTecno(1));
+        Assert.Equal(0, tecno.LeggiUtensileDiametroBeta(0, 1, 1, 0, 0, 1002, 0, 2, 0, "", "", "", ref diameter));
+        Assert.Equal(300.0, diameter);
+    }
 }
