@@ -1,3 +1,4 @@
+using System.IO;
 using RalneVo.Tecno.v2;
 using Xunit;
 
@@ -57,5 +58,27 @@ public class ToolDataTests
         Assert.True(tecno.LoadTecno(1));
         Assert.Equal(0, tecno.LeggiUtensileDiametroBeta(0, 1, 1, 0, 0, 1002, 0, 2, 0, "", "", "", ref diameter));
         Assert.Equal(300.0, diameter);
+    }
+
+    [Fact]
+    public void LegacyOutfitRecordsOfTheDeclaredSizeAreReadOneAfterAnother()
+    {
+        MemoryStream file = new MemoryStream();
+        BinaryWriter writer = new BinaryWriter(file);
+        for (short n = 1; n <= 2; n++)
+        {
+            writer.Write(n);
+            writer.Write(("Outfit " + n).PadRight(50).ToCharArray());
+            writer.Write(new string(' ', 4 * 50 * 30).ToCharArray());
+        }
+        Assert.Equal(2 * Outfit.Size, file.Length);
+        file.Position = 0;
+        BinaryReader reader = new BinaryReader(file);
+
+        Assert.True(new Outfit().Read(reader));
+        Outfit second = new Outfit();
+        Assert.True(second.Read(reader));
+        Assert.Equal(2, second.OutfitNumber);
+        Assert.Equal("Outfit 2", second.Description);
     }
 }
