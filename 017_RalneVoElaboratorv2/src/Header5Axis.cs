@@ -764,7 +764,7 @@ public class Header5Axis
 
 			try
 			{
-				fs = File.Open(fileName, FileMode.OpenOrCreate);
+				fs = File.Open(fileName, FileMode.Create);
 				bw = new BinaryWriter(fs);
 				// The FW tag here is what lets ReadSplineFWFrame and ReadHeader accept the file.
 				if (!WriteHeader(bw, true)) return false;
