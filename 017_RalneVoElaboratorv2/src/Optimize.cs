@@ -1635,6 +1635,7 @@ namespace RalneVo.Elaborator.v2
 					{
 						pgmInfo.compileError = "Invalid fictitius field [" + (short)(ExeField)pgmInfo.pgmField + "]";
 
+						Cursor.Current = Cursors.Default;
 						return false;
 					}
                     if (pgmInfo.unit == RalneVo.ClassLibraries.measureUnit.Inch)
@@ -1896,6 +1897,7 @@ namespace RalneVo.Elaborator.v2
 				if(!ProcessFictitiusFields (ref nField, execMode, pgmInfo.L, pgmInfo.H, ref offsetXfield, ref offsetYfield, ref offsetZfield, fileName))
 				{
 					errorMessage = "Invalid fictitius field [" + (short)(ExeField)nField + "]";
+					Cursor.Current = Cursors.Default;
 					return false;
 				}
 
