@@ -8,6 +8,8 @@ using Xunit;
 
 namespace RalneVo.Elaborator.v2.Tests
 {
+    // the example's data folder is shared and rewritten: its tests run one at a time
+    [Collection("Example data")]
     public class ElaboratorTests
     {
         private static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
