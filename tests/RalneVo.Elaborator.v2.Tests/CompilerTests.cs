@@ -45,5 +45,28 @@ namespace RalneVo.Elaborator.v2.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void ShorterSplineWrittenOverALongerOneReadsBackOnlyItsOwnPoints()
+        {
+            ArrayList spline = new ArrayList();
+            for (int i = 0; i < 3; i++)
+                spline.Add(new Punto5Assi { PointXYZ = new Point3D(i, 0, 0) });
+            Header5Axis header = new Header5Axis();
+            string file = Path.GetTempFileName();
+            try
+            {
+                header.WriteSpline(spline, file);
+                spline.RemoveRange(1, 2);
+                header.WriteSpline(spline, file);
+                ArrayList read = new ArrayList();
+                header.ReadSplineFrame(file, 0, 10, read);
+                Assert.Equal(1, read.Count);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
