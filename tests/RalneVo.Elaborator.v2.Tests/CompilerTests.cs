@@ -68,5 +68,17 @@ namespace RalneVo.Elaborator.v2.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void ClientSequenceNamingAWorkThePieceLacksEndsWithAnError()
+        {
+            List<RecMxPezzoOut> rows = Compile();
+            Optimize optimize = new Optimize();
+            optimize._compiler.mxPezzoOut.AddRange(rows);
+            optimize.pgmInfo.orderMode = 4;
+            Task<bool> resequence = Task.Run(() => optimize._compiler.ReSequenceWorks(new List<int> { 99 }));
+            Assert.True(resequence.Wait(10000), "the resequencing never ends");
+            Assert.False(resequence.Result);
+        }
     }
 }
