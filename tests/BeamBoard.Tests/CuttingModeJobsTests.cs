@@ -1,5 +1,5 @@
-// Issue 13: the Editor's cutting mode (J12: Editor / Repetitive / Semi automatici), its 2D simulation and the step-through of a
-// panel's cuts from the "Cuts" bar (J13). Both read the panel's cut sequence <Report>\<panel>.Txn, which 010 refuses to write
+// The Editor's cutting mode (Editor / Repetitive / Semi automatici), its 2D simulation and the step-through of a
+// panel's cuts from the "Cuts" bar. Both read the panel's cut sequence <Report>\<panel>.Txn, which 010 refuses to write
 // without the key (527): the tests write it with 010's own steps behind that check, on the program's cutter. The Editor enables
 // Start when its grid holds cuts, but its grid tells cut types apart by the language table's texts, which are not in the repo
 // (all empty: opening a panel with cuts loops in Editor.AggiornaTrasversali), so the tests enable Start as those cuts would.
@@ -31,7 +31,7 @@ namespace BeamBoard.Tests
             get { return mBoard.Form; }
         }
 
-        // J12: Semi automatici disables Open/Save and the panel size, and the simulation's Start/Hold/End become the machine's
+        // Semi automatici disables Open/Save and the panel size, and the simulation's Start/Hold/End become the machine's
         // commands; Repetitive and Editor give them back; the mode that is on stays on when clicked again
         [Fact]
         public void CuttingModeSemiAutomaticTurnsTheSimulationIntoMachineCommands()
@@ -64,7 +64,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J12: in semi-automatic mode, Start on the Editor tab writes the semi-automatic cuts file and starts the machine, whose
+        // In semi-automatic mode, Start on the Editor tab writes the semi-automatic cuts file and starts the machine, whose
         // runtime confirms it; Start stays down until End, which the runtime confirms too
         [Fact]
         public void SemiAutomaticStartWritesTheCutsFileAndRunsTheMachineUntilEnd()
@@ -95,7 +95,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J13: the 2D simulation of a panel steps through the rows of its cut sequence; Pause keeps the row and Start goes on from
+        // The 2D simulation of a panel steps through the rows of its cut sequence; Pause keeps the row and Start goes on from
         // it, Stop ends the simulation and puts it back at the start
         [Fact]
         public void SimulationStepsThroughThePanelsCutsAndStopResetsIt()
@@ -128,7 +128,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J13: Forward and Back on the "Cuts" bar move through the cuts of the list row's panel, and stop at its first and last cut
+        // Forward and Back on the "Cuts" bar move through the cuts of the list row's panel, and stop at its first and last cut
         [Fact]
         public void CutsForwardAndBackStopAtTheFirstAndLastCut()
         {
@@ -159,7 +159,7 @@ namespace BeamBoard.Tests
             }));
         }
 
-        // J13 on a machine without the 3D simulator: Forward on the "Cuts" bar moves on past the first cut, and the cut loading
+        // On a machine without the 3D simulator: Forward on the "Cuts" bar moves on past the first cut, and the cut loading
         // ends, so the execution poll may again put the cut index back
         [Fact]
         public void CutsForwardMovesOnWithoutThe3DSimulator()
@@ -184,7 +184,7 @@ namespace BeamBoard.Tests
             }
         }
 
-        // J13 in 3D, the simulator begun behind its key check: Forward and Back on the "Cuts" bar move its scene with the cuts of a
+        // In 3D, the simulator begun behind its key check: Forward and Back on the "Cuts" bar move its scene with the cuts of a
         // 2400 x 1200 x 18 panel trimmed, then cut into strips 0101 and 0102 (its DATA with Rep="", one repetition): the panel on
         // the bench at the trim, each strip on the stack once its cut is shown, and off it again on Back, with nothing logged
         [Fact]
@@ -223,7 +223,7 @@ namespace BeamBoard.Tests
             Assert.DoesNotContain("CaricaMatricePezzo3D", errors().Substring(logged));
         }
 
-        // J13 without the key: a panel has no cut sequence, so the simulation only asks to save it first and does not start,
+        // Without the key: a panel has no cut sequence, so the simulation only asks to save it first and does not start,
         // and Forward on the "Cuts" bar asks the same and stays at no cut
         [Fact]
         public void WithoutCutSequenceSimulationAndCutsAskToSaveAndDoNotMove()

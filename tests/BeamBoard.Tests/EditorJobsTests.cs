@@ -1,4 +1,4 @@
-// Issue 13: the panel program's graphic edits in the Editor tab (J7 cuts and their pick, J8 grooves and windows, J9 labels):
+// The panel program's graphic edits in the Editor tab (cuts and their pick, grooves and windows, labels):
 // a right click on the panel preview picks the piece and builds its context menu, the menu's items open the program's own
 // dialogs (answered here as a user would), and the result is saved in the panel program's XML.
 using System.Drawing;
@@ -33,7 +33,7 @@ namespace BeamBoard.Tests
             get { return (MainPreview)MachineHarness.Field(Form._edt, "prev"); }
         }
 
-        // J7, J8: the right click picks the panel; a groove added through frmInsSolchi's OK path lands in the panel XML,
+        // The right click picks the panel; a groove added through frmInsSolchi's OK path lands in the panel XML,
         // repeated at its distance
         [Fact]
         public void GrooveIsAddedAndSavedInThePanel()
@@ -48,7 +48,7 @@ namespace BeamBoard.Tests
             Assert.Equal("2", ((XmlElement)panel.SelectSingleNode("/MAIN/DRAW/PANEL/GROOVE")).GetAttribute("Ripetizioni"));
         }
 
-        // J8: a window (cut-out) given through frmInsFinestre lands in the panel XML; the new panel keeps none of the
+        // A window (cut-out) given through frmInsFinestre lands in the panel XML; the new panel keeps none of the
         // grooves of the one before
         [Fact]
         public void WindowIsAddedAndSavedInThePanel()
@@ -63,7 +63,7 @@ namespace BeamBoard.Tests
             Assert.Equal("100", ((XmlElement)panel.SelectSingleNode("/MAIN/DRAW/PANEL/WINDOW")).GetAttribute("QL"));
         }
 
-        // J8: a groove or window value that is no number is refused with its message, and the panel keeps none
+        // A groove or window value that is no number is refused with its message, and the panel keeps none
         [Fact]
         public void GrooveAndWindowValuesThatAreNoNumbersAreRefused()
         {
@@ -73,7 +73,7 @@ namespace BeamBoard.Tests
             Assert.Null(panel.SelectSingleNode("//WINDOW"));
         }
 
-        // J7: a cut chosen from the preview's Tagli menu and given through frmInsTagli lands in the panel XML; a right click
+        // A cut chosen from the preview's Tagli menu and given through frmInsTagli lands in the panel XML; a right click
         // on its strip offers Modifica taglio, which moves it, and Elimina taglio, which takes it away
         [Fact]
         public void CutIsAddedChangedAndDeletedInThePanel()
@@ -86,7 +86,7 @@ namespace BeamBoard.Tests
             Assert.Empty(Strips(panels[2]));
         }
 
-        // J7: a cut position over the maximum that frmInsTagli shows "(max: ...)" is refused with its message, and the
+        // A cut position over the maximum that frmInsTagli shows "(max: ...)" is refused with its message, and the
         // dialog stays open until the user gives it up; the panel keeps no cut
         [Fact]
         public void CutOverTheMaximumIsRefused()
@@ -97,7 +97,7 @@ namespace BeamBoard.Tests
             Assert.Empty(Strips(panels[0]));
         }
 
-        // J9: labels given through frmInsEtichette to the two strips of a repeated cut land in the panel XML, each as its own
+        // Labels given through frmInsEtichette to the two strips of a repeated cut land in the panel XML, each as its own
         // piece's LABEL (two codes of one size stay two), and in its pieces list
         [Fact]
         public void LabelsAreGivenToPiecesAndSavedInThePanel()
@@ -109,7 +109,7 @@ namespace BeamBoard.Tests
             Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='SHELF-B']"));
         }
 
-        // J5: a panel saved with a repeated pre-cut is read again when the Editor tab opens on it, and its pre-cuts are adjusted
+        // A panel saved with a repeated pre-cut is read again when the Editor tab opens on it, and its pre-cuts are adjusted
         // (the drawing rebuilt; the rest panel that the save wrote leaves no length to add, so the saved program stays) without
         // an error in the day's error file
         [Fact]
@@ -144,7 +144,7 @@ namespace BeamBoard.Tests
             Assert.False(File.Exists(dir + "PreCut.Xml_Copia"));
         }
 
-        // J5, J7: a panel read again whose transverse cuts each go over two strips, group after group (the last group cut twice), is
+        // A panel read again whose transverse cuts each go over two strips, group after group (the last group cut twice), is
         // previewed (rear trim on) with each strip next to the one before and each cut on its own strips, their rests the right way round
         [Fact]
         public void TransverseCutsOverSeveralStripsArePreviewedOnTheirOwnStrips()
@@ -183,7 +183,7 @@ namespace BeamBoard.Tests
             Assert.True(rightWayRound, "a rest of a strip is turned inside out");
         }
 
-        // J5, J9, J10: a panel program opened and saved again completes its pieces list from its labels: a piece that has no
+        // A panel program opened and saved again completes its pieces list from its labels: a piece that has no
         // size yet takes its strip's, and the piece of a label that the list lacks is added, though the label before it has its own
         [Fact]
         public void OpenedPanelCompletesItsPiecesFromItsLabels()
@@ -202,7 +202,7 @@ namespace BeamBoard.Tests
             Assert.Equal("SHELF", ((XmlElement)panel.SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0102']/LABEL")).GetAttribute("Code"));
         }
 
-        // J5, J9: the two W cuts of a Z cut, each with its label, keep their numbers and their own labels when the panel program
+        // The two W cuts of a Z cut, each with its label, keep their numbers and their own labels when the panel program
         // is opened and saved again
         [Fact]
         public void WCutsKeepTheirNumbersAndLabelsWhenThePanelIsSavedAgain()

@@ -1,5 +1,5 @@
-// Issues 13-14: following the machine's cuts in the panel's cut sequence <Report>\<panel>.Txn while a list runs (J4), with the
-// automatic label of each piece whose cut the machine reports (J11) and its entry in the day's production report (J26), against
+// Following the machine's cuts in the panel's cut sequence <Report>\<panel>.Txn while a list runs, with the
+// automatic label of each piece whose cut the machine reports and its entry in the day's production report, against
 // the GPL runtime stand-in. The cut sequence is written by 010's own steps behind its key check.
 using System;
 using System.IO;
@@ -28,7 +28,7 @@ namespace BeamBoard.Tests
             mBoard = board;
         }
 
-        // J4/J11: with label printing on, the machine's cut line reaching the unload of piece 0101 prints its label: the print
+        // With label printing on, the machine's cut line reaching the unload of piece 0101 prints its label: the print
         // file is the template filled with the piece of the pieces list that the panel's label names
         [Fact]
         public void LabelIsPrintedForThePieceWhoseCutTheMachineReports()
@@ -51,7 +51,7 @@ namespace BeamBoard.Tests
             Assert.Contains(label, line => line.EndsWith(" Door"));
         }
 
-        // J26: under the machine's power, the program that the cut line starts gets, for the piece whose cut the machine
+        // Under the machine's power, the program that the cut line starts gets, for the piece whose cut the machine
         // reports, a Piece entry in the day's report with its size and repetitions
         [Fact]
         public void PieceWhoseCutTheMachineReportsIsWrittenToTheDaysReport()
@@ -77,7 +77,7 @@ namespace BeamBoard.Tests
             Assert.Equal("1", piece.Attributes["Repetitions"].Value);
         }
 
-        // J4: the machine's cut line in a panel without its cut sequence (the editor's save, refused without the key) says so
+        // The machine's cut line in a panel without its cut sequence (the editor's save, refused without the key) says so
         // and ends the list
         [Fact]
         public void CutLineWithoutTheCutSequenceEndsTheList()

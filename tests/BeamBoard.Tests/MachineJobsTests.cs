@@ -1,4 +1,4 @@
-// Issue 14: the machine jobs of BeamBoard (Start, Hold and End, following the row in execution, the laser, manual axes, forcing and its refusal, CNC messages,
+// The machine jobs of BeamBoard (Start, Hold and End, following the row in execution, the laser, manual axes, forcing and its refusal, CNC messages,
 // showing the CNC program, the diagnostic tab, scheduled maintenance, the 3D simulator's key check) against the GPL runtime stand-in.
 using System;
 using System.IO;
@@ -35,7 +35,7 @@ namespace BeamBoard.Tests
             get { return (SynopticPage)Synoptic.synoptics[0]; }
         }
 
-        // J18: a step of the X axis in its axis window reaches the runtime, whose new position comes back on IpcQuote
+        // A step of the X axis in its axis window reaches the runtime, whose new position comes back on IpcQuote
         [Fact]
         public void AxisStepMovesTheAxisAndItsPositionComesBack()
         {
@@ -53,7 +53,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => Math.Abs(x.quotaT - (before + 25)) < 1e-6), "position " + x.quotaT);
         }
 
-        // J18 on a machine whose decimal mark is a comma: the axis windows read their fields in the dot-decimal form of their step
+        // On a machine whose decimal mark is a comma: the axis windows read their fields in the dot-decimal form of their step
         // list and defaults, so a step of 0.5 moves the axis 0.5, not 5 (the axis window, and the Manual tab's one, whose Start steps back)
         [Theory]
         [InlineData("plancetta", "stepCb", "plus_Click", 0.5)]
@@ -82,7 +82,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => Math.Abs(x.quotaT - (before + moves)) < 1e-6), "position " + x.quotaT);
         }
 
-        // J16/J17: a forcing key on a ribbon page toggles its device at the runtime, whose new value comes back on DeviceStatus
+        // A forcing key on a ribbon page toggles its device at the runtime, whose new value comes back on DeviceStatus
         [Fact]
         public void RibbonForcingKeyTogglesItsDevice()
         {
@@ -96,7 +96,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => saw.On == before), "the device did not change back");
         }
 
-        // J17: without an icon folder a ribbon forcing key shows its built-in icon, as its key on the forcing tab does
+        // Without an icon folder a ribbon forcing key shows its built-in icon, as its key on the forcing tab does
         [Fact]
         public void RibbonForcingKeyShowsItsBuiltInIconWithoutAnIconFolder()
         {
@@ -105,7 +105,7 @@ namespace BeamBoard.Tests
             Assert.NotNull(mBoard.Form.btnTastiFunP1R1F6_Pagina1.Image);
         }
 
-        // J16: a key of the forcing tab is refused at password level 0 (the login stand-in's level) and sends nothing
+        // A key of the forcing tab is refused at password level 0 (the login stand-in's level) and sends nothing
         [Fact]
         public void ForcingKeyIsRefusedAtPasswordLevelZero()
         {
@@ -119,7 +119,7 @@ namespace BeamBoard.Tests
             Assert.Equal(before, lights.On);
         }
 
-        // J3: Hold and End go to the runtime as STOP and END, and its answers (SetHoldOk, SetEndOk) set the machine state
+        // Hold and End go to the runtime as STOP and END, and its answers (SetHoldOk, SetEndOk) set the machine state
         [Fact]
         public void HoldAndEndAreConfirmedByTheRuntime()
         {
@@ -127,7 +127,7 @@ namespace BeamBoard.Tests
             End();
         }
 
-        // J3: the window does not close while the machine is on hold
+        // The window does not close while the machine is on hold
         [Fact]
         public void ClosingIsRefusedWhileTheMachineIsOnHold()
         {
@@ -153,7 +153,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => !form.btnHold.Checked && !form.btnStart.Checked), "the end was not confirmed");
         }
 
-        // J3: Start of a list with a panel row goes to the runtime as START; its ON START answer (StartOk) puts the machine in start,
+        // Start of a list with a panel row goes to the runtime as START; its ON START answer (StartOk) puts the machine in start,
         // and the runtime, running the list, takes the row's data through SendListData
         [Fact]
         public void StartIsConfirmedAndTheRuntimeTakesTheListData()
@@ -165,7 +165,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J4: the runtime sets the row in execution (SetExecRow), which is highlighted in the running list; when the machine's cut line
+        // The runtime sets the row in execution (SetExecRow), which is highlighted in the running list; when the machine's cut line
         // (device on AG_nRigaMatriceEsecuzioneTagli) moves, the preview follows with that row's panel (its cuts need the key's cut sequence)
         [Fact]
         public void RowInExecutionIsHighlightedAndThePreviewFollows()
@@ -213,7 +213,7 @@ namespace BeamBoard.Tests
             }
         }
 
-        // J22: the laser button (the machine file has a laser) sends LASER; the runtime's RED LASER ON answer checks it again
+        // The laser button (the machine file has a laser) sends LASER; the runtime's RED LASER ON answer checks it again
         [Fact]
         public void LaserIsConfirmedByTheRuntime()
         {
@@ -228,7 +228,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => form.btnLaser.Checked), "the laser was not confirmed");
         }
 
-        // J19: a message of the CNC program arrives through NewMessage and shows in the synoptic's message row, until the CNC removes it
+        // A message of the CNC program arrives through NewMessage and shows in the synoptic's message row, until the CNC removes it
         [Fact]
         public void CncMessageShowsInTheSynoptic()
         {
@@ -240,7 +240,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => rows[0].Text == "" && Page.messList.Count == 0));
         }
 
-        // J21: the CNC button shows and hides the CNC program's window
+        // The CNC button shows and hides the CNC program's window
         [Fact]
         public void CncButtonShowsAndHidesTheCncProgram()
         {
@@ -255,7 +255,7 @@ namespace BeamBoard.Tests
             Assert.Equal(shown, Program.CncOleInitialization.AlbatrosVisible);
         }
 
-        // J23: the machine raises the maintenance device, its button is enabled; OK with a note writes 0 back and logs the note,
+        // The machine raises the maintenance device, its button is enabled; OK with a note writes 0 back and logs the note,
         // with no password warning for a device on another line above the operator's level
         [Fact]
         public void MaintenanceDeviceEnablesItsButtonAndOkClearsIt()
@@ -293,7 +293,7 @@ namespace BeamBoard.Tests
             Assert.Contains(";blade changed;", File.ReadAllText(log).Substring((int)logged));
         }
 
-        // J23 refused: when the key's own device is above the operator's level, OK with a note sends no reset, so the note is not
+        // Maintenance refused: when the key's own device is above the operator's level, OK with a note sends no reset, so the note is not
         // logged as done and the key stays enabled
         [Fact]
         public void MaintenanceRefusedByPasswordLevelIsNotLoggedAsDone()
@@ -342,7 +342,7 @@ namespace BeamBoard.Tests
             Assert.DoesNotContain(";belt checked;", File.Exists(log) ? File.ReadAllText(log).Substring((int)logged) : "");
         }
 
-        // J24: without the hardware key the code keeps its 3D bit and tab, and the simulator's own key check refuses to load
+        // Without the hardware key the code keeps its 3D bit and tab, and the simulator's own key check refuses to load
         [Fact]
         public void SimulatorRefusesToLoadWithoutKey()
         {
@@ -352,7 +352,7 @@ namespace BeamBoard.Tests
             Assert.Equal(RalneVo.SelveZo.Simulator.LoadingState.KeyNotFound, simulator.LoadingStatus);
         }
 
-        // J20: the diagnostic tab shows the CNC's diagnostic viewer, opened on its workspace
+        // The diagnostic tab shows the CNC's diagnostic viewer, opened on its workspace
         [Fact]
         public void DiagnosticTabShowsTheDiagnosticViewer()
         {

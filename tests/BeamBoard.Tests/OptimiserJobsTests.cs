@@ -1,4 +1,4 @@
-// Issue 13: optimising a cutting list (J15) and regenerating panel programs from the optimiser's output (J14). The
+// Optimising a cutting list and regenerating panel programs from the optimiser's output. The
 // Optimizer tab is disabled without a key and the optimiser's CodeMeter licence check refuses, disabling Optimize: the
 // tests call the code behind that button, with the optimiser's stand-in (stubs/Cowin) in the optimiser folder.
 using System;
@@ -37,7 +37,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J15: a sheet and two parts go to the optimiser, whose sheets come back as panel programs in a list
+        // A sheet and two parts go to the optimiser, whose sheets come back as panel programs in a list
         [Fact]
         public void ListIsOptimisedAndTheSheetsAreImported()
         {
@@ -58,7 +58,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 2), "no message of the result");
         }
 
-        // J15: the grids refuse a row in a wrong form (249), a size of zero (350) or a quantity that is no integer (250)
+        // The grids refuse a row in a wrong form (249), a size of zero (350) or a quantity that is no integer (250)
         // before anything is saved; a list with no sheet to cut (337) and an optimiser that does not answer within the
         // wait (no program made) stop the optimisation
         [Fact]
@@ -96,7 +96,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 6), "no message of the result");
         }
 
-        // J15: each optimisation rewrites the optimiser's own settings (COWIN.INI in the user's application data), and
+        // Each optimisation rewrites the optimiser's own settings (COWIN.INI in the user's application data), and
         // its blank lines stay single instead of doubling
         [Fact]
         public void OptimiserSettingsKeepTheirBlankLines()
@@ -126,7 +126,7 @@ namespace BeamBoard.Tests
             }
         }
 
-        // J14: an optimiser's sheet in the Export folder is chosen in the list of Regenerate and made a panel program
+        // An optimiser's sheet in the Export folder is chosen in the list of Regenerate and made a panel program
         // (its cut sequence refused without a key, 527) with its list; the count of programs is shown (265)
         [Fact]
         public void ExportedSheetIsRegeneratedWithItsList()
@@ -157,7 +157,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 2), "no message of the result");
         }
 
-        // J15 Open: each line of a list goes to the grid of its own tag, also where its text names another record (a
+        // Open: each line of a list goes to the grid of its own tag, also where its text names another record (a
         // particle board, an extra shelf); a description with the customer alone after it keeps the description, and a
         // Tech line without the precut field stops none of the lines after it
         [Fact]
@@ -174,7 +174,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J15: the smallest piece that the repeated cuts of an optimisation take off is found among all the extra parts,
+        // The smallest piece that the repeated cuts of an optimisation take off is found among all the extra parts,
         // each read with its own face, also where they are more than the parts
         [Fact]
         public void SmallestPieceCountsEveryExtraPart()
@@ -189,7 +189,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J15: Save As of the list, and Optimize, refuse a quantity that is no integer (250) in a row after the one
+        // Save As of the list, and Optimize, refuse a quantity that is no integer (250) in a row after the one
         // being checked, instead of stopping without a word
         [Fact]
         public void QuantityThatIsNoIntegerOnALaterPartIsRefused()

@@ -1,4 +1,4 @@
-// Issue 13, J10 and J11: the pieces list of a panel with its free parameters ("Pieces" on the Editor tab), and its labels
+// The pieces list of a panel with its free parameters ("Pieces" on the Editor tab), and its labels
 // printed from the pieces list, through the dialogs that the main window opens; the dialogs are answered as a user would.
 using System;
 using System.Collections;
@@ -28,7 +28,7 @@ namespace BeamBoard.Tests
 
         private static readonly string PrintDir = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirSystem(), "Print");
 
-        // J10: in a panel cut in a strip, a piece's description and first parameter edited in the pieces list and its
+        // In a panel cut in a strip, a piece's description and first parameter edited in the pieces list and its
         // parameters dialog are saved with the panel and read back from it, by the editor's save and open (the panel file
         // steps of Save and Open: Save's AggiornaTrasversali tells cut types apart by their language texts, which are not
         // in the repo). The piece has no size of its own, so the save keeps it on the strip's final cut.
@@ -88,7 +88,7 @@ namespace BeamBoard.Tests
             Assert.Equal("", p1.AG_sParam2);
         }
 
-        // J10: a code that another piece of the list already has, in any case, is refused with its message; without the
+        // A code that another piece of the list already has, in any case, is refused with its message; without the
         // definitions of the piece parameters the parameters button stays off
         [Fact]
         public void PiecesListRefusesARepeatedCodeAndOffersNoParametersWithoutTheirDefinitions()
@@ -128,7 +128,7 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => mBoard.Boxes == boxes + 1), "no message of the repeated code");
         }
 
-        // J10: sizes enabled in the pieces list itself, while the setting is off, are kept with the size the user gives
+        // Sizes enabled in the pieces list itself, while the setting is off, are kept with the size the user gives
         [Fact]
         public void PiecesListKeepsTheSizeGivenWithSizesEnabledInTheList()
         {
@@ -161,7 +161,7 @@ namespace BeamBoard.Tests
             Assert.Equal("600", length);
         }
 
-        // J11: the selected piece's label is printed once: the print file is the template filled for that piece
+        // The selected piece's label is printed once: the print file is the template filled for that piece
         [Fact]
         public void LabelOfTheSelectedPieceFillsThePrintFile()
         {
@@ -176,7 +176,7 @@ namespace BeamBoard.Tests
             Assert.DoesNotContain(label, line => line.Contains("$("));
         }
 
-        // J11: no piece selected says so; a template that is missing says so and prints nothing; a piece the panel does not
+        // No piece selected says so; a template that is missing says so and prints nothing; a piece the panel does not
         // hold prints nothing; with the machine's Print.Bat the file that it copies is filled, and its start under this
         // system's shell fails without stopping the program
         [Fact]

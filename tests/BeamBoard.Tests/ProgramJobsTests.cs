@@ -1,4 +1,4 @@
-// Issues 12 and 13: BeamBoard's start and its program jobs (program lists, panel programs and their cut sequence,
+// BeamBoard's start and its program jobs (program lists, panel programs and their cut sequence,
 // settings) through the main window that Program.Main opens behind its key check; the key stand-in answers
 // "no key", so list Open/Save stay disabled and the tests call the code behind those buttons.
 using System;
@@ -25,7 +25,7 @@ namespace BeamBoard.Tests
             get { return mBoard.Form; }
         }
 
-        // Issue 12: the window is up with its tabs, the Lister tab shows the program lists, in the program's no-key mode
+        // The window is up with its tabs, the Lister tab shows the program lists, in the program's no-key mode
         [Fact]
         public void StartShowsTheListerTabInNoKeyMode()
         {
@@ -44,7 +44,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J1, J2: a new list's first row, which names no program yet, stops the save; with panel programs in its rows
+        // A new list's first row, which names no program yet, stops the save; with panel programs in its rows
         // the list is saved as .xmlst, closed, and opened again with the same rows
         [Fact]
         public void ProgramListIsSavedClosedAndOpenedAgainWithItsRows()
@@ -78,7 +78,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J5: a program of the list that the machine runs is not overwritten
+        // A program of the list that the machine runs is not overwritten
         [Fact]
         public void PanelOfTheRunningListIsNotOverwritten()
         {
@@ -109,7 +109,7 @@ namespace BeamBoard.Tests
             Assert.Contains("L=\"2000\"", File.ReadAllText(dir + "Run.Xml"));
         }
 
-        // J5, J6: the panel is saved in the panels folder; the cut sequence is refused without a key (527) and says so
+        // The panel is saved in the panels folder; the cut sequence is refused without a key (527) and says so
         [Fact]
         public void PanelIsSavedAndItsCutSequenceRefusedWithoutKey()
         {
@@ -121,7 +121,7 @@ namespace BeamBoard.Tests
             Assert.DoesNotContain(Directory.GetFiles(RalneVo.ClassLibraries.TpaIni.GetDirReport()), f => Path.GetFileName(f).ToUpperInvariant() == "DOOR.TXN");
         }
 
-        // J5: a panel wider than the machine's maximum is refused with its message and not written
+        // A panel wider than the machine's maximum is refused with its message and not written
         [Fact]
         public void PanelLargerThanTheMachineIsRefused()
         {
@@ -132,7 +132,7 @@ namespace BeamBoard.Tests
             Assert.False(File.Exists(dir + "Wide.Xml"));
         }
 
-        // J5, J14: a panel read again whose strip is cut by plain transverse cuts (ELEMENTNOSB, as an optimiser's sheet holds
+        // A panel read again whose strip is cut by plain transverse cuts (ELEMENTNOSB, as an optimiser's sheet holds
         // them) is saved, as Regenerate saves it, with those pieces as the strip's ELEMENTs, which the cut sequence reads
         [Fact]
         public void PlainTransverseCutsAreSavedAsThePiecesOfTheirStrip()
@@ -153,7 +153,7 @@ namespace BeamBoard.Tests
             Assert.Equal(new[] { "300", "300" }, panel.SelectNodes("/MAIN/PANEL/STRIPE/ELEMENT").Cast<XmlElement>().Select(e => e.GetAttribute("L")));
         }
 
-        // J5: a panel file that is no XML is not taken as read, and the editor's fields answer again after it: the panel's
+        // A panel file that is no XML is not taken as read, and the editor's fields answer again after it: the panel's
         // read says it failed (its caller then clears the editor), and neither it nor the read of its labels stays reading
         [Fact]
         public void BrokenPanelFileIsNotTakenAsRead()
@@ -189,7 +189,7 @@ namespace BeamBoard.Tests
             MachineHarness.Call(Form, "btnNew_Click", null, EventArgs.Empty);
         }
 
-        // J25: the settings written to BeamBoard.Xml are read back
+        // The settings written to BeamBoard.Xml are read back
         [Fact]
         public void SettingsAreReadBackAsWritten()
         {

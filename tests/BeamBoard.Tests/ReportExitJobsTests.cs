@@ -1,5 +1,5 @@
-// Issues 12-14: the production report that the machine's reports write (J26), clear-all of the CNC messages (J19) and the
-// exit (J27) of BeamBoard, against the GPL runtime stand-in.
+// The production report that the machine's reports write, clear-all of the CNC messages and the
+// exit of BeamBoard, against the GPL runtime stand-in.
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -19,7 +19,7 @@ namespace BeamBoard.Tests
             mBoard = board;
         }
 
-        // J26: the machine's power device, then the row that the machine runs (SetExecRow) and the list's end, are written to the
+        // The machine's power device, then the row that the machine runs (SetExecRow) and the list's end, are written to the
         // day's report <Report>\BeamBoard_Report_yyyymmdd.Xml. The row's program is reported once the machine's cut line moves
         // (AG_bXmlReportProgramma), where the preview also starts and, wanting the cut sequence that needs the key, ends the list:
         // the test sets that flag as the cut line does.
@@ -51,7 +51,7 @@ namespace BeamBoard.Tests
             Assert.True(InReport("/Machine/On[last()]/Power[last()]/End"), "no power end");
         }
 
-        // J26: a lost day's report is taken back from its backup before the start adds its On; the load purges the error and
+        // A lost day's report is taken back from its backup before the start adds its On; the load purges the error and
         // warning logs older than the days kept, and keeps the others
         [Fact]
         public void ReportComesBackFromItsBackupAndOldLogsArePurged()
@@ -89,7 +89,7 @@ namespace BeamBoard.Tests
             });
         }
 
-        // J19: the message window's Clear, for messages, cycle errors and system errors in turn, sends the runtime CLEAR MESSAGE,
+        // The message window's Clear, for messages, cycle errors and system errors in turn, sends the runtime CLEAR MESSAGE,
         // CLEAR ERRCYCLE and CLEAR SYSTEMERROR
         [Fact]
         public void ClearAllReachesTheRuntime()
@@ -109,7 +109,7 @@ namespace BeamBoard.Tests
             }
         }
 
-        // J27: Exit asks to save a changed panel (#60), then the closed window writes its settings and sends the runtime CLOSE.
+        // Exit asks to save a changed panel (message 60), then the closed window writes its settings and sends the runtime CLOSE.
         // The shared window stays up for the other tests: its own FormClosing runs from Exit, a handler of the test then
         // cancels the close, and the FormClosed handler runs as the close would run it, with the CNC connection kept.
         [Fact]
