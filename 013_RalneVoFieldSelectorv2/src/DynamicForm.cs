@@ -175,7 +175,7 @@ namespace RalneVo.FieldSelector.v2
 				string[] StA = new string[4];
 
 				bool bOneY=false;
-				if(((object)FieldsType).ToString().Contains("FourFieldsX") || ((object)FieldsType).ToString().Contains("TwoX"))
+				if(FieldsType.ToString().Contains("FourFieldsX") || FieldsType.ToString().Contains("TwoX"))
 				{
 					StNormalM[0] = "N;0";
 					StNormalM[1] = "N/;12";
@@ -207,7 +207,7 @@ namespace RalneVo.FieldSelector.v2
 					StA[2] = "R1;11";
 					StA[3] = "R1/;23";
 				}
-				else if(((object)FieldsType).ToString().Contains("OneFieldY"))
+				else if(FieldsType.ToString().Contains("OneFieldY"))
 				{
 					bOneY = true;
 					StNormalM[0] = "N;0";
@@ -251,11 +251,11 @@ namespace RalneVo.FieldSelector.v2
 				}
 
 				int MirrorCount=1;
-				if(((object)FieldsType).ToString().Contains("TwoX"))
+				if(FieldsType.ToString().Contains("TwoX"))
 				{
 					MirrorCount=2;
 				}
-				if(((object)FieldsType).ToString().Contains("FourFieldsX"))
+				if(FieldsType.ToString().Contains("FourFieldsX"))
 				{
 					MirrorCount=4;
 				}
@@ -271,7 +271,7 @@ namespace RalneVo.FieldSelector.v2
 				//Normal fields (always)
 				NumberOfItems = 2 + NumberOfItems;
 
-				if(((object)FieldsType).ToString().Contains("FourFieldsX"))
+				if(FieldsType.ToString().Contains("FourFieldsX"))
 				{
 					//Not state fields (only in FourX)
 					// +1 if Angle field is present
@@ -389,7 +389,7 @@ namespace RalneVo.FieldSelector.v2
                     }
 					CreatePlain(CaptureWidth,OriginalHeight,true, FirstFieldY, StNormalNX[0], true, 0, false, false, MirrorCount,(int)XSeparatorCount, true);
 
-					if(((object)FieldsType).ToString().Contains("FourFieldsX"))
+					if(FieldsType.ToString().Contains("FourFieldsX"))
 					{
 						//not state angle fields
 						if(UseAField)
@@ -589,7 +589,7 @@ namespace RalneVo.FieldSelector.v2
 				}
 
 				//Double Ys
-				if(((object)FieldsType).ToString().Contains("FourFieldsY"))
+				if(FieldsType.ToString().Contains("FourFieldsY"))
 					{
 
                     //+1
@@ -635,7 +635,7 @@ namespace RalneVo.FieldSelector.v2
                         CreatePlain(CaptureWidth, OriginalHeight, true, FirstFieldY, StNormalNX[1], true, 0, true, false, MirrorCount, (int)XSeparatorCount, true);
 				}
 
-				bool IsFourFieldsY = ((object)FieldsType).ToString().Contains("FourFieldsY");
+				bool IsFourFieldsY = FieldsType.ToString().Contains("FourFieldsY");
                 
                 //Double Xs
 				if(UseTwoImagesX)
