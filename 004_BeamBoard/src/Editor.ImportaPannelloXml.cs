@@ -27,7 +27,7 @@ namespace BeamBoard
 				XmlElement root = doc.DocumentElement;
 				int k1 = 0;
 				int k2 = 0;
-				string pippo = "";
+				string sValore = "";
 
 				// percorso la radice del documento
 				foreach (XmlNode nodeSezioni in root)
@@ -42,14 +42,14 @@ namespace BeamBoard
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 3).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 3, k2) ;
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 3, k2) ;
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("H=\"");
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 3).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 3, k2) ;
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 3, k2) ;
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("T=\"");
@@ -58,8 +58,8 @@ namespace BeamBoard
 								k2 = nodeSezioni.OuterXml.Substring(k1+3).IndexOf("\"");
 								if (k2 >= 0)
 								{
-									pippo = nodeSezioni.OuterXml.Substring(k1 + 3, k2) ;
-									sSpessore5 = pippo ;
+									sValore = nodeSezioni.OuterXml.Substring(k1 + 3, k2) ;
+									sSpessore5 = sValore ;
 								}
 							}
 							break;
@@ -72,7 +72,7 @@ namespace BeamBoard
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 11).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 11, k2) ;
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 11, k2) ;
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("Rep=\"");
@@ -81,8 +81,8 @@ namespace BeamBoard
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 5).IndexOf("\"");
 								if (k2 >= 0)
 								{
-									pippo = nodeSezioni.OuterXml.Substring(k1 + 5, k2) ;
-									sRipet5 = pippo ;
+									sValore = nodeSezioni.OuterXml.Substring(k1 + 5, k2) ;
+									sRipet5 = sValore ;
 								}
 							}
 
@@ -90,28 +90,28 @@ namespace BeamBoard
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 10).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 10, k2);
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 10, k2);
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("StripesSeq=\""); 
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 12).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 12, k2);
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 12, k2);
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("NoOverlap=\"");
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 11).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 11, k2);
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 11, k2);
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("RearTrim=\"");
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 10).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 10, k2);
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 10, k2);
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("RepCuts=\"");
@@ -120,7 +120,7 @@ namespace BeamBoard
 								k2 = nodeSezioni.OuterXml.Substring(k1+9).IndexOf("\"");
 								if(k2 >= 0)
 								{
-									pippo = nodeSezioni.OuterXml.Substring(k1 + 9, k2);
+									sValore = nodeSezioni.OuterXml.Substring(k1 + 9, k2);
 									bool bSenzaPos = (BeamMainForm1.AG_sSplitInPresa == "EDITOR" || BeamMainForm1.AG_sSplitInPresa == "LISTER");
 								}
 							}
@@ -142,28 +142,28 @@ namespace BeamBoard
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 8).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 8, k2) ;
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 8, k2) ;
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("LongCut=\"");		
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 9).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 9, k2);
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 9, k2);
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("TransvCut=\"");
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 11).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 11, k2);
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 11, k2);
 							}
 
 							k1 = nodeSezioni.OuterXml.IndexOf("ZCut=\"");	
 							if (k1 >= 0)
 							{
 								k2 = nodeSezioni.OuterXml.Substring(k1 + 6).IndexOf("\"");
-								if (k2 >= 0) pippo = nodeSezioni.OuterXml.Substring(k1 + 6, k2);
+								if (k2 >= 0) sValore = nodeSezioni.OuterXml.Substring(k1 + 6, k2);
 							}
 							break;
 
