@@ -233,28 +233,28 @@ namespace BeamBoard
 						//ASSEGNO ID AI RIFILI CORRISPONDENTI A PEZZI GIA' FATTI 
 						for (int i=0; i<myMxRecord.PieceRifili.Count;i++)
 						{
-							Piece Rifilo0 = (Piece)myMxRecord.PieceRifili[i] ;
+							Piece Rifilo0 = myMxRecord.PieceRifili[i] ;
 							if (Rifilo0._sID == "") {Rifilo0._sID = sPriPezzoCn1; break;} 
 						}
 
 						//ASSEGNO ID AI RESIDUI CORRISPONDENTI A PEZZI GIA' FATTI 
 						for (int i=0; i<myMxRecord.Residue.Count;i++)
 						{
-							Piece Residuo0 = (Piece)myMxRecord.Residue[i] ;
+							Piece Residuo0 = myMxRecord.Residue[i] ;
 							if (Residuo0._sID == "") { Residuo0._sID = sPriPezzoCn1; break; }
 						}
 
 						//ASSEGNO ID AI SOLCHI CORRISPONDENTI A PEZZI GIA' FATTI 
 						for (int i=0; i<myMxRecord.PieceSolchi.Count;i++)
 						{
-							Piece Solco0 = (Piece)myMxRecord.PieceSolchi[i] ;
+							Piece Solco0 = myMxRecord.PieceSolchi[i] ;
 							if (Solco0._sID == "") { Solco0._sID = sPriPezzoCn1; break; }
 						}
 
 						//ASSEGNO ID ALLE FINESTRE CORRISPONDENTI A PEZZI GIA' FATTI
 						for (int i=0; i<myMxRecord.PieceFinestre.Count;i++)
 						{
-							Piece Finestra0 = (Piece)myMxRecord.PieceFinestre[i] ;
+							Piece Finestra0 = myMxRecord.PieceFinestre[i] ;
 							if (Finestra0._sID == "") { Finestra0._sID = sPriPezzoCn1; break; }
 						}
 
@@ -302,7 +302,7 @@ namespace BeamBoard
 							//ASSEGNO ID AI RIFILI CORRISPONDENTI A PEZZI GIA' FATTI 
 							for (int i=0; i<myMxRecord.PieceRifili.Count;i++)
 							{
-								Piece Rifilo0 = (Piece)myMxRecord.PieceRifili[i] ;
+								Piece Rifilo0 = myMxRecord.PieceRifili[i] ;
 								if (Rifilo0._sID == "" && (i == c2) ) 
 								{
 									Rifilo0._sID = sPriPezzoCn2;
@@ -313,7 +313,7 @@ namespace BeamBoard
 							//ASSEGNO ID AI RESIDUI CORRISPONDENTI A PEZZI GIA' FATTI 
 							for (int i=0; i<myMxRecord.Residue.Count;i++)
 							{
-								Piece Residuo0 = (Piece)myMxRecord.Residue[i] ;
+								Piece Residuo0 = myMxRecord.Residue[i] ;
 								if (Residuo0._sID == "" && (i == c2))
 								{ 
 									Residuo0._sID = sPriPezzoCn2;
@@ -324,7 +324,7 @@ namespace BeamBoard
 							//ASSEGNO ID AI SOLCHI CORRISPONDENTI A PEZZI GIA' FATTI 
 							for (int i=0; i<myMxRecord.PieceSolchi.Count;i++)
 							{
-								Piece Solco0 = (Piece)myMxRecord.PieceSolchi[i] ;
+								Piece Solco0 = myMxRecord.PieceSolchi[i] ;
 								if (Solco0._sID == "" && (i == c2))
 								{ 
 									Solco0._sID = sPriPezzoCn2;
@@ -335,7 +335,7 @@ namespace BeamBoard
 							//ASSEGNO ID ALLE FINESTRE CORRISPONDENTI A PEZZI GIA' FATTI
 							for (int i=0; i<myMxRecord.PieceFinestre.Count;i++)
 							{
-								Piece Finestra0 = (Piece)myMxRecord.PieceFinestre[i] ;
+								Piece Finestra0 = myMxRecord.PieceFinestre[i] ;
 								if (Finestra0._sID == "" && (i == c2))
 								{ 
 									Finestra0._sID = sPriPezzoCn2;
@@ -380,7 +380,7 @@ namespace BeamBoard
 								//ASSEGNO ID AI RIFILI CORRISPONDENTI A PEZZI GIA' FATTI 
 								for (int i=0; i<myMxRecord.PieceRifili.Count;i++)
 								{
-									Piece Rifilo0 = (Piece)myMxRecord.PieceRifili[i] ;
+									Piece Rifilo0 = myMxRecord.PieceRifili[i] ;
 									if (Rifilo0._sID == "" && (i == c2 + c1 * nRepCn3) )
 									{ 
 										Rifilo0._sID = sPriPezzoCn3;
@@ -391,7 +391,7 @@ namespace BeamBoard
 								//ASSEGNO ID AI RESIDUI CORRISPONDENTI A PEZZI GIA' FATTI 
 								for (int i=0; i<myMxRecord.Residue.Count;i++)
 								{
-									Piece Residuo0 = (Piece)myMxRecord.Residue[i] ;
+									Piece Residuo0 = myMxRecord.Residue[i] ;
 									if (Residuo0._sID == "" && (i == c2 + c1 * nRepCn3))
 									{ 
 										Residuo0._sID = sPriPezzoCn3;
@@ -402,7 +402,7 @@ namespace BeamBoard
 								//ASSEGNO ID AI SOLCHI CORRISPONDENTI A PEZZI GIA' FATTI 
 								for (int i=0; i<myMxRecord.PieceSolchi.Count;i++)
 								{
-									Piece Solco0 = (Piece)myMxRecord.PieceSolchi[i] ;
+									Piece Solco0 = myMxRecord.PieceSolchi[i] ;
 									if (Solco0._sID == "" && (i == c2 + c1 * nRepCn3))
 									{ 
 										Solco0._sID = sPriPezzoCn3;
@@ -413,7 +413,7 @@ namespace BeamBoard
 								//ASSEGNO ID ALLE FINESTRE CORRISPONDENTI A PEZZI GIA' FATTI
 								for (int i=0; i<myMxRecord.PieceFinestre.Count;i++)
 								{
-									Piece Finestra0 = (Piece)myMxRecord.PieceFinestre[i] ;
+									Piece Finestra0 = myMxRecord.PieceFinestre[i] ;
 									if (Finestra0._sID == "" && (i == c2 + c1 * nRepCn3))
 									{ 
 										Finestra0._sID = sPriPezzoCn3;
@@ -457,7 +457,7 @@ namespace BeamBoard
 									//ASSEGNO ID AI RIFILI CORRISPONDENTI A PEZZI GIA' FATTI 
 									for (int i=0; i<myMxRecord.PieceRifili.Count;i++)
 									{
-										Piece Rifilo0 = (Piece)myMxRecord.PieceRifili[i] ;
+										Piece Rifilo0 = myMxRecord.PieceRifili[i] ;
 										if (Rifilo0._sID == "" && (i == c3 + c1 * nRepCn3 * nRepCn4 + c2 * nRepCn4) )
 										{ 
 											Rifilo0._sID = sPriPezzoCn3;
@@ -468,7 +468,7 @@ namespace BeamBoard
 									//ASSEGNO ID AI RESIDUI CORRISPONDENTI A PEZZI GIA' FATTI 
 									for (int i=0; i<myMxRecord.Residue.Count;i++)
 									{
-										Piece Residuo0 = (Piece)myMxRecord.Residue[i] ;
+										Piece Residuo0 = myMxRecord.Residue[i] ;
 										if (Residuo0._sID == "" && (i == c3 + c1 * nRepCn3 * nRepCn4 + c2 * nRepCn4) )
 										{ 
 											Residuo0._sID = sPriPezzoCn3;
@@ -479,7 +479,7 @@ namespace BeamBoard
 									//ASSEGNO ID AI SOLCHI CORRISPONDENTI A PEZZI GIA' FATTI 
 									for (int i=0; i<myMxRecord.PieceSolchi.Count;i++)
 									{
-										Piece Solco0 = (Piece)myMxRecord.PieceSolchi[i] ;
+										Piece Solco0 = myMxRecord.PieceSolchi[i] ;
 										if (Solco0._sID == "" && (i == c3 + c1 * nRepCn3 * nRepCn4 + c2 * nRepCn4) )
 										{ 
 											Solco0._sID = sPriPezzoCn3;
@@ -490,7 +490,7 @@ namespace BeamBoard
 									//ASSEGNO ID ALLE FINESTRE CORRISPONDENTI A PEZZI GIA' FATTI
 									for (int i=0; i<myMxRecord.PieceFinestre.Count;i++)
 									{
-										Piece Finestra0 = (Piece)myMxRecord.PieceFinestre[i] ;
+										Piece Finestra0 = myMxRecord.PieceFinestre[i] ;
 										if (Finestra0._sID == "" && (i == c3 + c1 * nRepCn3 * nRepCn4 + c2 * nRepCn4) )
 										{ 
 											Finestra0._sID = sPriPezzoCn3;
@@ -537,7 +537,7 @@ namespace BeamBoard
 										//ASSEGNO ID AI RIFILI CORRISPONDENTI A PEZZI GIA' FATTI 
 										for (int i=0; i<myMxRecord.PieceRifili.Count;i++)
 										{
-											Piece Rifilo0 = (Piece)myMxRecord.PieceRifili[i] ;
+											Piece Rifilo0 = myMxRecord.PieceRifili[i] ;
 											if (Rifilo0._sID == "" && (i == c4 + c1 * nRepCn3 * nRepCn4 * nRepCn5 + c2 * nRepCn4 * nRepCn5 + c3 * nRepCn5) )
 											{ 
 												Rifilo0._sID = sPriPezzoCn3;
@@ -549,7 +549,7 @@ namespace BeamBoard
 										//ASSEGNO ID AI RESIDUI CORRISPONDENTI A PEZZI GIA' FATTI 
 										for (int i=0; i<myMxRecord.Residue.Count;i++)
 										{
-											Piece Residuo0 = (Piece)myMxRecord.Residue[i] ;
+											Piece Residuo0 = myMxRecord.Residue[i] ;
 											if (Residuo0._sID == "" && (i == c4 + c1 * nRepCn3 * nRepCn4 * nRepCn5 + c2 * nRepCn4 * nRepCn5 + c3 * nRepCn5))
 											{ 
 												Residuo0._sID = sPriPezzoCn3;
@@ -561,7 +561,7 @@ namespace BeamBoard
 										//ASSEGNO ID AI SOLCHI CORRISPONDENTI A PEZZI GIA' FATTI 
 										for (int i=0; i<myMxRecord.PieceSolchi.Count;i++)
 										{
-											Piece Solco0 = (Piece)myMxRecord.PieceSolchi[i] ;
+											Piece Solco0 = myMxRecord.PieceSolchi[i] ;
 											if (Solco0._sID == "" && (i == c4 + c1 * nRepCn3 * nRepCn4 * nRepCn5 + c2 * nRepCn4 * nRepCn5 + c3 * nRepCn5))
 											{ 
 												Solco0._sID = sPriPezzoCn3;
@@ -572,7 +572,7 @@ namespace BeamBoard
 										//ASSEGNO ID ALLE FINESTRE CORRISPONDENTI A PEZZI GIA'
 										for (int i=0; i<myMxRecord.PieceFinestre.Count;i++)
 										{
-											Piece Finestra0 = (Piece)myMxRecord.PieceFinestre[i] ;
+											Piece Finestra0 = myMxRecord.PieceFinestre[i] ;
 											if (Finestra0._sID == "" && (i == c4 + c1 * nRepCn3 * nRepCn4 * nRepCn5 + c2 * nRepCn4 * nRepCn5 + c3 * nRepCn5))
 											{ 
 												Finestra0._sID = sPriPezzoCn3;

@@ -979,7 +979,7 @@ namespace BeamBoard
 				for(int i=0;i < prev._mxExec.Count;i++)
 				{
 					MxRecord mxRecord=new MxRecord();
-					mxRecord=(MxRecord)prev._mxExec[i];
+					mxRecord=prev._mxExec[i];
 					//Per ogni record del Tube controllo se crearlo o meno
 					int nCountPiece=0;
 					foreach(Piece currPiece in mxRecord.PieceOk)

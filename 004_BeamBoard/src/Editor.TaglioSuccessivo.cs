@@ -1006,7 +1006,7 @@ namespace BeamBoard
 								}
 								else if(IsNextCutType)
 								{
-									Piece oPiece = (Piece)Record.PieceOk[0];
+									Piece oPiece = Record.PieceOk[0];
 									bool bFindPiece = false;
 									foreach( object Pezzo in NextRecord.PieceOk)
 									{
