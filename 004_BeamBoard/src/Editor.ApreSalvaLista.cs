@@ -26,14 +26,12 @@ namespace BeamBoard
                     int ncount = sOuterXml.ToUpperInvariant().Substring(nstart + "REP=\"".Length).IndexOf("\"");
                     if (ncount >= 0)
                     {
-                        string srep = sOuterXml.ToUpperInvariant().Substring(nstart + "REP=\"".Length, ncount);
-                        int.TryParse(srep, out int nrep);
+                        int.TryParse(sOuterXml.ToUpperInvariant().Substring(nstart + "REP=\"".Length, ncount), out int nrep);
                     }
                 }
                 foreach (XmlNode xNodeDis in nodLotto1)
                 {
-                    string ssNameDis = xNodeDis.Name;
-                    if (ssNameDis == "PANEL")
+                    if (xNodeDis.Name == "PANEL")
                     {
                         if (xNodeDis.OuterXml == sOuterXml)
                         {
@@ -123,8 +121,7 @@ namespace BeamBoard
 
                 foreach (XmlNode xNode0 in root)
                 {
-                    string sNodeName = xNode0.Name;
-                    if (sNodeName == "Rows")
+                    if (xNode0.Name == "Rows")
                     {
                         if (xNode0.HasChildNodes)
                         {

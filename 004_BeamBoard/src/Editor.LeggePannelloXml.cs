@@ -475,8 +475,7 @@ namespace BeamBoard
 					bTrimsCols = true;
 				foreach (XmlNode nod in node)
 				{
-					string sName = nod.Name;
-					switch (sName)
+					switch (nod.Name)
 					{
 						case "PIECESLIST":
 						{
@@ -812,8 +811,7 @@ namespace BeamBoard
 				}
 				foreach (XmlNode nod in nodeDRAW)
 				{
-					string sName = nod.Name;
-					switch (sName)
+					switch (nod.Name)
 					{
 						case "PIECESLIST":
 						{
@@ -1204,8 +1202,7 @@ namespace BeamBoard
 
 				foreach (XmlNode nod in nodeDRAW)
 				{
-					string sName = nod.Name;
-					switch (sName)
+					switch (nod.Name)
 					{
 						case "DIM":
 						{

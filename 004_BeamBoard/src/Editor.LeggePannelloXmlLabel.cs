@@ -25,8 +25,7 @@ namespace BeamBoard
                 // Controllo presenza di panel
                 foreach (System.Xml.XmlNode child in nodo)
                 {
-                    string nome_pezzo = child.Name;
-                    if (nome_pezzo == "PANEL") bTrovatoPanel = false;
+                    if (child.Name == "PANEL") bTrovatoPanel = false;
                 }
                 if (bTrovatoPanel)
                 {

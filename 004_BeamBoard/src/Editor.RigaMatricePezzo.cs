@@ -777,8 +777,7 @@ namespace BeamBoard
                                 string sValore = vsValore[1];
                                 if (sValore != "")
                                 {
-                                    int nEsec = Convert.ToInt32(sValore);
-                                    if (nEsec == 1)
+                                    if (Convert.ToInt32(sValore) == 1)
                                     {
                                         nEliminati++;
                                     }
