@@ -437,7 +437,7 @@ namespace BeamBoard
                                     dDimMaxTemp = dDimMaxTemp - System.Convert.ToDouble(BeamMainForm1.AG_sSpessoreLama);//tolgo l'ultima lama perchè se ho solo pretaglio e quota trasversale zero ci mette anche la prima lama
                                 if (System.Math.Round(dDimMaxTemp, BeamMainForm1.AG_nDecimaliDouble) > System.Math.Round(dMolt, BeamMainForm1.AG_nDecimaliDouble))
                                 {
-                                    if (Funzioni.Uguale(dDimMaxTemp, System.Convert.ToDouble(dMolt), 0.001) == false)//PT180
+                                    if (Funzioni.Uguale(dDimMaxTemp, dMolt, 0.001) == false)//PT180
                                     {
                                         System.Windows.Forms.MessageBox.Show(sMessaggioLarg + dDimMaxTemp, "BeamBoard", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
                                         AG_bEnter = true;

@@ -549,7 +549,7 @@ namespace BeamBoard
                                 dRMaxNetto = dRMaxNetto - Convert.ToDouble(BeamMainForm1.AG_sSpessoreLama);
                             }
 
-                            if (Math.Round(dRMaxNetto, BeamMainForm1.AG_nDecimaliDouble) > Math.Round(XMaxValidateLarg, BeamMainForm1.AG_nDecimaliDouble) && !(Funzioni.Uguale(dRMaxNetto, Convert.ToDouble(XMaxValidateLarg), 0.001)))
+                            if (Math.Round(dRMaxNetto, BeamMainForm1.AG_nDecimaliDouble) > Math.Round(XMaxValidateLarg, BeamMainForm1.AG_nDecimaliDouble) && !(Funzioni.Uguale(dRMaxNetto, XMaxValidateLarg, 0.001)))
                             {
                                 MessageBox.Show(sMessaggioOut + dRMaxNetto, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
