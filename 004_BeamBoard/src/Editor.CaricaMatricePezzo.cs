@@ -41,36 +41,36 @@ namespace BeamBoard
 
             string text = "";
 			Funzioni.RisorsaStringa(44, BeamMainForm1.AG_sLingua, out text);
-			string text7 = text;
+			string sMsgFileMancante = text;
 			Funzioni.RisorsaStringa(45, BeamMainForm1.AG_sLingua, out text);
-			string text8 = text;
+			string sMsgPrelievo = text;
 			Funzioni.RisorsaStringa(46, BeamMainForm1.AG_sLingua, out text);
 			string text9 = text;
 			Funzioni.RisorsaStringa(47, BeamMainForm1.AG_sLingua, out text);
 			Funzioni.RisorsaStringa(48, BeamMainForm1.AG_sLingua, out text);
-			string text11 = text;
+			string sMsgRifilo = text;
 			Funzioni.RisorsaStringa(274, BeamMainForm1.AG_sLingua, out text);
 			string text12 = text;
 			Funzioni.RisorsaStringa(49, BeamMainForm1.AG_sLingua, out text);
-			string text13 = text;
+			string sMsgRipetizioni = text;
 			Funzioni.RisorsaStringa(50, BeamMainForm1.AG_sLingua, out text);
 			string text14 = text;
 			Funzioni.RisorsaStringa(51, BeamMainForm1.AG_sLingua, out text);
 			string text15 = text;
 			Funzioni.RisorsaStringa(52, BeamMainForm1.AG_sLingua, out text);
-			string text16 = text;
+			string sMsgScaricoPezzo = text;
 			Funzioni.RisorsaStringa(53, BeamMainForm1.AG_sLingua, out text);
-			string text17 = text;
+			string sMsgScaricoResiduo = text;
 			Funzioni.RisorsaStringa(54, BeamMainForm1.AG_sLingua, out text);
-			string text18 = text;
+			string sMsgFine = text;
 			Funzioni.RisorsaStringa(96, BeamMainForm1.AG_sLingua, out text);
-			string text19 = text;
+			string sMsgPannello = text;
 			Funzioni.RisorsaStringa(209, BeamMainForm1.AG_sLingua, out text);
 			string text20 = text;
 			Funzioni.RisorsaStringa(210, BeamMainForm1.AG_sLingua, out text);
 			string text21 = text;
 			Funzioni.RisorsaStringa(6, BeamMainForm1.AG_sLingua, out text);
-			string text22 = text;
+			string sMsgDimensioni = text;
 			Funzioni.RisorsaStringa(25, BeamMainForm1.AG_sLingua, out text);
 			string text23 = text;
 			Funzioni.RisorsaStringa(366, BeamMainForm1.AG_sLingua, out text);
@@ -86,28 +86,28 @@ namespace BeamBoard
 			int num6 = 0;
 			int num7 = 0;
 			int num8 = 0;
-			int num9 = 0;
-			int num10 = 0;
-			double num12 = 0.0;
+			int nPezzoEliminato = 0;
+			int nRipetizioni = 0;
+			double dIDPezzoPrelievo = 0.0;
 			double num13 = 0.0;
-			double num14 = 0.0;
+			double dSpessore = 0.0;
 			double num15 = 0.0;
-			double num16 = 0.0;
+			double dQuotaYRifilo = 0.0;
 			double num17 = 0.0;
-			double num18 = 0.0;
-			double num19 = 0.0;
-			double num20 = 0.0;
+			double dIDPezzoScarico = 0.0;
+			double dQuotaPezzoEliminato = 0.0;
+			double dQuotaYResiduo = 0.0;
 			int num21 = 1;
 			int num22 = 1;
-			int num23 = 0;
+			int nPezziScaricati = 0;
 
 			FileStream fileStream = null;
 			StreamReader streamReader = null;
-			string text26 = "";
-			string text27 = "";
-			string text28 = "";
-			string text29 = "";
-			bool flag = false;
+			string sFileTxn = "";
+			string sLinea = "";
+			string sCampo = "";
+			string sIDPezzo = "";
+			bool bDaLista = false;
 			try
 			{
 				string strCutList = "";
@@ -119,7 +119,7 @@ namespace BeamBoard
 					{
 						if (activeList.programList.ListInStart && activeList.programList.ExecutionRow > 0L)
 						{
-							flag = true;
+							bDaLista = true;
 
                             long executionRow = activeList.programList.ExecutionRow;
                             string strRowData = "";
@@ -152,7 +152,7 @@ namespace BeamBoard
 						}
 						else if (nRigaCutsMan > 0)
 						{
-							flag = true;
+							bDaLista = true;
 							int activeRow2 = activeList.programList.ActiveRow;
 							string strRowData = "";
 							RowData activeRow = activeList.programList.GetActiveRow();
@@ -175,11 +175,11 @@ namespace BeamBoard
 				}
 				string directoryReportPrGeom = TpaIni.GetDirReport();
 				Funzioni.AggiungeSep(ref directoryReportPrGeom);
-				if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+				if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 				{
 					if (BeamMainForm1.AG_sPannelloEditor != "")
 					{
-						text26 = directoryReportPrGeom + Path.GetFileNameWithoutExtension(BeamMainForm1.AG_sPannelloEditor) + ".Txn";
+						sFileTxn = directoryReportPrGeom + Path.GetFileNameWithoutExtension(BeamMainForm1.AG_sPannelloEditor) + ".Txn";
 					}
 					else
 					{
@@ -202,7 +202,7 @@ namespace BeamBoard
 						this.AG_bSimul2D = false;
 						return false;
 					}
-					if (flag)
+					if (bDaLista)
 					{
 						if (this.AG_bPaginaListe)
 						{
@@ -216,11 +216,11 @@ namespace BeamBoard
 							this.AG_bPannelloNoSimulazione = true;
 						}
 					}
-					text26 = directoryReportPrGeom + Path.GetFileNameWithoutExtension(strCutList) + ".Txn";
+					sFileTxn = directoryReportPrGeom + Path.GetFileNameWithoutExtension(strCutList) + ".Txn";
 				}
-				if (!File.Exists(text26))
+				if (!File.Exists(sFileTxn))
 				{
-					if (flag)
+					if (bDaLista)
 					{
 						BeamMainForm1.SetEndOk();
 					}
@@ -228,60 +228,60 @@ namespace BeamBoard
 					{
 						BeamMainForm1.btnSimul5Stop.Checked = true;
 					}
-					MessageBox.Show(text7 + text26, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					MessageBox.Show(sMsgFileMancante + sFileTxn, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					this.AG_bSimul2D = false;
 					return false;
 				}
 				DateTime now = DateTime.Now;
-				int num24 = Convert.ToInt32(BeamMainForm1.AG_sStepSimulazione);
-				bool flag2 = true;
+				int nRitardo = Convert.ToInt32(BeamMainForm1.AG_sStepSimulazione);
+				bool bPrimoPrelievo = true;
 				prev._Simulazione = true;
-				bool flag3 = false;
+				bool bFineFile = false;
                 if (this.AG_nRigaSimulazione > 0)
                 {
-                    fileStream = File.Open(text26, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                    fileStream = File.Open(sFileTxn, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 					streamReader = new StreamReader(fileStream);
-					int num25 = 1;
+					int nRiga = 1;
 					if (nRigaCutsMan > 0)
 					{
 						this.AG_nRigaSimulazione = nRigaCutsMan;
-						bool flag4 = false;
+						bool bRigaTrovata = false;
 						if (bAvantiIndietro == 0 || bAvantiIndietro == 1)
 						{
-							bool flag5 = false;
-							while ((text27 = streamReader.ReadLine()) != null)
+							bool bRigaRaggiunta = false;
+							while ((sLinea = streamReader.ReadLine()) != null)
 							{
-								if (num25 == nRigaCutsMan)
+								if (nRiga == nRigaCutsMan)
 								{
-									flag5 = true;
+									bRigaRaggiunta = true;
 								}
-								if (flag5)
+								if (bRigaRaggiunta)
 								{
-									string[] array = text27.Split(new char[]
+									string[] sCampiAvanti = sLinea.Split(new char[]
 									{
 										';'
 									});
-									if (array[0] == "10" || array[0] == "30")
+									if (sCampiAvanti[0] == "10" || sCampiAvanti[0] == "30")
 									{
-										this.AG_nRigaSimulazione = num25;
-										nRigaCutsMan = num25;
-										flag4 = true;
-										if (array[0] == "10")
+										this.AG_nRigaSimulazione = nRiga;
+										nRigaCutsMan = nRiga;
+										bRigaTrovata = true;
+										if (sCampiAvanti[0] == "10")
 										{
-											nRigaPrelIndietro = num25;
+											nRigaPrelIndietro = nRiga;
 											bPrelievo5 = true;
 											break;
 										}
 										break;
 									}
 								}
-								num25++;
+								nRiga++;
 							}
-							if (bAvantiIndietro == 1 && !flag4)
+							if (bAvantiIndietro == 1 && !bRigaTrovata)
 							{
-								this.AG_nRigaSimulazione = num25;
-								nRigaCutsMan = num25;
-								flag4 = true;
+								this.AG_nRigaSimulazione = nRiga;
+								nRigaCutsMan = nRiga;
+								bRigaTrovata = true;
 							}
 							if (streamReader != null)
 							{
@@ -291,42 +291,42 @@ namespace BeamBoard
 							{
 								fileStream.Close();
 							}
-							fileStream = File.Open(text26, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+							fileStream = File.Open(sFileTxn, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 							streamReader = new StreamReader(fileStream);
-							num25 = 1;
+							nRiga = 1;
 						}
-						if ((bAvantiIndietro == 0 && !flag4) || bAvantiIndietro == 2)
+						if ((bAvantiIndietro == 0 && !bRigaTrovata) || bAvantiIndietro == 2)
 						{
-							bool flag6 = false;
-							int num26 = -1;
-							while ((text27 = streamReader.ReadLine()) != null)
+							bool bRigaRaggiuntaIndietro = false;
+							int nRigaPasso = -1;
+							while ((sLinea = streamReader.ReadLine()) != null)
 							{
-								if (num25 == nRigaCutsMan)
+								if (nRiga == nRigaCutsMan)
 								{
-									flag6 = true;
+									bRigaRaggiuntaIndietro = true;
 								}
-								string[] array2 = text27.Split(new char[]
+								string[] sCampiIndietro = sLinea.Split(new char[]
 								{
 									';'
 								});
-								if (array2[0] == "10" || array2[0] == "30")
+								if (sCampiIndietro[0] == "10" || sCampiIndietro[0] == "30")
 								{
-									num26 = num25;
-									if (array2[0] == "10")
+									nRigaPasso = nRiga;
+									if (sCampiIndietro[0] == "10")
 									{
-										nRigaPrelIndietro = num26;
+										nRigaPrelIndietro = nRigaPasso;
 									}
 								}
-								if (flag6 && num26 >= 0 && num26 <= nRigaCutsMan)
+								if (bRigaRaggiuntaIndietro && nRigaPasso >= 0 && nRigaPasso <= nRigaCutsMan)
 								{
-									this.AG_nRigaSimulazione = num26;
-									nRigaCutsMan = num26;
-									flag4 = true;
-									if (array2[0] == "10")
+									this.AG_nRigaSimulazione = nRigaPasso;
+									nRigaCutsMan = nRigaPasso;
+									bRigaTrovata = true;
+									if (sCampiIndietro[0] == "10")
 									{
 										bPrelievo5 = true;
 									}
-									if (nRigaPrelIndietro == num26)
+									if (nRigaPrelIndietro == nRigaPasso)
 									{
 										bPrelievoPezzi = true;
 										break;
@@ -335,14 +335,14 @@ namespace BeamBoard
 								}
 								else
 								{
-									num25++;
+									nRiga++;
 								}
 							}
-							if (bAvantiIndietro == 2 && !flag4)
+							if (bAvantiIndietro == 2 && !bRigaTrovata)
 							{
 								this.AG_nRigaSimulazione = 0;
 								nRigaCutsMan = 0;
-								flag4 = true;
+								bRigaTrovata = true;
 							}
 							if (streamReader != null)
 							{
@@ -352,7 +352,7 @@ namespace BeamBoard
 							{
 								fileStream.Close();
 							}
-							fileStream = File.Open(text26, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+							fileStream = File.Open(sFileTxn, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 							streamReader = new StreamReader(fileStream);
 						}
 						if (this.AG_nRigaSimulazione >= nRigaIndietroOk)
@@ -361,74 +361,74 @@ namespace BeamBoard
 						}
 
                     }
-                    num25 = 1;
-                    if (this.AG_bPaginaListe || this.AG_bPaginaSimul3D || flag)
+                    nRiga = 1;
+                    if (this.AG_bPaginaListe || this.AG_bPaginaSimul3D || bDaLista)
 					{
 						if (this.AG_nRigaSimulazione > 1)
 						{
-							while ((text27 = streamReader.ReadLine()) != null)
+							while ((sLinea = streamReader.ReadLine()) != null)
 							{
-								string[] array3 = text27.Split(new char[]
+								string[] sCampiSalto = sLinea.Split(new char[]
 								{
 									';'
 								});
-								if (array3[0] == "1")
+								if (sCampiSalto[0] == "1")
 								{
-									lblSimulPannelli.Text = text19 + Path.GetFileNameWithoutExtension(BeamMainForm1.AG_sPannelloListe);
-									text28 = array3[2];
-									if (text28 != "")
+									lblSimulPannelli.Text = sMsgPannello + Path.GetFileNameWithoutExtension(BeamMainForm1.AG_sPannelloListe);
+									sCampo = sCampiSalto[2];
+									if (sCampo != "")
 									{
-										num10 = Convert.ToInt32(text28);
+										nRipetizioni = Convert.ToInt32(sCampo);
 									}
-									text28 = array3[4];
-									if (text28 != "")
+									sCampo = sCampiSalto[4];
+									if (sCampo != "")
 									{
-										num5 = Convert.ToInt32(text28);
+										num5 = Convert.ToInt32(sCampo);
 									}
-									text28 = array3[20];
-									if (text28 != "")
+									sCampo = sCampiSalto[20];
+									if (sCampo != "")
 									{
-										num14 = Convert.ToDouble(text28);
+										dSpessore = Convert.ToDouble(sCampo);
 									}
-									if (num10 > 0)
+									if (nRipetizioni > 0)
 									{
 										LabelX labelX = this.lblSimulPannelli;
-										labelX.Text = labelX.Text + " (" + text13 + num10.ToString() + ")";
+										labelX.Text = labelX.Text + " (" + sMsgRipetizioni + nRipetizioni.ToString() + ")";
 									}
 								}
-								if (num25 == this.AG_nRigaSimulazione - 1)
+								if (nRiga == this.AG_nRigaSimulazione - 1)
 								{
 									break;
 								}
-								num25++;
+								nRiga++;
 							}
-							if (num25 != this.AG_nRigaSimulazione - 1)
+							if (nRiga != this.AG_nRigaSimulazione - 1)
 							{
-								flag3 = true;
+								bFineFile = true;
 							}
 						}
 					}
 					else
 					{
-						while ((text27 = streamReader.ReadLine()) != null)
+						while ((sLinea = streamReader.ReadLine()) != null)
 						{
-							if (num25 == this.AG_nRigaSimulazione)
+							if (nRiga == this.AG_nRigaSimulazione)
 							{
 								break;
 							}
-							num25++;
+							nRiga++;
 						}
-						if (num25 != this.AG_nRigaSimulazione)
+						if (nRiga != this.AG_nRigaSimulazione)
 						{
-							flag3 = true;
+							bFineFile = true;
 						}
 					}
-					if (this.AG_bPaginaListe || this.AG_bPaginaSimul3D || flag)
+					if (this.AG_bPaginaListe || this.AG_bPaginaSimul3D || bDaLista)
 					{
 						prev.bTipoPrelievoScarico = 0;
 						if (this.AG_nRigaSimulazione > 2)
 						{
-							flag2 = false;
+							bPrimoPrelievo = false;
 						}
 						else
 						{
@@ -444,170 +444,170 @@ namespace BeamBoard
 					}
 					else
 					{
-						flag2 = false;
+						bPrimoPrelievo = false;
 					}
 				}
 				else
 				{
-					fileStream = File.Open(text26, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+					fileStream = File.Open(sFileTxn, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 					streamReader = new StreamReader(fileStream);
 					this.AG_nRigaSimulazione = 1;
 				}
-				bool flag7 = false;
-				string text30 = "";
-				bool flag8 = false;
-				bool flag9 = false;
-				bool flag10 = false;
-				bool flag11 = false;
-				if (!flag3)
+				bool bPassoIniziato = false;
+				string sTipoRecordPrec = "";
+				bool bPassoFinito = false;
+				bool bMostraRifilo = false;
+				bool bDopoPrelievo = false;
+				bool bDopoScarico = false;
+				if (!bFineFile)
 				{
-					while ((text27 = streamReader.ReadLine()) != null)
+					while ((sLinea = streamReader.ReadLine()) != null)
 					{
 						lblSimulOper.Refresh();
 						lblSimulPezzo.Refresh();
 						lblSimulDim.Refresh();
 						prev.ctrOGL.Invalidate();
-						if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag && !BeamMainForm1.btnSimul5.Checked)
+						if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista && !BeamMainForm1.btnSimul5.Checked)
 						{
 							break;
 						}
-						string[] array4 = text27.Split(new char[]
+						string[] sCampi = sLinea.Split(new char[]
 						{
 							';'
 						});
-						if (flag7)
+						if (bPassoIniziato)
 						{
-							if (text30 != "" && text30 != array4[0])
+							if (sTipoRecordPrec != "" && sTipoRecordPrec != sCampi[0])
 							{
-								flag8 = true;
+								bPassoFinito = true;
 							}
-							text30 = array4[0];
+							sTipoRecordPrec = sCampi[0];
 						}
-						if (flag8)
+						if (bPassoFinito)
 						{
 							break;
 						}
 						if (BeamMainForm1.AG_bPrelievoScarico2D)
 						{
-							if (array4[0] != "20")
+							if (sCampi[0] != "20")
 							{
-								if (flag10 && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+								if (bDopoPrelievo && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 								{
-									BeamMainForm1.Ritardo(num24);
+									BeamMainForm1.Ritardo(nRitardo);
 								}
-								flag10 = false;
+								bDopoPrelievo = false;
 							}
-							if (array4[0] != "40")
+							if (sCampi[0] != "40")
 							{
-								if (flag11 && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+								if (bDopoScarico && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 								{
-									BeamMainForm1.Ritardo(num24);
+									BeamMainForm1.Ritardo(nRitardo);
 								}
-								flag11 = false;
+								bDopoScarico = false;
 							}
 						}
-						string a;
-						if ((a = array4[0]) != null)
+						string sTipoRecord;
+						if ((sTipoRecord = sCampi[0]) != null)
 						{
 
-							if (a == "1")
+							if (sTipoRecord == "1")
 							{
-								text28 = array4[2];
-								if (text28 != "")
+								sCampo = sCampi[2];
+								if (sCampo != "")
 								{
-									num10 = Convert.ToInt32(text28);
+									nRipetizioni = Convert.ToInt32(sCampo);
 								}
-								text28 = array4[4];
-								if (text28 != "")
+								sCampo = sCampi[4];
+								if (sCampo != "")
 								{
-									num5 = Convert.ToInt32(text28);
+									num5 = Convert.ToInt32(sCampo);
 								}
-								text28 = array4[20];
-								if (text28 != "")
+								sCampo = sCampi[20];
+								if (sCampo != "")
 								{
-									num14 = Convert.ToDouble(text28);
+									dSpessore = Convert.ToDouble(sCampo);
 								}
-								if (num10 > 0)
+								if (nRipetizioni > 0)
 								{
-									lblSimulPannelli.Text = text13 + num10.ToString();
+									lblSimulPannelli.Text = sMsgRipetizioni + nRipetizioni.ToString();
 								}
 							}
-							else if (a == "10")
+							else if (sTipoRecord == "10")
 							{
 								if (Program.AG_bBeamBoardStandUp)
 								{
-									text28 = array4[1];
-									if (text28 != "")
+									sCampo = sCampi[1];
+									if (sCampo != "")
 									{
-										num = Convert.ToInt32(text28);
+										num = Convert.ToInt32(sCampo);
 									}
 								}
-								text28 = array4[2];
-								if (text28 != "")
+								sCampo = sCampi[2];
+								if (sCampo != "")
 								{
-									int strChar = Convert.ToInt32(text28);
+									int strChar = Convert.ToInt32(sCampo);
 								}
 								if (Program.AG_bBeamBoardStandUp)
 								{
-									text28 = array4[3];
-									if (text28 != "")
+									sCampo = sCampi[3];
+									if (sCampo != "")
 									{
-										num4 = Convert.ToInt32(text28);
+										num4 = Convert.ToInt32(sCampo);
 									}
 								}
-								text28 = array4[4];
-								if (text28 != "")
+								sCampo = sCampi[4];
+								if (sCampo != "")
 								{
-									int jobTeste = Convert.ToInt32(text28);
+									int jobTeste = Convert.ToInt32(sCampo);
 								}
 							}
-							else if (a == "20")
+							else if (sTipoRecord == "20")
 							{
 								if (!Program.AG_bBeamBoardStandUp)
 								{
-									text28 = array4[1];
-									if (text28 != "")
+									sCampo = sCampi[1];
+									if (sCampo != "")
 									{
-										num = Convert.ToInt32(text28);
+										num = Convert.ToInt32(sCampo);
 									}
 								}
-								text28 = array4[2];
-								if (text28 != "")
+								sCampo = sCampi[2];
+								if (sCampo != "")
 								{
-									num2 = Convert.ToInt32(text28);
+									num2 = Convert.ToInt32(sCampo);
 								}
-								text28 = array4[3];
-								if (text28 != "")
+								sCampo = sCampi[3];
+								if (sCampo != "")
 								{
-									num3 = Convert.ToInt32(text28);
+									num3 = Convert.ToInt32(sCampo);
 								}
-								text28 = array4[15];
-								if (text28 != "")
+								sCampo = sCampi[15];
+								if (sCampo != "")
 								{
-									num12 = Convert.ToDouble(text28);
+									dIDPezzoPrelievo = Convert.ToDouble(sCampo);
 								}
-								text28 = array4[16];
-								if (text28 != "")
+								sCampo = sCampi[16];
+								if (sCampo != "")
 								{
-									num13 = Convert.ToDouble(text28);
+									num13 = Convert.ToDouble(sCampo);
 								}
-								text28 = array4[17];
-								if (text28 != "")
+								sCampo = sCampi[17];
+								if (sCampo != "")
 								{
-									Convert.ToDouble(text28);
+									Convert.ToDouble(sCampo);
 								}
-								text28 = array4[19];
-								if (text28 != "")
+								sCampo = sCampi[19];
+								if (sCampo != "")
 								{
-									Convert.ToDouble(text28);
+									Convert.ToDouble(sCampo);
 								}
-								double num30 = Math.Round(num12, 0);
-								text29 = num30.ToString();
-								if (text29.Length % 2 > 0)
+								double num30 = Math.Round(dIDPezzoPrelievo, 0);
+								sIDPezzo = num30.ToString();
+								if (sIDPezzo.Length % 2 > 0)
 								{
-									text29 = text29.PadLeft(text29.Length + 1, '0');
+									sIDPezzo = sIDPezzo.PadLeft(sIDPezzo.Length + 1, '0');
 								}
-								if (Program.AG_bBeamBoardStandUp && text29.Length <= 4)
+								if (Program.AG_bBeamBoardStandUp && sIDPezzo.Length <= 4)
 								{
 									prev.AG_nTrasversale = 1;
 								}
@@ -618,23 +618,23 @@ namespace BeamBoard
 									{
 										flag14 = true;
 									}
-									prev.sInfoPrelievoIDPezzo = text29;
-									if (flag2 || flag14)
+									prev.sInfoPrelievoIDPezzo = sIDPezzo;
+									if (bPrimoPrelievo || flag14)
 									{
 										prev.bTipoPrelievoScarico = 0;
-										flag2 = false;
+										bPrimoPrelievo = false;
 									}
 									else
 									{
 										prev.bTipoPrelievoScarico = 1;
-										if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+										if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 										{
 											num21 = 1;
 											num22 = 1;
 										}
 									}
 									prev.bRefresh = true;
-									this.lblSimulOper.Text = text8;
+									this.lblSimulOper.Text = sMsgPrelievo;
 									if (num2 == 1)
 									{
 										lblSimulOper.Text += text9;
@@ -685,14 +685,14 @@ namespace BeamBoard
 									this.lblSimulPezzo.Refresh();
 									this.lblSimulDim.Refresh();
 									this.prev.ctrOGL.Invalidate();
-									if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+									if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 									{
-										BeamMainForm1.Ritardo(num24);
+										BeamMainForm1.Ritardo(nRitardo);
 									}
 								}
 								else
 								{
-									prev.sInfoPrelievoIDPezzo = prev.sInfoPrelievoIDPezzo + ";" + text29;
+									prev.sInfoPrelievoIDPezzo = prev.sInfoPrelievoIDPezzo + ";" + sIDPezzo;
 									bool flag17 = false;
 									bool flag18 = false;
 									if (num13 > 0.0)
@@ -730,53 +730,53 @@ namespace BeamBoard
 									this.lblSimulPezzo.Refresh();
 									this.lblSimulDim.Refresh();
 									this.prev.ctrOGL.Invalidate();
-									if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+									if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 									{
-										BeamMainForm1.Ritardo(num24);
+										BeamMainForm1.Ritardo(nRitardo);
 									}
 								}
-								flag10 = true;
+								bDopoPrelievo = true;
 							}
-							else if (a == "30")
+							else if (sTipoRecord == "30")
 							{
-								text28 = array4[3];
-								if (text28 != "")
+								sCampo = sCampi[3];
+								if (sCampo != "")
 								{
-									int Itez = Convert.ToInt32(text28);
+									int Itez = Convert.ToInt32(sCampo);
 								}
-								text28 = array4[4];
-								if (text28 != "")
+								sCampo = sCampi[4];
+								if (sCampo != "")
 								{
-									num6 = Convert.ToInt32(text28);
+									num6 = Convert.ToInt32(sCampo);
 								}
-								text28 = array4[5];
-								if (text28 != "")
+								sCampo = sCampi[5];
+								if (sCampo != "")
 								{
-									num7 = Convert.ToInt32(text28);
-									num23 = 0;
+									num7 = Convert.ToInt32(sCampo);
+									nPezziScaricati = 0;
 								}
-								text28 = array4[17];
-								if (text28 != "")
+								sCampo = sCampi[17];
+								if (sCampo != "")
 								{
-									num15 = Convert.ToDouble(text28);
+									num15 = Convert.ToDouble(sCampo);
 								}
-								text28 = array4[18];
-								if (text28 != "")
+								sCampo = sCampi[18];
+								if (sCampo != "")
 								{
-									num16 = Convert.ToDouble(text28);
+									dQuotaYRifilo = Convert.ToDouble(sCampo);
 								}
 								if (Program.AG_bBeamBoardStandUp)
 								{
-									text28 = array4[19];
-									if (text28 != "")
+									sCampo = sCampi[19];
+									if (sCampo != "")
 									{
-										num17 = Convert.ToDouble(text28);
+										num17 = Convert.ToDouble(sCampo);
 									}
 								}
-								text28 = array4[20];
-								if (text28 != "")
+								sCampo = sCampi[20];
+								if (sCampo != "")
 								{
-									double dTeste = Convert.ToDouble(text28);
+									double dTeste = Convert.ToDouble(sCampo);
 								}
 								if (Program.AG_bBeamBoardStandUp)
 								{
@@ -789,34 +789,34 @@ namespace BeamBoard
 								{
 									prev.bTipoPrelievoScarico = 2;
 								}
-								flag9 = true;
-								if (num5 > 0 && !Funzioni.Uguale(num16, 0.0, 0.001))
+								bMostraRifilo = true;
+								if (num5 > 0 && !Funzioni.Uguale(dQuotaYRifilo, 0.0, 0.001))
 								{
-									bool flag19;
+									bool bPretaglio;
 									int inizio;
 									int fine;
-									this.CercaScaricoPretaglio2D(text26, this.AG_nRigaSimulazione, out flag19, out inizio, out fine);
-									if (flag19)
+									this.CercaScaricoPretaglio2D(sFileTxn, this.AG_nRigaSimulazione, out bPretaglio, out inizio, out fine);
+									if (bPretaglio)
 									{
 										if (Funzioni.Uguale(Convert.ToDouble(BeamMainForm1._edt.AG_sRifiloPretaglio), 0.0, 0.001))
 										{
 											if (fine > inizio)
 											{
-												flag9 = false;
+												bMostraRifilo = false;
 											}
 										}
 										else if (fine >= inizio)
 										{
-											flag9 = false;
+											bMostraRifilo = false;
 										}
 									}
 								}
-								if (!Funzioni.Uguale(num16, 0.0, 0.001) && flag9)
+								if (!Funzioni.Uguale(dQuotaYRifilo, 0.0, 0.001) && bMostraRifilo)
 								{
 									prev.bTipoPrelievoScarico = 2;
-									prev.AG_dQuotaYRifilo = num16;
+									prev.AG_dQuotaYRifilo = dQuotaYRifilo;
 									prev.bRefresh = true;
-									this.lblSimulOper.Text = text11;
+									this.lblSimulOper.Text = sMsgRifilo;
 									if (num5 == 1)
 									{
 										lblSimulOper.Text = text12;
@@ -826,9 +826,9 @@ namespace BeamBoard
 									this.lblSimulPezzo.Refresh();
 									this.lblSimulDim.Refresh();
 									this.prev.ctrOGL.Invalidate();
-									if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+									if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 									{
-										BeamMainForm1.Ritardo(num24);
+										BeamMainForm1.Ritardo(nRitardo);
 									}
 								}
 								else if (!Program.AG_bBeamBoardStandUp)
@@ -846,7 +846,7 @@ namespace BeamBoard
 												prev.bTipoPrelievoScarico = 6;
 											}
 										}
-										prev.AG_dQuotaYRifilo = num16;
+										prev.AG_dQuotaYRifilo = dQuotaYRifilo;
 										prev.bRefresh = true;
 										if (num6 == 1)
 										{
@@ -864,9 +864,9 @@ namespace BeamBoard
 										this.lblSimulPezzo.Refresh();
 										this.lblSimulDim.Refresh();
 										this.prev.ctrOGL.Invalidate();
-										if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+										if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 										{
-											BeamMainForm1.Ritardo(num24);
+											BeamMainForm1.Ritardo(nRitardo);
 										}
 									}
 								}
@@ -874,68 +874,68 @@ namespace BeamBoard
 								{
 									prev.bRefresh = true;
 									prev.bTipoPrelievoScarico = 7;
-									this.lblSimulOper.Text = text16 + " - " + text23;
-									this.lblSimulDim.Text = text22 + ": " + Math.Round(num15, BeamMainForm1.AG_nDecimaliDouble) + " x " + Math.Round(num17 - Convert.ToDouble(BeamMainForm1.AG_sSpessoreLama), BeamMainForm1.AG_nDecimaliDouble) + " x " + Math.Round(num14, BeamMainForm1.AG_nDecimaliDouble);
+									this.lblSimulOper.Text = sMsgScaricoPezzo + " - " + text23;
+									this.lblSimulDim.Text = sMsgDimensioni + ": " + Math.Round(num15, BeamMainForm1.AG_nDecimaliDouble) + " x " + Math.Round(num17 - Convert.ToDouble(BeamMainForm1.AG_sSpessoreLama), BeamMainForm1.AG_nDecimaliDouble) + " x " + Math.Round(dSpessore, BeamMainForm1.AG_nDecimaliDouble);
 									this.lblSimulOper.Refresh();
 									this.lblSimulDim.Refresh();
 									this.prev.ctrOGL.Invalidate();
-									if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+									if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 									{
-										BeamMainForm1.Ritardo(num24);
+										BeamMainForm1.Ritardo(nRitardo);
 									}
 								}
 							}
-							else if (a == "40")
+							else if (sTipoRecord == "40")
 							{
-								text28 = array4[1];
-								if (text28 != "")
+								sCampo = sCampi[1];
+								if (sCampo != "")
 								{
-									num8 = Convert.ToInt32(text28);
+									num8 = Convert.ToInt32(sCampo);
 								}
-								text28 = array4[15];
-								if (text28 != "")
+								sCampo = sCampi[15];
+								if (sCampo != "")
 								{
-									num18 = Convert.ToDouble(text28);
+									dIDPezzoScarico = Convert.ToDouble(sCampo);
 								}
-								text28 = array4[17];
-								if (text28 != "")
+								sCampo = sCampi[17];
+								if (sCampo != "")
 								{
-									double iniTeste = Convert.ToDouble(text28);
+									double iniTeste = Convert.ToDouble(sCampo);
 								}
-								text28 = array4[19];
-								if (text28 != "")
+								sCampo = sCampi[19];
+								if (sCampo != "")
 								{
-									num19 = Convert.ToDouble(text28);
+									dQuotaPezzoEliminato = Convert.ToDouble(sCampo);
 								}
-								text28 = array4[2];
-								if (text28 != "")
+								sCampo = sCampi[2];
+								if (sCampo != "")
 								{
-									num9 = Convert.ToInt32(text28);
+									nPezzoEliminato = Convert.ToInt32(sCampo);
 								}
-								prev.nPezzoEliminato = num9;
-								if (num9 == 1 || (num7 > 1 && num23 >= num7))
+								prev.nPezzoEliminato = nPezzoEliminato;
+								if (nPezzoEliminato == 1 || (num7 > 1 && nPezziScaricati >= num7))
 								{
-									prev.dQuotaPezzoEliminato = num19;
+									prev.dQuotaPezzoEliminato = dQuotaPezzoEliminato;
 								}
 								else
 								{
-									num23++;
-									double num31 = Math.Round(num18, 0);
-									text29 = num31.ToString();
-									if (text29.Length % 2 > 0)
+									nPezziScaricati++;
+									double num31 = Math.Round(dIDPezzoScarico, 0);
+									sIDPezzo = num31.ToString();
+									if (sIDPezzo.Length % 2 > 0)
 									{
-										text29 = text29.PadLeft(text29.Length + 1, '0');
+										sIDPezzo = sIDPezzo.PadLeft(sIDPezzo.Length + 1, '0');
 									}
-									if (Program.AG_bBeamBoardStandUp && text29.Length >= 6)
+									if (Program.AG_bBeamBoardStandUp && sIDPezzo.Length >= 6)
 									{
-										this.CercaScaricoZetaStandUp(text26, this.AG_nRigaSimulazione - 2, ref prev.AG_nTrasversale);
+										this.CercaScaricoZetaStandUp(sFileTxn, this.AG_nRigaSimulazione - 2, ref prev.AG_nTrasversale);
 									}
 									if (prev.bTipoPrelievoScarico != 3)
 									{
-										prev.sInfoPrelievoIDPezzo = text29;
+										prev.sInfoPrelievoIDPezzo = sIDPezzo;
 										prev.bTipoPrelievoScarico = 3;
 										prev.bRefresh = true;
-										this.lblSimulOper.Text = text16;
+										this.lblSimulOper.Text = sMsgScaricoPezzo;
 										if (num6 == 1)
 										{
 											this.lblSimulOper.Text = text14;
@@ -952,42 +952,42 @@ namespace BeamBoard
 										this.lblSimulPezzo.Refresh();
 										this.lblSimulDim.Refresh();
 										this.prev.ctrOGL.Invalidate();
-										if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+										if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 										{
-											BeamMainForm1.Ritardo(num24);
+											BeamMainForm1.Ritardo(nRitardo);
 										}
 									}
 									else
 									{
-										bool flag20 = false;
-										string defaultVal = "";
+										bool bPretaglioTrovato = false;
+										string sIDPretaglio = "";
 										foreach (MxRecord current in BeamMainForm1._edt.prev._mxExec)
 										{
 											if (current.CutType == CuttingType.Pretaglio)
 											{
-												flag20 = true;
-												defaultVal = current.sID;
+												bPretaglioTrovato = true;
+												sIDPretaglio = current.sID;
 											}
 										}
-										if (flag20 && text29.Length <= 2)
+										if (bPretaglioTrovato && sIDPezzo.Length <= 2)
 										{
-											if (Convert.ToInt32(text29) <= Convert.ToInt32(defaultVal))
+											if (Convert.ToInt32(sIDPezzo) <= Convert.ToInt32(sIDPretaglio))
 											{
-												prev.sInfoPrelievoIDPezzo = text29;
+												prev.sInfoPrelievoIDPezzo = sIDPezzo;
 												prev.bRefresh = true;
 											}
 										}
 										else
 										{
-											prev.sInfoPrelievoIDPezzo = prev.sInfoPrelievoIDPezzo + ";" + text29;
+											prev.sInfoPrelievoIDPezzo = prev.sInfoPrelievoIDPezzo + ";" + sIDPezzo;
 										}
 										this.lblSimulOper.Refresh();
 										this.lblSimulPezzo.Refresh();
 										this.lblSimulDim.Refresh();
 										this.prev.ctrOGL.Invalidate();
-										if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+										if (!BeamMainForm1.AG_bPrelievoScarico2D && !this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 										{
-											BeamMainForm1.Ritardo(num24);
+											BeamMainForm1.Ritardo(nRitardo);
 										}
 									}
 									if (num8 == 1 && !Program.AG_bChiave3D && nRigaCutsMan <= 0)
@@ -998,20 +998,20 @@ namespace BeamBoard
 											{
 												if (BeamMainForm1.AG_bRepetitionsPieceLabel)
 												{
-													if (BeamMainForm1._edt.CalcolaUltimoPezzoCodice(text26, this.AG_nRigaSimulazione, text29))
+													if (BeamMainForm1._edt.CalcolaUltimoPezzoCodice(sFileTxn, this.AG_nRigaSimulazione, sIDPezzo))
 													{
-														BeamMainForm1._edt.StampaEtichetta(text29, strCutList, num14);
+														BeamMainForm1._edt.StampaEtichetta(sIDPezzo, strCutList, dSpessore);
 													}
 												}
 												else
 												{
-													for (int i = 0; i < num10; i++)
+													for (int i = 0; i < nRipetizioni; i++)
 													{
-														BeamMainForm1._edt.StampaEtichetta(text29, strCutList, num14);
+														BeamMainForm1._edt.StampaEtichetta(sIDPezzo, strCutList, dSpessore);
 													}
 												}
 											}
-											if (BeamMainForm1.AG_bPanelLabel && !BeamMainForm1.AG_bUltimoPezzo && this.CalcolaUltimoPezzo(text26, this.AG_nRigaSimulazione))
+											if (BeamMainForm1.AG_bPanelLabel && !BeamMainForm1.AG_bUltimoPezzo && this.CalcolaUltimoPezzo(sFileTxn, this.AG_nRigaSimulazione))
 											{
 												BeamMainForm1._edt.StampaEtichettaPannello(strCutList);
 												BeamMainForm1.AG_bUltimoPezzo = true;
@@ -1019,29 +1019,29 @@ namespace BeamBoard
 										}
 										if (BeamMainForm1.AG_bXmlReport)
 										{
-											BeamMainForm1.ScriveXmlReportProgramPiece(text29, num14, num10);
+											BeamMainForm1.ScriveXmlReportProgramPiece(sIDPezzo, dSpessore, nRipetizioni);
 										}
 									}
-									flag11 = true;
+									bDopoScarico = true;
 								}
 							}
-							else if (a == "50")
+							else if (sTipoRecord == "50")
 							{
 								if (!Program.AG_bBeamBoardStandUp)
 								{
-									text28 = array4[19];
-									if (text28 != "")
+									sCampo = sCampi[19];
+									if (sCampo != "")
 									{
-										num20 = (double)Convert.ToInt32(text28);
+										dQuotaYResiduo = (double)Convert.ToInt32(sCampo);
 									}
-									bool flag21 = false;
+									bool bRifiloNullo = false;
 									if (num5 == 1)
 									{
 										if (prev.sInfoPrelievoIDPezzo.Length >= 8)
 										{
 											if (Funzioni.Uguale(Convert.ToDouble(BeamMainForm1._edt.AG_sRifiloZeta), 0.0, 0.001))
 											{
-												flag21 = true;
+												bRifiloNullo = true;
 											}
 										}
 										else
@@ -1050,7 +1050,7 @@ namespace BeamBoard
 											{
 												if (Funzioni.Uguale(Convert.ToDouble(BeamMainForm1._edt.AG_sRifiloTrasversale), 0.0, 0.001))
 												{
-													flag21 = true;
+													bRifiloNullo = true;
 												}
 											}
 											else
@@ -1059,49 +1059,49 @@ namespace BeamBoard
 												{
 													if (Funzioni.Uguale(Convert.ToDouble(BeamMainForm1._edt.AG_sRifiloLong), 0.0, 0.001))
 													{
-														flag21 = true;
+														bRifiloNullo = true;
 													}
 												}
 												else
 												{
 													if (prev.sInfoPrelievoIDPezzo.Length >= 2 && Funzioni.Uguale(Convert.ToDouble(BeamMainForm1._edt.AG_sRifiloPretaglio), 0.0, 0.001))
 													{
-														flag21 = true;
+														bRifiloNullo = true;
 													}
 												}
 											}
 										}
 									}
-									if (!flag21)
+									if (!bRifiloNullo)
 									{
 										prev.bTipoPrelievoScarico = 4;
-										prev.AG_dQuotaYResiduo = num20;
+										prev.AG_dQuotaYResiduo = dQuotaYResiduo;
 										prev.bRefresh = true;
-										this.lblSimulOper.Text = text17;
+										this.lblSimulOper.Text = sMsgScaricoResiduo;
 										this.lblSimulDim.Text = "";
 										this.lblSimulOper.Refresh();
 										this.lblSimulPezzo.Refresh();
 										this.lblSimulDim.Refresh();
 										this.prev.ctrOGL.Invalidate();
-										if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+										if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 										{
-											BeamMainForm1.Ritardo(num24);
+											BeamMainForm1.Ritardo(nRitardo);
 										}
 									}
 								}
 							}
-							else if (a == "32000")
+							else if (sTipoRecord == "32000")
 							{
 								prev.bRefresh = true;
-								this.lblSimulOper.Text = text18;
+								this.lblSimulOper.Text = sMsgFine;
 								this.lblSimulDim.Text = "";
 								this.lblSimulOper.Refresh();
 								this.lblSimulPezzo.Refresh();
 								this.lblSimulDim.Refresh();
 								this.prev.ctrOGL.Invalidate();
-								if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+								if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 								{
-									BeamMainForm1.Ritardo(num24);
+									BeamMainForm1.Ritardo(nRitardo);
 								}
 							}
 						}
@@ -1109,23 +1109,23 @@ namespace BeamBoard
 						{
 							break;
 						}
-						if ((this.AG_bPaginaListe || this.AG_bPaginaSimul3D || flag) && !flag7)
+						if ((this.AG_bPaginaListe || this.AG_bPaginaSimul3D || bDaLista) && !bPassoIniziato)
 						{
-							if (array4[0] == "30")
+							if (sCampi[0] == "30")
 							{
-								if (!Funzioni.Uguale(num16, 0.0, 0.001) && (Funzioni.Uguale(num16, 0.0, 0.001) || flag9))
+								if (!Funzioni.Uguale(dQuotaYRifilo, 0.0, 0.001) && (Funzioni.Uguale(dQuotaYRifilo, 0.0, 0.001) || bMostraRifilo))
 								{
 									break;
 								}
-								flag7 = true;
+								bPassoIniziato = true;
 							}
 							else
 							{
-								if (!(array4[0] == "10"))
+								if (!(sCampi[0] == "10"))
 								{
 									break;
 								}
-								flag7 = true;
+								bPassoIniziato = true;
 							}
 						}
 						this.AG_nRigaSimulazione++;
@@ -1153,7 +1153,7 @@ namespace BeamBoard
 				{
 					Simulazione2D = false;
 				}
-				if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !flag)
+				if (!this.AG_bPaginaListe && !this.AG_bPaginaSimul3D && !bDaLista)
 				{
 					if (prev._Simulazione || BeamMainForm1.btnSimul5Stop.Checked)
 					{
