@@ -392,8 +392,7 @@ namespace BeamBoard
 									}
 									if (nRipetizioni > 0)
 									{
-										LabelX labelX = this.lblSimulPannelli;
-										labelX.Text = labelX.Text + " (" + sMsgRipetizioni + nRipetizioni.ToString() + ")";
+										this.lblSimulPannelli.Text += " (" + sMsgRipetizioni + nRipetizioni.ToString() + ")";
 									}
 								}
 								if (nRiga == this.AG_nRigaSimulazione - 1)
@@ -601,8 +600,7 @@ namespace BeamBoard
 								{
 									Convert.ToDouble(sCampo);
 								}
-								double num30 = Math.Round(dIDPezzoPrelievo, 0);
-								sIDPezzo = num30.ToString();
+								sIDPezzo = Math.Round(dIDPezzoPrelievo, 0).ToString();
 								if (sIDPezzo.Length % 2 > 0)
 								{
 									sIDPezzo = sIDPezzo.PadLeft(sIDPezzo.Length + 1, '0');
@@ -675,11 +673,9 @@ namespace BeamBoard
 									{
 										if (flag16)
 										{
-											LabelX labelX4 = BeamMainForm1._edt.lblSimulPezzo;
-											labelX4.Text += " - ";
+											BeamMainForm1._edt.lblSimulPezzo.Text += " - ";
 										}
-										LabelX labelX5 = BeamMainForm1._edt.lblSimulPezzo;
-										labelX5.Text = labelX5.Text + text21 + " (" + num22 + ")";
+										BeamMainForm1._edt.lblSimulPezzo.Text += text21 + " (" + num22 + ")";
 									}
 									this.lblSimulOper.Refresh();
 									this.lblSimulPezzo.Refresh();
@@ -720,11 +716,9 @@ namespace BeamBoard
 									{
 										if (flag18)
 										{
-											LabelX labelX6 = BeamMainForm1._edt.lblSimulPezzo;
-											labelX6.Text += " - ";
+											BeamMainForm1._edt.lblSimulPezzo.Text += " - ";
 										}
-										LabelX labelX7 = BeamMainForm1._edt.lblSimulPezzo;
-										labelX7.Text = labelX7.Text + text21 + " (" + num22 + ")";
+										BeamMainForm1._edt.lblSimulPezzo.Text += text21 + " (" + num22 + ")";
 									}
 									this.lblSimulOper.Refresh();
 									this.lblSimulPezzo.Refresh();
@@ -920,8 +914,7 @@ namespace BeamBoard
 								else
 								{
 									nPezziScaricati++;
-									double num31 = Math.Round(dIDPezzoScarico, 0);
-									sIDPezzo = num31.ToString();
+									sIDPezzo = Math.Round(dIDPezzoScarico, 0).ToString();
 									if (sIDPezzo.Length % 2 > 0)
 									{
 										sIDPezzo = sIDPezzo.PadLeft(sIDPezzo.Length + 1, '0');
@@ -1136,8 +1129,7 @@ namespace BeamBoard
 			{
 				BeamMainForm1.Funzioni.ScriveDebug("Editor", 1, 0, "CaricaMatricePezzo-" + ex.Message.ToString() + ex.StackTrace.ToString(), "", "", 0, BeamMainForm1.AG_sLingua, false);
 				this.AG_bSimul2D = false;
-				bool result = false;
-				return result;
+				return false;
 			}
 			finally
 			{
