@@ -304,24 +304,24 @@ namespace BeamBoard
             btnPartParam.Text = message + " ..";
             Funzioni.RisorsaStringa(69, BeamMainForm1.AG_sLingua, out message);
             btnExtraPartParam.Text = message + " ..";
-            int num = grdMaterial.RowHeadersWidth + 2;
+            int gridWidth = grdMaterial.RowHeadersWidth + 2;
             for (int i = 0; i < grdMaterial.Columns.Count; i++)
             {
-                num += grdMaterial.Columns[i].Width;
+                gridWidth += grdMaterial.Columns[i].Width;
             }
-            grdMaterial.Size = new System.Drawing.Size(num, grdMaterial.Height);
-            num = grdPart.RowHeadersWidth + 2;
+            grdMaterial.Size = new System.Drawing.Size(gridWidth, grdMaterial.Height);
+            gridWidth = grdPart.RowHeadersWidth + 2;
             for (int j = 0; j < grdPart.Columns.Count; j++)
             {
-                num += grdPart.Columns[j].Width;
+                gridWidth += grdPart.Columns[j].Width;
             }
-            grdPart.Size = new System.Drawing.Size(num, grdPart.Height);
-            num = grdExtraPart.RowHeadersWidth + 2;
+            grdPart.Size = new System.Drawing.Size(gridWidth, grdPart.Height);
+            gridWidth = grdExtraPart.RowHeadersWidth + 2;
             for (int k = 0; k < grdExtraPart.Columns.Count; k++)
             {
-                num += grdExtraPart.Columns[k].Width;
+                gridWidth += grdExtraPart.Columns[k].Width;
             }
-            grdExtraPart.Size = new System.Drawing.Size(num, grdExtraPart.Height);
+            grdExtraPart.Size = new System.Drawing.Size(gridWidth, grdExtraPart.Height);
             int width = Width;
             if (BeamMainForm1.AG_bOttimAdattaTabMateriale)
             {
@@ -399,7 +399,7 @@ namespace BeamBoard
                             MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             e.Cancel = true;
                         }
-                        if (columnIndex == 3 && double.TryParse(BeamMainForm1.AG_sAltezzaMaxPannelli, out double result2) && result > result2 && !Funzioni.Uguale(result, result2, 0.001))
+                        if (columnIndex == 3 && double.TryParse(BeamMainForm1.AG_sAltezzaMaxPannelli, out double maxPanelHeight) && result > maxPanelHeight && !Funzioni.Uguale(result, maxPanelHeight, 0.001))
                         {
                             Funzioni.RisorsaStringa(351, BeamMainForm1.AG_sLingua, out message);
                             MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -430,7 +430,7 @@ namespace BeamBoard
                 {
                     return;
                 }
-                int num;
+                int cellValue;
                 if (columnIndex == 0)
                 {
                     for (int i = 0; i < grdPart.Rows.Count - 1; i++)
@@ -470,20 +470,20 @@ namespace BeamBoard
                     }
                     if (columnIndex == 4 || columnIndex == 6)
                     {
-                        if (!int.TryParse(e.FormattedValue.ToString(), out num))
+                        if (!int.TryParse(e.FormattedValue.ToString(), out cellValue))
                         {
                             Funzioni.RisorsaStringa(250, BeamMainForm1.AG_sLingua, out message);
                             MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             e.Cancel = true;
                         }
-                        else if (columnIndex == 6 && int.TryParse(e.FormattedValue.ToString(), out int num2))
+                        else if (columnIndex == 6 && int.TryParse(e.FormattedValue.ToString(), out int totalQuantity))
                         {
                             for (int j = 0; j < grdPart.Rows.Count - 1; j++)
                             {
                                 if (grdPart.Rows[j].Cells[6].Value != null && j != rowIndex)
                                 {
-                                    if (int.TryParse(grdPart.Rows[j].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
-                                    if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
+                                    if (int.TryParse(grdPart.Rows[j].Cells[6].Value.ToString(), out int nQ)) totalQuantity += nQ;
+                                    if (totalQuantity > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
                                     }
@@ -493,14 +493,14 @@ namespace BeamBoard
                             {
                                 if (grdExtraPart.Rows[k].Cells[6].Value != null)
                                 {
-                                    if (int.TryParse(grdExtraPart.Rows[k].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
-                                    if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
+                                    if (int.TryParse(grdExtraPart.Rows[k].Cells[6].Value.ToString(), out int nQ)) totalQuantity += nQ;
+                                    if (totalQuantity > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
                                     }
                                 }
                             }
-                            if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
+                            if (totalQuantity > BeamMainForm1.AG_nMaxPezziArdis)
                             {
                                 Funzioni.RisorsaStringa(252, BeamMainForm1.AG_sLingua, out message);
                                 MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -547,7 +547,7 @@ namespace BeamBoard
                 {
                     return;
                 }
-                int num;
+                int cellValue;
                 if (columnIndex == 0)
                 {
                     for (int i = 0; i < grdExtraPart.Rows.Count - 1; i++)
@@ -585,7 +585,7 @@ namespace BeamBoard
                 }
                 else if (columnIndex == 4 || columnIndex == 6)
                 {
-                    if (!int.TryParse(e.FormattedValue.ToString(), out num))
+                    if (!int.TryParse(e.FormattedValue.ToString(), out cellValue))
                     {
                         Funzioni.RisorsaStringa(250, BeamMainForm1.AG_sLingua, out message);
                         MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -593,15 +593,15 @@ namespace BeamBoard
                     }
                     else if (columnIndex == 6)
                     {
-                        int num2 = 0;
-                        if (int.TryParse(e.FormattedValue.ToString(), out num2))
+                        int totalQuantity = 0;
+                        if (int.TryParse(e.FormattedValue.ToString(), out totalQuantity))
                         {
                             for (int j = 0; j < grdExtraPart.Rows.Count - 1; j++)
                             {
                                 if (grdExtraPart.Rows[j].Cells[6].Value != null && j != rowIndex)
                                 {
-                                    if (int.TryParse(grdExtraPart.Rows[j].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
-                                    if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
+                                    if (int.TryParse(grdExtraPart.Rows[j].Cells[6].Value.ToString(), out int nQ)) totalQuantity += nQ;
+                                    if (totalQuantity > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
                                     }
@@ -611,14 +611,14 @@ namespace BeamBoard
                             {
                                 if (grdPart.Rows[k].Cells[6].Value != null)
                                 {
-                                    if (int.TryParse(grdPart.Rows[k].Cells[6].Value.ToString(), out int nQ)) num2 += nQ;
-                                    if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
+                                    if (int.TryParse(grdPart.Rows[k].Cells[6].Value.ToString(), out int nQ)) totalQuantity += nQ;
+                                    if (totalQuantity > BeamMainForm1.AG_nMaxPezziArdis)
                                     {
                                         break;
                                     }
                                 }
                             }
-                            if (num2 > BeamMainForm1.AG_nMaxPezziArdis)
+                            if (totalQuantity > BeamMainForm1.AG_nMaxPezziArdis)
                             {
                                 Funzioni.RisorsaStringa(252, BeamMainForm1.AG_sLingua, out message);
                                 MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -674,42 +674,42 @@ namespace BeamBoard
                         break;
                     }
                 }
-                int num = 1;
-                if (double.TryParse(grdMaterial.Rows[rowIndex].Cells[num].Value.ToString(), out double result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
+                int dimensionColumn = 1;
+                if (double.TryParse(grdMaterial.Rows[rowIndex].Cells[dimensionColumn].Value.ToString(), out double result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
                 {
                     Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string message);
-                    message = message + ": " + grdMaterial.Columns[num].HeaderText + "\r\n";
+                    message = message + ": " + grdMaterial.Columns[dimensionColumn].HeaderText + "\r\n";
                     Funzioni.RisorsaStringa(350, BeamMainForm1.AG_sLingua, out string message2);
                     message += message2;
                     MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
                 }
-                num = 2;
-                if (double.TryParse(grdMaterial.Rows[rowIndex].Cells[num].Value.ToString(), out result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
+                dimensionColumn = 2;
+                if (double.TryParse(grdMaterial.Rows[rowIndex].Cells[dimensionColumn].Value.ToString(), out result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
                 {
                     Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string message);
-                    message = message + ": " + grdMaterial.Columns[num].HeaderText + "\r\n";
+                    message = message + ": " + grdMaterial.Columns[dimensionColumn].HeaderText + "\r\n";
                     Funzioni.RisorsaStringa(350, BeamMainForm1.AG_sLingua, out string message2);
                     message += message2;
                     MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
                 }
-                num = 3;
-                if (double.TryParse(grdMaterial.Rows[rowIndex].Cells[num].Value.ToString(), out result))
+                dimensionColumn = 3;
+                if (double.TryParse(grdMaterial.Rows[rowIndex].Cells[dimensionColumn].Value.ToString(), out result))
                 {
                     if (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001))
                     {
                         Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string message);
-                        message = message + ": " + grdMaterial.Columns[num].HeaderText + "\r\n";
+                        message = message + ": " + grdMaterial.Columns[dimensionColumn].HeaderText + "\r\n";
                         Funzioni.RisorsaStringa(350, BeamMainForm1.AG_sLingua, out string message2);
                         message += message2;
                         MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         e.Cancel = true;
                     }
-                    if (double.TryParse(BeamMainForm1.AG_sAltezzaMaxPannelli, out double result2) && result > result2 && !Funzioni.Uguale(result, result2, 0.001))
+                    if (double.TryParse(BeamMainForm1.AG_sAltezzaMaxPannelli, out double maxPanelHeight) && result > maxPanelHeight && !Funzioni.Uguale(result, maxPanelHeight, 0.001))
                     {
                         Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string message);
-                        message = message + ": " + grdMaterial.Columns[num].HeaderText + "\r\n";
+                        message = message + ": " + grdMaterial.Columns[dimensionColumn].HeaderText + "\r\n";
                         Funzioni.RisorsaStringa(351, BeamMainForm1.AG_sLingua, out string message3);
                         message += message3;
                         MessageBox.Show(message, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -754,21 +754,21 @@ namespace BeamBoard
                         e.Cancel = true;
                     }
                 }
-                int num = 2;
-                if (double.TryParse(grdPart.Rows[rowIndex].Cells[num].Value.ToString(), out double result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
+                int dimensionColumn = 2;
+                if (double.TryParse(grdPart.Rows[rowIndex].Cells[dimensionColumn].Value.ToString(), out double result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
                 {
                     Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string s);
-                    s = s + ": " + grdPart.Columns[num].HeaderText + "\r\n";
+                    s = s + ": " + grdPart.Columns[dimensionColumn].HeaderText + "\r\n";
                     Funzioni.RisorsaStringa(350, BeamMainForm1.AG_sLingua, out string message);
                     s += message;
                     MessageBox.Show(s, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
                 }
-                num = 3;
-                if (double.TryParse(grdPart.Rows[rowIndex].Cells[num].Value.ToString(), out result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
+                dimensionColumn = 3;
+                if (double.TryParse(grdPart.Rows[rowIndex].Cells[dimensionColumn].Value.ToString(), out result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
                 {
                     Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string s2);
-                    s2 = s2 + ": " + grdPart.Columns[num].HeaderText + "\r\n";
+                    s2 = s2 + ": " + grdPart.Columns[dimensionColumn].HeaderText + "\r\n";
                     Funzioni.RisorsaStringa(350, BeamMainForm1.AG_sLingua, out string message);
                     s2 += message;
                     MessageBox.Show(s2, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -816,21 +816,21 @@ namespace BeamBoard
                         e.Cancel = true;
                     }
                 }
-                int num = 2;
-                if (double.TryParse(grdExtraPart.Rows[rowIndex].Cells[num].Value.ToString(), out double result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
+                int dimensionColumn = 2;
+                if (double.TryParse(grdExtraPart.Rows[rowIndex].Cells[dimensionColumn].Value.ToString(), out double result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
                 {
                     Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string s);
-                    s = s + ": " + grdExtraPart.Columns[num].HeaderText + "\r\n";
+                    s = s + ": " + grdExtraPart.Columns[dimensionColumn].HeaderText + "\r\n";
                     Funzioni.RisorsaStringa(350, BeamMainForm1.AG_sLingua, out string message);
                     s += message;
                     MessageBox.Show(s, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
                 }
-                num = 3;
-                if (double.TryParse(grdExtraPart.Rows[rowIndex].Cells[num].Value.ToString(), out result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
+                dimensionColumn = 3;
+                if (double.TryParse(grdExtraPart.Rows[rowIndex].Cells[dimensionColumn].Value.ToString(), out result) && (result < 0.0 || Funzioni.Uguale(result, 0.0, 0.001)))
                 {
                     Funzioni.RisorsaStringa(352, BeamMainForm1.AG_sLingua, out string s2);
-                    s2 = s2 + ": " + grdExtraPart.Columns[num].HeaderText + "\r\n";
+                    s2 = s2 + ": " + grdExtraPart.Columns[dimensionColumn].HeaderText + "\r\n";
                     Funzioni.RisorsaStringa(350, BeamMainForm1.AG_sLingua, out string message);
                     s2 += message;
                     MessageBox.Show(s2, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -851,39 +851,39 @@ namespace BeamBoard
                 {
                     AG_aPartParam = new ArrayList();
                 }
-                for (int num = AG_aPartParam.Count - 1; num >= 0; num--)
+                for (int paramIndex = AG_aPartParam.Count - 1; paramIndex >= 0; paramIndex--)
                 {
-                    bool flag = false;
-                    BeamMainForm.stPiecesParamXml stPiecesParamXml = (BeamMainForm.stPiecesParamXml)AG_aPartParam[num];
+                    bool codeInGrid = false;
+                    BeamMainForm.stPiecesParamXml stPiecesParamXml = (BeamMainForm.stPiecesParamXml)AG_aPartParam[paramIndex];
                     for (int i = 0; i < grdPart.Rows.Count - 1; i++)
                     {
                         if (stPiecesParamXml.sCodice == grdPart.Rows[i].Cells[0].Value.ToString())
                         {
-                            flag = true;
+                            codeInGrid = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (codeInGrid)
                     {
                         continue;
                     }
-                    AG_aPartParam.RemoveAt(num);
+                    AG_aPartParam.RemoveAt(paramIndex);
                 }
                 BeamMainForm.stPiecesParamXml value = default(BeamMainForm.stPiecesParamXml);
                 value.Resetta();
                 for (int j = 0; j < grdPart.Rows.Count - 1; j++)
                 {
-                    bool flag2 = false;
+                    bool codeInParams = false;
                     value.sCodice = grdPart.Rows[j].Cells[0].Value.ToString();
                     for (int k = 0; k < AG_aPartParam.Count; k++)
                     {
                         if (((BeamMainForm.stPiecesParamXml)AG_aPartParam[k]).sCodice == value.sCodice)
                         {
-                            flag2 = true;
+                            codeInParams = true;
                             break;
                         }
                     }
-                    if (!flag2 && j <= AG_aPartParam.Count - 1)
+                    if (!codeInParams && j <= AG_aPartParam.Count - 1)
                     {
                         if (AG_aPartParam.Count == 0)
                         {
@@ -894,7 +894,7 @@ namespace BeamBoard
                             AG_aPartParam.Insert(j, value);
                         }
                     }
-                    else if (!flag2)
+                    else if (!codeInParams)
                     {
                         AG_aPartParam.Add(value);
                     }
@@ -919,39 +919,39 @@ namespace BeamBoard
                 {
                     AG_aExtraPartParam = new ArrayList();
                 }
-                for (int num = AG_aExtraPartParam.Count - 1; num >= 0; num--)
+                for (int paramIndex = AG_aExtraPartParam.Count - 1; paramIndex >= 0; paramIndex--)
                 {
-                    bool flag = false;
-                    BeamMainForm.stPiecesParamXml stPiecesParamXml = (BeamMainForm.stPiecesParamXml)AG_aExtraPartParam[num];
+                    bool codeInGrid = false;
+                    BeamMainForm.stPiecesParamXml stPiecesParamXml = (BeamMainForm.stPiecesParamXml)AG_aExtraPartParam[paramIndex];
                     for (int i = 0; i < grdExtraPart.Rows.Count - 1; i++)
                     {
                         if (stPiecesParamXml.sCodice == grdExtraPart.Rows[i].Cells[0].Value.ToString())
                         {
-                            flag = true;
+                            codeInGrid = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (codeInGrid)
                     {
                         continue;
                     }
-                    AG_aExtraPartParam.RemoveAt(num);
+                    AG_aExtraPartParam.RemoveAt(paramIndex);
                 }
                 BeamMainForm.stPiecesParamXml value = default(BeamMainForm.stPiecesParamXml);
                 value.Resetta();
                 for (int j = 0; j < grdExtraPart.Rows.Count - 1; j++)
                 {
-                    bool flag2 = false;
+                    bool codeInParams = false;
                     value.sCodice = grdExtraPart.Rows[j].Cells[0].Value.ToString();
                     for (int k = 0; k < AG_aExtraPartParam.Count; k++)
                     {
                         if (((BeamMainForm.stPiecesParamXml)AG_aExtraPartParam[k]).sCodice == value.sCodice)
                         {
-                            flag2 = true;
+                            codeInParams = true;
                             break;
                         }
                     }
-                    if (!flag2 && j <= AG_aExtraPartParam.Count - 1)
+                    if (!codeInParams && j <= AG_aExtraPartParam.Count - 1)
                     {
                         if (AG_aExtraPartParam.Count == 0)
                         {
@@ -962,7 +962,7 @@ namespace BeamBoard
                             AG_aExtraPartParam.Insert(j, value);
                         }
                     }
-                    else if (!flag2)
+                    else if (!codeInParams)
                     {
                         AG_aExtraPartParam.Add(value);
                     }
