@@ -87,8 +87,7 @@ namespace BeamBoard
                 double dValore;
                 int iValore;
 
-                bool flag = double.TryParse(this.txtQuota.Text, out dValore);
-                if (flag)
+                if (double.TryParse(this.txtQuota.Text, out dValore))
                 {
                     dValore = Convert.ToDouble(this.txtQuota.Text);
                 }
@@ -100,8 +99,7 @@ namespace BeamBoard
                     AG_bErrore = true;
                     return;
                 }
-                bool flag2 = int.TryParse(this.txtRipetizioni.Text, out iValore);
-                if (flag2)
+                if (int.TryParse(this.txtRipetizioni.Text, out iValore))
                 {
                     iValore = Convert.ToInt32(this.txtRipetizioni.Text);
                 }
@@ -141,8 +139,7 @@ namespace BeamBoard
             this.btnAnnulla.Text = txt;
             this.Text = text2;
             this.lblQuota.Text = text3;
-            LabelX local1 = this.lblQuota;
-            local1.Text = local1.Text + " (max: " + Math.Round(this.AG_dLimite, 3).ToString() + ")";
+            this.lblQuota.Text += " (max: " + Math.Round(this.AG_dLimite, 3).ToString() + ")";
             this.txtQuota.Text = this.AG_sQuota;
             this.lblRipetizioni.Text = text4;
             this.txtRipetizioni.Text = this.AG_sRipetizioni;
@@ -183,8 +180,7 @@ namespace BeamBoard
             {
                 double dValore;
 
-                bool flag = double.TryParse(this.txtQuota.Text, out dValore);
-                if (flag)
+                if (double.TryParse(this.txtQuota.Text, out dValore))
                 {
                     dValore = Convert.ToDouble(this.txtQuota.Text);
                 }
@@ -213,8 +209,7 @@ namespace BeamBoard
             {
                 int iValore;
 
-                bool flag = int.TryParse(this.txtRipetizioni.Text, out iValore);
-                if (flag)
+                if (int.TryParse(this.txtRipetizioni.Text, out iValore))
                 {
                     iValore = Convert.ToInt32(this.txtRipetizioni.Text);
                 }
