@@ -105,9 +105,9 @@ namespace BeamBoard
                 }
                 else
                 {
-                    string text2 = "";
-                    this.BeamMainForm1.Funzioni.RisorsaStringa(0xfa, this.BeamMainForm1.AG_sLingua, out text2);
-                    MessageBox.Show(text2, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    string textoRipetizioniErrate = "";
+                    this.BeamMainForm1.Funzioni.RisorsaStringa(0xfa, this.BeamMainForm1.AG_sLingua, out textoRipetizioniErrate);
+                    MessageBox.Show(textoRipetizioniErrate, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     AG_bErrore = true;
                     return;
                 }
@@ -128,22 +128,22 @@ namespace BeamBoard
                 this.Funzioni.frmMain1 = this.BeamMainForm1;
             string txt = "";
             this.Funzioni.RisorsaStringa(0x22, this.BeamMainForm1.AG_sLingua, out txt);
-            string text2 = txt;
+            string textoTitolo = txt;
             this.Funzioni.RisorsaStringa(0x10, this.BeamMainForm1.AG_sLingua, out txt);
-            string text3 = txt;
+            string textoQuota = txt;
             this.Funzioni.RisorsaStringa(0x11, this.BeamMainForm1.AG_sLingua, out txt);
-            string text4 = txt;
+            string textoRipetizioni = txt;
             this.Funzioni.RisorsaStringa(7, this.BeamMainForm1.AG_sLingua, out txt);
-            string text5 = txt;
+            string textoTagli = txt;
             this.Funzioni.RisorsaStringa(240, this.BeamMainForm1.AG_sLingua, out txt);
             this.btnAnnulla.Text = txt;
-            this.Text = text2;
-            this.lblQuota.Text = text3;
+            this.Text = textoTitolo;
+            this.lblQuota.Text = textoQuota;
             this.lblQuota.Text += " (max: " + Math.Round(this.AG_dLimite, 3).ToString() + ")";
             this.txtQuota.Text = this.AG_sQuota;
-            this.lblRipetizioni.Text = text4;
+            this.lblRipetizioni.Text = textoRipetizioni;
             this.txtRipetizioni.Text = this.AG_sRipetizioni;
-            this.gpTagli.Text = text5;
+            this.gpTagli.Text = textoTagli;
             if (this.AG_bZetaStandUp)
             {
                 this.lblRipetizioni.Enabled = false;
@@ -215,9 +215,9 @@ namespace BeamBoard
                 }
                 else
                 {
-                    string text2 = "";
-                    this.BeamMainForm1.Funzioni.RisorsaStringa(0xfa, this.BeamMainForm1.AG_sLingua, out text2);
-                    MessageBox.Show(text2, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    string textoRipetizioniErrate = "";
+                    this.BeamMainForm1.Funzioni.RisorsaStringa(0xfa, this.BeamMainForm1.AG_sLingua, out textoRipetizioniErrate);
+                    MessageBox.Show(textoRipetizioniErrate, "BeamBoard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
                     return;
                 }
