@@ -234,18 +234,18 @@ namespace BeamBoard
                 }
                 for (int k = 0; k < this._optimize.grdPart.SelectedRows.Count; k++)
                 {
-                    int num2 = this._optimize.grdPart.SelectedRows[k].Index;
-                    if ((this._optimize.grdPart.Rows[num2].Cells[0] != null) && (this._optimize.grdPart.Rows[num2].Cells[0].Value != null) && (num2 < (this._optimize.grdPart.Rows.Count - 1)))
+                    int index = this._optimize.grdPart.SelectedRows[k].Index;
+                    if ((this._optimize.grdPart.Rows[index].Cells[0] != null) && (this._optimize.grdPart.Rows[index].Cells[0].Value != null) && (index < (this._optimize.grdPart.Rows.Count - 1)))
                     {
-                        string str2 = this._optimize.grdPart.Rows[num2].Cells[0].Value.ToString();
-                        this._optimize.grdPart.Rows.Insert(num2 + 1, new object[0]);
-                        this._optimize.grdPart.Rows[num2 + 1].Cells[0].Value = str2 + "_";
-                        for (int m = 1; m < this._optimize.grdPart.Rows[num2].Cells.Count; m++)
+                        string clonaName = this._optimize.grdPart.Rows[index].Cells[0].Value.ToString();
+                        this._optimize.grdPart.Rows.Insert(index + 1);
+                        this._optimize.grdPart.Rows[index + 1].Cells[0].Value = clonaName + "_";
+                        for (int m = 1; m < this._optimize.grdPart.Rows[index].Cells.Count; m++)
                         {
-                            cellClonata = this._optimize.grdPart.Rows[num2].Cells[m];
-                            this._optimize.grdPart.Rows[num2 + 1].Cells[m].Value = cellClonata.Value;
+                            cellClonata = this._optimize.grdPart.Rows[index].Cells[m];
+                            this._optimize.grdPart.Rows[index + 1].Cells[m].Value = cellClonata.Value;
                         }
-                        this._optimize.grdPart.Rows[num2].Selected = false;
+                        this._optimize.grdPart.Rows[index].Selected = false;
                     }
                 }
                 return;
@@ -259,18 +259,18 @@ namespace BeamBoard
                 }
                 for (int n = 0; n < this._optimize.grdExtraPart.SelectedRows.Count; n++)
                 {
-                    int num5 = this._optimize.grdExtraPart.SelectedRows[n].Index;
-                    if ((this._optimize.grdExtraPart.Rows[num5].Cells[0] != null) && (this._optimize.grdExtraPart.Rows[num5].Cells[0].Value != null) && (num5 < (this._optimize.grdExtraPart.Rows.Count - 1)))
+                    int index = this._optimize.grdExtraPart.SelectedRows[n].Index;
+                    if ((this._optimize.grdExtraPart.Rows[index].Cells[0] != null) && (this._optimize.grdExtraPart.Rows[index].Cells[0].Value != null) && (index < (this._optimize.grdExtraPart.Rows.Count - 1)))
                     {
-                        string str3 = this._optimize.grdExtraPart.Rows[num5].Cells[0].Value.ToString();
-                        this._optimize.grdExtraPart.Rows.Insert(num5 + 1, new object[0]);
-                        this._optimize.grdExtraPart.Rows[num5 + 1].Cells[0].Value = str3 + "_";
-                        for (int num6 = 1; num6 < this._optimize.grdExtraPart.Rows[num5].Cells.Count; num6++)
+                        string clonaName = this._optimize.grdExtraPart.Rows[index].Cells[0].Value.ToString();
+                        this._optimize.grdExtraPart.Rows.Insert(index + 1);
+                        this._optimize.grdExtraPart.Rows[index + 1].Cells[0].Value = clonaName + "_";
+                        for (int j = 1; j < this._optimize.grdExtraPart.Rows[index].Cells.Count; j++)
                         {
-                            cellClonata = this._optimize.grdExtraPart.Rows[num5].Cells[num6];
-                            this._optimize.grdExtraPart.Rows[num5 + 1].Cells[num6].Value = cellClonata.Value;
+                            cellClonata = this._optimize.grdExtraPart.Rows[index].Cells[j];
+                            this._optimize.grdExtraPart.Rows[index + 1].Cells[j].Value = cellClonata.Value;
                         }
-                        this._optimize.grdExtraPart.Rows[num5].Selected = false;
+                        this._optimize.grdExtraPart.Rows[index].Selected = false;
                     }
                 }
                 return;
