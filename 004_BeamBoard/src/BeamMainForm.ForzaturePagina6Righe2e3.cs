@@ -78,14 +78,14 @@ namespace BeamBoard
 							// FormatException, which the catch below reports.
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								// nTreStati of 0 means a plain toggle. A current value whose text
 								// is "1" becomes 0, and anything else, such as 0 or 2, becomes 1.
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
@@ -93,7 +93,7 @@ namespace BeamBoard
 									// 1 and 2 become 1, 2 and 3, and 3 is above nTreStati so it
 									// returns to 0. Presses therefore cycle through nTreStati + 2
 									// values. A negative value matches no T and leaves 0.
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										// The loop can only match T to the current value, so for
@@ -103,7 +103,7 @@ namespace BeamBoard
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
@@ -113,7 +113,7 @@ namespace BeamBoard
 								// Sends the computed value for this matrix line. The break then
 								// ends the scan, so only the first device with that matrix line is
 								// written and later devices raise no warning.
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -169,26 +169,26 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								// Traced with nTreStati = 1: current 0 sends 1, current 1 sends 2,
 								// and current 2 is above 1 so it sends 0, giving a cycle of three
 								// values.
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
@@ -197,7 +197,7 @@ namespace BeamBoard
 
 								// Every computed value is a whole number, though it travels as a
 								// double.
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -248,35 +248,35 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								// Two presses on a toggling device whose value reads 1 send 0 and
 								// then 1, as long as the controller reports each sent value back
 								// in sd.Value.
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
 									// Traced with nTreStati = 3: current 3 sends 4, and current 4
 									// is above 3 so it sends 0.
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -328,30 +328,30 @@ namespace BeamBoard
 							// matrix line, the scan ends with nothing sent and no message.
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -403,33 +403,33 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
 									// A value above nTreStati is reset to 0 rather than rejected,
 									// so one press returns an out-of-range device to its first
 									// state.
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -482,30 +482,30 @@ namespace BeamBoard
 							// button, not the sender argument, which the handler never reads.
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -556,33 +556,33 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
 									// The state count comes from the oForz picked by the name
 									// scan. An entry under a different name would make this branch
 									// use that entry's nTreStati.
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -636,30 +636,30 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -711,23 +711,23 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
@@ -736,7 +736,7 @@ namespace BeamBoard
 
 								// Only this device's matrix line is written. The values of other
 								// devices on the page are untouched.
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -789,30 +789,30 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -864,32 +864,32 @@ namespace BeamBoard
 						{
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
 									// The toggle compares text, so a value whose string form is
 									// "1" counts as set and every other text counts as not set.
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
@@ -950,30 +950,30 @@ namespace BeamBoard
 							// catch with its message.
 							if (dev.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
 							{
-								double UMRown = 0.0;
+								double sendValue = 0.0;
 
 								if (oForz.nTreStati == 0)
 								{
-									if (sd.Value.ToString() == "1") UMRown = 0.0;
-									else UMRown = 1.0;
+									if (sd.Value.ToString() == "1") sendValue = 0.0;
+									else sendValue = 1.0;
 								}
 								else
 								{
-									if ((int)sd.Value > oForz.nTreStati) UMRown = 0.0;
+									if ((int)sd.Value > oForz.nTreStati) sendValue = 0.0;
 									else
 									{
 										for (int T = 0; T <= oForz.nTreStati; T++)
 										{
 											if ((int)sd.Value == T)
 											{
-												UMRown = T + 1.0;
+												sendValue = T + 1.0;
 												break;
 											}
 										}
 									}
 								}
 
-								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, UMRown);
+								pag.mod.ipc.SendDeviceValue(dev.MatrixLine, sendValue);
 								break;
 							}
 						}
