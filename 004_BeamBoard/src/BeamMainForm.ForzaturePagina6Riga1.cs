@@ -98,7 +98,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -188,7 +188,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -277,7 +277,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -366,7 +366,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -455,7 +455,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -544,7 +544,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -633,7 +633,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -722,7 +722,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -811,7 +811,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -900,7 +900,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -989,7 +989,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);
@@ -1078,7 +1078,7 @@ namespace BeamBoard
 						else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
 							MessageBox.Show(
-								(IWin32Window)((Form)this).ParentForm, synop.synoptic.synLang.GetMessage(6003), 
+								this.ParentForm, synop.synoptic.synLang.GetMessage(6003), 
 								synop.synoptic.synLang.GetMessage(0),
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Exclamation);

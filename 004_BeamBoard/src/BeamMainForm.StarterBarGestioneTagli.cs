@@ -858,7 +858,7 @@ namespace BeamBoard
                 {
                     Funzioni.RisorsaStringa(295, AG_sLingua, out sVal9);
 
-                    if (MessageBox.Show((IWin32Window)this, sVal9, Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show(this, sVal9, Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         SettaErrSys("", 0);
                     }
