@@ -402,17 +402,17 @@ namespace BeamBoard {
 				if(AG_bDebug)
 					Funzioni.ScriveDebug("BeamMainForm" , 4 , 0 , "btnApreOttim_Click" , "" , "" , 1 , AG_sLingua);						
 				string sListaOttim = Path.GetFileName(sFileCsv);						
-				string aaa = "BeamBoard";
+				string sTitolo = "BeamBoard";
 				if (Program.AG_bBeamBoardStandUp)
-					aaa = "BeamBoardV";
+					sTitolo = "BeamBoardV";
                 if (Program.AG_nChiave == 2)
                 {
                     Funzioni.RisorsaStringa(285, AG_sLingua, out sTesto);                    
-                    aaa = "BeamBoard (" + sTesto + ")";
+                    sTitolo = "BeamBoard (" + sTesto + ")";
                     if (Program.AG_bBeamBoardStandUp)
-                        aaa = "BeamBoardV (" + sTesto + ")";
+                        sTitolo = "BeamBoardV (" + sTesto + ")";
                 }
-				this.Text = aaa + ": " + sListaOttim;
+				this.Text = sTitolo + ": " + sListaOttim;
 
 				this._optimize.AG_aPartParam = null;
 				this._optimize.AG_aPartParam = new ArrayList();												
@@ -544,18 +544,18 @@ namespace BeamBoard {
 					this._optimize.grdPart.Rows.Clear();
 					this._optimize.grdExtraPart.Rows.Clear();
                     AG_bNoValidating = false;
-					string aaa = "BeamBoard";
+					string sTitolo = "BeamBoard";
 					if (Program.AG_bBeamBoardStandUp)
-						aaa = "BeamBoardV";
+						sTitolo = "BeamBoardV";
                     if (Program.AG_nChiave == 2)
                     {
                         string sTesto = "";
                         Funzioni.RisorsaStringa(285, AG_sLingua, out sTesto);
-                        aaa = "BeamBoard (" + sTesto + ")";
+                        sTitolo = "BeamBoard (" + sTesto + ")";
                         if (Program.AG_bBeamBoardStandUp)
-                            aaa = "BeamBoardV (" + sTesto + ")";
+                            sTitolo = "BeamBoardV (" + sTesto + ")";
                     }
-					this.Text = aaa;
+					this.Text = sTitolo;
 					this._optimize.AG_aPartParam = null;
 					this._optimize.AG_aPartParam = new ArrayList();
 					this._optimize.btnPartParam.Enabled = false;
@@ -683,11 +683,11 @@ namespace BeamBoard {
 					if(pos1 >= 0)
 					{
 						bool bTrovato = false;
-						string pa = file.Name.Substring(0,pos1);						
+						string sNomeXml = file.Name.Substring(0,pos1);						
 						for (int i = 0; i < this.AG_frmListaXml1.AG_aListaXml.Count; i++)            
 						{
-							string pa2=(string)this.AG_frmListaXml1.AG_aListaXml[i];							
-							if(pa2 == pa)
+							string sNomeLista=(string)this.AG_frmListaXml1.AG_aListaXml[i];							
+							if(sNomeLista == sNomeXml)
 							{
 								bTrovato = true;
 								break;
@@ -702,7 +702,7 @@ namespace BeamBoard {
 							_edt.ImportaPannelloXml(sPath + file.Name, true, true, ref InitBarX, ref InitBarY,ref  sTipo, ref bTrovatoXml);
 							if(sTipo == "2" && bTrovatoXml == false)
 							{       
-								this.AG_frmListaXml1.AG_aListaXml.Add(pa);
+								this.AG_frmListaXml1.AG_aListaXml.Add(sNomeXml);
 							}
 						}
 					}

@@ -157,12 +157,12 @@ namespace BeamBoard
 					{
 						string sLog = "";
 						Funzioni.RisorsaStringa(60, AG_sLingua, out sLog); // 60: Eseguire la simulazione 2D del pannello
-						string deb = sLog;
+						string sMessaggio = sLog;
 						if (sFile == "")
 						{
 							sFile = "Pannello.Xml";
 						}
-						if (MessageBox.Show(this, deb + "\"" + sFile + "\" ?", Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
+						if (MessageBox.Show(this, sMessaggio + "\"" + sFile + "\" ?", Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
 							btnSave_Click(null, null);
 							_edt.Simulazione2D = true;
@@ -471,7 +471,7 @@ namespace BeamBoard
 					Funzioni.ScriveDebug("BeamMainForm", 1, 0, "btnSalvaOttim_Click", "", "", 1, AG_sLingua, false); //debug_csp*/
 				}
 				Funzioni.RisorsaStringa(68, AG_sLingua, out sLog); // 68: File Ottimizzazione
-				string deb = sLog;
+				string sFiltro = sLog;
 				//==== Controllo che tutti i dati siano IntNumeric, DoubleNumeric ====
 				// Tabella Mat
 				for (int i = 0; i < _optimize.grdMaterial.Rows.Count - 1; i++)
@@ -748,8 +748,8 @@ namespace BeamBoard
 					Funzioni.ScriveDebug("BeamMainForm", 2, 0, "btnSalvaOttim_Click", "", "", 1, AG_sLingua, false); //debug_csp*/
 				}
 				//========
-				deb = deb + " (*.Csv)|*.Csv";
-				saveOttim.Filter = deb; // "File ottimizzazione(*.Csv)|*.Csv";
+				sFiltro = sFiltro + " (*.Csv)|*.Csv";
+				saveOttim.Filter = sFiltro; // "File ottimizzazione(*.Csv)|*.Csv";
 				saveOttim.InitialDirectory = AG_sDirPannelli;
 				string sCaption = this.Text;
 				int nPos = sCaption.IndexOf(":");
