@@ -40,52 +40,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R6F5") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -121,52 +121,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R6F6") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -202,52 +202,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R6F7") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -283,52 +283,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F1") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -364,52 +364,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F2") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -445,52 +445,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F3") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -526,52 +526,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F4") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -607,52 +607,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F5") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -688,52 +688,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F6") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
@@ -769,52 +769,52 @@ namespace BeamBoard
 				if (stForz.sNomeTasto != "btnTastiFunNewP1R7F7") stForz = new BeamMainForm.stForzatura();
 
 				int j = 0;
-				SynopticPage synPage1 = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-				foreach (DeviceStruct device2 in synPage1.digitalSynoptic1.synoptDevices)
+				SynopticPage synPage = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
+				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
-					RalneVo.DBConf.v2.Device d4 = device2.Device;
-					if( d4.Notificable && synPage1.synoptic.PasswordLevel < d4.PassLevel && d4.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
+					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage1.synoptic.synLang.GetMessage(6003), synPage1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
-					if( d4.Notificable )
+					if( device.Notificable )
 					{
-						if( d4.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
 						{
 							j++;
 							continue;
 						}
 
-						double d=0;
+						double dAnswerBits=0;
 						if( stForz.nTreStati==0 ) // forzatura a due stati (on/off)
 						{
-							if(device2.Value.ToString()=="1")
-								d=0;
+							if(deviceStruct.Value.ToString()=="1")
+								dAnswerBits=0;
 							else
-								d=1;
+								dAnswerBits=1;
 						}
 						else // forzatura a tre stati (on/press/off)
 						{
-							if( (int)device2.Value > stForz.nTreStati )
+							if( (int)deviceStruct.Value > stForz.nTreStati )
 							{
-								d = 0;
+								dAnswerBits = 0;
 							}
 							else
 							{
 								for( int k=0; k <= stForz.nTreStati; k++ )
 								{
-									if( (int)device2.Value == k )
+									if( (int)deviceStruct.Value == k )
 									{
-										d=k+1;
+										dAnswerBits=k+1;
 										break;
 									}
 								}
 							}
 						}
-                        synPage1.mod.ipc.SendDeviceValue(d4.MatrixLine, d);
+                        synPage.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
 						break;
 					}
 					j++;
