@@ -96,10 +96,10 @@ namespace BeamBoard
                         {
                             // Reached only for the device whose MatrixLine equals the button's
                             // Tag, which is run through Convert.ToInt32 on each pass. A null Tag
-                            // converts to 0, and a non-numeric Tag throws into the catch. dd
+                            // converts to 0, and a non-numeric Tag throws into the catch. dAnswerBits
                             // starts at 0, which is also the value sent when nothing below changes
                             // it.
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             // nTreStati 0 selects a plain on/off toggle. Any other value makes the
                             // key step through a cycle whose top is nTreStati.
                             if (acForzatura.nTreStati == 0)
@@ -109,11 +109,11 @@ namespace BeamBoard
                                 // presses alternate 1, 0, 1.
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -122,7 +122,7 @@ namespace BeamBoard
                                 // nTreStati 2, a Value of 3 sends 0.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
@@ -130,12 +130,12 @@ namespace BeamBoard
                                     // one above it. With nTreStati 2: Value 0 sends 1, 1 sends 2,
                                     // 2 sends 3, and on the next press 3 is above the top and
                                     // sends 0, giving the cycle 0, 1, 2, 3, 0. A negative Value
-                                    // matches no index and leaves dd at 0.
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    // matches no index and leaves dAnswerBits at 0.
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -143,8 +143,8 @@ namespace BeamBoard
                             }
 
                             // MatrixLine, the same number that matched the Tag, addresses the
-                            // output. dd is the forced value chosen above.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            // output. dAnswerBits is the forced value chosen above.
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             // Stops the foreach after exactly one send.
                             break;
                         }
@@ -217,16 +217,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F2.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -235,15 +235,15 @@ namespace BeamBoard
                                 // 1, 2, then 0, because 2 is above the top and restarts it.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -251,7 +251,7 @@ namespace BeamBoard
                             }
 
                             // Only the first notificable device on the Tag's line gets this value.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -316,35 +316,35 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F5.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 // Only the text "1" counts as on here. Any other text, such as 2
                                 // left over from a cycle setting, is treated as off and sent 1.
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
                             {
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    // i3 runs from 0 up to and including nTreStati, so the top
+                                    // nContatoreStati runs from 0 up to and including nTreStati, so the top
                                     // value itself is matched and sent as nTreStati + 1.
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -354,7 +354,7 @@ namespace BeamBoard
 
                             // The send uses the page's ipc, the same page whose devices were
                             // scanned.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -416,16 +416,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F3.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -435,15 +435,15 @@ namespace BeamBoard
                                 // key always sends 0.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -452,9 +452,9 @@ namespace BeamBoard
 
 
                             // A Value already at the forced level is still sent again on every
-                            // press, because dd is always recomputed and transmitted for the
+                            // press, because dAnswerBits is always recomputed and transmitted for the
                             // matched device.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -519,16 +519,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP1R4F4.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -537,15 +537,15 @@ namespace BeamBoard
                                 // after 4 sends 0 because 4 is above the top.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -555,7 +555,7 @@ namespace BeamBoard
 
                             // The break right after the send means later devices, even ones on the
                             // same line, are neither checked nor warned about.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -621,16 +621,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == Convert.ToInt32(btnTastiFunP2R1F2.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -639,15 +639,15 @@ namespace BeamBoard
                                 // loop below, so both read the same integer.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -656,7 +656,7 @@ namespace BeamBoard
 
                             // The value goes out as a double, so the integer steps computed above
                             // travel as whole numbers.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -720,16 +720,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(btnTastiFunP2R1F3.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -738,15 +738,15 @@ namespace BeamBoard
                                 // key sends 0.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -755,7 +755,7 @@ namespace BeamBoard
 
                             // Line and value go out in one call. Any exception it raises ends the
                             // handler in the catch.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -820,16 +820,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == Convert.ToInt32(btnTastiFunP2R1F4.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -838,15 +838,15 @@ namespace BeamBoard
                                 // above the top, so the loop below finds index 2 and sends 3.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -856,7 +856,7 @@ namespace BeamBoard
 
                             // The forced output is addressed by MatrixLine. Changing the button's
                             // Tag changes which output this key drives.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -920,16 +920,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == Convert.ToInt32(btnTastiFunP2R1F5.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -938,15 +938,15 @@ namespace BeamBoard
                                 // above the top, so index 0 matches and the key sends 1.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -956,7 +956,7 @@ namespace BeamBoard
 
                             // The value is computed from the Value read during this scan, so it
                             // reflects the device state at the moment of the click.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
@@ -1021,16 +1021,16 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R1F7.Tag))
                         {
-                            double dd = 0;
+                            double dAnswerBits = 0;
                             if (acForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    dd = 1;
+                                    dAnswerBits = 1;
                                 }
                             }
                             else
@@ -1039,15 +1039,15 @@ namespace BeamBoard
                                 // the top, so the key sends 0 and the cycle restarts.
                                 if ((int)deviceStruct.Value > acForzatura.nTreStati) // troppo alto per rientrare nel caso max
                                 {
-                                    dd = 0;
+                                    dAnswerBits = 0;
                                 }
                                 else
                                 {
-                                    for (int i3 = 0; i3 <= acForzatura.nTreStati; i3++) // giro per i valori dei tre casi
+                                    for (int nContatoreStati = 0; nContatoreStati <= acForzatura.nTreStati; nContatoreStati++) // giro per i valori dei tre casi
                                     {
-                                        if ((int)deviceStruct.Value == i3) // quale valore ho impostato?
+                                        if ((int)deviceStruct.Value == nContatoreStati) // quale valore ho impostato?
                                         {
-                                            dd = i3 + 1;
+                                            dAnswerBits = nContatoreStati + 1;
                                             break;
                                         }
                                     }
@@ -1056,7 +1056,7 @@ namespace BeamBoard
 
                             // The value and line chosen above reach the PLC only through this
                             // call.
-                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dd);
+                            synopticPage2.mod.ipc.SendDeviceValue(device.MatrixLine, dAnswerBits);
                             break;
                         }
                     }
