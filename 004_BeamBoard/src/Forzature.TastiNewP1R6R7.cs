@@ -24,7 +24,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -44,16 +44,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R6F5.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F5).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R6F5.Tag) )
 						{
 							j++;
 							continue;
@@ -105,7 +105,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -125,16 +125,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R6F6.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F6).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R6F6.Tag) )
 						{
 							j++;
 							continue;
@@ -186,7 +186,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -206,16 +206,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R6F7.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R6F7).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R6F7.Tag) )
 						{
 							j++;
 							continue;
@@ -267,7 +267,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -287,16 +287,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R7F1.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F1).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R7F1.Tag) )
 						{
 							j++;
 							continue;
@@ -348,7 +348,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -368,16 +368,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R7F2.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F2).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R7F2.Tag) )
 						{
 							j++;
 							continue;
@@ -429,7 +429,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -449,16 +449,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R7F3.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F3).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R7F3.Tag) )
 						{
 							j++;
 							continue;
@@ -510,7 +510,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -530,16 +530,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R7F4.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F4).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R7F4.Tag) )
 						{
 							j++;
 							continue;
@@ -591,7 +591,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -611,16 +611,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R7F5.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F5).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R7F5.Tag) )
 						{
 							j++;
 							continue;
@@ -672,7 +672,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -692,16 +692,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R7F6.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F6).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R7F6.Tag) )
 						{
 							j++;
 							continue;
@@ -753,7 +753,7 @@ namespace BeamBoard
 				{
 					SynopticPage sp1;
 					sp1=(SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
-					MessageBox.Show( (IWin32Window)this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					MessageBox.Show( this.ParentForm, sp1.synoptic.synLang.GetMessage(6003), sp1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					return;
 				}
 
@@ -773,16 +773,16 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synPage.digitalSynoptic1.synoptDevices)
 				{
 					RalneVo.DBConf.v2.Device device = deviceStruct.Device;
-					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
+					if( device.Notificable && synPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(btnTastiFunNewP1R7F7.Tag) )
 					{
-						MessageBox.Show( (IWin32Window)this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show( this.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 						j++;
 						continue;
 					}
 
 					if( device.Notificable )
 					{
-						if( device.MatrixLine!=Convert.ToInt32(((System.Windows.Forms.Control)btnTastiFunNewP1R7F7).Tag) )
+						if( device.MatrixLine!=Convert.ToInt32(btnTastiFunNewP1R7F7.Tag) )
 						{
 							j++;
 							continue;
