@@ -73,7 +73,7 @@ namespace RalneVo.ProgList.v2
                                     int columnType;
                                     if ((columnType = ColumnData.GetLstColumnType(counter + 1)) != 0)
                                     {
-                                        if (columnType == 0xab)
+                                        if (columnType == ColumnData.dttType)
                                         {
                                             int fieldNumber;
 
@@ -91,7 +91,7 @@ namespace RalneVo.ProgList.v2
                                                 }
                                             }
                                         }
-                                        else if (columnType == 0xa1)
+                                        else if (columnType == ColumnData.dttFileName)
                                         {
                                             pFileName = FullFileName(values[counter], false);
                                             if (!Utility.FileEvolutionInfo(pFileName, out lastUpdated, out myLength, out myHeight, out myThickness, out HAngle, out VAngle, out RAngle, out numvars, out mU, iVarList))
@@ -103,7 +103,7 @@ namespace RalneVo.ProgList.v2
                                             }
 
                                         }
-                                        if (columnType == 0xac)
+                                        if (columnType == ColumnData.dttVariable)
                                         {
                                             if (valueCnt < iVarList.Count)
                                             {
@@ -614,7 +614,7 @@ namespace RalneVo.ProgList.v2
                     else
                         dSplitValue = data.value.ToString();
 
-                    if (data.column.dataType == 0xac)
+                    if (data.column.dataType == ColumnData.dttVariable)
                     {
                         if (varCount < cSplitExt.Length)
                         {
@@ -627,7 +627,7 @@ namespace RalneVo.ProgList.v2
                             varCount++;
                         }
                     }
-                    else if (data.column.dataType == 0xab)
+                    else if (data.column.dataType == ColumnData.dttType)
                     {
                         nField = (int)data.tag;
                     }
@@ -636,14 +636,14 @@ namespace RalneVo.ProgList.v2
                 int colPosition;
                 int mirrorYPosition;
 
-                if (((colPosition = ColumnData.FindColPosition(0x11d)) >= 0) && ((bool)rowData.cells[ColumnData.FindColPosition(0x11d)].value))
+                if (((colPosition = ColumnData.FindColPosition(ColumnData.dttFieldReduction)) >= 0) && ((bool)rowData.cells[ColumnData.FindColPosition(ColumnData.dttFieldReduction)].value))
                 {
                     nField += 36; // 37° to 72° field
                 }
                 
-                if ((colPosition = ColumnData.FindColPosition(0x11c)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttMirror)) >= 0)
                 {
-                    if ((bool)rowData.cells[ColumnData.FindColPosition(0x11c)].value)
+                    if ((bool)rowData.cells[ColumnData.FindColPosition(ColumnData.dttMirror)].value)
                     {
                         MirrorField = true;
                     }
@@ -658,11 +658,11 @@ namespace RalneVo.ProgList.v2
                 }
 
                 MirrorYField = false;
-                if (((mirrorYPosition = ColumnData.FindColPosition(0x11f)) >= 0) && ((bool)rowData.cells[mirrorYPosition].value))
+                if (((mirrorYPosition = ColumnData.FindColPosition(ColumnData.dttMirrorY)) >= 0) && ((bool)rowData.cells[mirrorYPosition].value))
                 {
                     MirrorYField = true;
                 }
-                if ((colPosition = ColumnData.FindColPosition(0xa8)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttLength)) >= 0)
                 {
                     if (rowData.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -677,7 +677,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0xa9)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttHeight)) >= 0)
                 {
                     if (rowData.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -692,7 +692,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(170)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttDepth)) >= 0)
                 {
                     if (rowData.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -707,7 +707,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x115)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttOffPezzoX)) >= 0)
                 {
                     if (rowData.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -722,7 +722,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x116)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttOffPezzoY)) >= 0)
                 {
                     if (rowData.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -737,7 +737,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x117)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttOffPezzoZ)) >= 0)
                 {
                     if (rowData.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -752,7 +752,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x11e)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttRotationPiece)) >= 0)
                 {
                     rotationPiece = (int)rowData.cells[colPosition].tag - 1;
                 }
@@ -803,7 +803,7 @@ namespace RalneVo.ProgList.v2
                     else
                         dSplitValue = data.value.ToString();
 
-                    if (data.column.dataType == 0xac)
+                    if (data.column.dataType == ColumnData.dttVariable)
                     {
                         if (varCount < cSplitExt.Length)
                         {
@@ -816,7 +816,7 @@ namespace RalneVo.ProgList.v2
                             varCount++;
                         }
                     }
-                    else if (data.column.dataType == 0xab)
+                    else if (data.column.dataType == ColumnData.dttType)
                     {
                         nField = (int)data.tag - 1;
                         if ((FieldsData.PossibleSimilFields != null) &&
@@ -831,13 +831,13 @@ namespace RalneVo.ProgList.v2
 
                 int colPosition;
                 int mirrorYPosition;
-                if (((colPosition = ColumnData.FindColPosition(0x11d)) >= 0) && ((bool)trd.cells[ColumnData.FindColPosition(0x11d)].value))
+                if (((colPosition = ColumnData.FindColPosition(ColumnData.dttFieldReduction)) >= 0) && ((bool)trd.cells[ColumnData.FindColPosition(ColumnData.dttFieldReduction)].value))
                 {
                     nField += 36; // 37° to 72° field
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x11c)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttMirror)) >= 0)
                 {
-                    if ((bool)trd.cells[ColumnData.FindColPosition(0x11c)].value)
+                    if ((bool)trd.cells[ColumnData.FindColPosition(ColumnData.dttMirror)].value)
                     {
                         MirrorField = true;
                     }
@@ -852,12 +852,12 @@ namespace RalneVo.ProgList.v2
                 }
 
                 MirrorYField = false;
-                if (((mirrorYPosition = ColumnData.FindColPosition(0x11f)) >= 0) && ((bool)trd.cells[mirrorYPosition].value))
+                if (((mirrorYPosition = ColumnData.FindColPosition(ColumnData.dttMirrorY)) >= 0) && ((bool)trd.cells[mirrorYPosition].value))
                 {
                     MirrorYField = true;
                 }
 
-                if ((colPosition = ColumnData.FindColPosition(0xa8)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttLength)) >= 0)
                 {
                     if (trd.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -873,7 +873,7 @@ namespace RalneVo.ProgList.v2
                     }
                 }
 
-                if ((colPosition = ColumnData.FindColPosition(0xa9)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttHeight)) >= 0)
                 {
                     if (trd.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -888,7 +888,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(170)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttDepth)) >= 0)
                 {
                     if (trd.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -903,7 +903,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x115)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttOffPezzoX)) >= 0)
                 {
                     if (trd.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -918,7 +918,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x116)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttOffPezzoY)) >= 0)
                 {
                     if (trd.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -933,7 +933,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x117)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttOffPezzoZ)) >= 0)
                 {
                     if (trd.cells[colPosition].value.GetType().ToString() == "System.Double")
                     {
@@ -948,7 +948,7 @@ namespace RalneVo.ProgList.v2
                         return false;
                     }
                 }
-                if ((colPosition = ColumnData.FindColPosition(0x11e)) >= 0)
+                if ((colPosition = ColumnData.FindColPosition(ColumnData.dttRotationPiece)) >= 0)
                 {
                     rotationPiece = (int)trd.cells[colPosition].tag - 1;
                 }
