@@ -281,7 +281,7 @@ namespace RalneVo.ProgList.v2
 					
 					// Check the mirror value
                                                                                                                 bool mirrorValue = (index + 1) % 2 == 0;
-                                                                                                                if (tcd.column.dataType == 171 && index >= tcd.column.msgCount && ColumnData.FictitiusFields != null && ColumnData.FictitiusFields.FictitiousFields.Count > 0)
+                                                                                                                if (tcd.column.dataType == ColumnData.dttType && index >= tcd.column.msgCount && ColumnData.FictitiusFields != null && ColumnData.FictitiusFields.FictitiousFields.Count > 0)
 					{
 						// Ottiene il valore dello specchio dalla relativa classe
 						mirrorValue = (bool)(ColumnData.FictitiusFields.GetFictitiusField(index)).MirrorField;
@@ -332,12 +332,12 @@ namespace RalneVo.ProgList.v2
 			if(ColumnData.EnabledListDimensions)
 			{
 				// Verify the field types associated to dimensions processed variable value
-				if(cellData.column.dataType == 168 ||
-					cellData.column.dataType == 169 ||
-					cellData.column.dataType == 170 ||
-					cellData.column.dataType == 277 ||
-					cellData.column.dataType == 278 ||
-					cellData.column.dataType == 279)
+				if(cellData.column.dataType == ColumnData.dttLength ||
+					cellData.column.dataType == ColumnData.dttHeight ||
+					cellData.column.dataType == ColumnData.dttDepth ||
+					cellData.column.dataType == ColumnData.dttOffPezzoX ||
+					cellData.column.dataType == ColumnData.dttOffPezzoY ||
+					cellData.column.dataType == ColumnData.dttOffPezzoZ)
 				{
 					// Verify if there is one processed value 
 					if(cellData.processedValue != null)
@@ -973,7 +973,7 @@ namespace RalneVo.ProgList.v2
 					ColumnWidthInfo colInfo = _columnsWidth[idx];
 					
 					// I file numerici non compaiono sulla lista se non esplicitamente richiesto dall'opzione 
-                                                                                                                if (_bShowVariableColumn ||col.dataType != 172)
+                                                                                                                if (_bShowVariableColumn ||col.dataType != ColumnData.dttVariable)
 					{
 						rect.Width = colInfo.width;
 						DrawButton(gr, rect, false, colInfo.header);

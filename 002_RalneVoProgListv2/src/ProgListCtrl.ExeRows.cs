@@ -338,7 +338,7 @@ namespace RalneVo.ProgList.v2
 
                 foreach (Variable var in lFix)
                 {
-                    inIndex = ColumnData.FindColPosition(301 + var.number);
+                    inIndex = ColumnData.FindColPosition(ColumnData.dttVariableV0 + var.number);
 
                     if (inIndex != -1)
                     {
@@ -409,7 +409,7 @@ namespace RalneVo.ProgList.v2
                     if (CadOptiClass.EdiType == EditorType.PrinefenCad && curField > 11)
                     {
                         short fictitusFieldNumber = (short)(curField - 12 + 100);
-                        if (row.cells[ColumnData.FieldColKey].column.dataType == 171 && fictitusFieldNumber > row.cells[ColumnData.FieldColKey].column.msgCount)
+                        if (row.cells[ColumnData.FieldColKey].column.dataType == ColumnData.dttType && fictitusFieldNumber > row.cells[ColumnData.FieldColKey].column.msgCount)
                         {
                             if (ColumnData.ExistFictitusField(fictitusFieldNumber))
                             {
@@ -487,7 +487,7 @@ namespace RalneVo.ProgList.v2
                                             continue;
                                         } 
 
-                                        if (row.cells[inIndex].column.dataType == 171 && position > row.cells[inIndex].column.msgCount)
+                                        if (row.cells[inIndex].column.dataType == ColumnData.dttType && position > row.cells[inIndex].column.msgCount)
                                         {
                                             if (ColumnData.ExistFictitusField(position))
                                             {
@@ -515,7 +515,7 @@ namespace RalneVo.ProgList.v2
                                         }
                                         catch
                                         {
-                                            if (ColumnData.EnabledListDimensions && (row.cells[inIndex].column.dataType == 168 || row.cells[inIndex].column.dataType == 169 || row.cells[inIndex].column.dataType == 170 || row.cells[inIndex].column.dataType == 277 || row.cells[inIndex].column.dataType == 278 || row.cells[inIndex].column.dataType == 279))
+                                            if (ColumnData.EnabledListDimensions && (row.cells[inIndex].column.dataType == ColumnData.dttLength || row.cells[inIndex].column.dataType == ColumnData.dttHeight || row.cells[inIndex].column.dataType == ColumnData.dttDepth || row.cells[inIndex].column.dataType == ColumnData.dttOffPezzoX || row.cells[inIndex].column.dataType == ColumnData.dttOffPezzoY || row.cells[inIndex].column.dataType == ColumnData.dttOffPezzoZ))
                                             {
                                                 row.cells[inIndex].value = TypeConversion.StringToValue("String", val, row.cells[inIndex].column.decimals);
                                             }
@@ -836,13 +836,13 @@ namespace RalneVo.ProgList.v2
                 //Field & mirror F2 key value - 27.12.2012
                 if (_F2KeyPressed)
                 {
-                    if (row.cells[i].column.dataType == 171)
+                    if (row.cells[i].column.dataType == ColumnData.dttType)
                     {
                         row.cells[ColumnData.FieldColKey].tag = _fieldTagBackUp + 1;
                         row.cells[ColumnData.FieldColKey].value = _fieldValueBackUp; //tag asume los valores 1 a 20 de new cad y 1 a 12 de old cad
                         continue;
                     }
-                    else if (row.cells[i].column.dataType == 284)
+                    else if (row.cells[i].column.dataType == ColumnData.dttMirror)
                     {
                         row.cells[ColumnData.MirrorColKey].tag = _mirrorValueBackUp;
                         row.cells[ColumnData.MirrorColKey].value = _mirrorValueBackUp;
@@ -852,7 +852,7 @@ namespace RalneVo.ProgList.v2
                
                 if (list)
                 {
-                    row.cells[i].disabled = (column.dataType != 281 && column.dataType != 165 && column.dataType != 161 && column.dataType != 164 && (!ColumnData.EnabledListDimensions || ((column.dataType != 168) && (column.dataType != 169) && (column.dataType != 170))));
+                    row.cells[i].disabled = (column.dataType != ColumnData.dttDraw && column.dataType != ColumnData.dttEnable && column.dataType != ColumnData.dttFileName && column.dataType != ColumnData.dttRepeater && (!ColumnData.EnabledListDimensions || ((column.dataType != ColumnData.dttLength) && (column.dataType != ColumnData.dttHeight) && (column.dataType != ColumnData.dttDepth))));
                 }
                 if (column.msgStart != 0)
                 {
@@ -873,7 +873,7 @@ namespace RalneVo.ProgList.v2
                     }
                 }
 
-                if (shortFileName != null && column.dataType == 161)
+                if (shortFileName != null && column.dataType == ColumnData.dttFileName)
                     row.cells[i].value = shortFileName;
             }
 

@@ -76,7 +76,7 @@ namespace RalneVo.ProgList.v2
 
                                         if ((mousePoint.X >= _colWidth.xPos) && (mousePoint.X < _colWidth.xPos + _colWidth.width) && (!_row.cells[i].disabled))
                                         {
-                                            if ((!_column.protect) || (_column.dataType == 161))
+                                            if ((!_column.protect) || (_column.dataType == ColumnData.dttFileName))
                                             {
                                                 if (_column.colType == "Boolean")
                                                 {
@@ -84,7 +84,7 @@ namespace RalneVo.ProgList.v2
                                                     _row.cells[i].value = !((bool)_row.cells[i].value);
                                                     _row.cells[i].redraw = true;
 
-                                                    if (_column.dataType == 165)
+                                                    if (_column.dataType == ColumnData.dttEnable)
                                                         if (((bool)_row.cells[i].value == false) && (ColumnData.DrawColKey != -1))
                                                         {
                                                             _row.cells[ColumnData.DrawColKey].value = false;				// si falso deshabilitamos Dibujo
@@ -98,12 +98,12 @@ namespace RalneVo.ProgList.v2
                                                 {
                                                     if (ListInStart) return;
 
-                                                    if (_showFieldForm && _column.dataType == 171)
+                                                    if (_showFieldForm && _column.dataType == ColumnData.dttType)
                                                         ShowField(_row.cells[i]);
                                                     else
                                                         ActiveCombo(_row, _column, _colWidth, _row.cells[i]);
                                                 }
-                                                else if (_column.dataType == 161)
+                                                else if (_column.dataType == ColumnData.dttFileName)
                                                 {
                                                     if (ListInStart) return;
 
@@ -155,7 +155,7 @@ namespace RalneVo.ProgList.v2
                                                                 _columnsToLoad = new string[1];
                                                             }
 
-                                                            _columnsToLoad[0] = "#" + 161.ToString() + "=" + _sFileName;
+                                                            _columnsToLoad[0] = "#" + ColumnData.dttFileName.ToString() + "=" + _sFileName;
                                                             _lockNotify = true;
                                                             RowData _row1 = AddRow(_row.index + j, _columnsToLoad);
                                                             if (_row1 != null)
@@ -208,22 +208,22 @@ namespace RalneVo.ProgList.v2
         {
             switch (colType)
             {
-                case 164:
-                case 173:
+                case ColumnData.dttRepeater:
+                case ColumnData.dttMod0:
                     return _machinesInEnd.Contains(0);
-                case 174:
+                case ColumnData.dttMod1:
                     return _machinesInEnd.Contains(1);
-                case 175:
+                case ColumnData.dttMod2:
                     return _machinesInEnd.Contains(2);
-                case 176:
+                case ColumnData.dttMod3:
                     return _machinesInEnd.Contains(3);
-                case 177:
+                case ColumnData.dttMod4:
                     return _machinesInEnd.Contains(4);
-                case 178:
+                case ColumnData.dttMod5:
                     return _machinesInEnd.Contains(5);
-                case 179:
+                case ColumnData.dttMod6:
                     return _machinesInEnd.Contains(6);
-                case 180:
+                case ColumnData.dttMod7:
                     return _machinesInEnd.Contains(7);
                 default:
                     break;
@@ -234,15 +234,15 @@ namespace RalneVo.ProgList.v2
         {
             switch (colType)
             {
-                case 164:
-                case 173:
-                case 174:
-                case 175:
-                case 176:
-                case 177:
-                case 178:
-                case 179:
-                case 180:
+                case ColumnData.dttRepeater:
+                case ColumnData.dttMod0:
+                case ColumnData.dttMod1:
+                case ColumnData.dttMod2:
+                case ColumnData.dttMod3:
+                case ColumnData.dttMod4:
+                case ColumnData.dttMod5:
+                case ColumnData.dttMod6:
+                case ColumnData.dttMod7:
                     return true;
                 default:
                     break;
@@ -496,7 +496,7 @@ namespace RalneVo.ProgList.v2
                 {
                     CellData _cell = _row.cells[_activeCol];
 
-                    if ((!_cell.column.protect) || (_cell.column.dataType == 161))
+                    if ((!_cell.column.protect) || (_cell.column.dataType == ColumnData.dttFileName))
                     {
                         if (_cell.column.colType == "Boolean")
                         {
@@ -506,14 +506,14 @@ namespace RalneVo.ProgList.v2
                         }
                         else if (_cell.column.msgStart != 0)
                         {
-                            if (!_showFieldForm || _cell.column.dataType != 171)
+                            if (!_showFieldForm || _cell.column.dataType != ColumnData.dttType)
                                 ActiveCombo(_row, _cell.column, _columnsWidth[_activeCol], _cell);
                         }
-                        else if (_cell.column.dataType == 161)
+                        else if (_cell.column.dataType == ColumnData.dttFileName)
                         {
                             if ((string)_cell.value != "")
                             {
-                                _aFiles[0] = "#" + 161.ToString() + "=" + (string)_cell.value;
+                                _aFiles[0] = "#" + ColumnData.dttFileName.ToString() + "=" + (string)_cell.value;
 
                                 _rows.RemoveRange(_activeRow, _row.expanded ? _row.sons.Count + 1 : 1);	// aunque el programa no fuera lista, borrar siempre los hijos
                                 if (_row.islist)
@@ -740,7 +740,7 @@ namespace RalneVo.ProgList.v2
                                 {
                                     if (!_cell.disabled)
                                     {
-                                        if (_cell.column.dataType != 161)
+                                        if (_cell.column.dataType != ColumnData.dttFileName)
                                         {
                                             if (_cell.column.msgStart == 0)
                                                 if (_cell.column.colType != "Boolean")
@@ -1048,11 +1048,11 @@ namespace RalneVo.ProgList.v2
                                 ColumnData _column = ColumnData.Columns[j];
                                 ColumnWidthInfo _colWidth = _columnsWidth[j];
 
-                                if (_column.dataType == 172)
+                                if (_column.dataType == ColumnData.dttVariable)
                                     _colWidth.header = _row.selected ? _row.cells[j].header : _column.Caption;
 
                                 if (ColumnData.EnabledListDimensions)
-                                    if ((_column.dataType == 168) || (_column.dataType == 169) || (_column.dataType == 170) || (_column.dataType == 162))
+                                    if ((_column.dataType == ColumnData.dttLength) || (_column.dataType == ColumnData.dttHeight) || (_column.dataType == ColumnData.dttDepth) || (_column.dataType == ColumnData.dttFileComment))
                                         _colWidth.header = (_row.selected && _row.islist) ? _row.cells[j].header : _column.Caption;
 
                                 if ((e.X >= _colWidth.xPos) && (e.X < _colWidth.xPos + _colWidth.width))
@@ -1060,7 +1060,7 @@ namespace RalneVo.ProgList.v2
                                     if (!_row.isChild && !_row.cells[j].disabled && !ListInStart && !_row.cells[j].column.protect)
                                     {
                                         if (_column.msgStart != 0)
-                                            if (!_showFieldForm || _column.dataType != 171)
+                                            if (!_showFieldForm || _column.dataType != ColumnData.dttType)
                                                 ActiveCombo(_row, _column, _colWidth, _row.cells[j]);
                                         foreach (CellData item in _row.cells)
                                         {

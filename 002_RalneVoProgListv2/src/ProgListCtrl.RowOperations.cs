@@ -413,7 +413,7 @@ namespace RalneVo.ProgList.v2
                             strValue = tcd.value.ToString();
                         }
 
-                        if (tcd.column.dataType == 172)
+                        if (tcd.column.dataType == ColumnData.dttVariable)
                         {
                             if (i < varCaptions.Length)
                             {
@@ -438,8 +438,8 @@ namespace RalneVo.ProgList.v2
                             {
                                 if (ColumnData.EnabledListDimensions)
                                 {
-                                    if (tcd.column.dataType == 168 || tcd.column.dataType == 169 || tcd.column.dataType == 170 ||
-                                        tcd.column.dataType == 277 || tcd.column.dataType == 278 || tcd.column.dataType == 279)
+                                    if (tcd.column.dataType == ColumnData.dttLength || tcd.column.dataType == ColumnData.dttHeight || tcd.column.dataType == ColumnData.dttDepth ||
+                                        tcd.column.dataType == ColumnData.dttOffPezzoX || tcd.column.dataType == ColumnData.dttOffPezzoY || tcd.column.dataType == ColumnData.dttOffPezzoZ)
                                     {
                                         if (tcd.processedValue != null)
                                         {
@@ -450,7 +450,7 @@ namespace RalneVo.ProgList.v2
                                             rowData[tcd.column.position - 1] = tcd.value;
                                         }
 
-                                        if (invertOfsy && tcd.column.dataType == 278)
+                                        if (invertOfsy && tcd.column.dataType == ColumnData.dttOffPezzoY)
                                         {
                                             rowData[tcd.column.position - 1] = ((double)rowData[tcd.column.position - 1]) * -1;
                                         }
@@ -526,7 +526,7 @@ namespace RalneVo.ProgList.v2
         public void DisableLines()
         {
             int position;
-            if ((position = ColumnData.FindColPosition(165)) >= 0)
+            if ((position = ColumnData.FindColPosition(ColumnData.dttEnable)) >= 0)
             {
                 _redraw = true;
                 foreach (RowData rowData in _selectedRows)
@@ -546,7 +546,7 @@ namespace RalneVo.ProgList.v2
         public void EnableLines()
         {
             int position;
-            if ((position = ColumnData.FindColPosition(165)) >= 0)
+            if ((position = ColumnData.FindColPosition(ColumnData.dttEnable)) >= 0)
             {
                 _redraw = true;
                 foreach (RowData rowData in _selectedRows)
@@ -823,7 +823,7 @@ namespace RalneVo.ProgList.v2
             {
                 foreach (CellData _cd in _rd.cells)
                 {
-                    if((_cd.column.dataType >= 401 && _cd.column.dataType <= 432))
+                    if((_cd.column.dataType >= ColumnData.dttStatusMachine1 && _cd.column.dataType <= ColumnData.dttStatusMachine32))
                     {
                         _cd.value = "";
                     }
@@ -898,7 +898,7 @@ namespace RalneVo.ProgList.v2
                         if (cellData.value == null) strValue = "";
                         else strValue = cellData.value.ToString();
 
-                        if (tcd.dataType == 172)
+                        if (tcd.dataType == ColumnData.dttVariable)
                         {
                             if (varIndex < varCaptions.Length)
                             {
