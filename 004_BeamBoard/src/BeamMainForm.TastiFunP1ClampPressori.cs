@@ -54,7 +54,7 @@ namespace BeamBoard
 
                 foreach (DeviceStruct oDevStruct in oPage.digitalSynoptic1.synoptDevices)
                 {
-                    Device device = ((DeviceStruct)oDevStruct).Device;
+                    Device device = oDevStruct.Device;
                     if (!device.Notificable)
                         continue;
                     if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
@@ -70,14 +70,14 @@ namespace BeamBoard
 
                         if (stForz.nTreStati == 0)
                         {   //gestisce 2 stati (on - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "1")
+                            if (oDevStruct.Value.ToString() == "1")
                                 fTre = 1;
                             else
                                 fTre = 0;
                         }
                         else
                         {   //gestisce 3 stati (on - acceso - spento - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "0")
+                            if (oDevStruct.Value.ToString() == "0")
                                 fTre = 0;
                             else
                                 fTre = 1;
@@ -156,7 +156,7 @@ namespace BeamBoard
 
                 foreach (DeviceStruct oDevStruct in oPage.digitalSynoptic1.synoptDevices)
                 {
-                    Device device = ((DeviceStruct)oDevStruct).Device;
+                    Device device = oDevStruct.Device;
                     if (!device.Notificable)
                         continue;
                     if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
@@ -172,14 +172,14 @@ namespace BeamBoard
 
                         if (stForz.nTreStati == 0)
                         {   //gestisce 2 stati (on - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "1")
+                            if (oDevStruct.Value.ToString() == "1")
                                 fTre = 1;
                             else
                                 fTre = 0;
                         }
                         else
                         {   //gestisce 3 stati (on - acceso - spento - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "0")
+                            if (oDevStruct.Value.ToString() == "0")
                                 fTre = 0;
                             else
                                 fTre = 1;
@@ -257,7 +257,7 @@ namespace BeamBoard
 
                 foreach (DeviceStruct oDevStruct in oPage.digitalSynoptic1.synoptDevices)
                 {
-                    Device device = ((DeviceStruct)oDevStruct).Device;
+                    Device device = oDevStruct.Device;
                     if (!device.Notificable)
                         continue;
                     if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
@@ -273,14 +273,14 @@ namespace BeamBoard
 
                         if (stForz.nTreStati == 0)
                         {   //gestisce 2 stati (on - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "1")
+                            if (oDevStruct.Value.ToString() == "1")
                                 fTre = 1;
                             else
                                 fTre = 0;
                         }
                         else
                         {   //gestisce 3 stati (on - acceso - spento - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "0")
+                            if (oDevStruct.Value.ToString() == "0")
                                 fTre = 0;
                             else
                                 fTre = 1;
@@ -357,7 +357,7 @@ namespace BeamBoard
 
                 foreach (DeviceStruct oDevStruct in oPage.digitalSynoptic1.synoptDevices)
                 {
-                    Device device = ((DeviceStruct)oDevStruct).Device;
+                    Device device = oDevStruct.Device;
                     if (!device.Notificable)
                         continue;
                     if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
@@ -373,14 +373,14 @@ namespace BeamBoard
 
                         if (stForz.nTreStati == 0)
                         {   //gestisce 2 stati (on - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "1")
+                            if (oDevStruct.Value.ToString() == "1")
                                 fTre = 1;
                             else
                                 fTre = 0;
                         }
                         else
                         {   //gestisce 3 stati (on - acceso - spento - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "0")
+                            if (oDevStruct.Value.ToString() == "0")
                                 fTre = 0;
                             else
                                 fTre = 1;
@@ -457,7 +457,7 @@ namespace BeamBoard
 
                 foreach (DeviceStruct oDevStruct in oPage.digitalSynoptic1.synoptDevices)
                 {
-                    Device device = ((DeviceStruct)oDevStruct).Device;
+                    Device device = oDevStruct.Device;
                     if (!device.Notificable)
                         continue;
                     if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
@@ -473,14 +473,14 @@ namespace BeamBoard
 
                         if (stForz.nTreStati == 0)
                         {   //gestisce 2 stati (on - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "1")
+                            if (oDevStruct.Value.ToString() == "1")
                                 fTre = 1;
                             else
                                 fTre = 0;
                         }
                         else
                         {   //gestisce 3 stati (on - acceso - spento - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "0")
+                            if (oDevStruct.Value.ToString() == "0")
                                 fTre = 0;
                             else
                                 fTre = 1;
@@ -557,7 +557,7 @@ namespace BeamBoard
 
                 foreach (DeviceStruct oDevStruct in oPage.digitalSynoptic1.synoptDevices)
                 {
-                    Device device = ((DeviceStruct)oDevStruct).Device;
+                    Device device = oDevStruct.Device;
                     if (!device.Notificable)
                         continue;
                     if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
@@ -573,14 +573,14 @@ namespace BeamBoard
 
                         if (stForz.nTreStati == 0)
                         {   //gestisce 2 stati (on - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "1")
+                            if (oDevStruct.Value.ToString() == "1")
                                 fTre = 1;
                             else
                                 fTre = 0;
                         }
                         else
                         {   //gestisce 3 stati (on - acceso - spento - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "0")
+                            if (oDevStruct.Value.ToString() == "0")
                                 fTre = 0;
                             else
                                 fTre = 1;
@@ -657,7 +657,7 @@ namespace BeamBoard
 
                 foreach (DeviceStruct oDevStruct in oPage.digitalSynoptic1.synoptDevices)
                 {
-                    Device device = ((DeviceStruct)oDevStruct).Device;
+                    Device device = oDevStruct.Device;
                     if (!device.Notificable)
                         continue;
                     if (oPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(stForz.sTag))
@@ -673,14 +673,14 @@ namespace BeamBoard
 
                         if (stForz.nTreStati == 0)
                         {   //gestisce 2 stati (on - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "1")
+                            if (oDevStruct.Value.ToString() == "1")
                                 fTre = 1;
                             else
                                 fTre = 0;
                         }
                         else
                         {   //gestisce 3 stati (on - acceso - spento - off) 
-                            if (((DeviceStruct)oDevStruct).Value.ToString() == "0")
+                            if (oDevStruct.Value.ToString() == "0")
                                 fTre = 0;
                             else
                                 fTre = 1;

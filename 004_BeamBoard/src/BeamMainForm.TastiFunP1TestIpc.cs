@@ -36,7 +36,7 @@ namespace BeamBoard
                 SynopticPage oLinePage = (SynopticPage)_devicesAndMsg.synoptics[0];
                 foreach (DeviceStruct oDev in oLinePage.digitalSynoptic1.synoptDevices)
                 {
-                    Device oDBDev = (Device)oDev.Device;
+                    Device oDBDev = oDev.Device;
                     if (oDBDev.Notificable)
                     {
                         if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel || oDBDev.MatrixLine != Convert.ToInt32(oForzatura.sTag))
@@ -137,7 +137,7 @@ namespace BeamBoard
                 SynopticPage oLinePage = (SynopticPage)_devicesAndMsg.synoptics[0];
                 foreach (DeviceStruct oDev in oLinePage.digitalSynoptic1.synoptDevices)
                 {
-                    Device oDBDev = (Device)oDev.Device;
+                    Device oDBDev = oDev.Device;
                     if (oDBDev.Notificable)
                     {
                         if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel)
@@ -237,7 +237,7 @@ namespace BeamBoard
                 SynopticPage oLinePage = (SynopticPage)_devicesAndMsg.synoptics[0];
                 foreach (DeviceStruct oDev in oLinePage.digitalSynoptic1.synoptDevices)
                 {
-                    Device oDBDev = (Device)oDev.Device;
+                    Device oDBDev = oDev.Device;
                     if (oDBDev.Notificable)
                     {
                         if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel)
@@ -339,7 +339,7 @@ namespace BeamBoard
                 SynopticPage oLinePage = (SynopticPage)_devicesAndMsg.synoptics[0];
                 foreach (DeviceStruct oDev in oLinePage.digitalSynoptic1.synoptDevices)
                 {
-                    Device oDBDev = (Device)oDev.Device;
+                    Device oDBDev = oDev.Device;
                     if (oDBDev.Notificable)
                     {
                         if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel)
@@ -440,7 +440,7 @@ namespace BeamBoard
                 SynopticPage oLinePage = (SynopticPage)_devicesAndMsg.synoptics[0];
                 foreach (DeviceStruct oDev in oLinePage.digitalSynoptic1.synoptDevices)
                 {
-                    Device oDBDev = (Device)oDev.Device;
+                    Device oDBDev = oDev.Device;
                     if (oDBDev.Notificable)
                     {
                         if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel)
@@ -542,7 +542,7 @@ namespace BeamBoard
                 SynopticPage oLinePage = (SynopticPage)_devicesAndMsg.synoptics[0];
                 foreach (DeviceStruct oDev in oLinePage.digitalSynoptic1.synoptDevices)
                 {
-                    Device oDBDev = (Device)oDev.Device;
+                    Device oDBDev = oDev.Device;
                     if (oDBDev.Notificable)
                     {
                         if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel)
@@ -643,7 +643,7 @@ namespace BeamBoard
                 SynopticPage oLinePage = (SynopticPage)_devicesAndMsg.synoptics[0];
                 foreach (DeviceStruct oDev in oLinePage.digitalSynoptic1.synoptDevices)
                 {
-                    Device oDBDev = (Device)oDev.Device;
+                    Device oDBDev = oDev.Device;
                     if (oDBDev.Notificable)
                     {
                         if (oLinePage.synoptic.PasswordLevel >= oDBDev.PassLevel)
