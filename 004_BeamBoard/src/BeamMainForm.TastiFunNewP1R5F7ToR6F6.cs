@@ -115,7 +115,7 @@ namespace BeamBoard
 						}
 						else{
 							if (Convert.ToInt32(Forzatura.sTag)==device.MatrixLine)
-								MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
@@ -227,7 +227,7 @@ namespace BeamBoard
 							}
 						}
 						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
-							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
@@ -343,7 +343,7 @@ namespace BeamBoard
 							}
 						}
 						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
-							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
@@ -459,7 +459,7 @@ namespace BeamBoard
 							}
 						}
 						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
-							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
@@ -575,7 +575,7 @@ namespace BeamBoard
 							}
 						}
 						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
-							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
@@ -691,7 +691,7 @@ namespace BeamBoard
 							}
 						}
 						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
-							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
@@ -807,7 +807,7 @@ namespace BeamBoard
 							}
 						}
 						else if (device.MatrixLine == Convert.ToInt32(Forzatura.sTag)){
-							MessageBox.Show((IWin32Window)base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synPage.synoptic.synLang.GetMessage(6003), synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 					}
 					j++;
