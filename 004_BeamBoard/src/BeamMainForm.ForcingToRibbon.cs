@@ -60,12 +60,12 @@ namespace BeamBoard
 							// element and the element must be a SynopticPage. Otherwise the index
 							// or the cast throws, and the catch shows that exception's message
 							// instead of the localized warning.
-							SynopticPage T=(SynopticPage)_devicesAndMsg.synoptics[0];
+							SynopticPage synPage=(SynopticPage)_devicesAndMsg.synoptics[0];
 							// Text and caption are looked up by message number in the synoptic
 							// language table: 6003 for the body and 0 for the title. The box is
 							// informational only, with a single OK button and the exclamation
 							// icon, so the user's answer changes nothing.
-							MessageBox.Show(this.ParentForm,T.synoptic.synLang.GetMessage(6003),T.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);  
+							MessageBox.Show(this.ParentForm,synPage.synoptic.synLang.GetMessage(6003),synPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);  
 						}
 						// Returning here, before any bar is touched, keeps level 0 from changing
 						// the ribbon in any way. The RecalcLayout calls at the end are skipped as
