@@ -115,12 +115,12 @@ namespace BeamBoard
                                     String sStringRead = "";
                                     // The using block closes the reader before the append further
                                     // down opens the same file.
-                                    using (StreamReader outputWriter = new StreamReader(sPathFile))
+                                    using (StreamReader srCfgMac = new StreamReader(sPathFile))
                                     {
                                         // Every line is read to the end and each match overwrites
                                         // the flag, so the last line carrying this description
                                         // decides it.
-                                        while ((sStringRead = outputWriter.ReadLine()) != null)
+                                        while ((sStringRead = srCfgMac.ReadLine()) != null)
                                         {
                                             if (sStringRead.Trim() != "")
                                             {
@@ -317,9 +317,9 @@ namespace BeamBoard
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
-                                    using (StreamReader outputWriter = new StreamReader(sPathFile))
+                                    using (StreamReader srCfgMac = new StreamReader(sPathFile))
                                     {
-                                        while ((sStringRead = outputWriter.ReadLine()) != null)
+                                        while ((sStringRead = srCfgMac.ReadLine()) != null)
                                         {
                                             if (sStringRead.Trim() != "")
                                             {
@@ -481,9 +481,9 @@ namespace BeamBoard
                                     String sStringRead = "";
                                     // The file is read in full on every active call of every slot,
                                     // so its size affects each scan.
-                                    using (StreamReader outputWriter = new StreamReader(sPathFile))
+                                    using (StreamReader srCfgMac = new StreamReader(sPathFile))
                                     {
-                                        while ((sStringRead = outputWriter.ReadLine()) != null)
+                                        while ((sStringRead = srCfgMac.ReadLine()) != null)
                                         {
                                             if (sStringRead.Trim() != "")
                                             {
@@ -642,9 +642,9 @@ namespace BeamBoard
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
-                                    using (StreamReader outputWriter = new StreamReader(sPathFile))
+                                    using (StreamReader srCfgMac = new StreamReader(sPathFile))
                                     {
-                                        while ((sStringRead = outputWriter.ReadLine()) != null)
+                                        while ((sStringRead = srCfgMac.ReadLine()) != null)
                                         {
                                             if (sStringRead.Trim() != "")
                                             {
@@ -791,9 +791,9 @@ namespace BeamBoard
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
-                                    using (StreamReader outputWriter = new StreamReader(sPathFile))
+                                    using (StreamReader srCfgMac = new StreamReader(sPathFile))
                                     {
-                                        while ((sStringRead = outputWriter.ReadLine()) != null)
+                                        while ((sStringRead = srCfgMac.ReadLine()) != null)
                                         {
                                             if (sStringRead.Trim() != "")
                                             {
@@ -940,9 +940,9 @@ namespace BeamBoard
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
-                                    using (StreamReader outputWriter = new StreamReader(sPathFile))
+                                    using (StreamReader srCfgMac = new StreamReader(sPathFile))
                                     {
-                                        while ((sStringRead = outputWriter.ReadLine()) != null)
+                                        while ((sStringRead = srCfgMac.ReadLine()) != null)
                                         {
                                             if (sStringRead.Trim() != "")
                                             {
