@@ -72,12 +72,12 @@ namespace BeamBoard
                                             {
                                                 if (sLine.Trim() != "")
                                                 {
-                                                    string[] chs = sLine.Split(';');
-                                                    if (chs.Length > 2)
+                                                    string[] sCampi = sLine.Split(';');
+                                                    if (sCampi.Length > 2)
                                                     {
-                                                        if (chs[1] == stManut.sDescr)
+                                                        if (sCampi[1] == stManut.sDescr)
                                                         {
-                                                            if (chs.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
+                                                            if (sCampi.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
                                                             else wInserisceDescrizione = false;                             //                    da shortcuts
                                                         }
                                                     }
@@ -215,12 +215,12 @@ namespace BeamBoard
                                             {
                                                 if (sLine.Trim() != "")
                                                 {
-                                                    string[] chs = sLine.Split(';');
-                                                    if (chs.Length > 2)
+                                                    string[] sCampi = sLine.Split(';');
+                                                    if (sCampi.Length > 2)
                                                     {
-                                                        if (chs[1] == stManut.sDescr)
+                                                        if (sCampi[1] == stManut.sDescr)
                                                         {
-                                                            if (chs.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
+                                                            if (sCampi.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
                                                             else wInserisceDescrizione = false;                             //                    da shortcuts
                                                         }
                                                     }
@@ -357,12 +357,12 @@ namespace BeamBoard
                                             {
                                                 if (sLine.Trim() != "")
                                                 {
-                                                    string[] chs = sLine.Split(';');
-                                                    if (chs.Length > 2)
+                                                    string[] sCampi = sLine.Split(';');
+                                                    if (sCampi.Length > 2)
                                                     {
-                                                        if (chs[1] == stManut.sDescr)
+                                                        if (sCampi[1] == stManut.sDescr)
                                                         {
-                                                            if (chs.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
+                                                            if (sCampi.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
                                                             else wInserisceDescrizione = false;                             //                    da shortcuts
                                                         }
                                                     }
@@ -499,12 +499,12 @@ namespace BeamBoard
                                             {
                                                 if (sLine.Trim() != "")
                                                 {
-                                                    string[] chs = sLine.Split(';');
-                                                    if (chs.Length > 2)
+                                                    string[] sCampi = sLine.Split(';');
+                                                    if (sCampi.Length > 2)
                                                     {
-                                                        if (chs[1] == stManut.sDescr)
+                                                        if (sCampi[1] == stManut.sDescr)
                                                         {
-                                                            if (chs.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
+                                                            if (sCampi.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
                                                             else wInserisceDescrizione = false;                             //                    da shortcuts
                                                         }
                                                     }
@@ -641,12 +641,12 @@ namespace BeamBoard
                                             {
                                                 if (sLine.Trim() != "")
                                                 {
-                                                    string[] chs = sLine.Split(';');
-                                                    if (chs.Length > 2)
+                                                    string[] sCampi = sLine.Split(';');
+                                                    if (sCampi.Length > 2)
                                                     {
-                                                        if (chs[1] == stManut.sDescr)
+                                                        if (sCampi[1] == stManut.sDescr)
                                                         {
-                                                            if (chs.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
+                                                            if (sCampi.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
                                                             else wInserisceDescrizione = false;                             //                    da shortcuts
                                                         }
                                                     }
@@ -783,12 +783,12 @@ namespace BeamBoard
                                             {
                                                 if (sLine.Trim() != "")
                                                 {
-                                                    string[] chs = sLine.Split(';');
-                                                    if (chs.Length > 2)
+                                                    string[] sCampi = sLine.Split(';');
+                                                    if (sCampi.Length > 2)
                                                     {
-                                                        if (chs[1] == stManut.sDescr)
+                                                        if (sCampi[1] == stManut.sDescr)
                                                         {
-                                                            if (chs.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
+                                                            if (sCampi.Length > 3) wInserisceDescrizione = true;          //Inserisce la descrizione da sistema 
                                                             else wInserisceDescrizione = false;                             //                    da shortcuts
                                                         }
                                                     }
