@@ -69,7 +69,7 @@ namespace BeamBoard
 
 					if (dValore == 1)
 					{
-						bool file = false;
+						bool bFileEsiste = false;
                         string path = TpaIni.GetDirBin();
 						Funzioni.AggiungeSep(ref path);
 						path += "Bin";
@@ -78,12 +78,12 @@ namespace BeamBoard
 
 						if (File.Exists(path) == true)
 						{
-							file = true;
+							bFileEsiste = true;
 						}
 
 						bool bScrive = false;
 
-						if (file == true)
+						if (bFileEsiste == true)
 						{
 							String input;
 							using (StreamReader readMan = new StreamReader(path))
@@ -92,12 +92,12 @@ namespace BeamBoard
 								{
 									if (input.Trim() != "")
 									{
-										string[] s = input.Split(new char[] { ';' });
-										if (s.Length > 2)
+										string[] sCampi = input.Split(new char[] { ';' });
+										if (sCampi.Length > 2)
 										{
-											if (s[1] == stM.sDescr)
+											if (sCampi[1] == stM.sDescr)
 											{
-												if (s.Length > 3)
+												if (sCampi.Length > 3)
 												{
 													bScrive = true;
 												}
@@ -223,7 +223,7 @@ namespace BeamBoard
 
 					if (dValore == 1)
 					{
-						bool file = false;
+						bool bFileEsiste = false;
                         string path = TpaIni.GetDirBin();
 						Funzioni.AggiungeSep(ref path);
 						path += "Bin";
@@ -232,12 +232,12 @@ namespace BeamBoard
 
 						if (File.Exists(path) == true)
 						{
-							file = true;
+							bFileEsiste = true;
 						}
 
 						bool bScrive = false;
 
-						if (file == true)
+						if (bFileEsiste == true)
 						{
 							String input;
 							using (StreamReader readMan = new StreamReader(path))
@@ -246,12 +246,12 @@ namespace BeamBoard
 								{
 									if (input.Trim() != "")
 									{
-										string[] s = input.Split(new char[] { ';' });
-										if (s.Length > 2)
+										string[] sCampi = input.Split(new char[] { ';' });
+										if (sCampi.Length > 2)
 										{
-											if (s[1] == stM.sDescr)
+											if (sCampi[1] == stM.sDescr)
 											{
-												if (s.Length > 3)
+												if (sCampi.Length > 3)
 												{
 													bScrive = true;
 												}
@@ -375,7 +375,7 @@ namespace BeamBoard
 
 					if (dValore == 1)
 					{
-						bool file = false;
+						bool bFileEsiste = false;
 						string path = TpaIni.GetDirBin();
 						Funzioni.AggiungeSep(ref path);
 						path += "Bin";
@@ -384,12 +384,12 @@ namespace BeamBoard
 
 						if (File.Exists(path) == true)
 						{
-							file = true;
+							bFileEsiste = true;
 						}
 
 						bool bScrive = false;
 
-						if (file == true)
+						if (bFileEsiste == true)
 						{
 							String input;
 							using (StreamReader readMan = new StreamReader(path))
@@ -398,12 +398,12 @@ namespace BeamBoard
 								{
 									if (input.Trim() != "")
 									{
-										string[] s = input.Split(new char[] { ';' });
-										if (s.Length > 2)
+										string[] sCampi = input.Split(new char[] { ';' });
+										if (sCampi.Length > 2)
 										{
-											if (s[1] == stM.sDescr)
+											if (sCampi[1] == stM.sDescr)
 											{
-												if (s.Length > 3)
+												if (sCampi.Length > 3)
 												{
 													bScrive = true;
 												}
@@ -527,7 +527,7 @@ namespace BeamBoard
 
 					if (dValore == 1)
 					{
-						bool file = false;
+						bool bFileEsiste = false;
 						string path = TpaIni.GetDirBin();
 						Funzioni.AggiungeSep(ref path);
 						path += "Bin";
@@ -536,12 +536,12 @@ namespace BeamBoard
 
 						if (File.Exists(path) == true)
 						{
-							file = true;
+							bFileEsiste = true;
 						}
 
 						bool bScrive = false;
 
-						if (file == true)
+						if (bFileEsiste == true)
 						{
 							String input;
 							using (StreamReader readMan = new StreamReader(path))
@@ -550,12 +550,12 @@ namespace BeamBoard
 								{
 									if (input.Trim() != "")
 									{
-										string[] s = input.Split(new char[] { ';' });
-										if (s.Length > 2)
+										string[] sCampi = input.Split(new char[] { ';' });
+										if (sCampi.Length > 2)
 										{
-											if (s[1] == stM.sDescr)
+											if (sCampi[1] == stM.sDescr)
 											{
-												if (s.Length > 3)
+												if (sCampi.Length > 3)
 												{
 													bScrive = true;
 												}
@@ -678,7 +678,7 @@ namespace BeamBoard
 
 					if (dValore == 1)
 					{
-						bool file = false;
+						bool bFileEsiste = false;
 						string path = TpaIni.GetDirBin();
 						Funzioni.AggiungeSep(ref path);
 						path += "Bin";
@@ -687,12 +687,12 @@ namespace BeamBoard
 
 						if (File.Exists(path) == true)
 						{
-							file = true;
+							bFileEsiste = true;
 						}
 
 						bool bScrive = false;
 
-						if (file == true)
+						if (bFileEsiste == true)
 						{
 							String input;
 							using (StreamReader readMan = new StreamReader(path))
@@ -701,12 +701,12 @@ namespace BeamBoard
 								{
 									if (input.Trim() != "")
 									{
-										string[] s = input.Split(new char[] { ';' });
-										if (s.Length > 2)
+										string[] sCampi = input.Split(new char[] { ';' });
+										if (sCampi.Length > 2)
 										{
-											if (s[1] == stM.sDescr)
+											if (sCampi[1] == stM.sDescr)
 											{
-												if (s.Length > 3)
+												if (sCampi.Length > 3)
 												{
 													bScrive = true;
 												}
@@ -830,7 +830,7 @@ namespace BeamBoard
 
 					if (dValore == 1)
 					{
-						bool file = false;
+						bool bFileEsiste = false;
 						string path = TpaIni.GetDirBin();
 						Funzioni.AggiungeSep(ref path);
 						path += "Bin";
@@ -839,12 +839,12 @@ namespace BeamBoard
 
 						if (File.Exists(path) == true)
 						{
-							file = true;
+							bFileEsiste = true;
 						}
 
 						bool bScrive = false;
 
-						if (file == true)
+						if (bFileEsiste == true)
 						{
 							String input;
 							using (StreamReader readMan = new StreamReader(path))
@@ -853,12 +853,12 @@ namespace BeamBoard
 								{
 									if (input.Trim() != "")
 									{
-										string[] s = input.Split(new char[] { ';' });
-										if (s.Length > 2)
+										string[] sCampi = input.Split(new char[] { ';' });
+										if (sCampi.Length > 2)
 										{
-											if (s[1] == stM.sDescr)
+											if (sCampi[1] == stM.sDescr)
 											{
-												if (s.Length > 3)
+												if (sCampi.Length > 3)
 												{
 													bScrive = true;
 												}
