@@ -56,12 +56,12 @@ namespace BeamBoard
 							{
 								bool bExistCfgFile = false;
 								//'Verifica l'esistenza del file di configurazione
-								string tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "Bin";
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "CfgMac.Dll";
-								if (File.Exists(tmp))
+								string sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "Bin";
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "CfgMac.Dll";
+								if (File.Exists(sPathCfgMac))
 								{
 									bExistCfgFile = true;
 								}
@@ -70,18 +70,18 @@ namespace BeamBoard
 								{
 									// se il file esiste verifica la presenza di questo stato
 									string line = "";
-									using (StreamReader sr = new StreamReader(tmp))
+									using (StreamReader sr = new StreamReader(sPathCfgMac))
 									{
 										while ((line = sr.ReadLine()) != null)
 										{
 											if (line.Trim() != "")
 											{
-												string[] arr = line.Split(';');
-												if (arr.Length > 2)
+												string[] sCampi = line.Split(';');
+												if (sCampi.Length > 2)
 												{
-													if (arr[1] == stManut.sDescr)
+													if (sCampi[1] == stManut.sDescr)
 													{
-														if (arr.Length > 3)
+														if (sCampi.Length > 3)
 														{
 															bExistInFile = true;
 														}
@@ -122,12 +122,12 @@ namespace BeamBoard
 								{
 									if (difTime.TotalSeconds > AG_dRitardoManuten)
 									{
-										tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "Bin";
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "CfgMac.Dll";
-										StreamWriter wr = File.AppendText(tmp);
+										sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "Bin";
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "CfgMac.Dll";
+										StreamWriter wr = File.AppendText(sPathCfgMac);
 										wr.WriteLine("" + DateTime.Now.ToString() + ";" + stManut.sDescr + ";");
 										wr.Close();
 										this.Refresh();
@@ -216,12 +216,12 @@ namespace BeamBoard
 							{
 								bool bExistCfgFile = false;
 								//'Verifica l'esistenza del file di configurazione
-								string tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "Bin";
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "CfgMac.Dll";
-								if (File.Exists(tmp))
+								string sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "Bin";
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "CfgMac.Dll";
+								if (File.Exists(sPathCfgMac))
 								{
 									bExistCfgFile = true;
 								}
@@ -231,18 +231,18 @@ namespace BeamBoard
 								{
 									// se il file esiste verifica la presenza di questo stato
 									string line = "";
-									using (StreamReader sr = new StreamReader(tmp))
+									using (StreamReader sr = new StreamReader(sPathCfgMac))
 									{
 										while ((line = sr.ReadLine()) != null)
 										{
 											if (line.Trim() != "")
 											{
-												string[] arr = line.Split(';');
-												if (arr.Length > 2)
+												string[] sCampi = line.Split(';');
+												if (sCampi.Length > 2)
 												{
-													if (arr[1] == stManut.sDescr)
+													if (sCampi[1] == stManut.sDescr)
 													{
-														if (arr.Length > 3)
+														if (sCampi.Length > 3)
 														{
 															bExistInFile = true;
 														}
@@ -284,12 +284,12 @@ namespace BeamBoard
 								{
 									if (difTime.TotalSeconds > AG_dRitardoManuten)
 									{
-										tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "Bin";
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "CfgMac.Dll";
-										StreamWriter wr = File.AppendText(tmp);
+										sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "Bin";
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "CfgMac.Dll";
+										StreamWriter wr = File.AppendText(sPathCfgMac);
 										wr.WriteLine("" + DateTime.Now.ToString() + ";" + stManut.sDescr + ";");
 										wr.Close();
 										this.Refresh();
@@ -378,12 +378,12 @@ namespace BeamBoard
 							{
 								bool bExistCfgFile = false;
 								//'Verifica l'esistenza del file di configurazione
-								string tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "Bin";
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "CfgMac.Dll";
-								if (File.Exists(tmp))
+								string sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "Bin";
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "CfgMac.Dll";
+								if (File.Exists(sPathCfgMac))
 								{
 									bExistCfgFile = true;
 								}
@@ -393,19 +393,19 @@ namespace BeamBoard
 								{
 									// se il file esiste verifica la presenza di questo stato
 									string line = "";
-									using (StreamReader sr = new StreamReader(tmp))
+									using (StreamReader sr = new StreamReader(sPathCfgMac))
 									{
 										while ((line = sr.ReadLine()) != null)
 										{
 
 											if (line.Trim() != "")
 											{
-												string[] arr = line.Split(';');
-												if (arr.Length > 2)
+												string[] sCampi = line.Split(';');
+												if (sCampi.Length > 2)
 												{
-													if (arr[1] == stManut.sDescr)
+													if (sCampi[1] == stManut.sDescr)
 													{
-														if (arr.Length > 3)
+														if (sCampi.Length > 3)
 														{
 															bExistInFile = true;
 														}
@@ -445,12 +445,12 @@ namespace BeamBoard
 								{
 									if (difTime.TotalSeconds > AG_dRitardoManuten)
 									{
-										tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "Bin";
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "CfgMac.Dll";
-										StreamWriter wr = File.AppendText(tmp);
+										sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "Bin";
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "CfgMac.Dll";
+										StreamWriter wr = File.AppendText(sPathCfgMac);
 										wr.WriteLine("" + DateTime.Now.ToString() + ";" + stManut.sDescr + ";");
 										wr.Close();
 										this.Refresh();
@@ -538,12 +538,12 @@ namespace BeamBoard
 							{
 								bool bExistCfgFile = false;
 								//'Verifica l'esistenza del file di configurazione
-								string tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "Bin";
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "CfgMac.Dll";
-								if (File.Exists(tmp))
+								string sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "Bin";
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "CfgMac.Dll";
+								if (File.Exists(sPathCfgMac))
 								{
 									bExistCfgFile = true;
 								}
@@ -553,18 +553,18 @@ namespace BeamBoard
 								{
 									// se il file esiste verifica la presenza di questo stato
 									string line = "";
-									using (StreamReader sr = new StreamReader(tmp))
+									using (StreamReader sr = new StreamReader(sPathCfgMac))
 									{
 										while ((line = sr.ReadLine()) != null)
 										{
 											if (line.Trim() != "")
 											{
-												string[] arr = line.Split(';');
-												if (arr.Length > 2)
+												string[] sCampi = line.Split(';');
+												if (sCampi.Length > 2)
 												{
-													if (arr[1] == stManut.sDescr)
+													if (sCampi[1] == stManut.sDescr)
 													{
-														if (arr.Length > 3)
+														if (sCampi.Length > 3)
 														{
 															bExistInFile = true;
 														}
@@ -605,12 +605,12 @@ namespace BeamBoard
 								{
 									if (difTime.TotalSeconds > AG_dRitardoManuten)
 									{
-										tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "Bin";
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "CfgMac.Dll";
-										StreamWriter wr = File.AppendText(tmp);
+										sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "Bin";
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "CfgMac.Dll";
+										StreamWriter wr = File.AppendText(sPathCfgMac);
 										wr.WriteLine("" + DateTime.Now.ToString() + ";" + stManut.sDescr + ";");
 										wr.Close();
 										this.Refresh();
@@ -700,12 +700,12 @@ namespace BeamBoard
 							{
 								bool bExistCfgFile = false;
 								//'Verifica l'esistenza del file di configurazione
-								string tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "Bin";
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "CfgMac.Dll";
-								if (File.Exists(tmp))
+								string sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "Bin";
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "CfgMac.Dll";
+								if (File.Exists(sPathCfgMac))
 								{
 									bExistCfgFile = true;
 								}
@@ -715,18 +715,18 @@ namespace BeamBoard
 								{
 									// se il file esiste verifica la presenza di questo stato
 									string line = "";
-									using (StreamReader sr = new StreamReader(tmp))
+									using (StreamReader sr = new StreamReader(sPathCfgMac))
 									{
 										while ((line = sr.ReadLine()) != null)
 										{
 											if (line.Trim() != "")
 											{
-												string[] arr = line.Split(';');
-												if (arr.Length > 2)
+												string[] sCampi = line.Split(';');
+												if (sCampi.Length > 2)
 												{
-													if (arr[1] == stManut.sDescr)
+													if (sCampi[1] == stManut.sDescr)
 													{
-														if (arr.Length > 3)
+														if (sCampi.Length > 3)
 														{
 															bExistInFile = true;
 														}
@@ -767,12 +767,12 @@ namespace BeamBoard
 									
 									if (difTime.TotalSeconds > AG_dRitardoManuten)
 									{
-										tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "Bin";
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "CfgMac.Dll";
-										StreamWriter wr = File.AppendText(tmp);
+										sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "Bin";
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "CfgMac.Dll";
+										StreamWriter wr = File.AppendText(sPathCfgMac);
 										wr.WriteLine("" + DateTime.Now.ToString() + ";" + stManut.sDescr + ";");
 										wr.Close();
 										this.Refresh();
@@ -861,12 +861,12 @@ namespace BeamBoard
 							{
 								bool bExistCfgFile = false;
 								//'Verifica l'esistenza del file di configurazione
-								string tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "Bin";
-								Funzioni.AggiungeSep(ref tmp);
-								tmp += "CfgMac.Dll";
-								if (File.Exists(tmp))
+								string sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "Bin";
+								Funzioni.AggiungeSep(ref sPathCfgMac);
+								sPathCfgMac += "CfgMac.Dll";
+								if (File.Exists(sPathCfgMac))
 								{
 									bExistCfgFile = true;
 								}
@@ -876,18 +876,18 @@ namespace BeamBoard
 								{
 									// se il file esiste verifica la presenza di questo stato
 									string line = "";
-									using (StreamReader sr = new StreamReader(tmp))
+									using (StreamReader sr = new StreamReader(sPathCfgMac))
 									{
 										while ((line = sr.ReadLine()) != null)
 										{
 											if (line.Trim() != "")
 											{
-												string[] arr = line.Split(';');
-												if (arr.Length > 2)
+												string[] sCampi = line.Split(';');
+												if (sCampi.Length > 2)
 												{
-													if (arr[1] == stManut.sDescr)
+													if (sCampi[1] == stManut.sDescr)
 													{
-														if (arr.Length > 3)
+														if (sCampi.Length > 3)
 														{
 															bExistInFile = true;
 														}
@@ -929,12 +929,12 @@ namespace BeamBoard
 								{
 									if (difTime.TotalSeconds > AG_dRitardoManuten)
 									{
-										tmp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "Bin";
-										Funzioni.AggiungeSep(ref tmp);
-										tmp += "CfgMac.Dll";
-										StreamWriter wr = File.AppendText(tmp);
+										sPathCfgMac = RalneVo.ClassLibraries.TpaIni.GetDirBin();
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "Bin";
+										Funzioni.AggiungeSep(ref sPathCfgMac);
+										sPathCfgMac += "CfgMac.Dll";
+										StreamWriter wr = File.AppendText(sPathCfgMac);
 										wr.WriteLine("" + DateTime.Now.ToString() + ";" + stManut.sDescr + ";");
 										wr.Close();
 										this.Refresh();
