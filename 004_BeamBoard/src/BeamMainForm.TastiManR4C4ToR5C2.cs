@@ -65,14 +65,14 @@ namespace BeamBoard
 									bool scriviSuFile = false;
 									if (existsFile)
 									{
-										string str = "";
+										string sRiga = "";
 										using(StreamReader sr = new StreamReader(strAppBinPathName))
 										{
-											while((str = sr.ReadLine()) != null)
+											while((sRiga = sr.ReadLine()) != null)
 											{
-												if (str.Trim() != "")
+												if (sRiga.Trim() != "")
 												{
-													string[] vsDati = str.Split(';');
+													string[] vsDati = sRiga.Split(';');
 													if (vsDati.Length > 2)
 													{
 														if (vsDati[1] == stElem.sDescr)
@@ -218,14 +218,14 @@ namespace BeamBoard
 									bool scriviSuFile = false;
 									if (existsFile)
 									{
-										string str = "";
+										string sRiga = "";
 										using(StreamReader sr = new StreamReader(strAppBinPathName))
 										{
-											while((str = sr.ReadLine()) != null)
+											while((sRiga = sr.ReadLine()) != null)
 											{
-												if (str.Trim() != "")
+												if (sRiga.Trim() != "")
 												{
-													string[] vsDati = str.Split(';');
+													string[] vsDati = sRiga.Split(';');
 													if (vsDati.Length > 2)
 													{
 														if (vsDati[1] == stElem.sDescr)
@@ -372,14 +372,14 @@ namespace BeamBoard
 									bool scriviSuFile = false;
 									if (existsFile)
 									{
-										string str = "";
+										string sRiga = "";
 										using(StreamReader sr = new StreamReader(strAppBinPathName))
 										{
-											while((str = sr.ReadLine()) != null)
+											while((sRiga = sr.ReadLine()) != null)
 											{
-												if (str.Trim() != "")
+												if (sRiga.Trim() != "")
 												{
-													string[] vsDati = str.Split(';');
+													string[] vsDati = sRiga.Split(';');
 													if (vsDati.Length > 2)
 													{
 														if (vsDati[1] == stElem.sDescr)
@@ -525,14 +525,14 @@ namespace BeamBoard
 									bool scriviSuFile = false;
 									if (existsFile)
 									{
-										string str = "";
+										string sRiga = "";
 										using(StreamReader sr = new StreamReader(strAppBinPathName))
 										{
-											while((str = sr.ReadLine()) != null)
+											while((sRiga = sr.ReadLine()) != null)
 											{
-												if (str.Trim() != "")
+												if (sRiga.Trim() != "")
 												{
-													string[] vsDati = str.Split(';');
+													string[] vsDati = sRiga.Split(';');
 													if (vsDati.Length > 2)
 													{
 														if (vsDati[1] == stElem.sDescr)
@@ -678,14 +678,14 @@ namespace BeamBoard
 									bool scriviSuFile = false;
 									if (existsFile)
 									{
-										string str = "";
+										string sRiga = "";
 										using(StreamReader sr = new StreamReader(strAppBinPathName))
 										{
-											while((str = sr.ReadLine()) != null)
+											while((sRiga = sr.ReadLine()) != null)
 											{
-												if (str.Trim() != "")
+												if (sRiga.Trim() != "")
 												{
-													string[] vsDati = str.Split(';');
+													string[] vsDati = sRiga.Split(';');
 													if (vsDati.Length > 2)
 													{
 														if (vsDati[1] == stElem.sDescr)
@@ -831,14 +831,14 @@ namespace BeamBoard
 									bool scriviSuFile = false;
 									if (existsFile)
 									{
-										string str = "";
+										string sRiga = "";
 										using(StreamReader sr = new StreamReader(strAppBinPathName))
 										{
-											while((str = sr.ReadLine()) != null)
+											while((sRiga = sr.ReadLine()) != null)
 											{
-												if (str.Trim() != "")
+												if (sRiga.Trim() != "")
 												{
-													string[] vsDati = str.Split(';');
+													string[] vsDati = sRiga.Split(';');
 													if (vsDati.Length > 2)
 													{
 														if (vsDati[1] == stElem.sDescr)
