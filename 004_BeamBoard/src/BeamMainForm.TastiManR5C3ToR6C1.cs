@@ -57,12 +57,12 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 							{
-								double ss;
+								double dValore;
 								if (s.Value.ToString() == "1")
-									ss = 1;
+									dValore = 1;
 								else
-									ss = 0;
-								if (ss == 1)
+									dValore = 0;
+								if (dValore == 1)
 								{
 									bool bFileExist = false;
 									sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
@@ -110,9 +110,9 @@ namespace BeamBoard
 											bScrivi = true;
 										}
 									}
-									DateTime DtTEMP = DateTime.Now;
-									TimeSpan tmp1 = DtTEMP.Subtract(AG_dtR5C3);
-									if (tmp1.TotalSeconds > AG_dRitardoManuten)
+									DateTime dtNow = DateTime.Now;
+									TimeSpan tsTrascorso = dtNow.Subtract(AG_dtR5C3);
+									if (tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 										{
@@ -121,7 +121,7 @@ namespace BeamBoard
 											_Manutenzione.btnTastiManR5C3.Pulse(1);
 										}
 									}
-									if (bScrivi && tmp1.TotalSeconds > AG_dRitardoManuten)
+									if (bScrivi && tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
 										Funzioni.AggiungeSep(ref sDirTemp);
@@ -136,7 +136,7 @@ namespace BeamBoard
 									AG_bManutenzione = true;
 									break;
 								}
-								else if (ss == 0)
+								else if (dValore == 0)
 								{
 									if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 									{
@@ -215,12 +215,12 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 							{
-								double ss;
+								double dValore;
 								if (s.Value.ToString() == "1")
-									ss = 1;
+									dValore = 1;
 								else
-									ss = 0;
-								if (ss == 1)
+									dValore = 0;
+								if (dValore == 1)
 								{
 									bool bFileExist = false;
 									sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
@@ -268,9 +268,9 @@ namespace BeamBoard
 											bScrivi = true;
 										}
 									}
-									DateTime DtTEMP = DateTime.Now;
-									TimeSpan tmp1 = DtTEMP.Subtract(AG_dtR5C4);
-									if (tmp1.TotalSeconds > AG_dRitardoManuten)
+									DateTime dtNow = DateTime.Now;
+									TimeSpan tsTrascorso = dtNow.Subtract(AG_dtR5C4);
+									if (tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 										{
@@ -279,7 +279,7 @@ namespace BeamBoard
 											_Manutenzione.btnTastiManR5C4.Pulse(1);
 										}
 									}
-									if (bScrivi && tmp1.TotalSeconds > AG_dRitardoManuten)
+									if (bScrivi && tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
 										Funzioni.AggiungeSep(ref sDirTemp);
@@ -294,7 +294,7 @@ namespace BeamBoard
 									AG_bManutenzione = true;
 									break;
 								}
-								else if (ss == 0)
+								else if (dValore == 0)
 								{
 									if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 									{
@@ -372,12 +372,12 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 							{
-								double ss;
+								double dValore;
 								if (s.Value.ToString() == "1")
-									ss = 1;
+									dValore = 1;
 								else
-									ss = 0;
-								if (ss == 1)
+									dValore = 0;
+								if (dValore == 1)
 								{
 									bool bFileExist = false;
 									sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
@@ -425,9 +425,9 @@ namespace BeamBoard
 											bScrivi = true;
 										}
 									}
-									DateTime DtTEMP = DateTime.Now;
-									TimeSpan tmp1 = DtTEMP.Subtract(AG_dtR5C5);
-									if (tmp1.TotalSeconds > AG_dRitardoManuten)
+									DateTime dtNow = DateTime.Now;
+									TimeSpan tsTrascorso = dtNow.Subtract(AG_dtR5C5);
+									if (tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 										{
@@ -436,7 +436,7 @@ namespace BeamBoard
 											_Manutenzione.btnTastiManR5C5.Pulse(1);
 										}
 									}
-									if (bScrivi && tmp1.TotalSeconds > AG_dRitardoManuten)
+									if (bScrivi && tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
 										Funzioni.AggiungeSep(ref sDirTemp);
@@ -451,7 +451,7 @@ namespace BeamBoard
 									AG_bManutenzione = true;
 									break;
 								}
-								else if (ss == 0)
+								else if (dValore == 0)
 								{
 									if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 									{
@@ -529,12 +529,12 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 							{
-								double ss;
+								double dValore;
 								if (s.Value.ToString() == "1")
-									ss = 1;
+									dValore = 1;
 								else
-									ss = 0;
-								if (ss == 1)
+									dValore = 0;
+								if (dValore == 1)
 								{
 									bool bFileExist = false;
 									sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
@@ -582,9 +582,9 @@ namespace BeamBoard
 											bScrivi = true;
 										}
 									}
-									DateTime DtTEMP = DateTime.Now;
-									TimeSpan tmp1 = DtTEMP.Subtract(AG_dtR5C6);
-									if (tmp1.TotalSeconds > AG_dRitardoManuten)
+									DateTime dtNow = DateTime.Now;
+									TimeSpan tsTrascorso = dtNow.Subtract(AG_dtR5C6);
+									if (tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 										{
@@ -593,7 +593,7 @@ namespace BeamBoard
 											_Manutenzione.btnTastiManR5C6.Pulse(1);
 										}
 									}
-									if (bScrivi && tmp1.TotalSeconds > AG_dRitardoManuten)
+									if (bScrivi && tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
 										Funzioni.AggiungeSep(ref sDirTemp);
@@ -608,7 +608,7 @@ namespace BeamBoard
 									AG_bManutenzione = true;
 									break;
 								}
-								else if (ss == 0)
+								else if (dValore == 0)
 								{
 									if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 									{
@@ -686,12 +686,12 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 							{
-								double ss;
+								double dValore;
 								if (s.Value.ToString() == "1")
-									ss = 1;
+									dValore = 1;
 								else
-									ss = 0;
-								if (ss == 1)
+									dValore = 0;
+								if (dValore == 1)
 								{
 									bool bFileExist = false;
 									sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
@@ -739,9 +739,9 @@ namespace BeamBoard
 											bScrivi = true;
 										}
 									}
-									DateTime DtTEMP = DateTime.Now;
-									TimeSpan tmp1 = DtTEMP.Subtract(AG_dtR5C7);
-									if (tmp1.TotalSeconds > AG_dRitardoManuten)
+									DateTime dtNow = DateTime.Now;
+									TimeSpan tsTrascorso = dtNow.Subtract(AG_dtR5C7);
+									if (tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 										{
@@ -750,7 +750,7 @@ namespace BeamBoard
 											_Manutenzione.btnTastiManR5C7.Pulse(1);
 										}
 									}
-									if (bScrivi && tmp1.TotalSeconds > AG_dRitardoManuten)
+									if (bScrivi && tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
 										Funzioni.AggiungeSep(ref sDirTemp);
@@ -765,7 +765,7 @@ namespace BeamBoard
 									AG_bManutenzione = true;
 									break;
 								}
-								else if (ss == 0)
+								else if (dValore == 0)
 								{
 									if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 									{
@@ -843,12 +843,12 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == System.Convert.ToInt32(stManuten.sTag))
 							{
-								double ss;
+								double dValore;
 								if (s.Value.ToString() == "1")
-									ss = 1;
+									dValore = 1;
 								else
-									ss = 0;
-								if (ss == 1)
+									dValore = 0;
+								if (dValore == 1)
 								{
 									bool bFileExist = false;
 									sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
@@ -896,9 +896,9 @@ namespace BeamBoard
 											bScrivi = true;
 										}
 									}
-									DateTime DtTEMP = DateTime.Now;
-									TimeSpan tmp1 = DtTEMP.Subtract(AG_dtR6C1);
-									if (tmp1.TotalSeconds > AG_dRitardoManuten)
+									DateTime dtNow = DateTime.Now;
+									TimeSpan tsTrascorso = dtNow.Subtract(AG_dtR6C1);
+									if (tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 										{
@@ -907,7 +907,7 @@ namespace BeamBoard
 											_Manutenzione.btnTastiManR6C1.Pulse(1);
 										}
 									}
-									if (bScrivi && tmp1.TotalSeconds > AG_dRitardoManuten)
+									if (bScrivi && tsTrascorso.TotalSeconds > AG_dRitardoManuten)
 									{
 										sDirTemp = RalneVo.ClassLibraries.TpaIni.GetDirBin();
 										Funzioni.AggiungeSep(ref sDirTemp);
@@ -922,7 +922,7 @@ namespace BeamBoard
 									AG_bManutenzione = true;
 									break;
 								}
-								else if (ss == 0)
+								else if (dValore == 0)
 								{
 									if (_Manutenzione != null && _Manutenzione.AG_bManutenzioneLoad)
 									{
