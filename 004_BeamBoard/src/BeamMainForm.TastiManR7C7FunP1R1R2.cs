@@ -52,8 +52,8 @@ namespace BeamBoard {
                                 bool bRaccoltaDati = false;
                                 if (bEsisteCfgMac) {
                                     string sLinea = "";
-                                    using (StreamReader s = new StreamReader(sFileCfgMac)) {
-                                        while ((sLinea = s.ReadLine()) != null) {
+                                    using (StreamReader srCfgMac = new StreamReader(sFileCfgMac)) {
+                                        while ((sLinea = srCfgMac.ReadLine()) != null) {
                                             if (sLinea.Trim() != "") {
                                                 string[] vsRigaCfgMac = sLinea.Split(new Char[] { ';' });
                                                 if (vsRigaCfgMac.Length > 2 && vsRigaCfgMac[1] == stManutenzioneProgressivo.sDescr) {
