@@ -44,33 +44,33 @@ namespace BeamBoard
 				{
 					string sMessage = "";
 					Funzioni.RisorsaStringa(341, AG_sLingua, out sMessage);
-                    string value = listUserCtrl.FileName;
-					if (value == "")
+                    string listFileName = listUserCtrl.FileName;
+					if (listFileName == "")
 					{
 						string lstText = this.Text;
-						int num = lstText.ToUpperInvariant().IndexOf(": ");
-						if (num >= 0 && lstText.Length > num + 2)
+						int pos = lstText.ToUpperInvariant().IndexOf(": ");
+						if (pos >= 0 && lstText.Length > pos + 2)
 						{
-							lstText = lstText.Substring(num + 2);
+							lstText = lstText.Substring(pos + 2);
 						}
 
-						num = lstText.ToUpperInvariant().IndexOf("_");
-						if (num >= 0)
+						pos = lstText.ToUpperInvariant().IndexOf("_");
+						if (pos >= 0)
 						{
-							lstText = lstText.Substring(0, num);
+							lstText = lstText.Substring(0, pos);
 							
-							num = lstText.ToUpperInvariant().IndexOf(".XML");
-							if (num >= 0)
+							pos = lstText.ToUpperInvariant().IndexOf(".XML");
+							if (pos >= 0)
 							{
-								lstText = lstText.Substring(0, num);
+								lstText = lstText.Substring(0, pos);
 							}
 
 							lstText += ".Xmlst";
-							value = lstText;
+							listFileName = lstText;
 						}
 					}
 
-					if (MessageBox.Show(this, sMessage, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes && !listUserCtrl.SaveListAs5(value))
+					if (MessageBox.Show(this, sMessage, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes && !listUserCtrl.SaveListAs5(listFileName))
 					{
 						return;
 					}
@@ -279,7 +279,7 @@ namespace BeamBoard
 		{
 			if (this.AG_sSplitInPresa == "LISTER" || this.AG_sSplitInPresa == "SIMULATOR3D")
 			{
-				string text = "";
+				string rowText = "";
 				if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null)
 				{
 					int nextExeRowWithRep = this._listsManager.GetListByIndex(0).programList.GetNextExeRowWithRep(0);
@@ -287,7 +287,7 @@ namespace BeamBoard
 					{
 						return;
 					}
-					this._listsManager.GetListByIndex(0).programList.GetRow(nextExeRowWithRep, ref text);
+					this._listsManager.GetListByIndex(0).programList.GetRow(nextExeRowWithRep, ref rowText);
 
 					RowData exeRow = _listsManager.GetListByIndex(0).programList.GetExeRow(nextExeRowWithRep);
 
@@ -296,24 +296,24 @@ namespace BeamBoard
 					{
 						exeRowData = exeRow.GetRowData();
 					}
-					if (text.Trim() != "")
+					if (rowText.Trim() != "")
 					{
-						string[] array = text.Split(new char[]
+						string[] rowFields = rowText.Split(new char[]
 						{
 							';'
 						});
-						for (int i = 0; i < array.Length; i++)
+						for (int i = 0; i < rowFields.Length; i++)
 						{
-							int num = array[i].IndexOf("#161=");
-							if (num >= 0)
+							int pos = rowFields[i].IndexOf("#161=");
+							if (pos >= 0)
 							{
-								text = array[i].Substring(num + "#161=".Length);
-								if (text.Trim() != "")
+								rowText = rowFields[i].Substring(pos + "#161=".Length);
+								if (rowText.Trim() != "")
 								{
-									int num2;
-									if (int.TryParse(this.txtCutsManIndex.Text, out num2))
+									int cutsManRow;
+									if (int.TryParse(this.txtCutsManIndex.Text, out cutsManRow))
 									{
-										if (num2 > 0)
+										if (cutsManRow > 0)
 										{
 											exeRow = _listsManager.GetListByIndex(0).programList.GetActiveRow();
 											string activeRowData = "";
@@ -330,13 +330,13 @@ namespace BeamBoard
 											    });
 											    return;
 											}
-											int num3;
-											bool flag1, flag2;
-											this._edt.CaricaMatricePezzo(ref num2, 1, 0, out flag1, out num3, out flag2);
-											SetRigaMatriceEsecuzioneMan(num2);
+											int rigaPrelIndietro;
+											bool prelievo5, prelievoPezzi;
+											this._edt.CaricaMatricePezzo(ref cutsManRow, 1, 0, out prelievo5, out rigaPrelIndietro, out prelievoPezzi);
+											SetRigaMatriceEsecuzioneMan(cutsManRow);
 											this.txtCutsManIndex.Invoke(new delTxtCutsManIndexValue(this.SetTxtCutsManIndexValue), new object[]
 											{
-												num2
+												cutsManRow
 											});
 										}
 										else
@@ -540,8 +540,8 @@ namespace BeamBoard
 					});
 					if (this._simul != null)
 					{
-						int num;
-						if (!in_start && int.TryParse(this.txtCutsManIndex.Text, out num) && num > 0)
+						int cutsManRow;
+						if (!in_start && int.TryParse(this.txtCutsManIndex.Text, out cutsManRow) && cutsManRow > 0)
 						{
 							this._simul.UnloadPiece();
 						}
@@ -598,24 +598,24 @@ namespace BeamBoard
 		{
 			if (this.AG_sSplitInPresa == "LISTER" || this.AG_sSplitInPresa == "SIMULATOR3D")
 			{
-				string text = "";
+				string rowText = "";
 				if (this._listsManager != null && this._listsManager.GetListByIndex(0) != null && this._listsManager.GetListByIndex(0).programList != null && this._listsManager.GetListByIndex(0).programList.ListInStart && this.AG_bXmlReportProgramma && (this.AG_nSetExecRow != this.AG_nXmlReportRigaEsecuzione || this.AG_nSetExecRowRep != this.AG_nXmlReportRigaRipetizEsecuzione))
 				{
-					this._listsManager.GetListByIndex(0).programList.GetRow((long)this.AG_nSetExecRow, ref text);
-					bool flag = false;
-					if (text.Trim() != "")
+					this._listsManager.GetListByIndex(0).programList.GetRow((long)this.AG_nSetExecRow, ref rowText);
+					bool programStarted = false;
+					if (rowText.Trim() != "")
 					{
-						string[] array = text.Split(new char[]
+						string[] rowFields = rowText.Split(new char[]
 						{
 							';'
 						});
-						for (int i = 0; i < array.Length; i++)
+						for (int i = 0; i < rowFields.Length; i++)
 						{
-							int num = array[i].IndexOf("#161=");
-							if (num >= 0)
+							int pos = rowFields[i].IndexOf("#161=");
+							if (pos >= 0)
 							{
-								text = array[i].Substring(num + "#161=".Length);
-								if (text.Trim() != "")
+								rowText = rowFields[i].Substring(pos + "#161=".Length);
+								if (rowText.Trim() != "")
 								{
 									this._listsManager.GetListByIndex(0).programList.StartList();
 								}
@@ -627,12 +627,12 @@ namespace BeamBoard
 								{
 									ScriveXmlReportListStart();
 								}
-								ScriveXmlReportProgramStart(text);
-								flag = true;
+								ScriveXmlReportProgramStart(rowText);
+								programStarted = true;
 							}
 						}
 					}
-					if (flag)
+					if (programStarted)
 					{
 						this.AG_nXmlReportRigaEsecuzione = this.AG_nSetExecRow;
 						this.AG_nXmlReportRigaRipetizEsecuzione = this.AG_nSetExecRowRep;
@@ -729,29 +729,29 @@ namespace BeamBoard
                     }
                     ScriveXmlReportOnEnd();
                 }
-                Process[] processesByName = Process.GetProcessesByName("COWIN");
-                Process[] processesByName2;
-                string text;
-                if (processesByName.Length >= 1)
+                Process[] cowinProcesses = Process.GetProcessesByName("COWIN");
+                Process[] optimizerProcesses;
+                string dirPannelli;
+                if (cowinProcesses.Length >= 1)
                 {
-                    for (int i = processesByName.Length - 1; i >= 0; i--)
+                    for (int i = cowinProcesses.Length - 1; i >= 0; i--)
                     {
-                        processesByName[i].Kill();
+                        cowinProcesses[i].Kill();
                     }
                 }
-                processesByName2 = Process.GetProcessesByName("OPTIMIZER");
-                if (processesByName2.Length >= 1)
+                optimizerProcesses = Process.GetProcessesByName("OPTIMIZER");
+                if (optimizerProcesses.Length >= 1)
                 {
-                    for (int j = processesByName2.Length - 1; j >= 0; j--)
+                    for (int j = optimizerProcesses.Length - 1; j >= 0; j--)
                     {
-                        processesByName2[j].Close();
+                        optimizerProcesses[j].Close();
                     }
                 }
-                text = this.AG_sDirPannelli;
-                this.Funzioni.AggiungeSep(ref text);
-                if (File.Exists(text + "TpaCutsAutom.xml"))
+                dirPannelli = this.AG_sDirPannelli;
+                this.Funzioni.AggiungeSep(ref dirPannelli);
+                if (File.Exists(dirPannelli + "TpaCutsAutom.xml"))
                 {
-                    File.Delete(text + "TpaCutsAutom.xml");
+                    File.Delete(dirPannelli + "TpaCutsAutom.xml");
                 }
                 this.AG_Cutter = null;
                 if (this._compTecnoStd != null)
@@ -787,29 +787,29 @@ namespace BeamBoard
         {
             string sMessage = "";
             Funzioni.RisorsaStringa(62, this.AG_sLingua, out sMessage);
-            string text = sMessage;
+            string listInStartMessage = sMessage;
             Funzioni.RisorsaStringa(63, this.AG_sLingua, out sMessage);
             Funzioni.RisorsaStringa(60, this.AG_sLingua, out sMessage);
-            string text2 = sMessage;
+            string saveChangesMessage = sMessage;
             if (this.btnStart.Checked || this.btnHold.Checked || this.btnStart5.Checked || this.btnHold5.Checked || this.btnSetPoint.Checked || (this.AG_sTagliRipetuti == "2" && (this.btnSimul5.Checked || this.btnSimul5Pause.Checked)))
             {
-                MessageBox.Show(this, text, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(this, listInStartMessage, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 this.AG_bUscita = false;
                 e.Cancel = true;
                 return;
             }
             if (this._edt.AG_bModificaEditor)
             {
-                string str;
+                string panelName;
                 if (this.AG_sPannelloEditor != "")
                 {
-                    str = this.AG_sPannelloEditor;
+                    panelName = this.AG_sPannelloEditor;
                 }
                 else
                 {
-                    str = "Pannello.Xml";
+                    panelName = "Pannello.Xml";
                 }
-                DialogResult dialogResult = MessageBox.Show(this, text2 + "\"" + str + "\" ?", Application.ProductName, MessageBoxButtons.YesNo);
+                DialogResult dialogResult = MessageBox.Show(this, saveChangesMessage + "\"" + panelName + "\" ?", Application.ProductName, MessageBoxButtons.YesNo);
                 if (dialogResult == DialogResult.Yes)
                 {
                     this.btnSave_Click(null, null);
