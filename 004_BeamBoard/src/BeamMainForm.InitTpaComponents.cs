@@ -24,7 +24,7 @@ namespace BeamBoard
             base.OnLoad(e);
         }
 
-        private void GetMessage(object code, out int num, out string tCode)
+        private void GetMessage(object code, out int nCode, out string tCode)
         {
             tCode = string.Empty;
             if (code.GetType().ToString() == "System.String")
@@ -32,18 +32,18 @@ namespace BeamBoard
                 if (code.ToString().Contains(":"))
                 {
                     tCode = code.ToString().Split(':')[0];
-                    if (int.TryParse(code.ToString().Split(':')[1], out num))
-                        num = int.Parse(code.ToString().Split(':')[1]);
+                    if (int.TryParse(code.ToString().Split(':')[1], out nCode))
+                        nCode = int.Parse(code.ToString().Split(':')[1]);
                 }
                 else
                 {
                     tCode = code.ToString();
-                    num = 0;
+                    nCode = 0;
                     return;
                 }
             }
             else
-                num = (int)code;
+                nCode = (int)code;
         }
 
         void InitToolbarCommands()
