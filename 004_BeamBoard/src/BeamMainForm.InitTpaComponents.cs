@@ -455,8 +455,7 @@ namespace BeamBoard
             if (errNum != 0)
             {
                 toolStripStatusLabel1.Text = text;
-                Color c1 = ColorTranslator.FromHtml("#FF6767");
-                toolStripStatusLabel1.BackColor = c1;
+                toolStripStatusLabel1.BackColor = ColorTranslator.FromHtml("#FF6767");
             }
             else
             {

@@ -809,8 +809,7 @@ namespace BeamBoard
                 {
                     panelName = "Pannello.Xml";
                 }
-                DialogResult dialogResult = MessageBox.Show(this, saveChangesMessage + "\"" + panelName + "\" ?", Application.ProductName, MessageBoxButtons.YesNo);
-                if (dialogResult == DialogResult.Yes)
+                if (MessageBox.Show(this, saveChangesMessage + "\"" + panelName + "\" ?", Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     this.btnSave_Click(null, null);
                 }
@@ -847,8 +846,7 @@ namespace BeamBoard
                 }
                 if (_devicesAndMsg != null)
                 {
-                    SynopticPage synopticPage2 = (SynopticPage)_devicesAndMsg.synoptics[0];
-                    AG_nSplitterDigitale = synopticPage2.splitter1.SplitPosition;
+                    AG_nSplitterDigitale = ((SynopticPage)_devicesAndMsg.synoptics[0]).splitter1.SplitPosition;
                 }
                 if (_devicesAndMsgTaglioManuale != null)
                 {
