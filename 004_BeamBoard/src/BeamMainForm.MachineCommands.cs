@@ -825,7 +825,7 @@ namespace BeamBoard
                         if (synopticPage.panel.Controls[i].Name == "LCDAxe")
                         {
                             AxisData axisData = (AxisData)((LCDAxe)synopticPage.panel.Controls[i]).Tag;
-                            if (axisData.axis.Type == 0)
+                            if (axisData.axis.Type == RalneVo.DBConf.v2.AxisTypeEnum.ANALOGICO)
                             {
                                 AxisControl axisControl = (AxisControl)axisData.plancetta;
                                 if (this.AG_bUserRegistry)
