@@ -595,7 +595,7 @@ private void InitializeComponent() {
     this.superTabControl1.TabAlignment = DevComponents.DotNetBar.eTabStripAlignment.Top;
     this.superTabControl1.TabFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
     this.superTabControl1.TabHorizontalSpacing = 16;
-    this.superTabControl1.TabIndex = WM_SETREDRAW;
+    this.superTabControl1.TabIndex = 11;
     this.superTabControl1.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.itemContainer1});
     this.superTabControl1.TabStyle = DevComponents.DotNetBar.eSuperTabStyle.OneNote2007;

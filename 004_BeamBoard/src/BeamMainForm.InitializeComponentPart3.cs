@@ -874,7 +874,7 @@ namespace BeamBoard
             this.splitForzature.Name = "splitForzature";
             this.splitForzature.Size = new System.Drawing.Size(1050, 261);
             this.splitForzature.SplitterDistance = 550;
-            this.splitForzature.TabIndex = WM_SETREDRAW;
+            this.splitForzature.TabIndex = 11;
             // 
             // btnTastiFunP1R1F3_Pagina1
             // 

@@ -170,7 +170,7 @@ public partial class BeamMainForm : Office2007RibbonForm
 		splitSimulator.Panel2.SizeChanged += splitSimulator_Panel2_SizeChanged;
 		splitSimulator.Size = new Size(1050, 350);
 		splitSimulator.SplitterDistance = 350;
-		splitSimulator.TabIndex = WM_SETREDRAW;
+		splitSimulator.TabIndex = 11;
 		buttonItem7.Image = BeamBoard.Properties.Resources.Open_48x48;
 		buttonItem7.ImagePosition = eImagePosition.Top;
 		buttonItem7.Name = "buttonItem7";
