@@ -28,13 +28,13 @@ namespace RalneVo.CadPanel3d.v2
         {
             if ((text != null) && (text.Length != 0))
             {
-                float num = (size == 0f) ? this.fontSize : size;
-                float num2 = 0f;
-                float num3 = 0f;
+                float scale = (size == 0f) ? this.fontSize : size;
+                float width = 0f;
+                float height = 0f;
                 int index = 0;
                 Gl.glPushMatrix();
-                Gl.glScalef(num, num, num);
-                Gl.glTranslatef(-num2 / 2f, -num3, 0f);
+                Gl.glScalef(scale, scale, scale);
+                Gl.glTranslatef(-width / 2f, -height, 0f);
                 Gl.glPushAttrib(0x20000);
                 Gl.glListBase(this.fontbase);
                 byte[] lists = new byte[text.Length];
