@@ -21,7 +21,7 @@ namespace RalneVo.CadPanel3d.v2
 
         private int MulDiv(int number, int numerator, int denominator)
         {
-            return (int) ((((long) number) * numerator) / ((long) denominator));
+            return (int) ((((long) number) * numerator) / denominator);
         }
 
         internal void Print(string text, float size)
@@ -35,14 +35,14 @@ namespace RalneVo.CadPanel3d.v2
                 Gl.glPushMatrix();
                 Gl.glScalef(scale, scale, scale);
                 Gl.glTranslatef(-width / 2f, -height, 0f);
-                Gl.glPushAttrib(0x20000);
+                Gl.glPushAttrib(Gl.GL_LIST_BIT);
                 Gl.glListBase(this.fontbase);
                 byte[] lists = new byte[text.Length];
                 for (index = 0; index < text.Length; index++)
                 {
                     lists[index] = (byte) text[index];
                 }
-                Gl.glCallLists(text.Length, 0x1401, lists);
+                Gl.glCallLists(text.Length, Gl.GL_UNSIGNED_BYTE, lists);
                 Gl.glPopAttrib();
                 Gl.glPopMatrix();
             }
@@ -53,9 +53,9 @@ namespace RalneVo.CadPanel3d.v2
             this.hDC = User.GetDC(handle);
             int height = -this.MulDiv(font.Height, 0x60, (int) font.Size);
             this.fontbase = Gl.glGenLists(0x100);
-            IntPtr hfont = Gdi.CreateFont(height, 0, 0, 0, 700, font.Italic, font.Underline, font.Strikeout, 0, 4, 0, 4, 0, font.Name);
+            IntPtr hfont = Gdi.CreateFont(height, 0, 0, 0, Gdi.FW_BOLD, font.Italic, font.Underline, font.Strikeout, Gdi.ANSI_CHARSET, Gdi.OUT_TT_PRECIS, Gdi.CLIP_DEFAULT_PRECIS, Gdi.ANTIALIASED_QUALITY, Gdi.FF_DONTCARE | Gdi.DEFAULT_PITCH, font.Name);
             IntPtr oldFont = Gdi.SelectObject(this.hDC, hfont);
-            if (!Wgl.wglUseFontOutlinesA(this.hDC, 0, 0x100, this.fontbase, 0f, 0f, 1, this.gmf))
+            if (!Wgl.wglUseFontOutlinesA(this.hDC, 0, 0x100, this.fontbase, 0f, 0f, Gdi.WGL_FONT_POLYGONS, this.gmf))
             {
                 this.KillFont();
             }
