@@ -671,9 +671,9 @@ namespace RalneVo.Elaborator.v2
 		public override string ToString()
 		{
 		      string outString = "";
-		      foreach (Int32 num1 in this.T)
+		      foreach (Int32 tValue in this.T)
 		      {
-		            outString = outString + num1.ToString() + ";";
+		            outString = outString + tValue.ToString() + ";";
 		      }
 		      return CodOp.ToString() + ";" + this.Faccia.ToString() + ";" + this.Orig.ToString() + ";" + this.Nmacch.ToString() + ";" + this.Ngroup.ToString() + ";" + this.nSubGru.ToString() + ";" + this.M1.ToString() + ";" + this.M2.ToString() + ";" + this.M3.ToString() + ";" + this.Gint1.ToString() + ";" + this.Gint2.ToString() + ";" + outString + this.qX.ToString() + ";" + this.qY.ToString() + ";" + this.qZ.ToString() + ";" + this.qA.ToString() + ";" + this.qB.ToString() + ";" + this.qI.ToString() + ";" + this.qJ.ToString() + ";" + this.qK.ToString() + ";" + this.qRe.ToString() + ";" + this.qLav.ToString() + ";" + this.qRu.ToString() + ";" + this.vRe.ToString() + ";" + this.vLav.ToString() + ";" + this.vRu.ToString() + ";" + this.gDouble1.ToString() + ";" + this.gDouble2.ToString() + ";" + this.gDouble3.ToString() + ";" + this.Diametro.ToString() + ";" + this.Linea.ToString() + ";" + this.gDouble4.ToString() + ";" + this.gDouble5.ToString() + ";" + this.rf.ToString() + ";" + this.qUsp.ToString() + ";" + this.RotMand.ToString() + ";" + this.gDouble6.ToString() + ";" + this.gDouble7.ToString() + ";" + this.gDouble8.ToString() + ";" + this.gDouble9.ToString() + ";" + this.gDouble10.ToString() + ";" + this.gDouble11.ToString() + ";" + this.gDouble12.ToString() + ";" + this.gDouble13.ToString() + ";" + this.gDouble14.ToString() + ";" + this.gDouble15.ToString() + ";" + this.gDouble16.ToString() + ";" + this.gDouble17.ToString() + ";" + this.gDouble18.ToString() + ";" + this.gDouble19.ToString() + ";" + this.gDouble20.ToString() + ";" + this.S.ToString() + ";" + this.S1.ToString() + ";" + this.S2.ToString() + ";" + this.S3.ToString() + ";" + this.S4.ToString() + ";";
 		}
