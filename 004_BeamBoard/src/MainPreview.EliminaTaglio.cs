@@ -175,32 +175,32 @@ namespace BeamBoard
 				_edt.AG_bModificaEditor = true;
 			}
 			_edt.BeamMainForm1.btnLaser.Enabled = false;
-			bool flag = false;
+			bool bCicloInStart = false;
 			if (_edt.BeamMainForm1._listsManager != null && _edt.BeamMainForm1._listsManager.GetListByIndex(0) != null && _edt.BeamMainForm1._listsManager.GetListByIndex(0).programList != null && _edt.BeamMainForm1._listsManager.GetListByIndex(0).programList.ListInStart)
 			{
-				flag = true;
+				bCicloInStart = true;
 			}
-			if (flag)
+			if (bCicloInStart)
 			{
 				return;
 			}
-			bool flag2 = false;
+			bool bAutorizzaSimul = false;
 			if (_edt.grdTagli.Rows.Count > 1)
 			{
-				flag2 = true;
+				bAutorizzaSimul = true;
 			}
 			else
 			{
 				if (_edt.grdTagli.Rows[0].Cells[4].Tag != null && _edt.grdTagli.Rows[0].Cells[4].Tag.ToString() != "")
 				{
-					flag2 = true;
+					bAutorizzaSimul = true;
 				}
 				if (_edt.grdTagli.Rows[0].Cells[5].Tag != null && _edt.grdTagli.Rows[0].Cells[5].Tag.ToString() != "")
 				{
-					flag2 = true;
+					bAutorizzaSimul = true;
 				}
 			}
-			if (flag2)
+			if (bAutorizzaSimul)
 			{
 				_edt.BeamMainForm1.btnSimul5.Enabled = true;
 			}
