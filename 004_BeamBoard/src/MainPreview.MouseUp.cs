@@ -183,15 +183,15 @@ namespace BeamBoard {
                                 }
                                 AG_nIndiceTagli = prec;
 
-                                string f2 = "";
-                                f2 = _edt.grdTagli!.Rows[prec].Cells[0].Value!.ToString()!;
+                                string sTipoPrec = "";
+                                sTipoPrec = _edt.grdTagli!.Rows[prec].Cells[0].Value!.ToString()!;
 
                                 bool trovataCom = false;
 
                                 if (_edt.grdTagli!.Rows[prec].Cells[1].Value == null) {
                                     break;
                                 }
-                                string f3 = _edt.grdTagli!.Rows[prec].Cells[1].Value!.ToString()!;
+                                string sQuotaPrec = _edt.grdTagli!.Rows[prec].Cells[1].Value!.ToString()!;
                                 tsTagli!.DropDownItems.Clear();
                                 switch (pezzoTR._cuttingType) {
                                     case CuttingType.Pretaglio:
@@ -241,7 +241,7 @@ namespace BeamBoard {
                                     case CuttingType.Zeta:
                                         Funzioni.RisorsaStringa(25, _edt.BeamMainForm1.AG_sLingua, out s);
                                         bool add = true;
-                                        if (Program.AG_bBeamBoardStandUp && f2 == s) {
+                                        if (Program.AG_bBeamBoardStandUp && sTipoPrec == s) {
                                             add = false;
                                         }
                                         if (add) {
@@ -296,9 +296,9 @@ namespace BeamBoard {
                                 }
 
                                 AG_nIndiceTagli = prec;
-                                string f2 = _edt.grdTagli!.Rows[prec].Cells[1].Value!.ToString()!;
-                                string f3 = "";
-                                f3 = _edt.grdTagli.Rows[prec].Cells[0].Value!.ToString()!;
+                                string sQuotaPrec = _edt.grdTagli!.Rows[prec].Cells[1].Value!.ToString()!;
+                                string sTipoPrec = "";
+                                sTipoPrec = _edt.grdTagli.Rows[prec].Cells[0].Value!.ToString()!;
                                 tsTagli!.DropDownItems.Clear();
 
                                 #region switch
@@ -335,7 +335,7 @@ namespace BeamBoard {
                                         Funzioni.RisorsaStringa(25, _edt.BeamMainForm1.AG_sLingua, out s);
                                         bool add = true;
                                         if (Program.AG_bBeamBoardStandUp) {
-                                            if (f3 == s) {
+                                            if (sTipoPrec == s) {
                                                 add = false;
                                             }
                                             //Controllo ZE
