@@ -19,22 +19,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR2C1")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -50,23 +50,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -99,7 +99,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR2C1 = DateTime.Now;
@@ -109,7 +109,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -125,22 +125,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR2C2")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -156,23 +156,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -205,7 +205,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR2C2 = DateTime.Now;
@@ -215,7 +215,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -231,22 +231,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR2C3")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -262,23 +262,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -311,7 +311,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR2C3 = DateTime.Now;
@@ -321,7 +321,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -337,22 +337,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR2C4")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -368,23 +368,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -417,7 +417,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR2C4 = DateTime.Now;
@@ -427,7 +427,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -443,22 +443,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR2C5")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -474,23 +474,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -523,7 +523,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR2C5 = DateTime.Now;
@@ -533,7 +533,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -549,22 +549,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR2C6")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -580,23 +580,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -629,7 +629,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR2C6 = DateTime.Now;
@@ -639,7 +639,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -655,22 +655,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR2C7")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -686,23 +686,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -735,7 +735,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR2C7 = DateTime.Now;
@@ -745,7 +745,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -763,22 +763,22 @@ namespace BeamBoard
 				String sDir = BeamMainForm1.AG_sDirManuten;
 				Funzioni.AggiungeSep(ref sDir);
 
-				bool bIndex = false;
+				bool bTrovato = false;
 				BeamMainForm.stManutenzione s = new BeamMainForm.stManutenzione();
 				for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
 				{
 					s = (BeamMainForm.stManutenzione) BeamMainForm1.AG_aManutenzione[i];
 					if (s.sNomeTasto == "btnTastiManR3C1")
 					{
-						bIndex = true;
+						bTrovato = true;
 						break;
 					}
 				}
 
-				if (bIndex)
+				if (bTrovato)
 				{
-					frmManutenBmp o = new frmManutenBmp();
-					o.BeamMainForm1 = BeamMainForm1;
+					frmManutenBmp frmBmp = new frmManutenBmp();
+					frmBmp.BeamMainForm1 = BeamMainForm1;
 					if (System.IO.File.Exists(sDir + s.sBmp))
 					{
 						if (s.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
@@ -794,23 +794,23 @@ namespace BeamBoard
 						else
 						{
 							Bitmap bmp = MainPreview.LoadBMP(sDir + s.sBmp);
-							int w = bmp.Width - o.pbManuten.Width;
-							int h = bmp.Height - o.pbManuten.Height;
-							o.pbManuten.Width += w;
-							o.pbManuten.Height += h;
-							o.Width += w;
-							o.Height += h;
-							o.pbManuten.Image = bmp;
-							o.ShowDialog();
-							o.pbManuten.Image = null;
+							int w = bmp.Width - frmBmp.pbManuten.Width;
+							int h = bmp.Height - frmBmp.pbManuten.Height;
+							frmBmp.pbManuten.Width += w;
+							frmBmp.pbManuten.Height += h;
+							frmBmp.Width += w;
+							frmBmp.Height += h;
+							frmBmp.pbManuten.Image = bmp;
+							frmBmp.ShowDialog();
+							frmBmp.pbManuten.Image = null;
 							bmp.Dispose();
 						}
 					}
-					o.Dispose();
+					frmBmp.Dispose();
 
-					frmManutenReport f = new frmManutenReport();
-					f.BeamMainForm1 = BeamMainForm1;
-					if (f.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmReport = new frmManutenReport();
+					frmReport.BeamMainForm1 = BeamMainForm1;
+					if (frmReport.ShowDialog() == DialogResult.OK)
 					{
 						SynopticPage sp = (SynopticPage) BeamMainForm1._devicesAndMsg.synoptics[0];
 						bool bResettato = false;
@@ -843,7 +843,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref sFile);
 							sFile += "CfgMac.Dll";
 							System.IO.StreamWriter sw = System.IO.File.AppendText(sFile);
-							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + f.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now + ";" + s.sDescr + ";" + frmReport.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR3C1 = DateTime.Now;
@@ -853,7 +853,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					f.Dispose();
+					frmReport.Dispose();
 				}
 			}
 			catch (Exception ex)
