@@ -36,10 +36,10 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                // flag records whether a matching entry was found. Without it, manutenzione would
+                // bTrovato records whether a matching entry was found. Without it, manutenzione would
                 // still hold the last list entry after the loop, and that unrelated entry would be
                 // used.
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 // Linear scan that stops at the first entry whose button name matches. With
                 // duplicate names only the first entry counts. With an empty list or no match, the
@@ -49,10 +49,10 @@ namespace BeamBoard
                     // Each list item is cast to stManutenzione, and an item of any other type
                     // throws InvalidCastException, which the outer catch reports.
                     manutenzione = ((BeamMainForm.stManutenzione)(BeamMainForm1.AG_aManutenzione[i]));
-                    if (manutenzione.sNomeTasto == "btnTastiManR3C2") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR3C2") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
                     // The picture form is created whatever the file type, but it is shown only in
                     // the non-PDF branch.
@@ -209,7 +209,7 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
                 {
@@ -217,10 +217,10 @@ namespace BeamBoard
                     // The literal must equal the entry's sNomeTasto exactly, including case, since
                     // == compares strings ordinally. If no entry carries this name, the click does
                     // nothing visible.
-                    if (manutenzione.sNomeTasto == "btnTastiManR3C3") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR3C3") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
                     frmManutenBmp frmManutenBmp1 = new frmManutenBmp();
                     frmManutenBmp1.BeamMainForm1 = BeamMainForm1;
@@ -328,17 +328,17 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
                 {
                     manutenzione = ((BeamMainForm.stManutenzione)(BeamMainForm1.AG_aManutenzione[i]));
                     // The search uses the button name rather than the sender, so the entry depends
                     // only on this literal, whichever control raised the event.
-                    if (manutenzione.sNomeTasto == "btnTastiManR3C4") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR3C4") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
                     frmManutenBmp frmManutenBmp1 = new frmManutenBmp();
                     frmManutenBmp1.BeamMainForm1 = BeamMainForm1;
@@ -445,17 +445,17 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
                 {
                     manutenzione = ((BeamMainForm.stManutenzione)(BeamMainForm1.AG_aManutenzione[i]));
                     // On a match the loop stops, so manutenzione keeps this entry for the rest of
                     // the handler.
-                    if (manutenzione.sNomeTasto == "btnTastiManR3C5") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR3C5") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
                     frmManutenBmp frmManutenBmp1 = new frmManutenBmp();
                     frmManutenBmp1.BeamMainForm1 = BeamMainForm1;
@@ -566,17 +566,17 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
                 {
                     manutenzione = ((BeamMainForm.stManutenzione)(BeamMainForm1.AG_aManutenzione[i]));
                     // If two entries share this name, the one earlier in AG_aManutenzione wins and
                     // the later one is never used by this button.
-                    if (manutenzione.sNomeTasto == "btnTastiManR3C6") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR3C6") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
                     frmManutenBmp frmManutenBmp1 = new frmManutenBmp();
                     frmManutenBmp1.BeamMainForm1 = BeamMainForm1;
@@ -686,17 +686,17 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
                 {
                     manutenzione = ((BeamMainForm.stManutenzione)(BeamMainForm1.AG_aManutenzione[i]));
-                    // A missing or misspelt entry name leaves flag false, and the handler returns
+                    // A missing or misspelt entry name leaves bTrovato false, and the handler returns
                     // without showing any dialog or message.
-                    if (manutenzione.sNomeTasto == "btnTastiManR3C7") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR3C7") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
                     frmManutenBmp frmManutenBmp1 = new frmManutenBmp();
                     frmManutenBmp1.BeamMainForm1 = BeamMainForm1;
@@ -802,17 +802,17 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
                 {
                     manutenzione = ((BeamMainForm.stManutenzione)(BeamMainForm1.AG_aManutenzione[i]));
                     // Each handler searches the whole list for its own literal, so the order of
                     // entries matters only when names repeat.
-                    if (manutenzione.sNomeTasto == "btnTastiManR4C1") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR4C1") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
 
                     frmManutenBmp frmManutenBmp1 = new frmManutenBmp();
@@ -918,7 +918,7 @@ namespace BeamBoard
                 string sDirManuten = BeamMainForm1.AG_sDirManuten;
                 Funzioni.AggiungeSep(ref sDirManuten);
 
-                Boolean flag = (false); ;
+                Boolean bTrovato = (false); ;
                 BeamMainForm.stManutenzione manutenzione = new BeamMainForm.stManutenzione();
                 for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
                 {
@@ -926,10 +926,10 @@ namespace BeamBoard
                     // The cast and comparison run once per list item until the match, so an item
                     // of the wrong type placed before the match raises an exception even if the
                     // match exists later in the list.
-                    if (manutenzione.sNomeTasto == "btnTastiManR4C2") { flag = (true); break; }
+                    if (manutenzione.sNomeTasto == "btnTastiManR4C2") { bTrovato = (true); break; }
                 }
 
-                if (flag)
+                if (bTrovato)
                 {
                     frmManutenBmp frmManutenBmp1 = new frmManutenBmp();
                     frmManutenBmp1.BeamMainForm1 = BeamMainForm1;
