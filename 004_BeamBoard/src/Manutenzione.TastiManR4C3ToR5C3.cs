@@ -35,11 +35,11 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            // _filebmp is the maintenance folder from BeamMainForm1.AG_sDirManuten, passed through
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            // sDirManuten is the maintenance folder from BeamMainForm1.AG_sDirManuten, passed through
             // Funzioni.AggiungeSep; the record's sBmp is later appended to it to form the file
             // path.
-            Funzioni.AggiungeSep(ref _filebmp);
+            Funzioni.AggiungeSep(ref sDirManuten);
             // trovato records whether a record matched. objRec alone cannot tell, since after a
             // full loop with no match it still holds the last record checked.
             bool trovato = false;
@@ -67,7 +67,7 @@ namespace BeamBoard
                 frm1.BeamMainForm1 = BeamMainForm1;
                 // When the file named by sBmp is missing, both the picture and the PDF are skipped
                 // silently and the flow goes straight to the report dialog.
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     // The PDF test looks for ".PDF" anywhere in the upper-cased name. For example,
                     // "Filtro.pdf" becomes "FILTRO.PDF", IndexOf returns 6 and the PDF branch
@@ -77,7 +77,7 @@ namespace BeamBoard
                         // The path is started through the shell with the Open verb, so the program
                         // associated with PDF files opens it as a separate process that this code
                         // does not wait for.
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -93,7 +93,7 @@ namespace BeamBoard
                         // example, an 800x600 image with a 400x300 box and a 440x360 form gives
                         // differences of 400 and 300, so the box becomes 800x600 and the form
                         // 840x660. A smaller image gives negative differences and shrinks both.
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         int differenzaX = objImg.Width - frm1.pbManuten.Width;
                         int differenzaY = objImg.Height - frm1.pbManuten.Height;
 
@@ -210,8 +210,8 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            Funzioni.AggiungeSep(ref _filebmp);
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            Funzioni.AggiungeSep(ref sDirManuten);
             bool trovato = false;
             BeamMainForm.stManutenzione objRec = new BeamMainForm.stManutenzione();
             // Every click rescans AG_aManutenzione from the start; the list is read but never
@@ -230,13 +230,13 @@ namespace BeamBoard
             {
                 frmManutenBmp frm1 = new frmManutenBmp();
                 frm1.BeamMainForm1 = BeamMainForm1;
-                // _filebmp already holds the result of AggiungeSep, so the file path is that
+                // sDirManuten already holds the result of AggiungeSep, so the file path is that
                 // folder string followed directly by sBmp.
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     if (objRec.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
                     {
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -247,7 +247,7 @@ namespace BeamBoard
                     {
                         // The Bitmap from MainPreview.LoadBMP is measured by its own Width and
                         // Height before it is assigned to the picture box.
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         int differenzaX = objImg.Width - frm1.pbManuten.Width;
                         int differenzaY = objImg.Height - frm1.pbManuten.Height;
 
@@ -341,8 +341,8 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            Funzioni.AggiungeSep(ref _filebmp);
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            Funzioni.AggiungeSep(ref sDirManuten);
             bool trovato = false;
             BeamMainForm.stManutenzione objRec = new BeamMainForm.stManutenzione();
             for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
@@ -363,11 +363,11 @@ namespace BeamBoard
                 frm1.BeamMainForm1 = BeamMainForm1;
                 // File.Exists is checked before the extension, so a PDF name whose file is absent
                 // neither starts a viewer nor shows an error.
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     if (objRec.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
                     {
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -376,7 +376,7 @@ namespace BeamBoard
                     }
                     else
                     {
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         // differenzaX and differenzaY are the image size minus the current box
                         // size. For example, a 300x200 image in a 400x300 box gives -100 for both,
                         // so the box and the form each shrink by 100 in both directions.
@@ -469,8 +469,8 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            Funzioni.AggiungeSep(ref _filebmp);
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            Funzioni.AggiungeSep(ref sDirManuten);
             bool trovato = false;
             BeamMainForm.stManutenzione objRec = new BeamMainForm.stManutenzione();
             for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
@@ -489,11 +489,11 @@ namespace BeamBoard
                 frm1.BeamMainForm1 = BeamMainForm1;
                 // The file check and the display use the same concatenated path, so sBmp is taken
                 // relative to AG_sDirManuten.
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     if (objRec.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
                     {
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -504,7 +504,7 @@ namespace BeamBoard
                     }
                     else
                     {
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         int differenzaX = objImg.Width - frm1.pbManuten.Width;
                         int differenzaY = objImg.Height - frm1.pbManuten.Height;
 
@@ -596,8 +596,8 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            Funzioni.AggiungeSep(ref _filebmp);
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            Funzioni.AggiungeSep(ref sDirManuten);
             bool trovato = false;
             BeamMainForm.stManutenzione objRec = new BeamMainForm.stManutenzione();
             for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
@@ -616,13 +616,13 @@ namespace BeamBoard
             {
                 frmManutenBmp frm1 = new frmManutenBmp();
                 frm1.BeamMainForm1 = BeamMainForm1;
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     // ToUpperInvariant makes the test independent of culture, so "manual.Pdf" and
                     // "MANUAL.PDF" take the same branch.
                     if (objRec.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
                     {
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -631,7 +631,7 @@ namespace BeamBoard
                     }
                     else
                     {
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         int differenzaX = objImg.Width - frm1.pbManuten.Width;
                         int differenzaY = objImg.Height - frm1.pbManuten.Height;
 
@@ -724,8 +724,8 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            Funzioni.AggiungeSep(ref _filebmp);
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            Funzioni.AggiungeSep(ref sDirManuten);
             bool trovato = false;
             // objRec starts as a new record so it is assigned before the loop; its value is used
             // only when trovato becomes true.
@@ -744,11 +744,11 @@ namespace BeamBoard
             {
                 frmManutenBmp frm1 = new frmManutenBmp();
                 frm1.BeamMainForm1 = BeamMainForm1;
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     if (objRec.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
                     {
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -759,7 +759,7 @@ namespace BeamBoard
                     {
                         // LoadBMP is reached for any existing file whose name lacks ".PDF". A file
                         // it cannot load throws, which skips the report dialog.
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         int differenzaX = objImg.Width - frm1.pbManuten.Width;
                         int differenzaY = objImg.Height - frm1.pbManuten.Height;
 
@@ -850,8 +850,8 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            Funzioni.AggiungeSep(ref _filebmp);
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            Funzioni.AggiungeSep(ref sDirManuten);
             bool trovato = false;
             BeamMainForm.stManutenzione objRec = new BeamMainForm.stManutenzione();
             for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
@@ -870,13 +870,13 @@ namespace BeamBoard
             {
                 frmManutenBmp frm1 = new frmManutenBmp();
                 frm1.BeamMainForm1 = BeamMainForm1;
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     if (objRec.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
                     {
                         // Process.Start returns without waiting for the viewer to close, so the
                         // report dialog opens while the PDF window is still up.
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -885,7 +885,7 @@ namespace BeamBoard
                     }
                     else
                     {
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         int differenzaX = objImg.Width - frm1.pbManuten.Width;
                         int differenzaY = objImg.Height - frm1.pbManuten.Height;
 
@@ -977,8 +977,8 @@ namespace BeamBoard
         try 
         {
             // carica la struttura per i messaggi di Manutenzione
-            string _filebmp = BeamMainForm1.AG_sDirManuten;
-            Funzioni.AggiungeSep(ref _filebmp);
+            string sDirManuten = BeamMainForm1.AG_sDirManuten;
+            Funzioni.AggiungeSep(ref sDirManuten);
             bool trovato = false;
             BeamMainForm.stManutenzione objRec = new BeamMainForm.stManutenzione();
             for (int i = 0; i < BeamMainForm1.AG_aManutenzione.Count; i++)
@@ -997,11 +997,11 @@ namespace BeamBoard
             {
                 frmManutenBmp frm1 = new frmManutenBmp();
                 frm1.BeamMainForm1 = BeamMainForm1;
-                if (File.Exists(_filebmp + objRec.sBmp))
+                if (File.Exists(sDirManuten + objRec.sBmp))
                 {
                     if (objRec.sBmp.ToUpperInvariant().IndexOf(".PDF") >= 0)
                     {
-                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(_filebmp + objRec.sBmp);
+                        System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(sDirManuten + objRec.sBmp);
                         psi.Verb = "Open";
                         psi.CreateNoWindow = true;
                         psi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -1012,7 +1012,7 @@ namespace BeamBoard
                     }
                     else
                     {
-                        Bitmap objImg = MainPreview.LoadBMP(_filebmp + objRec.sBmp);
+                        Bitmap objImg = MainPreview.LoadBMP(sDirManuten + objRec.sBmp);
                         int differenzaX = objImg.Width - frm1.pbManuten.Width;
                         int differenzaY = objImg.Height - frm1.pbManuten.Height;
 
