@@ -18,8 +18,8 @@ namespace BeamBoard
 
 			try
 			{
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -39,11 +39,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -52,7 +52,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -67,9 +67,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -105,7 +105,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 						
@@ -116,7 +116,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 			}
@@ -135,8 +135,8 @@ namespace BeamBoard
 
 			try
 			{
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -156,11 +156,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -169,7 +169,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -184,9 +184,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 
 						//CancellaAlarmSynoptic
@@ -223,7 +223,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR6C6 = DateTime.Now;
@@ -233,7 +233,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 
@@ -253,8 +253,8 @@ namespace BeamBoard
 
 			try
 			{
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -274,11 +274,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -287,7 +287,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -302,9 +302,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -340,7 +340,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR6C7 = DateTime.Now;
@@ -350,7 +350,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 
@@ -371,8 +371,8 @@ namespace BeamBoard
 
 			try
 			{
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -392,11 +392,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -405,7 +405,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -420,9 +420,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -458,7 +458,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR7C1 = DateTime.Now;
@@ -468,7 +468,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 			}
@@ -487,8 +487,8 @@ namespace BeamBoard
 
 			try
 			{
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -508,11 +508,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -521,7 +521,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -536,9 +536,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -574,7 +574,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR7C2 = DateTime.Now;
@@ -584,7 +584,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 			}
@@ -605,8 +605,8 @@ namespace BeamBoard
 			try
 			{
 				
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -626,11 +626,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -639,7 +639,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -654,9 +654,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -692,7 +692,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR7C3 = DateTime.Now;
@@ -702,7 +702,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 
@@ -724,8 +724,8 @@ namespace BeamBoard
 
 			try
 			{
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -745,11 +745,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -758,7 +758,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -773,9 +773,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -811,7 +811,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR7C4 = DateTime.Now;
@@ -821,7 +821,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 			}
@@ -841,8 +841,8 @@ namespace BeamBoard
 
 			try
 			{
-				string tmp = BeamMainForm1.AG_sDirManuten;
-				Funzioni.AggiungeSep(ref tmp);
+				string sDirManuten = BeamMainForm1.AG_sDirManuten;
+				Funzioni.AggiungeSep(ref sDirManuten);
 				bool trovato = false;
 				BeamMainForm.stManutenzione mansel = new BeamMainForm.stManutenzione();
 
@@ -862,11 +862,11 @@ namespace BeamBoard
 				{
 					frmManutenBmp FrmVisBmp = new frmManutenBmp();
 					FrmVisBmp.BeamMainForm1 = BeamMainForm1;
-					if(File.Exists(tmp + mansel.sBmp))
+					if(File.Exists(sDirManuten + mansel.sBmp))
 					{
 						if(mansel.sBmp.ToUpperInvariant().IndexOf(".PDF") >=0)
 						{ 
-							ProcessStartInfo info = new ProcessStartInfo(tmp + mansel.sBmp);
+							ProcessStartInfo info = new ProcessStartInfo(sDirManuten + mansel.sBmp);
 							info.Verb = "Open";
 							info.CreateNoWindow = true;
 							info.WindowStyle = ProcessWindowStyle.Hidden;
@@ -875,7 +875,7 @@ namespace BeamBoard
 						}
 						else
 						{
-							Bitmap DrwImg = MainPreview.LoadBMP(tmp + mansel.sBmp);
+							Bitmap DrwImg = MainPreview.LoadBMP(sDirManuten + mansel.sBmp);
 							int Wdiff = DrwImg.Width - FrmVisBmp.pbManuten.Width;
 							int Hdiff = DrwImg.Height - FrmVisBmp.pbManuten.Height;
 							FrmVisBmp.pbManuten.Width += Wdiff;
@@ -890,9 +890,9 @@ namespace BeamBoard
 					}
 					FrmVisBmp.Dispose();
 
-					frmManutenReport frmManBmpU = new frmManutenReport();
-					frmManBmpU.BeamMainForm1 = BeamMainForm1;
-					if (frmManBmpU.ShowDialog() == DialogResult.OK)
+					frmManutenReport frmManRep = new frmManutenReport();
+					frmManRep.BeamMainForm1 = BeamMainForm1;
+					if (frmManRep.ShowDialog() == DialogResult.OK)
 					{
 						//CancellaAlarmSynoptic
                         SynopticPage tmpsynpge = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
@@ -928,7 +928,7 @@ namespace BeamBoard
 							Funzioni.AggiungeSep(ref tmpPath);
 							tmpPath +="CfgMac.Dll";
 							StreamWriter sw = File.AppendText(tmpPath);
-							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManBmpU.AG_sMsg + ";");
+							sw.WriteLine(DateTime.Now.ToString() + ";" + mansel.sDescr  + ";" + frmManRep.AG_sMsg + ";");
 							sw.Close();
 
 							BeamMainForm1.AG_dtR7C5 = DateTime.Now;
@@ -938,7 +938,7 @@ namespace BeamBoard
 							this.Refresh();
 						}
 					}
-					frmManBmpU.Dispose();
+					frmManRep.Dispose();
 
 				}
 			}
