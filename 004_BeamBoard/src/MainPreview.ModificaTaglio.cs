@@ -22,7 +22,7 @@ namespace BeamBoard
             string sLongitudinaleDaArdis = at;
             Funzioni.RisorsaStringa(29, _edt.BeamMainForm1.AG_sLingua, out at);
             string sTrasversaleDaArdis = at;
-            Funzioni.RisorsaStringa(MARGINE_VIEWPORT, _edt.BeamMainForm1.AG_sLingua, out at);
+            Funzioni.RisorsaStringa(30, _edt.BeamMainForm1.AG_sLingua, out at);
             string sTrasversaleStandUp = at;
             Funzioni.RisorsaStringa(22, _edt.BeamMainForm1.AG_sLingua, out at);
             string sPretaglio = at;
