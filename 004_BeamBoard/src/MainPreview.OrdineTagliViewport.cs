@@ -531,7 +531,7 @@ namespace BeamBoard
             }
             else
             {
-                scale = 1.0f;
+                scale = NO_SCALA;
             }
 
             return scale;
