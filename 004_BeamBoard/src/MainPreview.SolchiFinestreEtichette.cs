@@ -465,7 +465,7 @@ namespace BeamBoard
             for (int i = 0 ; i < (text.Length) ; i++)
             {
                 w += gmf[(int)c[i]].gmfCellIncX;
-                h = (float)Math.Max(h, gmf[(int)c[i]].gmfBlackBoxY);
+                h = Math.Max(h, gmf[(int)c[i]].gmfBlackBoxY);
             }
             bool fitted = false;
             if (_edt.BeamMainForm1.AG_bAnteprimaDimensioni)
@@ -493,14 +493,14 @@ namespace BeamBoard
                 }
             }
 
-            double dQuotaXCentro = (double)(dQuotaXMax - dQuotaXMin) / 2;
-            double dQuotaYCentro = (double)(dQuotaYMax - dQuotaYMin) / 2;
+            double dQuotaXCentro = (dQuotaXMax - dQuotaXMin) / 2;
+            double dQuotaYCentro = (dQuotaYMax - dQuotaYMin) / 2;
             Gl.glColor3ub(PieceDumpFontColor.R, PieceDumpFontColor.G, PieceDumpFontColor.B);
             if (fitted)
             {
                 Gl.glPushMatrix();
                 Gl.glScalef(scale, scale, scale);
-                Gl.glTranslatef((float)((dQuotaXMin + dQuotaXCentro) / scale) - (float)w / 2, (float)((dQuotaYMax - dQuotaYCentro) / scale) - h / 2, 0.0f);
+                Gl.glTranslatef((float)((dQuotaXMin + dQuotaXCentro) / scale) - w / 2, (float)((dQuotaYMax - dQuotaYCentro) / scale) - h / 2, 0.0f);
                 Gl.glPushAttrib(Gl.GL_LIST_BIT);
                 Gl.glListBase(_fontBase);  // indirizzo lista dei caratteri
                 byte[] textb = new byte[text.Length];
@@ -526,7 +526,7 @@ namespace BeamBoard
             for (int i = 0 ; i < (text.Length) ; i++)
             {
                 w += gmf[(int)c[i]].gmfCellIncX;
-                h = (float)Math.Max(h, gmf[(int)c[i]].gmfBlackBoxY);
+                h = Math.Max(h, gmf[(int)c[i]].gmfBlackBoxY);
             }
             if (((dQuotaXMax - dQuotaXMin) / scale) > w && ((dQuotaYMax - dQuotaYMin) / scale) > h)
             {
@@ -537,14 +537,14 @@ namespace BeamBoard
                 fitted = false;
             }
 
-            double dQuotaXCentro = (double)(dQuotaXMax - dQuotaXMin) / 2;
+            double dQuotaXCentro = (dQuotaXMax - dQuotaXMin) / 2;
             Gl.glColor3ub(PieceDumpFontColor.R, PieceDumpFontColor.G, PieceDumpFontColor.B);
             if (fitted)
             {
                 Gl.glPushMatrix();
                 Gl.glScalef(scale, scale, scale);
                 // Traslazione opportuna
-                Gl.glTranslatef((float)((dQuotaXMin + dQuotaXCentro) / scale) - (float)w / 2, (float)(dQuotaYMax / scale) - h - (float)(dMargine / scale), 0.0f);
+                Gl.glTranslatef((float)((dQuotaXMin + dQuotaXCentro) / scale) - w / 2, (float)(dQuotaYMax / scale) - h - (float)(dMargine / scale), 0.0f);
                 Gl.glPushAttrib(Gl.GL_LIST_BIT);
                 Gl.glListBase(_fontBase);  // indirizzo lista dei caratteri
                 byte[] textb = new byte[text.Length];
@@ -571,7 +571,7 @@ namespace BeamBoard
             for (int i = 0 ; i < (text.Length) ; i++)
             {
                 w += gmf[(int)c[i]].gmfCellIncX;
-                h = (float)Math.Max(h, gmf[(int)c[i]].gmfBlackBoxY);
+                h = Math.Max(h, gmf[(int)c[i]].gmfBlackBoxY);
             }
 
             if (bPrintDimX)
@@ -582,7 +582,7 @@ namespace BeamBoard
                 for (int i = 0 ; i < (textDimX.Length) ; i++)
                 {
                     wDimX += gmf[(int)cDimX[i]].gmfCellIncX;
-                    hDimX = (float)Math.Max(hDimX, gmf[(int)cDimX[i]].gmfBlackBoxY);
+                    hDimX = Math.Max(hDimX, gmf[(int)cDimX[i]].gmfBlackBoxY);
                 }
 
                 if (((dQuotaXMax - dQuotaXMin) / scale) < (wDimX + h * 1.5))
@@ -620,7 +620,7 @@ namespace BeamBoard
                 }
             }
 
-            double dQuotaYCentro = (double)(dQuotaYMax - dQuotaYMin) / 2;
+            double dQuotaYCentro = (dQuotaYMax - dQuotaYMin) / 2;
             Gl.glColor3ub(PieceDumpFontColor.R, PieceDumpFontColor.G, PieceDumpFontColor.B);
             if (fitted)
             {
