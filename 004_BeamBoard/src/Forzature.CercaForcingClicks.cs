@@ -771,7 +771,7 @@ namespace BeamBoard
 			Forzature_Resize(null, null);
 
 		}
-    private void x(object sender, EventArgs e)
+    private void btnTastiFunNewP1R6F1_CheckedChanged(object sender, EventArgs e)
     {
     }
 

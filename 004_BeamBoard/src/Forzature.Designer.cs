@@ -336,7 +336,7 @@ namespace BeamBoard
 			this.btnTastiFunNewP1R6F1.TextAlignment = DevComponents.DotNetBar.eButtonTextAlignment.Left;
 			this.btnTastiFunNewP1R6F1.Visible = false;
 			this.btnTastiFunNewP1R6F1.Click += new System.EventHandler(this.btnTastiFunNewP1R6F1_Click_1);
-			this.btnTastiFunNewP1R6F1.CheckedChanged += new System.EventHandler(this.x);
+			this.btnTastiFunNewP1R6F1.CheckedChanged += new System.EventHandler(this.btnTastiFunNewP1R6F1_CheckedChanged);
 			// 
 			// btnTastiFunNewP1R5F7
 			// 

@@ -9,7 +9,7 @@ namespace BeamBoard
 {
 	public partial class Manutenzione : UserControl
 	{
-		private void x(object sender, System.EventArgs e)
+		private void btnTastiManR6C1_CheckedChanged(object sender, System.EventArgs e)
 		{
 
 		}

@@ -703,7 +703,7 @@ namespace BeamBoard
             this.btnTastiManR6C1.Text = "MAN_R6_C1";
             this.btnTastiManR6C1.Visible = false;
             this.btnTastiManR6C1.Click += new System.EventHandler(this.btnTastiFunNewP1R6F1_Click_1);
-            this.btnTastiManR6C1.CheckedChanged += new System.EventHandler(this.x);
+            this.btnTastiManR6C1.CheckedChanged += new System.EventHandler(this.btnTastiManR6C1_CheckedChanged);
             // 
             // btnTastiManR6C2
             // 
