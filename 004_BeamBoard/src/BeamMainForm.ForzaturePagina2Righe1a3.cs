@@ -46,19 +46,19 @@ namespace BeamBoard
                 // Starts from the default struct, so when AG_aForzature is empty nTreStati stays 0
                 // and the device is handled as two-state.
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
+                int nInd;
                 // Linear search that assigns before it compares. On a match it breaks with that
                 // entry. With no match, stForzatura is set back to the default below, so the
                 // device is handled as two-state.
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R1F8")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -97,7 +97,7 @@ namespace BeamBoard
                             // Next value to send. It also stays 0.0 for a multi-state device whose
                             // current value is negative, since no pass of the loop below matches
                             // it.
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             // nTreStati 0 means a plain on/off toggle; a positive count steps the
                             // value upward and wraps back to 0.
                             if (stForzatura.nTreStati == 0)
@@ -107,18 +107,18 @@ namespace BeamBoard
                                 // switched to 1, not 0.
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
                                 // A value above nTreStati restarts the cycle: with nTreStati 2 and
                                 // Value 3 the device is set to 0.
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -131,14 +131,14 @@ namespace BeamBoard
                                     {
                                         // For any Value in 0..nTreStati the result is Value + 1;
                                         // Value 1 yields 2.0.
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
                             // Sends on the device's own MatrixLine cast to int, which equals the
                             // Tag number just compared, with the computed value as a double.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             // Leaving after the send means each press writes at most one value.
                             break;
                         }
@@ -178,18 +178,18 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
+                int nInd;
                 // String == on sNomeTasto is ordinal and case-sensitive, so the entry must be
                 // stored under exactly this name.
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R1F9")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -216,7 +216,7 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             // The entry found by the search, not the device itself, decides
                             // whether this key toggles or cycles.
                             if (stForzatura.nTreStati == 0)
@@ -226,18 +226,18 @@ namespace BeamBoard
                                 // holds.
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
                                 // Any value set elsewhere above the configured count re-enters the
                                 // cycle at its start.
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -247,14 +247,14 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
                             // The device list itself is not updated here; only the ipc call
                             // carries the new value.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -292,18 +292,18 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
+                int nInd;
                 // Each press repeats the full search; the matched entry is not kept between
                 // presses.
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R2F2")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -327,22 +327,22 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
                                     // Value 0, or any value whose text is not "1", becomes 1.0.
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -351,12 +351,12 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -387,16 +387,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R2F3")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -421,21 +421,21 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -443,7 +443,7 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
@@ -451,7 +451,7 @@ namespace BeamBoard
                             // The value sent depends on the device's current Value at the time of
                             // the press, so two quick presses step twice only if Value has been
                             // refreshed between them.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -481,18 +481,18 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
+                int nInd;
                 // If two entries share the name btnTastiFunP1R2F4, the first in list order wins
                 // because the loop breaks on it.
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R2F4")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -512,22 +512,22 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
                                 // Worked case: nTreStati 4 and Value 7 gives 0.
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -535,12 +535,12 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -568,16 +568,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R2F5")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -599,16 +599,16 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
@@ -616,7 +616,7 @@ namespace BeamBoard
                                 // Negative values never reach this branch, because they are not
                                 // above nTreStati. They fall into the loop below and find no
                                 // match.
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -625,12 +625,12 @@ namespace BeamBoard
                                     if ((int)deviceStruct.Value == i)
                                     {
                                         // A Value of -1 matches no i, so 0 is sent.
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -658,16 +658,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R2F6")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -689,23 +689,23 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 // Two-state rule traced: a current "0" sends 1, a current "1"
                                 // sends 0.
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -713,12 +713,12 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -746,16 +746,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R2F8")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -775,23 +775,23 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             // An entry with nTreStati 0 and a device currently at 3 still sends 1,
                             // because only "1" maps to 0.
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -799,13 +799,13 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
                             // At most one device receives this key's value per press.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -833,16 +833,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R2F9")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -862,21 +862,21 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -886,12 +886,12 @@ namespace BeamBoard
                                     {
                                         // Worked case: nTreStati 5 and Value 5 gives 6.0, and the
                                         // next press, seeing 6, sends 0.
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -920,16 +920,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R3F2")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -951,21 +951,21 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -973,14 +973,14 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
                             // The int cast of MatrixLine is what SendDeviceValue receives as the
                             // device address.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -1008,16 +1008,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R3F3")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -1039,21 +1039,21 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -1061,12 +1061,12 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -1096,16 +1096,16 @@ namespace BeamBoard
                     return;
                 }
                 BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
-                int num;
-                for (num = 0; num < this.AG_aForzature.Count; num++)
+                int nInd;
+                for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[num];
+                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
                     if (stForzatura.sNomeTasto == "btnTastiFunP1R3F4")
                     {
                         break;
                     }
                 }
-                if (num == this.AG_aForzature.Count)
+                if (nInd == this.AG_aForzature.Count)
                 {
                     stForzatura = default(BeamMainForm.stForzatura);
                 }
@@ -1125,21 +1125,21 @@ namespace BeamBoard
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double dValueToSend = 0.0;
                             if (stForzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
-                                    num2 = 0.0;
+                                    dValueToSend = 0.0;
                                 }
                                 else
                                 {
-                                    num2 = 1.0;
+                                    dValueToSend = 1.0;
                                 }
                             }
                             else if ((int)deviceStruct.Value > stForzatura.nTreStati)
                             {
-                                num2 = 0.0;
+                                dValueToSend = 0.0;
                             }
                             else
                             {
@@ -1147,14 +1147,14 @@ namespace BeamBoard
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
-                                        num2 = (double)(i + 1);
+                                        dValueToSend = (double)(i + 1);
                                         break;
                                     }
                                 }
                             }
                             // Like every handler here, it writes one device at most and leaves the
                             // device list unchanged.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, num2);
+                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
