@@ -62,30 +62,30 @@ namespace BeamBoard
                             // Only synoptics[0] is used. If that list is empty, or its first entry
                             // is not a SynopticPage, the indexer or the cast throws and the catch
                             // below shows the error.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
+                                Device device = deviceStruct.Device;
                                 // Devices whose Notificable is false are passed over without any
                                 // message.
-                                if(device2.Notificable)
+                                if(device.Notificable)
                                 {
                                     // Access rule: the screen's PasswordLevel must be at least the
                                     // device's PassLevel. Equal levels pass, so level 2 may force
                                     // a device with PassLevel 2.
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
                                         // The Tag is converted on every pass of the loop. A Tag
                                         // that is not numeric text makes Convert.ToInt32 throw,
                                         // and the catch reports it. Devices on other matrix lines
                                         // are skipped.
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
                                         // Starts at 0. This is also the value sent when the cycle
                                         // search below finds no match, for example when the
                                         // current value is negative.
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // An nTreStati of 0 selects plain on/off toggling. Any
                                         // other value is the top of a multi-state cycle.
                                         if(forzatura.nTreStati == 0x00)
@@ -93,21 +93,21 @@ namespace BeamBoard
                                             // The toggle compares the value's text: only text
                                             // exactly equal to 1 sends 0. Any other current value,
                                             // such as 0 or 2, sends 1.
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // A current value above nTreStati wraps to 0. The
                                             // (int) unboxing throws if Value does not hold a boxed
                                             // int, and the catch reports that.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
@@ -117,14 +117,14 @@ namespace BeamBoard
                                             // + 2 states.
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // Leaves the scan once the matching device has been sent a
                                         // value, so a click sends at most one value even if
                                         // several devices share the matrix line.
@@ -134,7 +134,7 @@ namespace BeamBoard
                                     // the current PasswordLevel. The text is message 0x177b and
                                     // the caption is message 0 from synLang, shown over
                                     // ParentForm.
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -182,61 +182,61 @@ namespace BeamBoard
                         // when TestIpc then stops the click.
                         if(this.TestIpc())
                         {
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
                                     // A device whose PassLevel exceeds PasswordLevel never reaches
                                     // the matrix-line comparison or the send.
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // The mode comes only from the key's entry, not from the
                                         // device. Two keys that drive the same line with different
                                         // nTreStati therefore cycle it differently.
                                         if(forzatura.nTreStati == 0x00)
                                         {
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // Example: with nTreStati 1 and a current value of 5,
                                             // the value is out of range and 0 is sent.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
                                                     // Adding one gives the next state. When i equals
                                                     // nTreStati the result is nTreStati + 1, the single
                                                     // value above the range, which the next click turns
                                                     // back into 0.
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // No further devices are checked after the send call
                                         // returns.
                                         break;
                                     }
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -284,34 +284,34 @@ namespace BeamBoard
                             // Each DeviceStruct pairs a Device, which gives Notificable, PassLevel
                             // and MatrixLine, with the current Value used to choose the next
                             // state.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         if(forzatura.nTreStati == 0x00)
                                         {
                                             // Two-state example: a current value of 1 sends 0, and
                                             // a current value of 0 sends 1.
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
@@ -320,21 +320,21 @@ namespace BeamBoard
                                             // the value is negative.
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // One device per click: the foreach ends here after the
                                         // send.
                                         break;
                                     }
                                     // Shown through the synoptic's own language object, so the
                                     // text follows the language loaded into synLang.
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -381,41 +381,41 @@ namespace BeamBoard
                         // TestIpc is called once per click, before the device scan starts.
                         if(this.TestIpc())
                         {
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
                                     // The password level is read from the first synoptic page's
                                     // synoptic, the same page whose devices are scanned.
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
                                         // The matrix-line test compares the device's MatrixLine
                                         // with the Tag's integer value. With no matching device
                                         // the scan ends and nothing is sent.
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // nTreStati 0 means on/off. A positive value N lets the
                                         // key step the device through 0 to N + 1.
                                         if(forzatura.nTreStati == 0x00)
                                         {
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // Any value above the cycle top restarts the cycle at
                                             // 0.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
@@ -424,21 +424,21 @@ namespace BeamBoard
                                             // sees 4, which is above 3, and sends 0.
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // The first device on the line that passes all checks is
                                         // the only one that receives a value.
                                         break;
                                     }
                                     // The message box blocks until the operator dismisses it, and
                                     // the scan then moves on to the next device.
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -485,20 +485,20 @@ namespace BeamBoard
                         {
                             // Devices are visited in the order synoptDevices yields them, which
                             // decides which device is forced when two share a matrix line.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
                                     // The password check happens before the matrix-line
                                     // comparison.
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // The mode is read from forzatura, the entry found by the
                                         // name search above.
                                         if(forzatura.nTreStati == 0x00)
@@ -506,39 +506,39 @@ namespace BeamBoard
                                             // Toggle example: the device shows 1, so 0 is sent and
                                             // the device turns off; on the next click it shows 0
                                             // and 1 is sent.
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // Wrap to 0 also catches values well outside the
                                             // cycle, for example a stale 9 when nTreStati is 2.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
                                                     // The state number is converted to double because
-                                                    // the send call takes the value as num3's type.
-                                                    num3 = i + 1;
+                                                    // the send call takes the value as dValueToSend's type.
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // Stops the foreach right after the value is sent.
                                         break;
                                     }
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -586,39 +586,39 @@ namespace BeamBoard
                         {
                             // Each click walks the full device list from the start until a device
                             // is forced.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
                                         // A Tag that converts to a negative number or zero is
                                         // compared like any other value, and only a device with
                                         // that MatrixLine matches.
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // A key set for toggling ignores any numeric meaning of
                                         // the value and looks only at whether its text is 1.
                                         if(forzatura.nTreStati == 0x00)
                                         {
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // Out-of-range values are not clamped to the top
                                             // state; they restart the cycle at 0.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
@@ -627,21 +627,21 @@ namespace BeamBoard
                                             // 2.
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // Ends the device scan; the handler then returns through
                                         // the try block.
                                         break;
                                     }
                                     // The access message is shown per device on the key's matrix
                                     // line that fails the level check, and does not stop the scan.
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -689,59 +689,59 @@ namespace BeamBoard
                         {
                             // The devices come from digitalSynoptic1 on the first page, not from
                             // any page the operator may be viewing.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
                                     // The level comparison is greater-than-or-equal, so raising
                                     // PasswordLevel can only widen the set of devices that may be
                                     // forced.
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // Zero selects the two-state branch; every positive
                                         // setting selects the counting branch below.
                                         if(forzatura.nTreStati == 0x00)
                                         {
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // Example: nTreStati 2 and a current value of 3, the
                                             // top of that cycle, sends 0.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
                                                     // i + 1 is computed as an int and widened to double
-                                                    // for num3.
-                                                    num3 = i + 1;
+                                                    // for dValueToSend.
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // Once a value has been sent, the remaining devices are
                                         // not checked.
                                         break;
                                     }
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -787,39 +787,39 @@ namespace BeamBoard
                         {
                             // The page is cast to SynopticPage each time it is used; each cast
                             // reads synoptics[0] again.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
                                         // Comparing against the converted Tag ties the key to one
                                         // matrix line, so another key with the same Tag forces the
                                         // same device.
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         if(forzatura.nTreStati == 0x00)
                                         {
                                             // ToString is called on Value, which throws if Value
                                             // is null, and the catch then reports the error.
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // This branch keeps the cycle bounded: no value above
                                             // nTreStati + 1 is ever sent by this handler.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
@@ -828,19 +828,19 @@ namespace BeamBoard
                                             // before it wraps.
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // A single send per click keeps the device moving one step
                                         // at a time.
                                         break;
                                     }
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -886,58 +886,58 @@ namespace BeamBoard
                         {
                             // If no device passes all the checks, the loop ends on its own and
                             // nothing is sent.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
                                         // Matching is by number only; MatrixLine is compared with
                                         // the converted Tag, not with any device name.
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // Choosing between toggle and cycle depends only on
                                         // whether nTreStati is zero.
                                         if(forzatura.nTreStati == 0x00)
                                         {
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // A device left above the cycle range by some other
                                             // source is reset to 0 by this key.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
                                                     // Example: nTreStati 1 gives the cycle 0, 1, 2, then
                                                     // back to 0, since 2 is above 1.
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // The break also skips the access message for any later
                                         // device in the list.
                                         break;
                                     }
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -984,58 +984,58 @@ namespace BeamBoard
                         if(this.TestIpc())
                         {
                             // The device scan is the only place where a value can be sent.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
                                     // The current level comes from the synoptic, so logging in at
                                     // another level changes the outcome of this check on the next
                                     // click.
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         // For an entry with nTreStati 0, every click alternates
                                         // the device between 0 and 1.
                                         if(forzatura.nTreStati == 0x00)
                                         {
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // Sending 0 here restarts the cycle from its first
                                             // state.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
                                                     // Worked case: nTreStati 5 and a current value of 4,
                                                     // the loop matches at i 4 and sends 5.
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // At most one SendDeviceValue call happens per click.
                                         break;
                                     }
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
@@ -1080,38 +1080,38 @@ namespace BeamBoard
                         {
                             // Every device is examined in turn until one on the key's matrix line
                             // is forced.
-                            foreach(DeviceStruct device in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
+                            foreach(DeviceStruct deviceStruct in ((SynopticPage)this._devicesAndMsg.synoptics[0]).digitalSynoptic1.synoptDevices)
                             {
-                                Device device2 = device.Device;
-                                if(device2.Notificable)
+                                Device device = deviceStruct.Device;
+                                if(device.Notificable)
                                 {
-                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device2.PassLevel)
+                                    if(((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.PasswordLevel >= device.PassLevel)
                                     {
                                         // A device on another line is skipped before any value is
                                         // computed.
-                                        if(device2.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                        if(device.MatrixLine != Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         {
                                             continue;
                                         }
-                                        double num3 = 0.0;
+                                        double dValueToSend = 0.0;
                                         if(forzatura.nTreStati == 0x00)
                                         {
                                             // On/off case: the text of the current value decides,
                                             // and only 1 turns into 0.
-                                            if(device.Value.ToString() == "1")
+                                            if(deviceStruct.Value.ToString() == "1")
                                             {
-                                                num3 = 0.0;
+                                                dValueToSend = 0.0;
                                             }
                                             else
                                             {
-                                                num3 = 1.0;
+                                                dValueToSend = 1.0;
                                             }
                                         }
-                                        else if(((int)device.Value) > forzatura.nTreStati)
+                                        else if(((int)deviceStruct.Value) > forzatura.nTreStati)
                                         {
                                             // Example: nTreStati 4 and a current value of 6 is
                                             // above the range, so 0 is sent.
-                                            num3 = 0.0;
+                                            dValueToSend = 0.0;
                                         }
                                         else
                                         {
@@ -1119,20 +1119,20 @@ namespace BeamBoard
                                             // current value and moves one state forward.
                                             for(i = 0; i <= forzatura.nTreStati; i++)
                                             {
-                                                if(((int)device.Value) == i)
+                                                if(((int)deviceStruct.Value) == i)
                                                 {
-                                                    num3 = i + 1;
+                                                    dValueToSend = i + 1;
                                                     break;
                                                 }
                                             }
                                         }
-                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device2.MatrixLine, num3);
+                                        ((SynopticPage)this._devicesAndMsg.synoptics[0]).mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                                         // The scan stops after this device is updated.
                                         break;
                                     }
                                     // The warning is shown over ParentForm, and the scan then
                                     // continues with the next device.
-                                    if(device2.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
+                                    if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
                                         MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
