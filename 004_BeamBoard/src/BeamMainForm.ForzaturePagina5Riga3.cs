@@ -79,17 +79,17 @@ namespace BeamBoard
 				// at most one device receives a value per click.
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
 					// Devices that are not notificable are never forced, even when their
 					// MatrixLine equals the button's Tag.
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
 					// The level test applies only to the device whose MatrixLine equals the
 					// button's Tag. When its PassLevel is above the page's PasswordLevel it raises
 					// the warning (text message 6003, title message 0) and is skipped.
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
@@ -97,12 +97,12 @@ namespace BeamBoard
 
 					// The Tag goes through Convert.ToInt32, so a null Tag compares as 0 and a
 					// non-numeric string throws into the catch.
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
 					// Value to send. It starts at 0, and 0 is what gets sent when no branch below
 					// assigns it.
-					double d=0;
+					double dValueToSend=0;
 					// nTreStati equal to 0 marks a two-state device; any other value is the bound
 					// used for stepping.
 					if(stForzaturaNext.nTreStati==0)
@@ -110,9 +110,9 @@ namespace BeamBoard
 						// Compares the text form, so only a current value that prints as "1" goes
 						// to 0. A current 0, any other number or any other text all send 1.
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
@@ -120,17 +120,17 @@ namespace BeamBoard
 						// and 3 (above 2) sends 0, giving 0,1,2,3,0. If Value cannot be cast to
 						// int, the exception goes to the catch.
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							// Searches 0..nTreStati for the current value and sends the next one
-							// up. A negative current value matches no j, so d stays 0 and 0 is
+							// up. A negative current value matches no j, so dValueToSend stays 0 and 0 is
 							// sent.
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
@@ -140,7 +140,7 @@ namespace BeamBoard
 					// Sends the computed value for the device's MatrixLine. The handler does not
 					// write retDeviceStruct.Value itself, so the next click reads whatever value
 					// the list holds at that time.
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					// Ends the device walk once one value has been sent, so a matrix line repeated
 					// in the list is forced only once per click.
 					break;
@@ -183,47 +183,47 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
 					// Same rules as above: a two-state entry flips 1 to 0 and anything else to 1.
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -261,46 +261,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -338,46 +338,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -415,46 +415,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -491,46 +491,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -567,46 +567,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -643,46 +643,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -721,46 +721,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -803,46 +803,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -883,46 +883,46 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
 						}
 					}
 
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
@@ -963,41 +963,41 @@ namespace BeamBoard
 
 				foreach(DeviceStruct retDeviceStruct in retSynoptic.digitalSynoptic1.synoptDevices)
 				{
-					Device d1 = retDeviceStruct.Device;
+					Device retDevice = retDeviceStruct.Device;
 
-					if(!d1.Notificable)
+					if(!retDevice.Notificable)
 						continue;
 
-					if(retSynoptic.synoptic.PasswordLevel < d1.PassLevel && d1.MatrixLine == Convert.ToInt32(btnForcing.Tag))
+					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
 						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
-					if(d1.MatrixLine != Convert.ToInt32(btnForcing.Tag))
+					if(retDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 						continue;
 
-					double d=0;
+					double dValueToSend=0;
 					if(stForzaturaNext.nTreStati==0)
 					{
 						if(retDeviceStruct.Value.ToString()=="1")
-							d=0;
+							dValueToSend=0;
 						else
-							d=1;
+							dValueToSend=1;
 					}
 					else
 					{
 						// Worked cycle with nTreStati 1: current 0 sends 1, 1 sends 2, and 2
 						// (above 1) sends 0, so the button cycles through three values.
 						if((int)retDeviceStruct.Value>stForzaturaNext.nTreStati)
-							d=0;
+							dValueToSend=0;
 						else
 						{
 							for(int j=0; j<=stForzaturaNext.nTreStati; j++)
 							{
 								if((int)retDeviceStruct.Value==j)
 								{
-									d=j+1;
+									dValueToSend=j+1;
 									break;
 								}
 							}
@@ -1006,7 +1006,7 @@ namespace BeamBoard
 
 					// As in every handler, this is the only send, and the break below keeps it to
 					// one device.
-					retSynoptic.mod.ipc.SendDeviceValue(d1.MatrixLine, d);
+					retSynoptic.mod.ipc.SendDeviceValue(retDevice.MatrixLine, dValueToSend);
 					break;
 				}
 			}
