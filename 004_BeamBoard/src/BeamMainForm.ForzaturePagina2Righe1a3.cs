@@ -138,7 +138,7 @@ namespace BeamBoard
                             }
                             // Sends on the device's own MatrixLine cast to int, which equals the
                             // Tag number just compared, with the computed value as a double.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             // Leaving after the send means each press writes at most one value.
                             break;
                         }
@@ -254,7 +254,7 @@ namespace BeamBoard
                             }
                             // The device list itself is not updated here; only the ipc call
                             // carries the new value.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -356,7 +356,7 @@ namespace BeamBoard
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -451,7 +451,7 @@ namespace BeamBoard
                             // The value sent depends on the device's current Value at the time of
                             // the press, so two quick presses step twice only if Value has been
                             // refreshed between them.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -540,7 +540,7 @@ namespace BeamBoard
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -630,7 +630,7 @@ namespace BeamBoard
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -718,7 +718,7 @@ namespace BeamBoard
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -805,7 +805,7 @@ namespace BeamBoard
                                 }
                             }
                             // At most one device receives this key's value per press.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -891,7 +891,7 @@ namespace BeamBoard
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -980,7 +980,7 @@ namespace BeamBoard
                             }
                             // The int cast of MatrixLine is what SendDeviceValue receives as the
                             // device address.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -1066,7 +1066,7 @@ namespace BeamBoard
                                     }
                                 }
                             }
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
@@ -1154,7 +1154,7 @@ namespace BeamBoard
                             }
                             // Like every handler here, it writes one device at most and leaves the
                             // device list unchanged.
-                            _synopticpage.mod.ipc.SendDeviceValue((int)device.MatrixLine, dValueToSend);
+                            _synopticpage.mod.ipc.SendDeviceValue(device.MatrixLine, dValueToSend);
                             break;
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))

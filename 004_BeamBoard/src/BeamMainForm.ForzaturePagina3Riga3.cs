@@ -63,7 +63,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -145,7 +145,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -228,7 +228,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -311,7 +311,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -396,7 +396,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -483,7 +483,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -570,7 +570,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -657,7 +657,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -744,7 +744,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -832,7 +832,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -919,7 +919,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}
@@ -1006,7 +1006,7 @@ namespace BeamBoard
 							}
 							else
 							{
-								if ((int)vDevs.Value > (int)struForzatura.nTreStati)
+								if ((int)vDevs.Value > struForzatura.nTreStati)
 								{
 									Stato = 0;
 								}

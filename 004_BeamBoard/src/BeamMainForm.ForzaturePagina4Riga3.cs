@@ -84,7 +84,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -166,7 +166,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -249,7 +249,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -330,7 +330,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -411,7 +411,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -492,7 +492,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -575,7 +575,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -659,7 +659,7 @@ namespace BeamBoard
 									}
 
                                 
-									((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+									syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 									break; 
 									
 									
@@ -738,7 +738,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -817,7 +817,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -902,7 +902,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
@@ -981,7 +981,7 @@ namespace BeamBoard
 							}
 
                         
-							((SynopticPage)(syn1)).mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, (double)(ffValue));
+							syn1.mod.ipc.SendDeviceValue(unaPeriferica.MatrixLine, ffValue);
 							break; 
 							
 							
