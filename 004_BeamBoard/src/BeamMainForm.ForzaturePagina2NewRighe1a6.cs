@@ -41,8 +41,7 @@ namespace BeamBoard
 				for (int i = 0; i < this.AG_aForzature.Count; i++)
 				{
 					stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-					bool found = stForzatura.sNomeTasto == "btnTastiFunP1R3F5";
-					if (found)
+					if (stForzatura.sNomeTasto == "btnTastiFunP1R3F5")
 					{
 						break;
 					}
@@ -56,25 +55,20 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 				{
 					Device device = deviceStruct.Device;
-					bool notificable = device.Notificable;
-					if (notificable)
+					if (device.Notificable)
 					{
-						bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-						if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+						if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 						else
 						{
-							bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-							if (!otherLine)
+							if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								double value = 0.0;
-								bool toggle = stForzatura.nTreStati == 0;
-								if (toggle)
+								if (stForzatura.nTreStati == 0)
 								{
-									bool isOn = deviceStruct.Value.ToString() == "1";
-									if (isOn)
+									if (deviceStruct.Value.ToString() == "1")
 									{
 										value = 0.0;
 									}
@@ -85,8 +79,7 @@ namespace BeamBoard
 								}
 								else
 								{
-									bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-									if (outOfRange)
+									if ((int)deviceStruct.Value > stForzatura.nTreStati)
 									{
 										value = 0.0;
 									}
@@ -94,8 +87,7 @@ namespace BeamBoard
 									{
 										for (int i = 0; i <= stForzatura.nTreStati; i++)
 										{
-											bool current = (int)deviceStruct.Value == i;
-											if (current)
+											if ((int)deviceStruct.Value == i)
 											{
 												value = (double)(i + 1);
 												break;
@@ -128,8 +120,7 @@ namespace BeamBoard
 				for (int i = 0; i < this.AG_aForzature.Count; i++)
 				{
 					stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-					bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F4";
-					if (found)
+					if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F4")
 					{
 						break;
 					}
@@ -143,25 +134,20 @@ namespace BeamBoard
 				foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 				{
 					Device device = deviceStruct.Device;
-					bool notificable = device.Notificable;
-					if (notificable)
+					if (device.Notificable)
 					{
-						bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-						if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+						if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
 							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 						else
 						{
-							bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-							if (!otherLine)
+							if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								double value = 0.0;
-								bool toggle = stForzatura.nTreStati == 0;
-								if (toggle)
+								if (stForzatura.nTreStati == 0)
 								{
-									bool isOn = deviceStruct.Value.ToString() == "1";
-									if (isOn)
+									if (deviceStruct.Value.ToString() == "1")
 									{
 										value = 0.0;
 									}
@@ -172,8 +158,7 @@ namespace BeamBoard
 								}
 								else
 								{
-									bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-									if (outOfRange)
+									if ((int)deviceStruct.Value > stForzatura.nTreStati)
 									{
 										value = 0.0;
 									}
@@ -181,8 +166,7 @@ namespace BeamBoard
 									{
 										for (int i = 0; i <= stForzatura.nTreStati; i++)
 										{
-											bool current = (int)deviceStruct.Value == i;
-											if (current)
+											if ((int)deviceStruct.Value == i)
 											{
 												value = (double)(i + 1);
 												break;
@@ -211,15 +195,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R1F7";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R1F7")
 						{
 							break;
 						}
@@ -233,25 +215,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -262,8 +239,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -271,8 +247,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -302,15 +277,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R2F6";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R2F6")
 						{
 							break;
 						}
@@ -324,25 +297,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -353,8 +321,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -362,8 +329,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -393,15 +359,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R2F7";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R2F7")
 						{
 							break;
 						}
@@ -415,25 +379,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -444,8 +403,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -453,8 +411,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -484,15 +441,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F5";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F5")
 						{
 							break;
 						}
@@ -506,25 +461,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -535,8 +485,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -544,8 +493,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -575,15 +523,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F6";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F6")
 						{
 							break;
 						}
@@ -597,25 +543,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -626,8 +567,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -635,8 +575,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -666,15 +605,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R3F7";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F7")
 						{
 							break;
 						}
@@ -688,25 +625,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -717,8 +649,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -726,8 +657,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -757,15 +687,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R5F7";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R5F7")
 						{
 							break;
 						}
@@ -779,25 +707,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -808,8 +731,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -817,8 +739,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -848,15 +769,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R6F1";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R6F1")
 						{
 							break;
 						}
@@ -870,25 +789,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -899,8 +813,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -908,8 +821,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
@@ -939,15 +851,13 @@ namespace BeamBoard
 				{
 					return;
 				}
-				bool emptyTag = (this.btnForcing.Tag as string) == "";
-				if (!emptyTag)
+				if ((this.btnForcing.Tag as string) != "")
 				{
 					stForzatura stForzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
 						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						bool found = stForzatura.sNomeTasto == "btnTastiFunNewP1R6F2";
-						if (found)
+						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R6F2")
 						{
 							break;
 						}
@@ -961,25 +871,20 @@ namespace BeamBoard
 					foreach (DeviceStruct deviceStruct in synopticPage.digitalSynoptic1.synoptDevices)
 					{
 						Device device = deviceStruct.Device;
-						bool notificable = device.Notificable;
-						if (notificable)
+						if (device.Notificable)
 						{
-							bool denied = synopticPage.synoptic.PasswordLevel < device.PassLevel;
-							if (denied && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
+							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								bool otherLine = device.MatrixLine != Convert.ToInt32(this.btnForcing.Tag);
-								if (!otherLine)
+								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									bool toggle = stForzatura.nTreStati == 0;
-									if (toggle)
+									if (stForzatura.nTreStati == 0)
 									{
-										bool isOn = deviceStruct.Value.ToString() == "1";
-										if (isOn)
+										if (deviceStruct.Value.ToString() == "1")
 										{
 											value = 0.0;
 										}
@@ -990,8 +895,7 @@ namespace BeamBoard
 									}
 									else
 									{
-										bool outOfRange = (int)deviceStruct.Value > stForzatura.nTreStati;
-										if (outOfRange)
+										if ((int)deviceStruct.Value > stForzatura.nTreStati)
 										{
 											value = 0.0;
 										}
@@ -999,8 +903,7 @@ namespace BeamBoard
 										{
 											for (int i = 0; i <= stForzatura.nTreStati; i++)
 											{
-												bool current = (int)deviceStruct.Value == i;
-												if (current)
+												if ((int)deviceStruct.Value == i)
 												{
 													value = (double)(i + 1);
 													break;
