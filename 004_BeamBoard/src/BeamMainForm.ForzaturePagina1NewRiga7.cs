@@ -64,13 +64,10 @@ namespace BeamBoard
                 // is read or any value is sent.
                 if (!TestIpc())
                 	return;
-                // Uses as, so if _devicesAndMsg is not a Synoptic5 the variable is null and the
-                // next line throws into the catch.
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
 				// Only the first synoptic page is searched; devices drawn on other pages cannot be
 				// forced from these buttons.
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				// Walks the page's devices in their stored order; the first notifiable, permitted
 				// device whose line matches the Tag is the one forced.
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
@@ -185,9 +182,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -265,9 +261,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -347,9 +342,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -430,9 +424,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -512,9 +505,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -595,9 +587,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -675,9 +666,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				// When the page has no devices, the loop body never runs and the press ends with
 				// nothing sent and no message.
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
@@ -759,9 +749,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -838,9 +827,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
@@ -920,9 +908,8 @@ namespace BeamBoard
                 
                 if (!TestIpc())
                 	return;
-                Synoptic5 devicesAndMsg = _devicesAndMsg as Synoptic5;
                 SynopticPage synoptic;
-				synoptic = (SynopticPage)devicesAndMsg.synoptics[0];
+				synoptic = (SynopticPage)_devicesAndMsg.synoptics[0];
 				foreach (DeviceStruct SynDevice in synoptic.digitalSynoptic1.synoptDevices)
 				{
 					Device Device = SynDevice.Device;
