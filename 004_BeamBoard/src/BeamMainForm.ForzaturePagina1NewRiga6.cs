@@ -61,9 +61,8 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				// InvalidCastException, which the catch at the end turns into a message box.
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				// String.Concat with a single argument returns that same string, so this is an
-				// ordinal, case-sensitive comparison against the key name.
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R2F7"))
+				// An ordinal, case-sensitive comparison against the key name.
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R2F7")
 				{ continue; }
 
 				// Stops at the first match, so if two entries share the name the earlier one is
@@ -170,7 +169,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 
 				// If this literal differed from the one passed to CercaForzatura, the Tag and the
 				// forcing entry would come from different keys.
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R3F5"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R3F5")
 				{ continue; }
 
 				break;
@@ -246,7 +245,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R3F6"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R3F6")
 				{ continue; }
 
 				break;
@@ -323,7 +322,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R3F7"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R3F7")
 				{ continue; }
 
 				break;
@@ -401,7 +400,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R5F7"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R5F7")
 				{ continue; }
 
 				break;
@@ -480,7 +479,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R6F1"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F1")
 				{ continue; }
 
 				break;
@@ -558,7 +557,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R6F2"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F2")
 				{ continue; }
 
 				break;
@@ -635,7 +634,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R6F3"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F3")
 				{ continue; }
 
 				break;
@@ -715,7 +714,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R6F4"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F4")
 				{ continue; }
 
 				break;
@@ -791,7 +790,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R6F5"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F5")
 				{ continue; }
 
 				break;
@@ -869,7 +868,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 			{
 				stForzaturaTmp = (stForzatura)AG_aForzature[nCont];
 
-				if (stForzaturaTmp.sNomeTasto != System.String.Concat("btnTastiFunNewP1R6F6"))
+				if (stForzaturaTmp.sNomeTasto != "btnTastiFunNewP1R6F6")
 				{ continue; }
 
 				break;
