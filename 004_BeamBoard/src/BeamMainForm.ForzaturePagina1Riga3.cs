@@ -144,7 +144,7 @@ namespace BeamBoard
 
 				// On a false return btnForcing is left as it was, and the Tag check below is
 				// skipped too.
-				if (CercaForzatura("btnTastiFunP1R2F6", 1, ref this.@btnForcing) == false)
+				if (CercaForzatura("btnTastiFunP1R2F6", 1, ref this.btnForcing) == false)
 					return;
 		
 				if (btnForcing.Tag == (object)"")
@@ -227,7 +227,7 @@ namespace BeamBoard
 
 				SynopticPage page;
 
-				if (CercaForzatura("btnTastiFunP1R2F8", 1, ref this.@btnForcing) == false)
+				if (CercaForzatura("btnTastiFunP1R2F8", 1, ref this.btnForcing) == false)
 					return;
 		
 				if(btnForcing.Tag == (object)"")
@@ -632,7 +632,7 @@ namespace BeamBoard
 
 				SynopticPage page;
 
-				if (CercaForzatura("btnTastiFunP1R3F5", 1, ref this.@btnForcing) == false)
+				if (CercaForzatura("btnTastiFunP1R3F5", 1, ref this.btnForcing) == false)
 					return;
 		
 				if(btnForcing.Tag == (object)"")
@@ -712,7 +712,7 @@ namespace BeamBoard
 
 				// The name passed here and the one compared in the search both carry the New
 				// prefix. The plain P1R3F4 entry is a different one.
-				if (CercaForzatura("btnTastiFunNewP1R3F4", 1, ref this.@btnForcing) == false)
+				if (CercaForzatura("btnTastiFunNewP1R3F4", 1, ref this.btnForcing) == false)
 					return;
 		
 				if(btnForcing.Tag == (object)"")
@@ -788,7 +788,7 @@ namespace BeamBoard
 
 				SynopticPage page;
 
-				if (CercaForzatura("btnTastiFunNewP1R1F7", 1, ref this.@btnForcing) == false)
+				if (CercaForzatura("btnTastiFunNewP1R1F7", 1, ref this.btnForcing) == false)
 					return;
 		
 				if(btnForcing.Tag == (object)"")
@@ -867,7 +867,7 @@ namespace BeamBoard
 
 				SynopticPage page;
 
-				if (CercaForzatura("btnTastiFunNewP1R2F6", 1, ref this.@btnForcing) == false)
+				if (CercaForzatura("btnTastiFunNewP1R2F6", 1, ref this.btnForcing) == false)
 					return;
 		
 				if(btnForcing.Tag == (object)"")
