@@ -50,22 +50,22 @@ namespace BeamBoard
                         {
                             if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
                             {
-                                double AG_generico;
+                                double Valore;
                                 if (stForz.nTreStati == 0)
                                 {
                                     if (item.Value.ToString() == "1")
-                                        AG_generico = 1;
+                                        Valore = 1;
                                     else
-                                        AG_generico = 0;
+                                        Valore = 0;
                                 }
                                 else
                                 {
                                     if (item.Value.ToString() == "0")
-                                        AG_generico = 0;
+                                        Valore = 0;
                                     else
-                                        AG_generico = 1;
+                                        Valore = 1;
                                 }
-                                if (AG_generico == 1)
+                                if (Valore == 1)
                                 {
                                     if (stForz.nTipo == 0)
                                     {
@@ -86,7 +86,7 @@ namespace BeamBoard
                                         break;
                                     }
                                 }
-                                else if (AG_generico == 0)
+                                else if (Valore == 0)
                                 {
                                     if (stForz.nTipo == 0)
                                     {
@@ -166,22 +166,22 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							{
-								double AG_generico;
+								double Valore;
 
 								if( stForz.nTreStati == 0 )
 								{
 									if (item.Value.ToString() == "1")
-										AG_generico = 1;
+										Valore = 1;
 									else
-										AG_generico = 0;
+										Valore = 0;
 								} else {
 									if (item.Value.ToString() == "0")
-										AG_generico = 0;
+										Valore = 0;
 									else
-										AG_generico = 1;
+										Valore = 1;
 								}
                                 
-								if (AG_generico == 1)
+								if (Valore == 1)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -202,7 +202,7 @@ namespace BeamBoard
 										break;
 									}
 								} 
-								else if (AG_generico == 0)
+								else if (Valore == 0)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -281,22 +281,22 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							{
-								double AG_generico;
+								double Valore;
 
 								if( stForz.nTreStati == 0 )
 								{
 									if (item.Value.ToString() == "1")
-										AG_generico = 1;
+										Valore = 1;
 									else
-										AG_generico = 0;
+										Valore = 0;
 								} else {
 									if (item.Value.ToString() == "0")
-										AG_generico = 0;
+										Valore = 0;
 									else
-										AG_generico = 1;
+										Valore = 1;
 								}
                                 
-								if (AG_generico == 1)
+								if (Valore == 1)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -317,7 +317,7 @@ namespace BeamBoard
 										break;
 									}
 								} 
-								else if (AG_generico == 0)
+								else if (Valore == 0)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -396,22 +396,22 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							{
-								double AG_generico;
+								double Valore;
 
 								if( stForz.nTreStati == 0 )
 								{
 									if (item.Value.ToString() == "1")
-										AG_generico = 1;
+										Valore = 1;
 									else
-										AG_generico = 0;
+										Valore = 0;
 								} else {
 									if (item.Value.ToString() == "0")
-										AG_generico = 0;
+										Valore = 0;
 									else
-										AG_generico = 1;
+										Valore = 1;
 								}
                                 
-								if (AG_generico == 1)
+								if (Valore == 1)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -433,7 +433,7 @@ namespace BeamBoard
 									}
 
 								} 
-								else if (AG_generico == 0)
+								else if (Valore == 0)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -512,22 +512,22 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							{
-								double AG_generico;
+								double Valore;
 
 								if( stForz.nTreStati == 0 )
 								{
 									if (item.Value.ToString() == "1")
-										AG_generico = 1;
+										Valore = 1;
 									else
-										AG_generico = 0;
+										Valore = 0;
 								} else {
 									if (item.Value.ToString() == "0")
-										AG_generico = 0;
+										Valore = 0;
 									else
-										AG_generico = 1;
+										Valore = 1;
 								}
                                 
-								if (AG_generico == 1)
+								if (Valore == 1)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -549,7 +549,7 @@ namespace BeamBoard
 									}
 
 								} 
-								else if (AG_generico == 0)
+								else if (Valore == 0)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -628,22 +628,22 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							{
-								double AG_generico;
+								double Valore;
 
 								if( stForz.nTreStati == 0 )
 								{
 									if (item.Value.ToString() == "1")
-										AG_generico = 1;
+										Valore = 1;
 									else
-										AG_generico = 0;
+										Valore = 0;
 								} else {
 									if (item.Value.ToString() == "0")
-										AG_generico = 0;
+										Valore = 0;
 									else
-										AG_generico = 1;
+										Valore = 1;
 								}
                                 
-								if (AG_generico == 1)
+								if (Valore == 1)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -665,7 +665,7 @@ namespace BeamBoard
 									}
 
 								} 
-								else if (AG_generico == 0)
+								else if (Valore == 0)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -744,22 +744,22 @@ namespace BeamBoard
 						{
 							if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							{
-								double AG_generico;
+								double Valore;
 
 								if( stForz.nTreStati == 0 )
 								{
 									if (item.Value.ToString() == "1")
-										AG_generico = 1;
+										Valore = 1;
 									else
-										AG_generico = 0;
+										Valore = 0;
 								} else {
 									if (item.Value.ToString() == "0")
-										AG_generico = 0;
+										Valore = 0;
 									else
-										AG_generico = 1;
+										Valore = 1;
 								}
 
-								if (AG_generico == 1)
+								if (Valore == 1)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
@@ -780,7 +780,7 @@ namespace BeamBoard
 										break;
 									}
 								} 
-								else if (AG_generico == 0)
+								else if (Valore == 0)
 								{
 									if( stForz.nTipo == 0 ) 
 									{
