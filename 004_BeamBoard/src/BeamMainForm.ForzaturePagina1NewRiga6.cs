@@ -96,7 +96,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				// when such a device's PassLevel is above the operator's PasswordLevel, and then
 				// the loop moves on.
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				// Convert.ToInt32 parses the Tag on every pass. A Tag that is not integer text
 				// throws FormatException, which is handled by the catch, and a null Tag converts
@@ -189,7 +189,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -267,7 +267,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				// A level warning does not stop the search; the loop continues with the next
 				// device.
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -341,7 +341,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -420,7 +420,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				// Every notifiable device is compared against the same Tag number; the conversion
 				// repeats for each device but always gives the same result.
@@ -501,7 +501,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -577,7 +577,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -656,7 +656,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -734,7 +734,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -810,7 +810,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }
@@ -888,7 +888,7 @@ public partial class BeamMainForm : DevComponents.DotNetBar.Office2007RibbonForm
 				{ continue; }
 
 				if (syn.synoptic.PasswordLevel < tmpDevice.PassLevel && tmpDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage(6003), syn.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+				{ MessageBox.Show(this.ParentForm, syn.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), syn.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
 
 				if (tmpDevice.MatrixLine != Convert.ToInt32(btnForcing.Tag))
 				{ continue; }

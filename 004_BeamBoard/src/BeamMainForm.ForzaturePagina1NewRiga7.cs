@@ -145,7 +145,7 @@ namespace BeamBoard
 							// Shows text 6003 from the synoptic's language table, titled with text
 							// 0, owned by ParentForm; the loop then goes on to the next device.
 							if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-								MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+								MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -229,7 +229,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -310,7 +310,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -392,7 +392,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -473,7 +473,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -554,7 +554,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -634,7 +634,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -715,7 +715,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -796,7 +796,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -876,7 +876,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}
@@ -955,7 +955,7 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage(6003), synoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, synoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 				}

@@ -110,7 +110,7 @@ namespace BeamBoard
 							// Shows message 6003 with message 0 as its title, both from the
 							// synoptic language table. The scan then carries on to the next
 							// device.
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
 					}			
 				}
@@ -203,7 +203,7 @@ namespace BeamBoard
 						}			
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}
 					}
 				}
@@ -283,7 +283,7 @@ namespace BeamBoard
 						}			
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}
 					}
 				}
@@ -364,7 +364,7 @@ namespace BeamBoard
 						}
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}			
 					}			
 				}
@@ -446,7 +446,7 @@ namespace BeamBoard
 						}			
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}
 					}
 				}
@@ -529,7 +529,7 @@ namespace BeamBoard
 						{			
 							// The warning names no device. It appears for a protected notifiable
 							// device on this key's matrix line.
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
 					}			
 				}			
@@ -608,7 +608,7 @@ namespace BeamBoard
 						}			
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
 					}			
 				}			
@@ -687,7 +687,7 @@ namespace BeamBoard
 						}
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{		
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
 					}			
 				}			
@@ -765,7 +765,7 @@ namespace BeamBoard
 						}									
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}								
 					}
 				}
@@ -843,7 +843,7 @@ namespace BeamBoard
 						{			
 							// The warning is modal. The scan resumes only after the operator
 							// confirms it.
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}							
 					}			
 				}			
@@ -923,7 +923,7 @@ namespace BeamBoard
 						}
 						else if (pDispositivo.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{			
-							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
+							MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);		
 						}			
 					}			
 				}			

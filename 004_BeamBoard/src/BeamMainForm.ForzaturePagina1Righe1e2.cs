@@ -129,8 +129,8 @@ namespace BeamBoard
 						}
 						else if (devices.MatrixLine == Convert.ToInt32(stForzare.sTag))
 						{
-							MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-								sp.synoptic.synLang.GetMessage(0),
+							MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
@@ -234,8 +234,8 @@ namespace BeamBoard
 						}
                         else
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -335,8 +335,8 @@ namespace BeamBoard
 						}
                         else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -436,8 +436,8 @@ namespace BeamBoard
 						}
                         else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -537,8 +537,8 @@ namespace BeamBoard
 						}
                         else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -638,8 +638,8 @@ namespace BeamBoard
 						}
                         else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -739,8 +739,8 @@ namespace BeamBoard
 						}
                         else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -840,8 +840,8 @@ namespace BeamBoard
 						}
                         else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -941,8 +941,8 @@ namespace BeamBoard
 						}
                         else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-                                sp.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -1042,8 +1042,8 @@ namespace BeamBoard
 						}
 						else if (devices.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage(6003),
-								sp.synoptic.synLang.GetMessage(0),
+							MessageBox.Show(this.ParentForm, sp.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}

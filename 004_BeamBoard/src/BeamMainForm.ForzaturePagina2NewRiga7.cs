@@ -135,7 +135,7 @@ namespace BeamBoard
                                     // the caption is message 0 from synLang, shown over
                                     // ParentForm.
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -237,7 +237,7 @@ namespace BeamBoard
                                         break;
                                     }
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -335,7 +335,7 @@ namespace BeamBoard
                                     // Shown through the synoptic's own language object, so the
                                     // text follows the language loaded into synLang.
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -439,7 +439,7 @@ namespace BeamBoard
                                     // The message box blocks until the operator dismisses it, and
                                     // the scan then moves on to the next device.
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -539,7 +539,7 @@ namespace BeamBoard
                                         break;
                                     }
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -642,7 +642,7 @@ namespace BeamBoard
                                     // The access message is shown per device on the key's matrix
                                     // line that fails the level check, and does not stop the scan.
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -742,7 +742,7 @@ namespace BeamBoard
                                         break;
                                     }
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -841,7 +841,7 @@ namespace BeamBoard
                                         break;
                                     }
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -938,7 +938,7 @@ namespace BeamBoard
                                         break;
                                     }
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -1036,7 +1036,7 @@ namespace BeamBoard
                                         break;
                                     }
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }
@@ -1133,7 +1133,7 @@ namespace BeamBoard
                                     // The warning is shown over ParentForm, and the scan then
                                     // continues with the next device.
                                     if(device.MatrixLine == Convert.ToInt32(((BaseItem)this.btnForcing).Tag))
-                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0x177b), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        MessageBox.Show(this.ParentForm, ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), ((SynopticPage)this._devicesAndMsg.synoptics[0]).synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 }
                             }
                         }

@@ -59,7 +59,7 @@ namespace BeamBoard
 					{
 						if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
-							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 						else
 						{
@@ -138,7 +138,7 @@ namespace BeamBoard
 					{
 						if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 						{
-							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 						else
 						{
@@ -219,7 +219,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -301,7 +301,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -383,7 +383,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -465,7 +465,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -547,7 +547,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -629,7 +629,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -711,7 +711,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -793,7 +793,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
@@ -875,7 +875,7 @@ namespace BeamBoard
 						{
 							if (synopticPage.synoptic.PasswordLevel < device.PassLevel && device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
-								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage(6003), synopticPage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								MessageBox.Show(base.ParentForm, synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), synopticPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{

@@ -86,8 +86,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -161,8 +161,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -236,8 +236,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -311,8 +311,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -386,8 +386,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -461,8 +461,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -536,8 +536,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -611,8 +611,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -686,8 +686,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -761,8 +761,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -836,8 +836,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
@@ -911,8 +911,8 @@ namespace BeamBoard
             }
             else if (opDevice.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
             {
-              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage(6003),
-                                          synPage.synoptic.synLang.GetMessage(0),
+              System.Windows.Forms.MessageBox.Show(this.ParentForm, synPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                          synPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                           MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }

@@ -146,7 +146,7 @@ namespace BeamBoard
                         {
                             // Text and caption come from synLang message ids 6003 and 0. The box
                             // is owned by ParentForm, and the scan continues after it closes.
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -261,7 +261,7 @@ namespace BeamBoard
                         {
                             // The warning does not stop the scan, so a later device on the same
                             // matrix line that the operator may access is still forced.
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -363,7 +363,7 @@ namespace BeamBoard
                         {
                             // Shown for a notifiable device on this key's line above the operator's
                             // level.
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -456,7 +456,7 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -545,7 +545,7 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -635,7 +635,7 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -723,7 +723,7 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -810,7 +810,7 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -897,7 +897,7 @@ namespace BeamBoard
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
                             // Being inside the loop, this warning may repeat within one press.
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -985,7 +985,7 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -1073,7 +1073,7 @@ namespace BeamBoard
                         {
                             // Message id 6003 supplies the body and id 0 the caption, both from
                             // the first page's synLang.
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -1159,7 +1159,7 @@ namespace BeamBoard
                         }
                         else if (device.MatrixLine == System.Convert.ToInt32(this.btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage(6003), _synopticpage.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _synopticpage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                 }

@@ -42,7 +42,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -88,7 +88,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -134,7 +134,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -180,7 +180,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -226,7 +226,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -272,7 +272,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -318,7 +318,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -364,7 +364,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -410,7 +410,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -456,7 +456,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;
@@ -502,7 +502,7 @@ namespace BeamBoard
                 {
                     Device dd = d.Device;
                     if (!dd.Notificable) { continue; }
-                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage(6003), s.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
+                    if (s.synoptic.PasswordLevel < dd.PassLevel && dd.MatrixLine == Convert.ToInt32(btnForcing.Tag)) { MessageBox.Show(this.ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning); continue; }
                     if (dd.MatrixLine != Convert.ToInt32(btnForcing.Tag)) { continue; }
 
                     double _val = 0;

@@ -84,8 +84,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}																
 					j++;
@@ -166,8 +166,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 						
@@ -249,8 +249,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 						
@@ -332,8 +332,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 						
@@ -417,8 +417,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}				
 						
@@ -504,8 +504,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 						
@@ -591,8 +591,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}				
 					
@@ -678,8 +678,8 @@ namespace BeamBoard
 						}
 						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 						
@@ -765,8 +765,8 @@ namespace BeamBoard
 						}
 						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 					j++;
@@ -853,8 +853,8 @@ namespace BeamBoard
 						}
 						else
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 						
@@ -940,8 +940,8 @@ namespace BeamBoard
 						}
 						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 						
@@ -1027,8 +1027,8 @@ namespace BeamBoard
 						}
 						else if (pDev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 						{
-							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage(6003),
-								ngBeam.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(this.ParentForm, ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								ngBeam.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}						
 					j++;

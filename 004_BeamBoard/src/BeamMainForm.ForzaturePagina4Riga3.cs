@@ -92,8 +92,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -174,8 +174,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -257,8 +257,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -338,8 +338,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -419,8 +419,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -500,8 +500,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -583,8 +583,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -667,8 +667,8 @@ namespace BeamBoard
 								else
 								{
 									// mostro il mess di errore per password
-									MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-										syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+									MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 								} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 							} //  if (d.Notificable == true)
 						} //foreach
@@ -746,8 +746,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -825,8 +825,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -910,8 +910,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach
@@ -989,8 +989,8 @@ namespace BeamBoard
 						else
 						{
 							// mostro il mess di errore per password
-							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage(6003),
-								syn1.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(base.ParentForm, syn1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+								syn1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						} //else if ((int)syn.synoptic.PasswordLevel >= d.PassLevel)
 					} //  if (d.Notificable == true)
 				} //foreach

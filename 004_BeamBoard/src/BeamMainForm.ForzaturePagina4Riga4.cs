@@ -77,7 +77,7 @@ namespace BeamBoard
                         }
                         else
                         {
-                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -155,7 +155,7 @@ namespace BeamBoard
                             }
                             else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             {
-                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                         }
@@ -230,7 +230,7 @@ namespace BeamBoard
                             }
                             else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             {
-                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                         }
@@ -306,7 +306,7 @@ namespace BeamBoard
                             }
                             else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                             {
-                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                                MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                         }
@@ -381,7 +381,7 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -453,7 +453,7 @@ namespace BeamBoard
                            }
                            else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                            {
-                               MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                               MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
                            }
                        }
@@ -526,7 +526,7 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -600,7 +600,7 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -673,7 +673,7 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -746,7 +746,7 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -819,7 +819,7 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
@@ -893,7 +893,7 @@ namespace BeamBoard
                            }
                            else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                            {
-                               MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage(6003), _SynPg.synoptic.synLang.GetMessage(0),
+                               MessageBox.Show(this.ParentForm, _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), _SynPg.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
                            }
                        }

@@ -68,8 +68,8 @@ namespace BeamBoard
 						}
 						else
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -135,8 +135,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -202,8 +202,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -268,8 +268,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -334,8 +334,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -400,8 +400,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -466,8 +466,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -533,8 +533,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -599,8 +599,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -665,8 +665,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -731,8 +731,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
@@ -797,8 +797,8 @@ namespace BeamBoard
 						}
 						else if (Device.MatrixLine == Convert.ToInt32 (btnForcing.Tag))
 							MessageBox.Show (base.ParentForm,
-								sp.synoptic.synLang.GetMessage (6003),
-								sp.synoptic.synLang.GetMessage (0),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+								sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm),
 								MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}

@@ -131,7 +131,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -235,7 +235,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -333,7 +333,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -435,7 +435,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -529,7 +529,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -622,7 +622,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -716,7 +716,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -809,7 +809,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -899,7 +899,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -987,7 +987,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -1074,7 +1074,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 
@@ -1164,7 +1164,7 @@ namespace BeamBoard
                             }
                         }
                         else if (stdev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage(6003), sinottico.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MessageBox.Show(base.ParentForm, sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                 }
 

@@ -91,7 +91,7 @@ namespace BeamBoard
 					// the warning (text message 6003, title message 0) and is skipped.
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -190,7 +190,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -268,7 +268,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -345,7 +345,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -422,7 +422,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -498,7 +498,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -574,7 +574,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -650,7 +650,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -728,7 +728,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -810,7 +810,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -890,7 +890,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 
@@ -970,7 +970,7 @@ namespace BeamBoard
 
 					if(retSynoptic.synoptic.PasswordLevel < retDevice.PassLevel && retDevice.MatrixLine == Convert.ToInt32(btnForcing.Tag))
 					{
-						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage(6003),retSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(ParentForm, retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),retSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						continue;
 					}
 

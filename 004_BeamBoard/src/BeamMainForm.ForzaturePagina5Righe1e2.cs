@@ -130,8 +130,8 @@ namespace BeamBoard
                         {
                             // The scan then goes on with the next device, so this warning can
                             // appear more than once in one click.
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -226,8 +226,8 @@ namespace BeamBoard
                         {
                             // The warning text is synLang message 6003, the caption is message 0,
                             // and ParentForm owns the box.
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -320,8 +320,8 @@ namespace BeamBoard
                         }
                         else
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -416,8 +416,8 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -510,8 +510,8 @@ namespace BeamBoard
                         }
                         else
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -601,8 +601,8 @@ namespace BeamBoard
                         }
                         else
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -692,8 +692,8 @@ namespace BeamBoard
                         }
                         else
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -784,8 +784,8 @@ namespace BeamBoard
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // The warning is modal, so the scan waits until the user closes it.
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -876,8 +876,8 @@ namespace BeamBoard
                         }
                         else
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -968,8 +968,8 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -1055,8 +1055,8 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 
@@ -1145,8 +1145,8 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage(6003),
-                                _SynPage.synoptic.synLang.GetMessage(0),
+                            MessageBox.Show(this.ParentForm, _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+                                _SynPage.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
 

@@ -111,7 +111,7 @@ namespace BeamBoard
                         }
                         else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
                             //messaggio di eccezione passwordlevel
-                            MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), p.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     ++cont;
                 }
@@ -226,7 +226,7 @@ namespace BeamBoard
 							}
 						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
-							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), p.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					++cont;
 				}
@@ -341,7 +341,7 @@ namespace BeamBoard
 							}
 						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
-							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), p.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					++cont;
 				}
@@ -457,7 +457,7 @@ namespace BeamBoard
 							}
 						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
-							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), p.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					++cont;
 				}
@@ -573,7 +573,7 @@ namespace BeamBoard
 							}
 						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
-							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), p.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					++cont;
 				}
@@ -689,7 +689,7 @@ namespace BeamBoard
 							}
 						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
-							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), p.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					++cont;
 				}
@@ -804,7 +804,7 @@ namespace BeamBoard
 							}
 						} else if (d.MatrixLine == Convert.ToInt32(stForz.sTag))
 							//messaggio di eccezione passwordlevel
-							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage(6003), p.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							MessageBox.Show((IWin32Window)this.ParentForm, p.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), p.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					++cont;
 				}
