@@ -37,16 +37,16 @@ namespace BeamBoard
 				{
 					return;
 				}
-				stForzatura stForzatura = default(stForzatura);
+				stForzatura forzatura = default(stForzatura);
 				for (int i = 0; i < this.AG_aForzature.Count; i++)
 				{
-					stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-					if (stForzatura.sNomeTasto == "btnTastiFunP1R3F5")
+					forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+					if (forzatura.sNomeTasto == "btnTastiFunP1R3F5")
 					{
 						break;
 					}
 				}
-				if (stForzatura.sNomeTasto != "btnTastiFunP1R3F5") stForzatura = new BeamMainForm.stForzatura();
+				if (forzatura.sNomeTasto != "btnTastiFunP1R3F5") forzatura = new BeamMainForm.stForzatura();
 				if (!this.TestIpc())
 				{
 					return;
@@ -66,7 +66,7 @@ namespace BeamBoard
 							if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								double value = 0.0;
-								if (stForzatura.nTreStati == 0)
+								if (forzatura.nTreStati == 0)
 								{
 									if (deviceStruct.Value.ToString() == "1")
 									{
@@ -79,13 +79,13 @@ namespace BeamBoard
 								}
 								else
 								{
-									if ((int)deviceStruct.Value > stForzatura.nTreStati)
+									if ((int)deviceStruct.Value > forzatura.nTreStati)
 									{
 										value = 0.0;
 									}
 									else
 									{
-										for (int i = 0; i <= stForzatura.nTreStati; i++)
+										for (int i = 0; i <= forzatura.nTreStati; i++)
 										{
 											if ((int)deviceStruct.Value == i)
 											{
@@ -116,16 +116,16 @@ namespace BeamBoard
 				{
 					return;
 				}
-				stForzatura stForzatura = default(stForzatura);
+				stForzatura forzatura = default(stForzatura);
 				for (int i = 0; i < this.AG_aForzature.Count; i++)
 				{
-					stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-					if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F4")
+					forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+					if (forzatura.sNomeTasto == "btnTastiFunNewP1R3F4")
 					{
 						break;
 					}
 				}
-				if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F4") stForzatura = new BeamMainForm.stForzatura();
+				if (forzatura.sNomeTasto != "btnTastiFunNewP1R3F4") forzatura = new BeamMainForm.stForzatura();
 				if (!this.TestIpc())
 				{
 					return;
@@ -145,7 +145,7 @@ namespace BeamBoard
 							if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 							{
 								double value = 0.0;
-								if (stForzatura.nTreStati == 0)
+								if (forzatura.nTreStati == 0)
 								{
 									if (deviceStruct.Value.ToString() == "1")
 									{
@@ -158,13 +158,13 @@ namespace BeamBoard
 								}
 								else
 								{
-									if ((int)deviceStruct.Value > stForzatura.nTreStati)
+									if ((int)deviceStruct.Value > forzatura.nTreStati)
 									{
 										value = 0.0;
 									}
 									else
 									{
-										for (int i = 0; i <= stForzatura.nTreStati; i++)
+										for (int i = 0; i <= forzatura.nTreStati; i++)
 										{
 											if ((int)deviceStruct.Value == i)
 											{
@@ -197,16 +197,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R1F7")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R1F7")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R1F7") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R1F7") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -226,7 +226,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -239,13 +239,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -279,16 +279,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R2F6")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R2F6")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R2F6") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R2F6") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -308,7 +308,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -321,13 +321,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -361,16 +361,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R2F7")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R2F7")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R2F7") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R2F7") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -390,7 +390,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -403,13 +403,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -443,16 +443,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F5")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R3F5")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F5") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R3F5") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -472,7 +472,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -485,13 +485,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -525,16 +525,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F6")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R3F6")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F6") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R3F6") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -554,7 +554,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -567,13 +567,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -607,16 +607,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R3F7")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R3F7")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R3F7") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R3F7") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -636,7 +636,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -649,13 +649,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -689,16 +689,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R5F7")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R5F7")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R5F7") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R5F7") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -718,7 +718,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -731,13 +731,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -771,16 +771,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R6F1")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R6F1")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R6F1") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R6F1") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -800,7 +800,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -813,13 +813,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{
@@ -853,16 +853,16 @@ namespace BeamBoard
 				}
 				if ((this.btnForcing.Tag as string) != "")
 				{
-					stForzatura stForzatura = default(stForzatura);
+					stForzatura forzatura = default(stForzatura);
 					for (int i = 0; i < this.AG_aForzature.Count; i++)
 					{
-						stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
-						if (stForzatura.sNomeTasto == "btnTastiFunNewP1R6F2")
+						forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[i];
+						if (forzatura.sNomeTasto == "btnTastiFunNewP1R6F2")
 						{
 							break;
 						}
 					}
-					if (stForzatura.sNomeTasto != "btnTastiFunNewP1R6F2") stForzatura = new BeamMainForm.stForzatura();
+					if (forzatura.sNomeTasto != "btnTastiFunNewP1R6F2") forzatura = new BeamMainForm.stForzatura();
 					if (!this.TestIpc())
 					{
 						return;
@@ -882,7 +882,7 @@ namespace BeamBoard
 								if (device.MatrixLine == Convert.ToInt32(this.btnForcing.Tag))
 								{
 									double value = 0.0;
-									if (stForzatura.nTreStati == 0)
+									if (forzatura.nTreStati == 0)
 									{
 										if (deviceStruct.Value.ToString() == "1")
 										{
@@ -895,13 +895,13 @@ namespace BeamBoard
 									}
 									else
 									{
-										if ((int)deviceStruct.Value > stForzatura.nTreStati)
+										if ((int)deviceStruct.Value > forzatura.nTreStati)
 										{
 											value = 0.0;
 										}
 										else
 										{
-											for (int i = 0; i <= stForzatura.nTreStati; i++)
+											for (int i = 0; i <= forzatura.nTreStati; i++)
 											{
 												if ((int)deviceStruct.Value == i)
 												{

@@ -45,22 +45,22 @@ namespace BeamBoard
                 }
                 // Starts from the default struct, so when AG_aForzature is empty nTreStati stays 0
                 // and the device is handled as two-state.
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 // Linear search that assigns before it compares. On a match it breaks with that
-                // entry. With no match, stForzatura is set back to the default below, so the
+                // entry. With no match, forzatura is set back to the default below, so the
                 // device is handled as two-state.
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R1F8")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R1F8")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 // Runs only after the key and entry are resolved. A false result ends the press
                 // silently, with nothing sent and no message.
@@ -100,7 +100,7 @@ namespace BeamBoard
                             double dValueToSend = 0.0;
                             // nTreStati 0 means a plain on/off toggle; a positive count steps the
                             // value upward and wraps back to 0.
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 // The two-state case compares the text form of Value: "1" gives 0
                                 // and any other value gives 1. A device left at 2 is therefore
@@ -114,7 +114,7 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 // A value above nTreStati restarts the cycle: with nTreStati 2 and
                                 // Value 3 the device is set to 0.
@@ -125,7 +125,7 @@ namespace BeamBoard
                                 // The inclusive bound lets a Value equal to nTreStati still step
                                 // up. With nTreStati 2 the sequence is 0, 1, 2, 3, then 0, so the
                                 // device cycles through nTreStati + 2 values.
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -177,21 +177,21 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 // String == on sNomeTasto is ordinal and case-sensitive, so the entry must be
                 // stored under exactly this name.
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R1F9")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R1F9")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 // Checked once per press before the device scan, so a failed check produces no
                 // password warnings.
@@ -219,7 +219,7 @@ namespace BeamBoard
                             double dValueToSend = 0.0;
                             // The entry found by the search, not the device itself, decides
                             // whether this key toggles or cycles.
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 // This branch uses ToString while the multi-state branch casts
                                 // Value to int, so the two-state path works whatever type Value
@@ -233,7 +233,7 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 // Any value set elsewhere above the configured count re-enters the
                                 // cycle at its start.
@@ -243,7 +243,7 @@ namespace BeamBoard
                             {
                                 // Looks for the current value among 0..nTreStati; with nTreStati 3
                                 // and Value 3 it matches on the fourth pass and produces 4.
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -291,21 +291,21 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 // Each press repeats the full search; the matched entry is not kept between
                 // presses.
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R2F2")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R2F2")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -328,7 +328,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -340,14 +340,14 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
                                 // Worked case: nTreStati 1 gives the cycle 0, 1, 2, then 0.
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -386,19 +386,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R2F3")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R2F3")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 // A failed check returns before any device is inspected, so a bad Tag on this key
                 // is not reported then.
@@ -422,7 +422,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -433,13 +433,13 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -480,21 +480,21 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 // If two entries share the name btnTastiFunP1R2F4, the first in list order wins
                 // because the loop breaks on it.
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R2F4")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R2F4")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -513,7 +513,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -524,14 +524,14 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 // Worked case: nTreStati 4 and Value 7 gives 0.
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -567,19 +567,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R2F5")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R2F5")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 // TestIpc is consulted before synoptics[0] is read, so the page is never touched
                 // while the check fails.
@@ -600,7 +600,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -611,7 +611,7 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 // Negative values never reach this branch, because they are not
                                 // above nTreStati. They fall into the loop below and find no
@@ -620,7 +620,7 @@ namespace BeamBoard
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -657,19 +657,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R2F6")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R2F6")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -690,7 +690,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 // Two-state rule traced: a current "0" sends 1, a current "1"
                                 // sends 0.
@@ -703,13 +703,13 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -745,19 +745,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R2F8")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R2F8")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -778,7 +778,7 @@ namespace BeamBoard
                             double dValueToSend = 0.0;
                             // An entry with nTreStati 0 and a device currently at 3 still sends 1,
                             // because only "1" maps to 0.
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -789,13 +789,13 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -832,19 +832,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R2F9")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R2F9")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -863,7 +863,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -874,13 +874,13 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -919,19 +919,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R3F2")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R3F2")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 // As in every handler, this check sits after the entry search, so the search runs
                 // even when no value can be sent.
@@ -952,7 +952,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -963,13 +963,13 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -1007,19 +1007,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R3F3")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R3F3")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -1040,7 +1040,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -1051,13 +1051,13 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
@@ -1095,19 +1095,19 @@ namespace BeamBoard
                 {
                     return;
                 }
-                BeamMainForm.stForzatura stForzatura = default(BeamMainForm.stForzatura);
+                BeamMainForm.stForzatura forzatura = default(BeamMainForm.stForzatura);
                 int nInd;
                 for (nInd = 0; nInd < this.AG_aForzature.Count; nInd++)
                 {
-                    stForzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
-                    if (stForzatura.sNomeTasto == "btnTastiFunP1R3F4")
+                    forzatura = (BeamMainForm.stForzatura)this.AG_aForzature[nInd];
+                    if (forzatura.sNomeTasto == "btnTastiFunP1R3F4")
                     {
                         break;
                     }
                 }
                 if (nInd == this.AG_aForzature.Count)
                 {
-                    stForzatura = default(BeamMainForm.stForzatura);
+                    forzatura = default(BeamMainForm.stForzatura);
                 }
                 if (!this.TestIpc())
                 {
@@ -1126,7 +1126,7 @@ namespace BeamBoard
                                 continue;
                             }
                             double dValueToSend = 0.0;
-                            if (stForzatura.nTreStati == 0)
+                            if (forzatura.nTreStati == 0)
                             {
                                 if (deviceStruct.Value.ToString() == "1")
                                 {
@@ -1137,13 +1137,13 @@ namespace BeamBoard
                                     dValueToSend = 1.0;
                                 }
                             }
-                            else if ((int)deviceStruct.Value > stForzatura.nTreStati)
+                            else if ((int)deviceStruct.Value > forzatura.nTreStati)
                             {
                                 dValueToSend = 0.0;
                             }
                             else
                             {
-                                for (int i = 0; i <= stForzatura.nTreStati; i++)
+                                for (int i = 0; i <= forzatura.nTreStati; i++)
                                 {
                                     if ((int)deviceStruct.Value == i)
                                     {
