@@ -249,7 +249,7 @@ namespace RalneVo.Tecno.v2
         {
             int max = (allowEqualEnd) ? (m_count) : (m_count - 1);
             if (i < 0 || i > max)
-                throw new System.ArgumentOutOfRangeException("Index was out of range.  Must be non-negative and less than the size of the collection.", (object)i, "Specified argument was out of the range of valid values.");
+                throw new System.ArgumentOutOfRangeException("Index was out of range.  Must be non-negative and less than the size of the collection.", i, "Specified argument was out of the range of valid values.");
         }
 
         private void EnsureCapacity(int min)
@@ -365,7 +365,7 @@ namespace RalneVo.Tecno.v2
         // Read/write property still requires cast in client code.
         object System.Collections.IList.this[int i]
         {
-            get { return (object)this[i]; }
+            get { return this[i]; }
             set { this[i] = (Tool)value; }
         }
 
@@ -597,7 +597,7 @@ namespace RalneVo.Tecno.v2
                 try
                 {
                     bw.Write(fileID.ToCharArray());
-                    bw.Write((double)releaseID);
+                    bw.Write(releaseID);
                     bw.Write((int)offsetRecord);
                     bw.Write((int)numRecord);
                     bw.Write((int)sizeRecord);
@@ -615,7 +615,7 @@ namespace RalneVo.Tecno.v2
                 try
                 {
                     bw.Write(fileID.ToCharArray());
-                    bw.Write((double)releaseID);
+                    bw.Write(releaseID);
                     bw.Write((int)offsetRecord);
                     bw.Write((int)numRecord);
                     bw.Write((int)sizeRecord);

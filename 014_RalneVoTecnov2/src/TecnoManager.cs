@@ -565,15 +565,15 @@ namespace RalneVo.Tecno.v2
 
 			if (nPunta > 0 && nPunta <= 6)
 			{
-				return (double)((double[])tool["diameter"].Value)[nPunta - 1];
+				return ((double[])tool["diameter"].Value)[nPunta - 1];
 			}
 			else if (nPunta > 6 && nPunta <= 12)
 			{
-				return (double)((double[])tool["angleC"].Value)[nPunta - 1 - 6];
+				return ((double[])tool["angleC"].Value)[nPunta - 1 - 6];
 			}
 			else
 			{
-				return (double)((double[])tool["angleB"].Value)[nPunta - 1 - 12 + 3];
+				return ((double[])tool["angleB"].Value)[nPunta - 1 - 12 + 3];
 			}
 		}
 
@@ -590,15 +590,15 @@ namespace RalneVo.Tecno.v2
 
 			if (nPunta > 0 && nPunta <= 6)
 			{
-				return (double)((double[])tool["toolLength"].Value)[nPunta - 1];
+				return ((double[])tool["toolLength"].Value)[nPunta - 1];
 			}
 			else if (nPunta > 6 && nPunta <= 12)
 			{
-				return (double)((double[])tool["toolLengthUsed"].Value)[nPunta - 1 - 6];
+				return ((double[])tool["toolLengthUsed"].Value)[nPunta - 1 - 6];
 			}
 			else
 			{
-				return (double)((double[])tool["angleB"].Value)[nPunta - 1 - 12];
+				return ((double[])tool["angleB"].Value)[nPunta - 1 - 12];
 			}
 		}
 
@@ -615,7 +615,7 @@ namespace RalneVo.Tecno.v2
 
 			if (nPunta > 0 && nPunta <= 4)
 			{
-				return (double)((double[])tool["diameter"].Value)[nPunta - 1];
+				return ((double[])tool["diameter"].Value)[nPunta - 1];
 			}
 			return 0.0;
 		}
@@ -633,7 +633,7 @@ namespace RalneVo.Tecno.v2
 
 			if (nPunta > 0 && nPunta <= 4)
 			{
-				return (double)((double[])tool["toolLengthUsed"].Value)[nPunta - 1];
+				return ((double[])tool["toolLengthUsed"].Value)[nPunta - 1];
 			}
 			return 0.0;
 		}
@@ -1881,7 +1881,7 @@ namespace RalneVo.Tecno.v2
 										switch (c.MaskSide)
 										{
 											case 1:// Z
-												c.zMinBoccola += (double)(((double[])tool["toolLength"].Value)[0]);
+												c.zMinBoccola += ((double[])tool["toolLength"].Value)[0];
 												break;
 											case 4: // C
 											case 8:
@@ -1904,7 +1904,7 @@ namespace RalneVo.Tecno.v2
 											throw new Exception("Can't Calculate MinZ Drill Head on Corrector: " + cor0);
 										}
 
-										double dLength0 = (double)((double[])tool["toolLength"].Value)[0];
+										double dLength0 = ((double[])tool["toolLength"].Value)[0];
 										double dDivLength0 = dLength0 / 2;
 										c.zMinBoccola += ((double)tool["offsetZ"].Value + dDivLength0);
 									}

@@ -477,7 +477,7 @@ namespace RalneVo.Tecno.v2
 							for (int i = 0; i <= singleValue.GetUpperBound(0); i++)
 							{
 								singleValue[i] = 
-									(Single)(Write ? 
+									(Write ? 
 									(Single)Math.Round((Double)(singleValue[i] * (Single)Globals.ConvVal), 5) :
 									(Single)Math.Round((Double)(singleValue[i] / (Single)Globals.ConvVal), 5));
 								((Single[])field.Value)[i] = singleValue[i];
@@ -511,7 +511,7 @@ namespace RalneVo.Tecno.v2
 								for (int i = 0; i <= singleValue.GetUpperBound(0); i++)
 								{
 									singleValue[i] = 
-										(Single)(Write ? 
+										(Write ? 
 										(Single)Math.Round((Double)(singleValue[i] * (Single)Globals.ConvVal * 0.06f), 2) :
 										(Single)Math.Round((Double)(singleValue[i] * (1000 / (60 * (Single)Globals.ConvVal))), 2));
 									((Single[])field.Value)[i] = singleValue[i];
