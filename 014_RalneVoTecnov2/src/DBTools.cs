@@ -351,9 +351,9 @@ namespace RalneVo.Tecno.v2 {
 		{
 			// 25.4 se sono millimetri, 1 se no
 			if (ConversionRequest == true)
-				Globals.ConvVal = 25.4;
+				Globals.ConvVal = Const.CONV_MM_TO_INCH;
 			else
-				Globals.ConvVal = 1;
+				Globals.ConvVal = Const.NO_CONV;
 
 			return Load();
 		}

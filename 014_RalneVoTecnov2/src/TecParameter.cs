@@ -111,7 +111,7 @@ namespace RalneVo.Tecno.v2
 
         public bool Load(bool ConversionRequest)
         {
-            Globals.ConvVal = ConversionRequest ? 25.4 : 1;
+            Globals.ConvVal = ConversionRequest ? Const.CONV_MM_TO_INCH : Const.NO_CONV;
             return Load();
         }
 

@@ -453,24 +453,24 @@ namespace RalneVo.Tecno.v2
 			{
 				valueType = field.Value.GetType();
 				// Tiene un campo o parámetro con unidades de longitud...
-				if (field.Meaning.Equals("Length")) 
+				if (field.Meaning.Equals(Const.MEAN_L)) 
 				{
 					// Tiene un valor Double...
 					switch(valueType.FullName) 
 					{
 						case "System.Double":
-							field.Value = Write ? Math.Round((double)field.Value * Globals.ConvVal, 5) : Math.Round((double)field.Value / Globals.ConvVal, 5);
+							field.Value = Write ? Math.Round((double)field.Value * Globals.ConvVal, Const.DEC_FOR_ROUND_LEN) : Math.Round((double)field.Value / Globals.ConvVal, Const.DEC_FOR_ROUND_LEN);
 							break;
 						case "System.Double[]":
 							double [] doubleValue =	(double [])field.Value;
 							for (int i = 0; i <= doubleValue.GetUpperBound(0); i++)
 							{
-								doubleValue[i] = Write ? Math.Round(doubleValue[i] * Globals.ConvVal, 5) : Math.Round(doubleValue[i] / Globals.ConvVal, 5);
+								doubleValue[i] = Write ? Math.Round(doubleValue[i] * Globals.ConvVal, Const.DEC_FOR_ROUND_LEN) : Math.Round(doubleValue[i] / Globals.ConvVal, Const.DEC_FOR_ROUND_LEN);
 								((double[])field.Value)[i] = doubleValue[i];
 							}
 							break;
 						case "System.Single":
-							field.Value = (Single)(Write ? Math.Round((Double)(Single)field.Value * Globals.ConvVal, 5) : Math.Round((Double)(Single)field.Value / Globals.ConvVal, 5));
+							field.Value = (Single)(Write ? Math.Round((Double)(Single)field.Value * Globals.ConvVal, Const.DEC_FOR_ROUND_LEN) : Math.Round((Double)(Single)field.Value / Globals.ConvVal, Const.DEC_FOR_ROUND_LEN));
 							break;
 						case "System.Single[]":
 							Single [] singleValue =	(Single [])field.Value;
@@ -478,33 +478,33 @@ namespace RalneVo.Tecno.v2
 							{
 								singleValue[i] = 
 									(Write ? 
-									(Single)Math.Round((Double)(singleValue[i] * (Single)Globals.ConvVal), 5) :
-									(Single)Math.Round((Double)(singleValue[i] / (Single)Globals.ConvVal), 5));
+									(Single)Math.Round((Double)(singleValue[i] * (Single)Globals.ConvVal), Const.DEC_FOR_ROUND_LEN) :
+									(Single)Math.Round((Double)(singleValue[i] / (Single)Globals.ConvVal), Const.DEC_FOR_ROUND_LEN));
 								((Single[])field.Value)[i] = singleValue[i];
 							}
 							break;
 					}
 				}
-				else if (field.Meaning.Equals("Speed"))
+				else if (field.Meaning.Equals(Const.MEAN_S))
 				{
-					if (Globals.ConvVal != 1) // Si es diferente convertimos a mm y si es 1 no hay que aplicar conversión...
+					if (Globals.ConvVal != Const.NO_CONV) // Si es diferente convertimos a mm y si es 1 no hay que aplicar conversión...
 					{
 						// Tiene un valor Double...
 						switch(valueType.FullName) 
 						{
 							case "System.Double":
-								field.Value = Write ? Math.Round((double)field.Value * Globals.ConvVal * 0.06, 2) : Math.Round((double)field.Value * (1000 / (60 * Globals.ConvVal)), 2);
+								field.Value = Write ? Math.Round((double)field.Value * Globals.ConvVal * 0.06, Const.DEC_FOR_ROUND_VEL) : Math.Round((double)field.Value * (1000 / (60 * Globals.ConvVal)), Const.DEC_FOR_ROUND_VEL);
 								break;
 							case "System.Double[]":
 								double [] doubleValue =	(double [])field.Value;
 								for (int i = 0; i <= doubleValue.GetUpperBound(0); i++)
 								{
-									doubleValue[i] = Write ? Math.Round(doubleValue[i] * Globals.ConvVal * 0.06, 2) : Math.Round(doubleValue[i] * (1000 / (60 * Globals.ConvVal)), 2);
+									doubleValue[i] = Write ? Math.Round(doubleValue[i] * Globals.ConvVal * 0.06, Const.DEC_FOR_ROUND_VEL) : Math.Round(doubleValue[i] * (1000 / (60 * Globals.ConvVal)), Const.DEC_FOR_ROUND_VEL);
 									((double[])field.Value)[i] = doubleValue[i];
 								}
 								break;
 							case "System.Single":
-								field.Value = (Single)(Write ? Math.Round((Double)((Single)field.Value * (Single)Globals.ConvVal * 0.06f), 2) : Math.Round((Double)((Single)field.Value * (1000 / (60 * (Single)Globals.ConvVal))), 2));
+								field.Value = (Single)(Write ? Math.Round((Double)((Single)field.Value * (Single)Globals.ConvVal * 0.06f), Const.DEC_FOR_ROUND_VEL) : Math.Round((Double)((Single)field.Value * (1000 / (60 * (Single)Globals.ConvVal))), Const.DEC_FOR_ROUND_VEL));
 								break;
 							case "System.Single[]":
 								Single [] singleValue =	(Single [])field.Value;
@@ -512,8 +512,8 @@ namespace RalneVo.Tecno.v2
 								{
 									singleValue[i] = 
 										(Write ? 
-										(Single)Math.Round((Double)(singleValue[i] * (Single)Globals.ConvVal * 0.06f), 2) :
-										(Single)Math.Round((Double)(singleValue[i] * (1000 / (60 * (Single)Globals.ConvVal))), 2));
+										(Single)Math.Round((Double)(singleValue[i] * (Single)Globals.ConvVal * 0.06f), Const.DEC_FOR_ROUND_VEL) :
+										(Single)Math.Round((Double)(singleValue[i] * (1000 / (60 * (Single)Globals.ConvVal))), Const.DEC_FOR_ROUND_VEL));
 									((Single[])field.Value)[i] = singleValue[i];
 								}
 								break;
