@@ -34,8 +34,8 @@ namespace RalneVo.Tecno.v2
         {
             m_description = o.m_description;
 			m_nOutfit = o.m_nOutfit;
-            for (int nGroup = 0; nGroup < 4; nGroup++)
-                for (int nPos = 0; nPos < 2000; nPos++)
+            for (int nGroup = 0; nGroup < Const.MAX_GROUPS; nGroup++)
+                for (int nPos = 0; nPos < Const.MAX_TOOLS; nPos++)
                     m_toolName[nGroup, nPos] = o.m_toolName[nGroup, nPos];
         }
 
@@ -48,7 +48,7 @@ namespace RalneVo.Tecno.v2
 			set
 			{
 				string s = value.Trim();
-				if (s.Length <= 50)
+				if (s.Length <= Const.OUTFIT_COMMENT_LENGTH)
 				{
 					m_description = s;
 				}
@@ -80,23 +80,23 @@ namespace RalneVo.Tecno.v2
 				
 		private void AllocInternalVariable()
 		{
-			m_toolName = new string[4, 2000];
+			m_toolName = new string[Const.MAX_GROUPS, Const.MAX_TOOLS];
 		}
 				
 		public static bool OkNumOutfit(short nOutfit)
 		{
-			return ((nOutfit >= 0) && (nOutfit < 50));
+			return ((nOutfit >= 0) && (nOutfit < Const.MAX_OUTFITS));
 		}
 
 		public static bool OkGroup(int nGroup)
 		{
-			return ((nGroup >= 0) && (nGroup < 4));
+			return ((nGroup >= 0) && (nGroup < Const.MAX_GROUPS));
 		}
 
 		public static bool OkToolPosition(int nGroup, int nPosition)
 		{
-			return ((nGroup >= 0) && (nGroup < 4) && 
-				    (nPosition >= 0) && (nPosition < 2000));
+			return ((nGroup >= 0) && (nGroup < Const.MAX_GROUPS) && 
+				    (nPosition >= 0) && (nPosition < Const.MAX_TOOLS));
 		}
 
 		public bool SetToolName(string toolName, int nGroup, int nPosition)
@@ -129,8 +129,8 @@ namespace RalneVo.Tecno.v2
         {
             if (OkGroup(nGroup))
             {
-                string[] toolNames = new string[2000];
-                for (int nPos = 0; nPos < 2000; nPos++)
+                string[] toolNames = new string[Const.MAX_TOOLS];
+                for (int nPos = 0; nPos < Const.MAX_TOOLS; nPos++)
                     toolNames[nPos] = GetToolName(nGroup, nPos);
                 return toolNames;
             }
@@ -142,11 +142,11 @@ namespace RalneVo.Tecno.v2
 			try
 			{
                 m_nOutfit = br.ReadInt16();
-                m_description = new string(br.ReadChars(50));
+                m_description = new string(br.ReadChars(Const.OUTFIT_COMMENT_LENGTH));
                 m_description = m_description.Trim();
-                for (int nGrp = 0; nGrp < 4; nGrp++)
+                for (int nGrp = 0; nGrp < Const.MAX_GROUPS; nGrp++)
                     for (int nPos = 0; nPos < 50; nPos++)
-                        m_toolName[nGrp, nPos] = new string(br.ReadChars(30));
+                        m_toolName[nGrp, nPos] = new string(br.ReadChars(Const.TOOL_COMMENT_LENGTH));
 			}
 			catch
 			{
@@ -178,9 +178,9 @@ namespace RalneVo.Tecno.v2
                 writer.WriteStartElement("Outfit");
                 writer.WriteAttributeString("index", m_nOutfit.ToString());
                 writer.WriteAttributeString("description", m_description);
-                for (int nGrp = 0; nGrp < 4; nGrp++)
+                for (int nGrp = 0; nGrp < Const.MAX_GROUPS; nGrp++)
                 {
-                    for (int nPos = 0; nPos < 2000; nPos++)
+                    for (int nPos = 0; nPos < Const.MAX_TOOLS; nPos++)
                     {
                         if (m_toolName[nGrp, nPos] != null &&  m_toolName[nGrp, nPos].Trim() != "")
                         {
@@ -467,9 +467,9 @@ namespace RalneVo.Tecno.v2
 				hTools.Add(t["description"].Value.ToString(), null);
 			foreach (Outfit r in Values)
 			{
-				for (int nGrp = 0; nGrp < 4; nGrp++)
+				for (int nGrp = 0; nGrp < Const.MAX_GROUPS; nGrp++)
 				{
-					for (int nPos = 0; nPos < 2000; nPos++)
+					for (int nPos = 0; nPos < Const.MAX_TOOLS; nPos++)
 					{
 						string utensile = r.GetToolName(nGrp, nPos).Trim();
 						if (utensile != "" && !hTools.ContainsKey(utensile))
@@ -488,9 +488,9 @@ namespace RalneVo.Tecno.v2
 			bool ret = false;			
 			foreach (Outfit r in Values)
 			{
-				for (int nGrp = 0; nGrp < 4; nGrp++)
+				for (int nGrp = 0; nGrp < Const.MAX_GROUPS; nGrp++)
 				{
-					for (int nPos = 0; nPos < 2000; nPos++)
+					for (int nPos = 0; nPos < Const.MAX_TOOLS; nPos++)
 					{
 						string utensile = r.GetToolName(nGrp, nPos).Trim();
 						if (utensile != "")

@@ -445,14 +445,14 @@ CorrX == 0 && CorrY == 0 && CorrZ == 0 &&  NumChToolPos == 0 && NumChTool == 0 &
         }
 		public ParCorrectorStruct()
 		{
-            Corrector = new CorrectorStruct[2000];
-            for (int i = 0; i < 2000; i++)
+            Corrector = new CorrectorStruct[Const.MAX_TOOLS];
+            for (int i = 0; i < Const.MAX_TOOLS; i++)
             {
                 Corrector[i] = new CorrectorStruct();
             }
 
-            Spindle = new ElectroSpindleStruct[50];
-            for (int i = 0; i < 50; i++)
+            Spindle = new ElectroSpindleStruct[Const.MAX_ELECTROSPINDLE];
+            for (int i = 0; i < Const.MAX_ELECTROSPINDLE; i++)
             {
                 Spindle[i] = new ElectroSpindleStruct();
             }
@@ -481,12 +481,12 @@ CorrX == 0 && CorrY == 0 && CorrZ == 0 &&  NumChToolPos == 0 && NumChTool == 0 &
 
         internal void Read(BinaryReader br)
         {
-            for (int i = 0; i < 2000; i++)
+            for (int i = 0; i < Const.MAX_TOOLS; i++)
             {
                 Corrector[i].Read(br);
             }
 
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < Const.MAX_ELECTROSPINDLE; i++)
             {
                 Spindle[i].Read(br);
             }
@@ -496,7 +496,7 @@ CorrX == 0 && CorrY == 0 && CorrZ == 0 &&  NumChToolPos == 0 && NumChTool == 0 &
 
         internal bool Write(XmlWriter writer)
 		{
-            for (int i = 0; i < 2000; i++)
+            for (int i = 0; i < Const.MAX_TOOLS; i++)
             {
                 if (!Corrector[i].IsEmpty)
                 {
@@ -510,7 +510,7 @@ CorrX == 0 && CorrY == 0 && CorrZ == 0 &&  NumChToolPos == 0 && NumChTool == 0 &
                 }
             }
 
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < Const.MAX_ELECTROSPINDLE; i++)
             {
                 if (!Spindle[i].IsEmpty)
                 {

@@ -217,8 +217,8 @@ namespace RalneVo.Tecno.v2
         public ParGeneralStruct()
         {
             Version = new VersionStruct();
-            ChToolInfo = new ChToolInfoStruct[20];
-            for (int i = 0; i < 20; i++)
+            ChToolInfo = new ChToolInfoStruct[Const.MAX_CHTOOL];
+            for (int i = 0; i < Const.MAX_CHTOOL; i++)
             {
                 ChToolInfo[i] = new ChToolInfoStruct();
             }
@@ -227,7 +227,7 @@ namespace RalneVo.Tecno.v2
         {
             Version.Read(br);
 
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < Const.MAX_CHTOOL; i++)
             {
                 ChToolInfo[i].Read(br);
             }
@@ -263,7 +263,7 @@ namespace RalneVo.Tecno.v2
             writer.WriteStartElement("VersionInfo");
             Version.Write(writer);
             writer.WriteEndElement();
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < Const.MAX_CHTOOL; i++)
             {
                 if (!ChToolInfo[i].IsEmpty)
                 {

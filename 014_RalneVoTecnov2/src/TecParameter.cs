@@ -32,10 +32,10 @@ namespace RalneVo.Tecno.v2
             _fileNameOld = PrinefenIni.GetDirTecno() + System.IO.Path.DirectorySeparatorChar + TECPAROLD_FILENAME;
             Header = new HeaderStruct();
             ParGeneral = new ParGeneralStruct();
-            ParCorrector = new ParCorrectorStruct[4];
+            ParCorrector = new ParCorrectorStruct[Const.MAX_GROUPS];
             for (int i = 0; i < ParCorrector.Length; i++)
                 ParCorrector[i] = new ParCorrectorStruct();
-            ParMachine = new ParMachineStruct[32];
+            ParMachine = new ParMachineStruct[Const.MAX_MACHINES];
             for (int i = 0; i < ParMachine.Length; i++)
                 ParMachine[i] = new ParMachineStruct();
         }
@@ -137,7 +137,7 @@ namespace RalneVo.Tecno.v2
                 ParGeneral.Write(writer);
                 writer.WriteEndElement();
                 writer.WriteStartElement("Correctors");
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < Const.MAX_GROUPS; i++)
                 {
                     writer.WriteStartElement("Corrector");
                     writer.WriteAttributeString("Group", (i + 1).ToString());
@@ -146,7 +146,7 @@ namespace RalneVo.Tecno.v2
                 }
                 writer.WriteEndElement();
                 writer.WriteStartElement("LineParameters");
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < Const.MAX_MACHINES; i++)
                 {
                     writer.WriteStartElement("MachineParameters");
                     writer.WriteAttributeString("Machine", (i + 1).ToString());
@@ -393,10 +393,10 @@ namespace RalneVo.Tecno.v2
             
             ParGeneral.Read(readerTecParameter);
             
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < Const.MAX_GROUPS; i++)
                 ParCorrector[i].Read(readerTecParameter);
 
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < Const.MAX_MACHINES; i++)
                 ParMachine[i].Read(readerTecParameter);
 
             }
