@@ -297,8 +297,8 @@ namespace RalneVo.Tecno.v2
                 _toolsHashDesc.Clear();
                 _toolsHashID.Clear();
 
-                _outfitHash = new Hashtable[4];
-                _outfitToolInfo = new ToolInfo[4, 2000];
+                _outfitHash = new Hashtable[Const.MAX_GROUPS];
+                _outfitToolInfo = new ToolInfo[Const.MAX_GROUPS, Const.MAX_TOOLS];
 
                 // Carica hashtables utensili (mappati su descrizione e id)
                 foreach (Tool t in _toolList.Tools)
@@ -313,7 +313,7 @@ namespace RalneVo.Tecno.v2
                 for (int g = 0; g < _outfitHash.Length; g++)
                 {
                     // Carica hashtables outfit per il gruppo
-                    _outfitHash[g] = new Hashtable(2000);
+                    _outfitHash[g] = new Hashtable(Const.MAX_TOOLS);
 
                     // Verifica se il toolName presente nell'outfit, è anche presente nel tool.fil
                     string[] arrToolNames = _outfit.GetToolsName(g);
@@ -336,7 +336,7 @@ namespace RalneVo.Tecno.v2
                             RalneVo.Tecno.v2.ParCorrectorStruct a_par = _tecParameter.ParCorrector[g];
                             RalneVo.Tecno.v2.CorrectorStruct cor = a_par.GetCorrector(ut);
                             if (cor.RelativeSpindle > 0 &&
-                                cor.RelativeSpindle <= 50)
+                                cor.RelativeSpindle <= Const.MAX_ELECTROSPINDLE)
                             {
                                 RalneVo.Tecno.v2.ElectroSpindleStruct s = a_par.GetSpindle(cor.RelativeSpindle - 1);
 
@@ -395,7 +395,7 @@ namespace RalneVo.Tecno.v2
 			}
 
 			// Verifica se l'utensile richiesto corrisponde ad un ID di utensile
-			if (nT >= 1000)
+			if (nT >= Const.MIN_IDTOOL)
 			{
 				nTpos = FromToolIdToToolPos(nT, nGr);
 				if (nTpos == 0)
@@ -418,7 +418,7 @@ namespace RalneVo.Tecno.v2
 			}
 
 			// Verifica se l'utensile richiesto corrisponde ad un ID di utensile
-			if (nT >= 1000)
+			if (nT >= Const.MIN_IDTOOL)
 			{
 				// Verifica se l'utensile esiste nell'Outfit
 				int nTpos = FromToolIdToToolPos(nT, nGr);
@@ -443,7 +443,7 @@ namespace RalneVo.Tecno.v2
 			}
 
 			// Verifica se l'utensile richiesto corrisponde a un numero di utensile
-			if (nT < 1000)	// numero utensile
+			if (nT < Const.MIN_IDTOOL)	// numero utensile
 			{
 				string szComment = _outfit.GetToolName(nGr - 1, nT - 1).Trim();
 
@@ -525,7 +525,7 @@ namespace RalneVo.Tecno.v2
 				return 0;
 			}
 			// restituisci posizione
-			if (lID < 1000)
+			if (lID < Const.MIN_IDTOOL)
 			{
 				return lID;
 			}
@@ -545,7 +545,7 @@ namespace RalneVo.Tecno.v2
 		{
 			// Le posizioni degli utensili si leggono dal secondo al quinto carattere.
 			// L'Id deve quindi essere compreso fra 10.000 e 999.999.
-			if (lID >= 10000 && lID <= 999999)
+			if (lID >= Const.MIN_IDTOOLNUM && lID <= Const.MAX_IDTOOLNUM)
 			{
 				return Int32.Parse(lID.ToString().Substring(4));
 			}
@@ -870,7 +870,7 @@ namespace RalneVo.Tecno.v2
 			// Diametro tagliente
 			int nCutPos = 1;
 			// Se il tool è un ID utensile allora ne estrae la posizione del taglente
-			if (nT >= 10000)
+			if (nT >= Const.MIN_IDTOOLNUM)
 			{
 				nCutPos = GetNtool(nT);
 			}
@@ -1006,7 +1006,7 @@ namespace RalneVo.Tecno.v2
 			// Diametro tagliente
 			int nCutPos = 1;
 			// Se il tool è un ID utensile allora ne estrae la posizione del taglente
-			if (nT >= 10000)
+			if (nT >= Const.MIN_IDTOOLNUM)
 			{
 				nCutPos = GetNtool(nT);
 			}
@@ -1243,7 +1243,7 @@ namespace RalneVo.Tecno.v2
 			// Diametro tagliente
 			int nCutPos = 1;
 			// Se il tool è un ID utensile allora ne estrae la posizione del taglente
-			if (nT >= 10000)
+			if (nT >= Const.MIN_IDTOOLNUM)
 			{
 				nCutPos = GetNtool(nT);
 			}
@@ -1487,7 +1487,7 @@ namespace RalneVo.Tecno.v2
 			// Diametro tagliente
 			int nCutPos = 1;
 			// Se il tool è un ID utensile allora ne estrae la posizione del taglente
-			if (nT >= 10000)
+			if (nT >= Const.MIN_IDTOOLNUM)
 			{
 				nCutPos = GetNtool(nT);
 			}
@@ -1997,7 +1997,7 @@ namespace RalneVo.Tecno.v2
 			if (nMac == 0) nMac = 1;
 			if (nGr == 0) nGr = 1;
 
-			if (nMac < 1 || nMac > 32 || nGr < 1 || nGr > 4 || nT < 1 || nT > 999999)
+			if (nMac < 1 || nMac > Const.MAX_MACHINES || nGr < 1 || nGr > Const.MAX_GROUPS || nT < 1 || nT > Const.MAX_IDTOOLNUM)
 			{
 				return false;
 			}
