@@ -132,7 +132,7 @@ namespace RalneVo.Tecno.v2 {
                         short ReadToolDataType = short.Parse(ReadToolData[0]);
                         int ReadToolDataOutfit = int.Parse(ReadToolData[1]);
                         int ReadToolDataNTool = int.Parse(ReadToolData[2]);
-                        int RoolId = int.Parse(ReadToolData[3]) > 0 ? int.Parse(ReadToolData[3]) - 1 : 0;
+                        int ReadToolDataNDrill = int.Parse(ReadToolData[3]) > 0 ? int.Parse(ReadToolData[3]) - 1 : 0;
                         string ReadParamString = ReadToolData[4];
 
                         if (ManageTecno(ReadToolDataType)) {
@@ -153,23 +153,23 @@ namespace RalneVo.Tecno.v2 {
                                     break;
                                 case "System.Byte[]":
                                     byte[] b = (byte[])_t[ReadParamString].Value;
-                                    _lastResutlStr = b[RoolId].ToString();
+                                    _lastResutlStr = b[ReadToolDataNDrill].ToString();
                                     break;
                                 case "System.Int16[]":
                                     short[] s = (short[])_t[ReadParamString].Value;
-                                    _lastResutlStr = s[RoolId].ToString();
+                                    _lastResutlStr = s[ReadToolDataNDrill].ToString();
                                     break;
                                 case "System.Int32[]":
                                     int[] i = (int[])_t[ReadParamString].Value;
-                                    _lastResutlStr = i[RoolId].ToString();
+                                    _lastResutlStr = i[ReadToolDataNDrill].ToString();
                                     break;
                                 case "System.Single[]":
                                     float[] f = (float[])_t[ReadParamString].Value;
-                                    _lastResutlStr = f[RoolId].ToString();
+                                    _lastResutlStr = f[ReadToolDataNDrill].ToString();
                                     break;
                                 case "System.Double[]":
                                     double[] d = (double[])_t[ReadParamString].Value;
-                                    _lastResutlStr = d[RoolId].ToString();
+                                    _lastResutlStr = d[ReadToolDataNDrill].ToString();
                                     break;
                             }
                         }
@@ -183,7 +183,7 @@ namespace RalneVo.Tecno.v2 {
                         short WriteToolDataType = short.Parse(WriteToolData[0]);
                         int WriteToolDataOutfit = int.Parse(WriteToolData[1]);
                         int WriteToolDataNTool = int.Parse(WriteToolData[2]);
-                        int WriteToolRoolId = int.Parse(WriteToolData[3]) > 0 ? int.Parse(WriteToolData[3]) - 1 : 0;
+                        int WriteToolDataNDrill = int.Parse(WriteToolData[3]) > 0 ? int.Parse(WriteToolData[3]) - 1 : 0;
                         string WriteParamString = WriteToolData[4];
                         double NewVal = double.Parse(WriteToolData[5]);
 
@@ -196,7 +196,7 @@ namespace RalneVo.Tecno.v2 {
                         if (ManageTecno(WriteToolDataType)) {
                             Tool _t = _tecno.GetTool(1, WriteToolDataOutfit, WriteToolDataNTool);
                             if (_t == null || !_t.ContainsField(WriteParamString) ||
-                                !_tecno.ChangeToolData(_t, WriteToolRoolId, WriteParamString, NewVal)) {
+                                !_tecno.ChangeToolData(_t, WriteToolDataNDrill, WriteParamString, NewVal)) {
                                 _lastResutlStr = "ChangeOutfit: failed write Tool data.";
                                 break;
                             }
