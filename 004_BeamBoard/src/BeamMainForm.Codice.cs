@@ -120,7 +120,7 @@ namespace BeamBoard
 							// Shown when the operator's level is below the device's PassLevel.
 							// Title and text come from the synoptic's language table, and the scan
 							// then moves on to the next device.
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}		
@@ -197,7 +197,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}	
@@ -269,7 +269,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}		
@@ -341,7 +341,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}		
@@ -410,7 +410,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}		
@@ -480,7 +480,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}		
@@ -549,7 +549,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-								System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+								System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}		
@@ -618,7 +618,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}	
@@ -687,7 +687,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-								System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+								System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}	
@@ -756,7 +756,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}	
@@ -825,7 +825,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}	
@@ -893,7 +893,7 @@ namespace BeamBoard
 						}
 						else if (dev.MatrixLine == System.Convert.ToInt32(btnForcing.Tag)) 
 						{
-							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003), page.synoptic.synLang.GetMessage(0), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+							System.Windows.Forms.MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						}
 					}
 				}	

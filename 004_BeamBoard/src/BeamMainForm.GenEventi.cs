@@ -158,7 +158,7 @@ namespace BeamBoard
                         {
                             // The warning text and caption come from message numbers 6003 and 0 of
                             // the synoptic's language table. The loop continues afterwards.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK,MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK,MessageBoxIcon.Warning);
                         }
 
                     }
@@ -278,7 +278,7 @@ namespace BeamBoard
                             // Shown when the operator's password level is below the device's
                             // PassLevel. Nothing is sent for that device, and the search
                             // continues.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -388,7 +388,7 @@ namespace BeamBoard
                         else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Access is refused with the same localized texts as the other keys.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -502,7 +502,7 @@ namespace BeamBoard
                         {
                             // The warning is modal and owned by ParentForm. The handler waits
                             // until the operator closes it and then continues the loop.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -614,7 +614,7 @@ namespace BeamBoard
                         {
                             // Both the warning text and its caption come from the synoptic's
                             // language table, so they follow the selected language.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -727,7 +727,7 @@ namespace BeamBoard
                         {
                             // Only devices that are Notificable, on this key's matrix line and above
                             // the operator's level reach this warning.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -836,7 +836,7 @@ namespace BeamBoard
                         else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Denied access shows a warning and leaves that device unchanged.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -948,7 +948,7 @@ namespace BeamBoard
                         else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Access warning for a device above the operator's password level.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -1058,7 +1058,7 @@ namespace BeamBoard
                         {
                             // Shown for a Notificable device on the key's matrix line whose
                             // PassLevel is above the operator's level.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -1166,7 +1166,7 @@ namespace BeamBoard
                         else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Warns that the operator's level is too low for this device.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }
@@ -1274,7 +1274,7 @@ namespace BeamBoard
                         else if (device.MatrixLine == Convert.ToInt32(btnForcing.Tag))
                         {
                             // Same localized access warning as every other key.
-                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage(6003), pageSynoptic.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this.ParentForm, pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), pageSynoptic.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }

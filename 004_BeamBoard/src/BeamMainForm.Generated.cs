@@ -69,7 +69,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -141,7 +141,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -213,7 +213,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -285,7 +285,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -357,7 +357,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -429,7 +429,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -501,7 +501,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -573,7 +573,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -645,7 +645,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -717,7 +717,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
@@ -789,7 +789,7 @@ namespace BeamBoard
 						break;
 					}
 					else if (dev.MatrixLine == Convert.ToInt32(btnForcing.Tag))
-						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)6003), s.synoptic.synLang.GetMessage((int)0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						MessageBox.Show(ParentForm, s.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), s.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
 			catch (Exception ex)
