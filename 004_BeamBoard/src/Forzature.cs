@@ -204,8 +204,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -312,8 +312,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -419,8 +419,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -526,8 +526,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -633,8 +633,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -740,8 +740,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -847,8 +847,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -954,8 +954,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);
@@ -1060,8 +1060,8 @@ namespace BeamBoard
 						{
 							MessageBox.Show (
 								this.ParentForm, 
-								sp1.synoptic.synLang.GetMessage(6003), 
-								sp1.synoptic.synLang.GetMessage(0), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), 
+								sp1.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), 
 								MessageBoxButtons.OK, 
 								MessageBoxIcon.Warning
 								);

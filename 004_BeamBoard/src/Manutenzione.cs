@@ -177,8 +177,8 @@ namespace BeamBoard
 								}
 								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
-									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
-										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
 								}
 							}
 						}
@@ -286,8 +286,8 @@ namespace BeamBoard
 								}
 								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
-									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
-										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
 								}
 							}
 						}
@@ -394,8 +394,8 @@ namespace BeamBoard
 								}
 								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
-									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
-										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
 								}
 							}
 						}
@@ -502,8 +502,8 @@ namespace BeamBoard
 								}
 								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
-									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
-										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
 								}
 							}
 						}
@@ -610,8 +610,8 @@ namespace BeamBoard
 								}
 								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
-									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
-										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
 								}
 							}
 						}
@@ -718,8 +718,8 @@ namespace BeamBoard
 								}
 								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
-									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
-										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
 								}
 							}
 						}
@@ -826,8 +826,8 @@ namespace BeamBoard
 								}
 								else if (Device.MatrixLine == Convert.ToInt32(stManutenz.sTag))
 								{ 
-									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage(6003),
-										page.synoptic.synLang.GetMessage(0),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+									MessageBox.Show(this.ParentForm, page.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent),
+										page.synoptic.synLang.GetMessage((int)msg.Msg_Alarm),MessageBoxButtons.OK, MessageBoxIcon.Warning); 
 								}
 							}
 						}

@@ -43,7 +43,7 @@ namespace BeamBoard
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
                      // Passing ParentForm as owner keeps the dialog modal over the form that hosts
                      // the panel.
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -120,7 +120,7 @@ namespace BeamBoard
                             // This branch fires for a notificable device on this button's matrix
                             // line whose PassLevel is above the synoptic's level, and the loop
                             // continues afterwards.
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -148,7 +148,7 @@ namespace BeamBoard
                  if ((BeamMainForm1 != null && BeamMainForm1._pswManager.CurrentPasswordLevel == 0))
                  {
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -211,7 +211,7 @@ namespace BeamBoard
                         }
                         else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR6C7.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -239,7 +239,7 @@ namespace BeamBoard
                  if ((BeamMainForm1 != null && BeamMainForm1._pswManager.CurrentPasswordLevel == 0))
                  {
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -301,7 +301,7 @@ namespace BeamBoard
                         }
                         else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C1.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -327,7 +327,7 @@ namespace BeamBoard
                  {
                      // The body is the same 6003 text that the per-device level check below uses.
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -391,7 +391,7 @@ namespace BeamBoard
                         }
                         else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C2.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -416,7 +416,7 @@ namespace BeamBoard
                  if ((BeamMainForm1 != null && BeamMainForm1._pswManager.CurrentPasswordLevel == 0))
                  {
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -480,7 +480,7 @@ namespace BeamBoard
                         }
                         else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C3.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -507,7 +507,7 @@ namespace BeamBoard
                  if ((BeamMainForm1 != null && BeamMainForm1._pswManager.CurrentPasswordLevel == 0))
                  {
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -568,7 +568,7 @@ namespace BeamBoard
                         {
                             // The warning is shown inside the loop, and each dialog blocks until
                             // the operator confirms before the next device is tested.
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -593,7 +593,7 @@ namespace BeamBoard
                  if ((BeamMainForm1 != null && BeamMainForm1._pswManager.CurrentPasswordLevel == 0))
                  {
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -655,7 +655,7 @@ namespace BeamBoard
                         }
                         else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C5.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -680,7 +680,7 @@ namespace BeamBoard
                  if ((BeamMainForm1 != null && BeamMainForm1._pswManager.CurrentPasswordLevel == 0))
                  {
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -740,7 +740,7 @@ namespace BeamBoard
                         }
                         else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C6.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
@@ -767,7 +767,7 @@ namespace BeamBoard
                  if ((BeamMainForm1 != null && BeamMainForm1._pswManager.CurrentPasswordLevel == 0))
                  {
                      SynopticPage Pagina = ((SynopticPage)(BeamMainForm1._devicesAndMsg.synoptics[0]));
-                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage(6003), Pagina.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                     MessageBox.Show(this.ParentForm, Pagina.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Pagina.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                      return;
                  }	
@@ -828,7 +828,7 @@ namespace BeamBoard
                         }
                         else if (dvc.Notificable && Sinottico.synoptic.PasswordLevel < dvc.PassLevel && dvc.MatrixLine == Convert.ToInt32(this.btnTastiManR7C7.Tag))
                         {
-                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage(6003), Sinottico.synoptic.synLang.GetMessage(0), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.ParentForm, Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_PwdInsufficent), Sinottico.synoptic.synLang.GetMessage((int)msg.Msg_Alarm), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         #endregion
                     }
