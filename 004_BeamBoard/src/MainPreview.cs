@@ -446,7 +446,7 @@ namespace BeamBoard
 
             _fontBase = Gl.glGenLists(256); // Storage For 256 Display Lists
             IntPtr hFont = Gdi.CreateFont( // Create The Font
-                (int)height,				// Height Of Font
+                height,				// Height Of Font
                 0, // Width Of Font
                 0,  // Angle Of Escapement
                 0,// Orientation Angle
