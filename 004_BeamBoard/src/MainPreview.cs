@@ -201,8 +201,8 @@ namespace BeamBoard
                     BeamMainForm1.Funzioni.ScriveDebug("MainPreview", 6, 0, "", "", "", System.Convert.ToInt16(TIPI_DEBUG.Liv1), BeamMainForm1.AG_sLingua, false);
                 }
                 _fontSize = this.Font.Size;
-                _textureFileName[0] = RalneVo.ClassLibraries.TpaIni.GetDirSystem() + @"\TEXTURE\Woods2_Orizz.jpg";
-                _textureFileName[1] = RalneVo.ClassLibraries.TpaIni.GetDirSystem() + @"\TEXTURE\Woods1_Orizz.jpg";
+                _textureFileName[MainPreview.TEXT_PIECE_OK] = RalneVo.ClassLibraries.TpaIni.GetDirSystem() + @"\TEXTURE\Woods2_Orizz.jpg";
+                _textureFileName[MainPreview.TEXT_PIECE_CUTTABLE] = RalneVo.ClassLibraries.TpaIni.GetDirSystem() + @"\TEXTURE\Woods1_Orizz.jpg";
                 if (BeamMainForm1.AG_bDebug)
                 {
                     BeamMainForm1.Funzioni.ScriveDebug("MainPreview", 7, 0, "", "", "", System.Convert.ToInt16(TIPI_DEBUG.Liv1), BeamMainForm1.AG_sLingua, false);
