@@ -134,8 +134,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -242,8 +242,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -349,8 +349,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -456,8 +456,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -563,8 +563,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -670,8 +670,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -777,8 +777,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -884,8 +884,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
@@ -991,8 +991,8 @@ namespace BeamBoard
 						SynopticPage sp = (SynopticPage)BeamMainForm1._devicesAndMsg.synoptics[0];
 						MessageBox.Show (
 							this.ParentForm, 
-							sp.synoptic.synLang.GetMessage (6003),
-							sp.synoptic.synLang.GetMessage (0), 
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_PwdInsufficent),
+							sp.synoptic.synLang.GetMessage ((int)msg.Msg_Alarm), 
 							MessageBoxButtons.OK, 
 							MessageBoxIcon.Warning
 							);
