@@ -622,7 +622,7 @@ namespace RalneVo.CadOpti.v2
 			short nEnStore = 0;
 			short nStoreTyp = 1;  // tipo di salvataggio matrice (se Abilitito) 1 = col anche le spec
 
-			short g = 0;
+			short nLocked = 0;
 			int n;
 			string[] stCmds;
 			string st = "";
@@ -662,7 +662,7 @@ namespace RalneVo.CadOpti.v2
 								else if (stArgs[0] == "locked")
 								{
 									n = CadType.CastToInt(stArgs[1], 0);
-									g = (n > 0) ? (short)n : (short)0;
+									nLocked = (n > 0) ? (short)n : (short)0;
 								}
 							}
 						}
@@ -785,7 +785,7 @@ namespace RalneVo.CadOpti.v2
 			double dTempo = (n_eT - n_sT) / 1000.0;
 
 			string stModLock = ";";
-			if (g < 2 && !mySett.mEssentialCad)
+			if (nLocked < 2 && !mySett.mEssentialCad)
 			{
 				if (mySett.mCadPiece.GetPieceAttribute("dim"))
 				{
@@ -823,7 +823,7 @@ namespace RalneVo.CadOpti.v2
 				{
 					stModLock += "link;";
 				}
-				if (g == 0)
+				if (nLocked == 0)
 				{
 					if ((stModLock.IndexOf(";dim;") >= 0 && !string.IsNullOrEmpty(szDims)) || (stModLock.IndexOf(";varo;") >= 0 && !string.IsNullOrEmpty(szVarsO)) || (stModLock.IndexOf(";varv;") >= 0 && !string.IsNullOrEmpty(szVarsV)) || (stModLock.IndexOf(";varr;") >= 0 && !string.IsNullOrEmpty(szVarsR)) || (stModLock.IndexOf(";spec;") >= 0 && !string.IsNullOrEmpty(szCstSpec)) || (stModLock.IndexOf(";info;") >= 0 && !string.IsNullOrEmpty(szCstInfo)) || (stModLock.IndexOf(";opti;") >= 0 && !string.IsNullOrEmpty(szCstOpti)) || (stModLock.IndexOf(";link;") >= 0 && !string.IsNullOrEmpty(szCstLink)))
 					{
