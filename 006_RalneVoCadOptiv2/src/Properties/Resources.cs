@@ -20,11 +20,9 @@ namespace RalneVo.CadOpti.v2.Properties
 		{
 			get
 			{
-				bool flag = ReferenceEquals(Resources.resourceMan, null);
-				if (flag)
+				if (ReferenceEquals(Resources.resourceMan, null))
 				{
-					ResourceManager resourceManager = new ResourceManager("RalneVo.CadOpti.v2.Properties.Resources", typeof(Resources).Assembly);
-					Resources.resourceMan = resourceManager;
+					Resources.resourceMan = new ResourceManager("RalneVo.CadOpti.v2.Properties.Resources", typeof(Resources).Assembly);
 				}
 				return Resources.resourceMan;
 			}
