@@ -194,15 +194,15 @@ namespace Optimizer
 
             // Writing the shorts through a BinaryWriter turns them into little-endian bytes, which
             // are then read back as 256-byte fields.
-            MemoryStream out1 = new MemoryStream();
-            BinaryWriter bw = new BinaryWriter(out1);
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(stream);
             foreach (short val in _commandData)
             {
                 bw.Write(val);
             }
             bw.Seek(0, SeekOrigin.Begin);
 
-            BinaryReader br = new BinaryReader(out1);
+            BinaryReader br = new BinaryReader(stream);
             int CodePage = Thread.CurrentThread.CurrentCulture.TextInfo.ANSICodePage;
             int returnCode=0;
             //Legge le stringhe del comando
@@ -324,12 +324,12 @@ namespace Optimizer
         {
             _commandState = CMD_PCTOGPL_OK.ToString();
 
-            MemoryStream out1 = new MemoryStream();
-            BinaryWriter bw = new BinaryWriter(out1);
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(stream);
             _commandState = _commandState.PadRight(IPC_STRING_LENGTH, '\0');
             WriteANSIStringToBinaryWriter(_commandState, bw);
             bw.Seek(0, SeekOrigin.Begin);
-            BinaryReader br = new BinaryReader(out1);
+            BinaryReader br = new BinaryReader(stream);
             for (int i = 0; i < _commandState.Length / 2; i++)
                 _commandDataState[i] = br.ReadInt16();
 
@@ -349,12 +349,12 @@ namespace Optimizer
         {
             _commandState = NumError.ToString() + ";" + _msgError;
 
-            MemoryStream out1 = new MemoryStream();
-            BinaryWriter bw = new BinaryWriter(out1);
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(stream);
             _commandState = _commandState.PadRight(IPC_STRING_LENGTH, '\0');
             WriteANSIStringToBinaryWriter(_commandState, bw);
             bw.Seek(0, SeekOrigin.Begin);
-            BinaryReader br = new BinaryReader(out1);
+            BinaryReader br = new BinaryReader(stream);
             for (int i = 0; i < _commandState.Length / 2; i++)
                 _commandDataState[i] = br.ReadInt16();
 
@@ -427,8 +427,8 @@ namespace Optimizer
         /// </summary>
         private void CopyRecordsToShortArray(List<RowProgrOut> Records, int StartedRow, int NumRows, short[] Frame)
         {
-            MemoryStream out1 = new MemoryStream();
-            BinaryWriter bw = new BinaryWriter(out1);
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter bw = new BinaryWriter(stream);
             //Carica la lista dei recods
 
             int recordIndex = 0;
@@ -448,7 +448,7 @@ namespace Optimizer
             }
 
             bw.Seek(0, SeekOrigin.Begin);
-            BinaryReader br = new BinaryReader(out1);
+            BinaryReader br = new BinaryReader(stream);
             // Each row is 90 shorts. A last frame of 30 rows writes 2,700 of the 14,400 shorts;
             // the rest are not overwritten.
             int maxShortValue = numRow* FIELDS_BYTESSIZE/2;
