@@ -681,7 +681,7 @@ namespace RalneVo.ProgList.v2
 			// dropped.
 			foreach(Variable item in listVar)
 			{
-				if((item.KindOf == enVarType.varREAL && Conversion.IsValidNumericValue(item.Value) )|| (item.KindOf == enVarType.varINTEGER && Conversion.IsValidNumericValue(item.Value))||  item.KindOf == enVarType.varSTRING)//HP-308 if string type is also passed to listVarR
+				if((item.KindOf == enVarType.varREAL && Conversion.IsValidNumericValue(item.Value) )|| (item.KindOf == enVarType.varINTEGER && Conversion.IsValidNumericValue(item.Value))||  item.KindOf == enVarType.varSTRING)//if string type is also passed to listVarR
 					listVarR.Add(item);
 			}
 
