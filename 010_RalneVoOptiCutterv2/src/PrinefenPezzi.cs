@@ -112,10 +112,10 @@ namespace RalneVo.OptiCutter.v2
 
             // Regole per solchi
             if ((this is ElementoW) && LstSolchi.Count > 0)
-                return 545; // solchi ammessi solo _dimX > 65
+                return OptiErrors.ERR_ELEMW_SOLCO_FIN; // solchi ammessi solo _dimX > 65
 
             if ((PanMain.NumRip > 1) && LstSolchi.Count > 0)
-                return 543; // solchi ammessi solo su pacco singolo
+                return OptiErrors.ERR_NUMPAN_SOLCO_FIN; // solchi ammessi solo su pacco singolo
 
             foreach (Solco solco in this.LstSolchi)
             {
@@ -147,7 +147,7 @@ namespace RalneVo.OptiCutter.v2
 
                 if (solcoCurr.Profondita - TecnoL.Radius
                    > TecnoL.LimPos)
-                    return 544; // profondità eccessiva
+                    return OptiErrors.ERR_LAV_LIMPOSZ; // profondità eccessiva
 
                 // gestione solchi "profondi"
                 if (solcoCurr.Larghezza - TecnoL.Spessore > 0.001)
@@ -175,7 +175,7 @@ namespace RalneVo.OptiCutter.v2
                 solcoCurr.CalcolaPuntiInOut(TecnoL);
 
                 if (solcoCurr.QuotaInit - solcoCurr.QuotaFin > 0.001)
-                    return 546; // punti di entarta-uscita-ritrazione non in ordine sequenziale
+                    return OptiErrors.ERR_SOLCO_LUNG_NULL; // punti di entarta-uscita-ritrazione non in ordine sequenziale
 
             } // solchi - for
 
@@ -187,10 +187,10 @@ namespace RalneVo.OptiCutter.v2
         {
 
             if ((this is ElementoW) && LstFinestre.Count > 0)
-                return 545; // solchi e finestre ammessi solo _dimX > 65
+                return OptiErrors.ERR_ELEMW_SOLCO_FIN; // solchi e finestre ammessi solo _dimX > 65
 
             if ((PanMain.NumRip > 1) && LstFinestre.Count > 0)
-                return 543; // finestre ammesse solo su pacco singolo
+                return OptiErrors.ERR_NUMPAN_SOLCO_FIN; // finestre ammesse solo su pacco singolo
 
             foreach (Finestra finestra in this.LstFinestre)
             {
@@ -424,49 +424,49 @@ namespace RalneVo.OptiCutter.v2
             if (this.DimX <= 0
                 || this.DimX > TecnoMac.MaxDimXPan)
             {
-                GestError.SetErrMessage(540);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMX);
                 return;
             }
             else if (this.DimY <= 0
                 || this.DimY > TecnoMac.MaxDimYPan)
             {
-                GestError.SetErrMessage(541);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMY);
                 return;
             }
             else if (this.SpessPacco <= 0
                 || this.SpessPacco > TecnoMac.MaxAltPacco)
             {
-                GestError.SetErrMessage(542);
+                GestError.SetErrMessage(OptiErrors.ERR_PACCO_SPESS);
                 return;
             }
             else if (this.VelTaglio < TecnoMac.CarroLame.VelMinTaglio)
             {
-                GestError.SetErrMessage(514);
+                GestError.SetErrMessage(OptiErrors.ERR_VELTAGLIO_MIN);
                 return;
             }
             else if (this.RifiloPreTaglio < 0)
             {
-                GestError.SetErrMessage(517);
+                GestError.SetErrMessage(OptiErrors.ERR_RIFPRETAGLIO);
                 return;
             }
             else if (this.RifiloTaglioLong < 0)
             {
-                GestError.SetErrMessage(518);
+                GestError.SetErrMessage(OptiErrors.ERR_RIFTAGLIOLONG);
                 return;
             }
             else if (this.RifiloTaglioTrasv < 0)
             {
-                GestError.SetErrMessage(519);
+                GestError.SetErrMessage(OptiErrors.ERR_RIFTAGLIOTRASV);
                 return;
             }
             else if (this.RifiloTaglioZ < 0)
             {
-                GestError.SetErrMessage(520);
+                GestError.SetErrMessage(OptiErrors.ERR_RIFTAGLIOZETA);
                 return;
             }
             else if (this._numRipPan <= 0)
             {
-                GestError.SetErrMessage(521);
+                GestError.SetErrMessage(OptiErrors.ERR_NUMPAN);
             }
 
         } // ---------------------------
@@ -610,25 +610,25 @@ namespace RalneVo.OptiCutter.v2
         {
             if (String.IsNullOrEmpty(this._iD))
             {
-                GestError.SetErrMessage(522);
+                GestError.SetErrMessage(OptiErrors.ERR_ID_PANEL_NOTVALID);
                 return;
             }
             else if (this.DimX <= 0
                 || this.DimX > PanIniziale.DimX)
             {
-                GestError.SetErrMessage(540, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMX, this._iD);
                 return;
             }
             else if (this.DimY <= 0
                 || this.DimY > PanIniziale.DimY)
             {
-                GestError.SetErrMessage(541, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMY, this._iD);
                 return;
             }
             else if (PanIniziale.NumRip > 1
                    && LstSolchi.Count > 0)
             {
-                GestError.SetErrMessage(543, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_NUMPAN_SOLCO_FIN, this._iD);
             }
         } // --------------------
 
@@ -731,20 +731,20 @@ namespace RalneVo.OptiCutter.v2
         {
             if (String.IsNullOrEmpty(this._iD))
             {
-                GestError.SetErrMessage(523);
+                GestError.SetErrMessage(OptiErrors.ERR_ID_STRISCIA_NOTVALID);
                 return;
             }
 
             else if (this.DimX <= 0
                 || this.DimX > Panel.DimX)
             {
-                GestError.SetErrMessage(540, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMX, this._iD);
                 return;
             }
             else if (this.DimY <= 0
                 || this.DimY > Panel.DimY)
             {
-                GestError.SetErrMessage(541, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMY, this._iD);
             }
 
         } // --------------------
@@ -894,19 +894,19 @@ namespace RalneVo.OptiCutter.v2
         {
             if (String.IsNullOrEmpty(this._iD))
             {
-                GestError.SetErrMessage(524);
+                GestError.SetErrMessage(OptiErrors.ERR_ID_ELEMENT_NOTVALID);
                 return;
             }
             else if (this.DimX <= 0
                 || this.DimX > StrsCurr.DimX)
             {
-                GestError.SetErrMessage(540, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMX, this._iD);
                 return;
             }
             else if (this.DimY <= 0
                 || this.DimY > StrsCurr.DimY)
             {
-                GestError.SetErrMessage(541, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMY, this._iD);
             }
 
         } // --------------------
@@ -1055,19 +1055,19 @@ namespace RalneVo.OptiCutter.v2
         {
             if (String.IsNullOrEmpty(this._iD))
             {
-                GestError.SetErrMessage(525);
+                GestError.SetErrMessage(OptiErrors.ERR_ID_ELEMENTZ_NOTVALID);
                 return;
             }
             else if (this.DimX <= 0
                 || this.DimX > ElemCurr.DimX)
             {
-                GestError.SetErrMessage(540, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMX, this._iD);
                 return;
             }
             else if (this.DimY <= 0
                 || this.DimY > ElemCurr.DimY)
             {
-                GestError.SetErrMessage(541, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMY, this._iD);
             }
 
         } // --------------------
@@ -1181,19 +1181,19 @@ namespace RalneVo.OptiCutter.v2
 
             if (String.IsNullOrEmpty(this._iD))
             {
-                GestError.SetErrMessage(526);
+                GestError.SetErrMessage(OptiErrors.ERR_ID_ELEMENTW_NOTVALID);
                 return;
             }
             else if (this.DimX <= 0
                 || this.DimX > ElemZCurr.DimX)
             {
-                GestError.SetErrMessage(540, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMX, this._iD);
                 return;
             }
             else if (this.DimY <= 0
                 || this.DimY > ElemZCurr.DimY)
             {
-                GestError.SetErrMessage(541, this._iD);
+                GestError.SetErrMessage(OptiErrors.ERR_DIMY, this._iD);
             }
 
         } // --------------------

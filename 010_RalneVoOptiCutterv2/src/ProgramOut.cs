@@ -139,7 +139,7 @@ namespace RalneVo.OptiCutter.v2 {
                 }
                 sw.WriteLine(AssemblyVersion);
             } catch {
-                this._gestError.SetErrMessage(560);
+                this._gestError.SetErrMessage(OptiErrors.ERR_MXOUT_WRITE);
             } finally {
                 if (sw != null) {
                     sw.Close();
@@ -895,7 +895,7 @@ namespace RalneVo.OptiCutter.v2 {
                 }
             }
             if (ncMin == 0) {
-                this._gestError.SetErrMessage(539, StrisciaRif.ID);
+                this._gestError.SetErrMessage(OptiErrors.ERR_DIMXPEZZO, StrisciaRif.ID);
                 return null;
             } else {
                 for (nf = 1; nf <= ncMin; nf++) {
@@ -958,7 +958,7 @@ namespace RalneVo.OptiCutter.v2 {
                 }
             }
             if (ncMin == 0) {
-                this._gestError.SetErrMessage(539, ElementoRif.ID);
+                this._gestError.SetErrMessage(OptiErrors.ERR_DIMXPEZZO, ElementoRif.ID);
                 return null;
             } else {
                 for (nf = 1; nf <= ncMin; nf++) {
@@ -1021,7 +1021,7 @@ namespace RalneVo.OptiCutter.v2 {
                 }
             }
             if (ncMin == 0) {
-                this._gestError.SetErrMessage(539, ElementoZRif.ID);
+                this._gestError.SetErrMessage(OptiErrors.ERR_DIMXPEZZO, ElementoZRif.ID);
                 return null;
             } else {
                 for (nf = 1; nf <= ncMin; nf++) {

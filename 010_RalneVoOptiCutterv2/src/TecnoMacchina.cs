@@ -139,7 +139,7 @@ namespace RalneVo.OptiCutter.v2
             UpdateMxMac();
             if (!File.Exists(filePath))
             {
-                _gestError.SetErrMessage(501);
+                _gestError.SetErrMessage(OptiErrors.ERR_CFGMACC_VOID);
                 return;
             }
             try
@@ -165,7 +165,7 @@ namespace RalneVo.OptiCutter.v2
             }
             catch
             {
-                _gestError.SetErrMessage(501);
+                _gestError.SetErrMessage(OptiErrors.ERR_CFGMACC_VOID);
                 return;
             }
             finally

@@ -162,11 +162,11 @@ namespace RalneVo.OptiCutter.v2
         {
             if (QySpintore < LimNeg)
             {
-                return 529;
+                return OptiErrors.ERR_SP_LIMNEG;
             }
             else if (QySpintore > LimPos)
             {
-                return 530;
+                return OptiErrors.ERR_SP_LIMPOS;
             }
 
             return 0;
