@@ -69,14 +69,14 @@ namespace RalneVo.ElabSpline.v2
         {
             //La velocità di interpolazione di default in assenza di dati dall'esterno.
            
-            set { this._VelDefInterp = (float)value; }
+            set { this._VelDefInterp = value; }
             get { return _VelDefInterp; }
         }
 
         public float VelDefRapid
         {
             //La velocità di movimento sui rapidi di default in assenza di dati dall'esterno.
-            set { this._VelDefRapid = (float)value; }
+            set { this._VelDefRapid = value; }
             get { return _VelDefRapid; }
         }
 
@@ -1301,8 +1301,8 @@ namespace RalneVo.ElabSpline.v2
                         puntoInsert.PointXYZ = new Point3D(rigaLettura.PointXYZ);
                         puntoInsert.A = rigaLettura.A;
                         puntoInsert.B = rigaLettura.B;
-                        puntoInsert.PosOrig = (int)rigaLettura.PosOrig;
-                        datiPunto.Vel = (float)rigaLettura.F;
+                        puntoInsert.PosOrig = rigaLettura.PosOrig;
+                        datiPunto.Vel = rigaLettura.F;
                         datiPunto.Ac = 0;
                         break;
 
@@ -1365,8 +1365,8 @@ namespace RalneVo.ElabSpline.v2
                         puntoInsert.PointXYZ = new Point3D(rigaLettura.PointXYZ);
                         puntoInsert.A = rigaLettura.A;
                         puntoInsert.B = rigaLettura.B;
-                        puntoInsert.PosOrig = (int)rigaLettura.PosOrig;
-                        datiPunto.Vel = (float)rigaLettura.F;
+                        puntoInsert.PosOrig = rigaLettura.PosOrig;
+                        datiPunto.Vel = rigaLettura.F;
                         datiPunto.Ac = 0;
                         break;
 
