@@ -325,7 +325,7 @@ namespace RalneVo.CadLibrary.v2
 			string destPathName = string.Empty;
 			
 			int nMaxLoop = 2;
-			bool isLna = (bool)(Path.GetExtension(fileName).ToLowerInvariant() == ".lng");
+			bool isLna = Path.GetExtension(fileName).ToLowerInvariant() == ".lng";
 			
 			//Little bit of brute force to load lng and/or lna files
 			for (int nLoop=0; nLoop<nMaxLoop; nLoop++)

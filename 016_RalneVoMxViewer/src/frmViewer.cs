@@ -284,7 +284,7 @@ namespace RalneVo.MxViewer
             }
 
             // eseguo SelectCase sul FirstCell per selezionare la tipologia di RowSettore
-            numCodOp = (int)(System.Convert.ToInt32(grid[numRow, 1].Value));
+            numCodOp = System.Convert.ToInt32(grid[numRow, 1].Value);
 
             switch (numCodOp)
             {
