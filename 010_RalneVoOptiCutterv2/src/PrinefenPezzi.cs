@@ -150,7 +150,7 @@ namespace RalneVo.OptiCutter.v2
                     return OptiErrors.ERR_LAV_LIMPOSZ; // profondità eccessiva
 
                 // gestione solchi "profondi"
-                if (solcoCurr.Larghezza - TecnoL.Spessore > 0.001)
+                if (solcoCurr.Larghezza - TecnoL.Spessore > ConstGen.SCARTO)
                 {
                     Solco solcoToAdd = solcoCurr.Clone();
 
@@ -174,7 +174,7 @@ namespace RalneVo.OptiCutter.v2
 
                 solcoCurr.CalcolaPuntiInOut(TecnoL);
 
-                if (solcoCurr.QuotaInit - solcoCurr.QuotaFin > 0.001)
+                if (solcoCurr.QuotaInit - solcoCurr.QuotaFin > ConstGen.SCARTO)
                     return OptiErrors.ERR_SOLCO_LUNG_NULL; // punti di entarta-uscita-ritrazione non in ordine sequenziale
 
             } // solchi - for
@@ -757,16 +757,16 @@ namespace RalneVo.OptiCutter.v2
                 + StrsToMatch.LstSolchi.Count > 0)
                 return false;
 
-            if (Math.Abs(this.DimY - StrsToMatch.DimY) > 0.001)
+            if (Math.Abs(this.DimY - StrsToMatch.DimY) > ConstGen.SCARTO)
                 return false;
-            if (Math.Abs(this.DimX - StrsToMatch.DimX) > 0.001)
+            if (Math.Abs(this.DimX - StrsToMatch.DimX) > ConstGen.SCARTO)
                 return false;
 
             if (this.LstElementi.Count != StrsToMatch.LstElementi.Count)
                 return false;
 
             for (int i = 0; i < this.LstElementi.Count; i++)
-                if (Math.Abs(this.LstElementi[i].DimY - StrsToMatch.LstElementi[i].DimY) > 0.001)
+                if (Math.Abs(this.LstElementi[i].DimY - StrsToMatch.LstElementi[i].DimY) > ConstGen.SCARTO)
                     return false;
 
             return true;
@@ -780,14 +780,14 @@ namespace RalneVo.OptiCutter.v2
                 + StrsToMatch.LstSolchi.Count > 0)
                 return false;
 
-            if (Math.Abs(this.DimY - StrsToMatch.DimY) > 0.001)
+            if (Math.Abs(this.DimY - StrsToMatch.DimY) > ConstGen.SCARTO)
                 return false;
 
             if (this.LstElementi.Count != StrsToMatch.LstElementi.Count)
                 return false;
 
             for (int i = 0; i < this.LstElementi.Count; i++)
-                if (Math.Abs(this.LstElementi[i].DimY - StrsToMatch.LstElementi[i].DimY) > 0.001)
+                if (Math.Abs(this.LstElementi[i].DimY - StrsToMatch.LstElementi[i].DimY) > ConstGen.SCARTO)
                     return false;
 
             return true;
@@ -919,16 +919,16 @@ namespace RalneVo.OptiCutter.v2
                 + ElemToMatch.LstSolchi.Count > 0)
                 return false;
 
-            if (Math.Abs(this.DimY - ElemToMatch.DimY) > 0.001)
+            if (Math.Abs(this.DimY - ElemToMatch.DimY) > ConstGen.SCARTO)
                 return false;
-            if (Math.Abs(this.DimX - ElemToMatch.DimX) > 0.001)
+            if (Math.Abs(this.DimX - ElemToMatch.DimX) > ConstGen.SCARTO)
                 return false;
 
             if (this.LstElementiZ.Count != ElemToMatch.LstElementiZ.Count)
                 return false;
 
             for (int i = 0; i < this.LstElementiZ.Count; i++)
-                if (Math.Abs(this.LstElementiZ[i].DimY - ElemToMatch.LstElementiZ[i].DimY) > 0.001)
+                if (Math.Abs(this.LstElementiZ[i].DimY - ElemToMatch.LstElementiZ[i].DimY) > ConstGen.SCARTO)
                     return false;
 
             return true;
@@ -942,14 +942,14 @@ namespace RalneVo.OptiCutter.v2
                 + ElemToMatch.LstSolchi.Count > 0)
                 return false;
 
-            if (Math.Abs(this.DimY - ElemToMatch.DimY) > 0.001)
+            if (Math.Abs(this.DimY - ElemToMatch.DimY) > ConstGen.SCARTO)
                 return false;
 
             if (this.LstElementiZ.Count != ElemToMatch.LstElementiZ.Count)
                 return false;
 
             for (int i = 0; i < this.LstElementiZ.Count; i++)
-                if (Math.Abs(this.LstElementiZ[i].DimY - ElemToMatch.LstElementiZ[i].DimY) > 0.001)
+                if (Math.Abs(this.LstElementiZ[i].DimY - ElemToMatch.LstElementiZ[i].DimY) > ConstGen.SCARTO)
                     return false;
 
             return true;
@@ -1081,16 +1081,16 @@ namespace RalneVo.OptiCutter.v2
                 + ElemZToMatch.LstSolchi.Count > 0)
                 return false;
 
-            if (Math.Abs(this.DimY - ElemZToMatch.DimY) > 0.001)
+            if (Math.Abs(this.DimY - ElemZToMatch.DimY) > ConstGen.SCARTO)
                 return false;
-            if (Math.Abs(this.DimX - ElemZToMatch.DimX) > 0.001)
+            if (Math.Abs(this.DimX - ElemZToMatch.DimX) > ConstGen.SCARTO)
                 return false;
 
             if (this.LstElementiW.Count != ElemZToMatch.LstElementiW.Count)
                 return false;
 
             for (int i = 0; i < this.LstElementiW.Count; i++)
-                if (Math.Abs(this.LstElementiW[i].DimY - ElemZToMatch.LstElementiW[i].DimY) > 0.001)
+                if (Math.Abs(this.LstElementiW[i].DimY - ElemZToMatch.LstElementiW[i].DimY) > ConstGen.SCARTO)
                     return false;
 
             return true;
@@ -1105,14 +1105,14 @@ namespace RalneVo.OptiCutter.v2
                 + ElemZToMatch.LstSolchi.Count > 0)
                 return false;
 
-            if (Math.Abs(this.DimY - ElemZToMatch.DimY) > 0.001)
+            if (Math.Abs(this.DimY - ElemZToMatch.DimY) > ConstGen.SCARTO)
                 return false;
 
             if (this.LstElementiW.Count != ElemZToMatch.LstElementiW.Count)
                 return false;
 
             for (int i = 0; i < this.LstElementiW.Count; i++)
-                if (Math.Abs(this.LstElementiW[i].DimY - ElemZToMatch.LstElementiW[i].DimY) > 0.001)
+                if (Math.Abs(this.LstElementiW[i].DimY - ElemZToMatch.LstElementiW[i].DimY) > ConstGen.SCARTO)
                     return false;
 
             return true;

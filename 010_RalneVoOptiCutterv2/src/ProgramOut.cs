@@ -371,7 +371,7 @@ namespace RalneVo.OptiCutter.v2 {
             bool existInterrotto = false;
             bool rifilato = false;
             int er = 0;
-            if (PanCurr.LstStrisce.Count == 1 && Math.Abs(PanCurr.LstStrisce[0].DimX - PanCurr.DimX) < 0.001d && Math.Abs(PanCurr.LstStrisce[0].DimY - PanCurr.DimY) < 0.001) {
+            if (PanCurr.LstStrisce.Count == 1 && Math.Abs(PanCurr.LstStrisce[0].DimX - PanCurr.DimX) < ConstGen.SCARTO && Math.Abs(PanCurr.LstStrisce[0].DimY - PanCurr.DimY) < ConstGen.SCARTO) {
                 return;
             }
 
