@@ -100,7 +100,7 @@ namespace RalneVo.ElabSpline.v2
 			bool notInsert;
 			bool correzioneAbilitata = false;
 			string strLetturaTabella, idFirstRot, idSecondRot;
-			int num = 0;
+			int numRiga = 0;
 			bool reachedEndOfFile = false;
 			bool reachedFirstInterpolation = false;		// Usato in MaxRot...
 			
@@ -143,14 +143,14 @@ namespace RalneVo.ElabSpline.v2
 					// Legge riga per riga...
 					while((strLetturaTabella = sr.ReadLine()) != null)
 					{
-						num++;
+						numRiga++;
 						newRow = new RowIsoProfile();
 						
 						// Esamina il parametro di rotazione per l'eventuale risoluzione delle discontinuità...
 						RowIsoProfile prevLetto = lastRow;
 
 						// Esegue l'estrazione e le modifiche di mirror...
-						if (newRow.CompileRowIso(strLetturaTabella, ref lastRow, (num + _OffsetRigaOrig), idFirstRot, idSecondRot, _VelRapidoDef, _VelInterpDef, out notInsert, ref correzioneAbilitata))	// Per compattezza di codice
+						if (newRow.CompileRowIso(strLetturaTabella, ref lastRow, (numRiga + _OffsetRigaOrig), idFirstRot, idSecondRot, _VelRapidoDef, _VelInterpDef, out notInsert, ref correzioneAbilitata))	// Per compattezza di codice
 						{
 							// Non doveva essere inserito?
 							if(notInsert)
@@ -229,7 +229,7 @@ namespace RalneVo.ElabSpline.v2
 					// Aggiunge la fine del profilo...
 					if (!reachedEndOfFile)
 					{
-						num++;
+						numRiga++;
 						newRow = new RowIsoProfile();
 						newRow.Cod = EnumOperativeCode.FineIso;
 						this.MyIsoProfile.Add(newRow);
@@ -255,7 +255,7 @@ namespace RalneVo.ElabSpline.v2
 			//
 			lastRow = new RowIsoProfile();
 
-			int num=0;
+			int numRiga=0;
 			bool reachedFirstInterpolation = false;
 			string idStringFirstRotante="", idStringSecondRotante="";
 			switch(_TipoTesta)
@@ -283,14 +283,14 @@ namespace RalneVo.ElabSpline.v2
 
 			foreach(string isoString in StringArray)
 			{
-				num++;
+				numRiga++;
 				newRow = new RowIsoProfile();
 				
 				// Esamina il parametro di rotazione per l'eventuale risoluzione delle discontinuità...
 				prevLetto = lastRow;
 
 				// Esegue l'estrazione e le modifiche di mirror...
-				if (newRow.CompileRowIso(isoString, ref lastRow, (num + _OffsetRigaOrig), idStringFirstRotante, idStringSecondRotante, _VelRapidoDef, _VelInterpDef, out notInsert, ref correzioneAbilitata))	// Per compattezza di codice
+				if (newRow.CompileRowIso(isoString, ref lastRow, (numRiga + _OffsetRigaOrig), idStringFirstRotante, idStringSecondRotante, _VelRapidoDef, _VelInterpDef, out notInsert, ref correzioneAbilitata))	// Per compattezza di codice
 				{
 					// Non doveva essere inserito?
 					if(notInsert)
