@@ -1422,7 +1422,7 @@ namespace RalneVo.ElabSpline.v2
         private int CalculateNumPassiTeorici()
         {
             int numeroPassi = 0;
-            int num=0;
+            int passiTratto=0;
             double dist = 0;
             double velMax = 0;
             Punto5Assi puntoLetto;
@@ -1435,12 +1435,12 @@ namespace RalneVo.ElabSpline.v2
                 puntoLettoRad = (Punto5Assi)TabellaFinale[indice-1];
                 dist = puntoLetto.PointXYZ.DistanceFromPoint(puntoLettoRad.PointXYZ);
                 velMax = datiLetti.Vel / 60.0 * _RealTimeTab;
-                num = (int)(Math.Truncate((dist / velMax)));
-                if (Math.Abs((dist / velMax)) - num >= 0.01)
+                passiTratto = (int)(Math.Truncate((dist / velMax)));
+                if (Math.Abs((dist / velMax)) - passiTratto >= 0.01)
                 {
-                    num++;
+                    passiTratto++;
                 }
-                numeroPassi+= num;
+                numeroPassi+= passiTratto;
             }
             return numeroPassi;
         }
@@ -1452,7 +1452,7 @@ namespace RalneVo.ElabSpline.v2
                 double dist;
                 double dlt;
                 double velMax;
-                int num=0;
+                int passiTratto=0;
                 Punto5Assi puntoPrec = new Punto5Assi();
                 Punto5Assi puntoLetto = new Punto5Assi();
                 DatiAggiuntiviPunto5Assi datiLetti = new DatiAggiuntiviPunto5Assi();   
@@ -1468,8 +1468,8 @@ namespace RalneVo.ElabSpline.v2
                         dist = puntoLetto.PointXYZ.DistanceFromPoint(puntoPrec.PointXYZ);
                         dlt = Math.Max(Math.Abs(puntoLetto.A - puntoPrec.A), Math.Abs(puntoLetto.B - puntoPrec.B));
                         velMax = datiLetti.Vel / _cVelRapidDefault * _RealTimeTab;
-                        num = 1 + (int)(Math.Truncate((dist / velMax)));
-                        if (dlt / num > _MaxGradiAccettatiPerPasso)
+                        passiTratto = 1 + (int)(Math.Truncate((dist / velMax)));
+                        if (dlt / passiTratto > _MaxGradiAccettatiPerPasso)
                         {
                             if (datiLetti.TipoPunto== EnumTipoPoint.Raccordo)
                             {
