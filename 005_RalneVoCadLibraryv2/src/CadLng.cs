@@ -806,15 +806,15 @@ namespace RalneVo.CadLibrary.v2
 					{
 						try
 						{
-							int num = CastToInt(LeggiAttributo(currNode, "id"), 0);
-							if (num > maxId)
+							int msgId = CastToInt(LeggiAttributo(currNode, "id"), 0);
+							if (msgId > maxId)
 							{
 								//max id update
-								maxId = num;
+								maxId = msgId;
 							}
 							try
 							{
-								msgHash.Add(num, currNode.InnerText);
+								msgHash.Add(msgId, currNode.InnerText);
 							}
 							catch
 							{
@@ -1320,8 +1320,8 @@ namespace RalneVo.CadLibrary.v2
 				{
 					try
 					{
-						int num = CastToInt(LeggiAttributo(currNode, "id"), 0);
-						if (num == index)
+						int msgId = CastToInt(LeggiAttributo(currNode, "id"), 0);
+						if (msgId == index)
 						{
 							try
 							{
@@ -1335,7 +1335,7 @@ namespace RalneVo.CadLibrary.v2
 						else
 						{
 							//ordinati secondo ID, se trovato id maggiore esco
-							if (num > index)
+							if (msgId > index)
 								return "";
 						}
 					}
@@ -1871,15 +1871,15 @@ namespace RalneVo.CadLibrary.v2
 					{
 						try
 						{
-							int num = CastToInt(LeggiAttributo(currNode, "id"), 0);
-							if (num > maxId)
+							int msgId = CastToInt(LeggiAttributo(currNode, "id"), 0);
+							if (msgId > maxId)
 							{
 								//update max id
-								maxId = num;
+								maxId = msgId;
 							}
 							try
 							{
-								msgHash.Add(num, currNode.InnerText);
+								msgHash.Add(msgId, currNode.InnerText);
 							}
 							catch
 							{
@@ -2246,8 +2246,8 @@ namespace RalneVo.CadLibrary.v2
 			int toBeDel = delMsgVec.Count;
 			while (msgNode != null)
 			{
-				int num = CastToInt(LeggiAttributo(msgNode, "id"), 0);
-				if (msgNode.NodeType == XmlNodeType.Element && delMsgVec.Contains(num))
+				int msgId = CastToInt(LeggiAttributo(msgNode, "id"), 0);
+				if (msgNode.NodeType == XmlNodeType.Element && delMsgVec.Contains(msgId))
 				{
 					try
 					{
@@ -2317,9 +2317,9 @@ namespace RalneVo.CadLibrary.v2
 				{
 					try
 					{
-						int num = CastToInt(
+						int msgId = CastToInt(
 							LeggiAttributo(msgNode, "id"), 0);
-						if (num == nID)
+						if (msgId == nID)
 						{
 							message = msgNode.InnerText;
 							return true;
