@@ -417,7 +417,7 @@ namespace RalneVo.CadLibrary.v2
             // Memorizza il nome del sections
             string section = string.Empty;
             // Memorizza keys temporanei
-            string preket = string.Empty;
+            string Rvalue = string.Empty;
             string Lvalue = string.Empty;
 
             // Lavoro sull'Xml
@@ -521,7 +521,7 @@ namespace RalneVo.CadLibrary.v2
                                         continue;
 
                                     Lvalue = strLine.Substring( 0, iFind );
-                                    preket = strLine.Substring( iFind + 1 );
+                                    Rvalue = strLine.Substring( iFind + 1 );
                                     // Verifica tipo di key
                                     if ( ( preKeys.IndexOf( "|" + Lvalue + "|", StringComparison.InvariantCultureIgnoreCase ) ) < 0 )
                                     {
@@ -539,7 +539,7 @@ namespace RalneVo.CadLibrary.v2
                                         }
                                         if ( ! bWriteError || elemKey == null )
                                             continue;
-                                        elemKey.InnerText = preket;
+                                        elemKey.InnerText = Rvalue;
                                         try
                                         {
                                             elemSect.AppendChild( elemKey );
