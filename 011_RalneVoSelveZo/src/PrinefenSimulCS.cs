@@ -1035,46 +1035,46 @@ namespace RalneVo.SelveZo
             _glToolPath = IniReadValueString("MODEL", "ToolPath", _glModelPath);
             SostituisciPathParam(ref _glToolPath);
             string temp;
-            string[] temp1;
-            string[] temp2;
+            string[] voci;
+            string[] campi;
             int i;
             temp = IniReadValueString("CONFIG", "Axis", "");
             if (temp != null && temp.Length > 0)
             {
-                temp1 = temp.Split(';');
-                _mxAssiName = new StrNameAxis[temp1.Length];
-                NumAssi = temp1.Length;
-                for (i = 0; i < temp1.Length; i++)
+                voci = temp.Split(';');
+                _mxAssiName = new StrNameAxis[voci.Length];
+                NumAssi = voci.Length;
+                for (i = 0; i < voci.Length; i++)
                 {
-                    temp2 = temp1[i].Split('#');
+                    campi = voci[i].Split('#');
                     _mxAssiName[i] = new StrNameAxis();
-                    _mxAssiName[i].GPLName = temp2[0];
-                    _mxAssiName[i].ModelName = temp2[1];
+                    _mxAssiName[i].GPLName = campi[0];
+                    _mxAssiName[i].ModelName = campi[1];
                 }
             }
             temp = IniReadValueString("CONFIG", "Drill", "");
             if (temp != null && temp.Length > 0)
             {
-                temp1 = temp.Split(';');
-                _mxDrillName = new StrNameDrill[temp1.Length];
-                NumDrill = temp1.Length;
-                for (i = 0; i < temp1.Length; i++)
+                voci = temp.Split(';');
+                _mxDrillName = new StrNameDrill[voci.Length];
+                NumDrill = voci.Length;
+                for (i = 0; i < voci.Length; i++)
                 {
-                    temp2 = temp1[i].Split('#');
+                    campi = voci[i].Split('#');
                     _mxDrillName[i] = new StrNameDrill();
-                    _mxDrillName[i].ModelName = temp2[1];
-                    _mxDrillName[i].GPLName = temp2[0];
-                    if (temp2.Length > 2)
+                    _mxDrillName[i].ModelName = campi[1];
+                    _mxDrillName[i].GPLName = campi[0];
+                    if (campi.Length > 2)
                     {
-                        _mxDrillName[i].Type = Int32.Parse(temp2[2]);
+                        _mxDrillName[i].Type = Int32.Parse(campi[2]);
                     }
                     else
                     {
                         _mxDrillName[i].Type = 1;
                     }
-                    if (temp2.Length > 3)
+                    if (campi.Length > 3)
                     {
-                        _mxDrillName[i].Range = temp2[3];
+                        _mxDrillName[i].Range = campi[3];
                     }
                     else
                     {
