@@ -45,7 +45,7 @@ namespace pellator
             IConnectionPoint pLocalConnectionPoint = default(IConnectionPoint);
             // These bytes form the interface ID given to FindConnectionPoint; if the component has
             // no point for it, the call throws and nothing is stored.
-            Guid tmp0 = new Guid(new byte[] {
+            Guid eventsIid = new Guid(new byte[] {
                     7,
                     151,
                     212,
@@ -62,8 +62,8 @@ namespace pellator
                     173,
                     149,
                     19});
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp0, out pLocalConnectionPoint);
-            m_ConnectionPoint = ((IConnectionPoint)(pLocalConnectionPoint));
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out pLocalConnectionPoint);
+            m_ConnectionPoint = pLocalConnectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
         
