@@ -10,7 +10,7 @@ namespace BeamBoard
 {
     public partial class Editor : System.Windows.Forms.UserControl
     {
-        private void txtRifiloPretaglio_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)//PT116
+        private void txtRifiloPretaglio_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             try
             {
@@ -23,24 +23,24 @@ namespace BeamBoard
                     AG_bEnter = false;
                     return;
                 }
-                if (e.KeyCode == System.Windows.Forms.Keys.Escape)//PT170
+                if (e.KeyCode == System.Windows.Forms.Keys.Escape)
                 {
-                    txtRifiloPretaglio.Text = AG_sRifiloPretaglioPrec;//PT175
+                    txtRifiloPretaglio.Text = AG_sRifiloPretaglioPrec;
                     return;
                 }
                 string sValorePrec = AG_sRifiloPretaglio;
                 AG_bRifiloPretaglio = false;
 
                 string sMessaggio = "";
-                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);//PT175
-                string sMessaggioLarg = sMessaggio;//PT175
-                string sBocciaTrasversale = "";//PT175
-                string sBocciaTrasversaleLama = "";//PT175
-                string sBocciaPretaglio = "";//PT175
+                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);
+                string sMessaggioLarg = sMessaggio;
+                string sBocciaTrasversale = "";
+                string sBocciaTrasversaleLama = "";
+                string sBocciaPretaglio = "";
                 Funzioni.RisorsaStringa(22, BeamMainForm1.AG_sLingua, out sBocciaTrasversale);
                 Funzioni.RisorsaStringa(24, BeamMainForm1.AG_sLingua, out sBocciaTrasversaleLama);
                 Funzioni.RisorsaStringa(21, BeamMainForm1.AG_sLingua, out sBocciaPretaglio);
-                if (AG_bEditorLoad == false)//PT175
+                if (AG_bEditorLoad == false)
                     return;
                 double dListL, dListLung, dSpessEB, dRifiloPretaglio;
 
@@ -67,9 +67,9 @@ namespace BeamBoard
 
                 if (BeamMainForm1 != null)
                 {
-                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))//PT175
+                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))
                     {
-                        ////LINEA DA TERRA PT175
+                        ////LINEA DA TERRA
                         ////Controlla se ci sta il taglio trasversale+Pretaglio in mezzo alle pinze.
                         ////Ogni taglio L taglio e T riparte da zero a meno di non metterli tutti sotto il lato T in tal caso bisogna sommare tutto.
                         double dDimMax = System.Convert.ToDouble(AG_sRifiloTrasversale);
@@ -115,7 +115,6 @@ namespace BeamBoard
                             AG_bRifiloPretaglio = true;
                             return;
                         }
-                        ////PT175 FINE
 
                         BeamMainForm1.CaricaParametriMacchina();
                         bool bSemiAut = false;
@@ -134,7 +133,7 @@ namespace BeamBoard
                             AG_bModificaEditor = true;
                         }
 
-                        AG_sRifiloPretaglioPrec = txtRifiloPretaglio.Text;//PT175
+                        AG_sRifiloPretaglioPrec = txtRifiloPretaglio.Text;
                     }
                 }
             }
@@ -145,7 +144,7 @@ namespace BeamBoard
         }
 
 
-        private void txtRifiloLong_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)//PT116
+        private void txtRifiloLong_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             try
             {
@@ -158,25 +157,25 @@ namespace BeamBoard
                     AG_bEnter = false;
                     return;
                 }
-                if (e.KeyCode == System.Windows.Forms.Keys.Escape)//PT170
+                if (e.KeyCode == System.Windows.Forms.Keys.Escape)
                 {
-                    txtRifiloLong.Text = AG_sRifiloLongPrec;//PT175
+                    txtRifiloLong.Text = AG_sRifiloLongPrec;
                     return;
                 }
                 string sValorePrec = AG_sRifiloLong;
                 AG_bRifiloLong = false;
 
                 string sMessaggio = "";
-                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);//PT175
-                string sMessaggioLarg = sMessaggio;//PT175
-                string sCaricoTrasversaleTot = "";//PT175
-                string sQuotaLungo = "";//PT175
-                string sPretaglio = "";//PT175
+                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);
+                string sMessaggioLarg = sMessaggio;
+                string sCaricoTrasversaleTot = "";
+                string sQuotaLungo = "";
+                string sPretaglio = "";
                 Funzioni.RisorsaStringa(22, BeamMainForm1.AG_sLingua, out sCaricoTrasversaleTot);
                 Funzioni.RisorsaStringa(27, BeamMainForm1.AG_sLingua, out sQuotaLungo);
                 Funzioni.RisorsaStringa(21, BeamMainForm1.AG_sLingua, out sPretaglio);
 
-                if (AG_bEditorLoad == false)//PT175
+                if (AG_bEditorLoad == false)
                     return;
                 double dListL, dListLung, dSpessEB, dRifiloLongMezzo;
 
@@ -203,9 +202,9 @@ namespace BeamBoard
 
                 if (BeamMainForm1 != null)
                 {
-                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))//PT175
+                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))
                     {
-                        ////LINEA DA TERRA PT175
+                        ////LINEA DA TERRA
                         ////Controlla se ci sta il taglio trasversale+Pretaglio in mezzo alle pinze.
                         ////Ogni taglio L taglio e T riparte da zero a meno di non metterli tutti sotto il lato T in tal caso bisogna sommare tutto.
                         double dDimMax = dRifiloLongMezzo;
@@ -243,7 +242,6 @@ namespace BeamBoard
                             AG_bRifiloLong = true;
                             return;
                         }
-                        //////PT175 FINE
                         dDimMax = dRifiloLongMezzo;
                         dDimMaxTemp = dRifiloLongMezzo;
                         dDimMaxValori = 0;
@@ -270,7 +268,6 @@ namespace BeamBoard
                             AG_bRifiloLong = true;
                             return;
                         }
-                        ////PT175 FINE
 
                         BeamMainForm1.CaricaParametriMacchina();
                         bool bSemiAut = false;
@@ -289,7 +286,7 @@ namespace BeamBoard
                             AG_bModificaEditor = true;
                         }
 
-                        AG_sRifiloLongPrec = txtRifiloLong.Text;//PT175
+                        AG_sRifiloLongPrec = txtRifiloLong.Text;
                     }
                 }
             }
@@ -299,7 +296,7 @@ namespace BeamBoard
             }
         }
 
-        private void txtRifiloTrasversale_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)//PT116
+        private void txtRifiloTrasversale_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             try
             {
@@ -312,27 +309,27 @@ namespace BeamBoard
                     AG_bEnter = false;
                     return;
                 }
-                if (e.KeyCode == System.Windows.Forms.Keys.Escape)//PT170
+                if (e.KeyCode == System.Windows.Forms.Keys.Escape)
                 {
-                    txtRifiloTrasversale.Text = AG_sRifiloTrasversalePrec;//PT175
+                    txtRifiloTrasversale.Text = AG_sRifiloTrasversalePrec;
                     return;
                 }
                 string sValorePrec = AG_sRifiloTrasversale;
                 AG_bRifiloTrasversale = false;
 
                 string sMessaggio = "";
-                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);//PT175
-                string sMessaggioLarg = sMessaggio;//PT175
-                string sCaricoTrasversaleTot = "";//PT175
-                string sBocciaTrasversale = "";//PT175
-                string sBocciaTrasversaleLama = "";//PT175
-                string sPretaglio = "";//PT175
+                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);
+                string sMessaggioLarg = sMessaggio;
+                string sCaricoTrasversaleTot = "";
+                string sBocciaTrasversale = "";
+                string sBocciaTrasversaleLama = "";
+                string sPretaglio = "";
                 Funzioni.RisorsaStringa(22, BeamMainForm1.AG_sLingua, out sCaricoTrasversaleTot);
                 Funzioni.RisorsaStringa(24, BeamMainForm1.AG_sLingua, out sBocciaTrasversale);
                 Funzioni.RisorsaStringa(28, BeamMainForm1.AG_sLingua, out sBocciaTrasversaleLama);
                 Funzioni.RisorsaStringa(21, BeamMainForm1.AG_sLingua, out sPretaglio);
 
-                if (AG_bEditorLoad == false)//PT175
+                if (AG_bEditorLoad == false)
                     return;
                 double dListL, dListLung, dSpessEB, dRifiloLongMezzo;
 
@@ -359,9 +356,9 @@ namespace BeamBoard
 
                 if (BeamMainForm1 != null)
                 {
-                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))//PT175
+                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))
                     {
-                        ////LINEA DA TERRA PT175
+                        ////LINEA DA TERRA
                         ////Controlla se ci sta il taglio trasversale+Pretaglio in mezzo alle pinze.
                         ////Ogni taglio L taglio e T riparte da zero a meno di non metterli tutti sotto il lato T in tal caso bisogna sommare tutto.
                         double dDimMax = dRifiloLongMezzo;
@@ -437,7 +434,7 @@ namespace BeamBoard
                                     dDimMaxTemp = dDimMaxTemp - System.Convert.ToDouble(BeamMainForm1.AG_sSpessoreLama);//tolgo l'ultima lama perchè se ho solo pretaglio e quota trasversale zero ci mette anche la prima lama
                                 if (System.Math.Round(dDimMaxTemp, BeamMainForm1.AG_nDecimaliDouble) > System.Math.Round(dMolt, BeamMainForm1.AG_nDecimaliDouble))
                                 {
-                                    if (Funzioni.Uguale(dDimMaxTemp, dMolt, 0.001) == false)//PT180
+                                    if (Funzioni.Uguale(dDimMaxTemp, dMolt, 0.001) == false)
                                     {
                                         System.Windows.Forms.MessageBox.Show(sMessaggioLarg + dDimMaxTemp, "BeamBoard", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
                                         AG_bEnter = true;
@@ -447,7 +444,6 @@ namespace BeamBoard
                                 }
                             }
                         }
-                        ////PT175 FINE
 
                         BeamMainForm1.CaricaParametriMacchina();
                         bool bSemiAut = false;
@@ -466,7 +462,7 @@ namespace BeamBoard
                             AG_bModificaEditor = true;
                         }
 
-                        AG_sRifiloTrasversalePrec = txtRifiloTrasversale.Text;//PT175
+                        AG_sRifiloTrasversalePrec = txtRifiloTrasversale.Text;
                     }
                 }
             }
@@ -476,7 +472,7 @@ namespace BeamBoard
             }
         }
 
-        private void txtRifiloZeta_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)//PT116
+        private void txtRifiloZeta_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             try
             {
@@ -489,30 +485,30 @@ namespace BeamBoard
                     AG_bEnter = false;
                     return;
                 }
-                if (e.KeyCode == System.Windows.Forms.Keys.Escape)//PT170
+                if (e.KeyCode == System.Windows.Forms.Keys.Escape)
                 {
-                    txtRifiloZeta.Text = AG_sRifiloZetaPrec;//PT175
+                    txtRifiloZeta.Text = AG_sRifiloZetaPrec;
                     return;
                 }
                 string sValorePrec = AG_sRifiloZeta;
                 AG_bRifiloZeta = false;
 
                 string sMessaggio = "";
-                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);//PT175
-                string sMessaggioLarg = sMessaggio;//PT175
-                string sCaricoTrasversaleTot = "";//PT175
-                string sQuotaLungo = "";//PT175
-                string sCaricoTrasversaleTotConz = "";//PT175
-                string sQuotaLungoConz = "";//PT175
-                string sQuotaTrasvConz = "";//PT175
-                string sCarTrasvConz="";//PT175
+                Funzioni.RisorsaStringa(41, BeamMainForm1.AG_sLingua, out sMessaggio);
+                string sMessaggioLarg = sMessaggio;
+                string sCaricoTrasversaleTot = "";
+                string sQuotaLungo = "";
+                string sCaricoTrasversaleTotConz = "";
+                string sQuotaLungoConz = "";
+                string sQuotaTrasvConz = "";
+                string sCarTrasvConz="";
                 Funzioni.RisorsaStringa(22, BeamMainForm1.AG_sLingua, out sCaricoTrasversaleTot);
                 Funzioni.RisorsaStringa(27, BeamMainForm1.AG_sLingua, out sQuotaLungo);
                 Funzioni.RisorsaStringa(21, BeamMainForm1.AG_sLingua, out sQuotaLungoConz);
                 Funzioni.RisorsaStringa(24, BeamMainForm1.AG_sLingua, out sCaricoTrasversaleTotConz);
                 Funzioni.RisorsaStringa(25, BeamMainForm1.AG_sLingua, out sQuotaTrasvConz);
                 Funzioni.RisorsaStringa(26, BeamMainForm1.AG_sLingua, out sCarTrasvConz);
-                if (AG_bEditorLoad == false)//PT175
+                if (AG_bEditorLoad == false)
                     return;
                 double dListL, dListLung, dSpessEB, dRifiloLongMezzo;
 
@@ -539,9 +535,9 @@ namespace BeamBoard
 
                 if (BeamMainForm1 != null)
                 {
-                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))//PT175
+                    if ((BeamMainForm1 != null) && (dListL > 0) && (dListLung > 0))
                     {
-                        ////LINEA DA TERRA PT175 ZETA
+                        ////LINEA DA TERRA ZETA
                         ////Controlla se ci sta il taglio trasversale+Pretaglio in mezzo alle pinze.
                         ////Ogni taglio L taglio e T riparte da zero a meno di non metterli tutti sotto il lato T in tal caso bisogna sommare tutto.
                         double dDimMax = dRifiloLongMezzo;
@@ -623,7 +619,6 @@ namespace BeamBoard
                                 }
                             }
                         }
-                        ////PT175 FINE
                         BeamMainForm1.CaricaParametriMacchina();
                         bool bSemiAut = false;
                         if (dListL < System.Convert.ToDouble(BeamMainForm1.AG_sDistanzaMinimaPinze))
@@ -641,7 +636,7 @@ namespace BeamBoard
                             AG_bModificaEditor = true;
                         }
 
-                        AG_sRifiloZetaPrec = txtRifiloZeta.Text;//PT175
+                        AG_sRifiloZetaPrec = txtRifiloZeta.Text;
                     }
                 }
             }
@@ -651,7 +646,7 @@ namespace BeamBoard
             }
         }
 
-        private void chkRifiloCoda_CheckedChanged(object sender, EventArgs e)//PT115
+        private void chkRifiloCoda_CheckedChanged(object sender, EventArgs e)
         {
             if (BeamMainForm1 != null)
             {
@@ -668,7 +663,7 @@ namespace BeamBoard
                 {
                     if (((AG_sRifiloCodaInit == "1") && (chkRifiloCoda.Checked == false)) || ((AG_sRifiloCodaInit == "0") && (chkRifiloCoda.Checked == true)))
                     {
-                        if (chkRifiloCoda.Checked == false)//PT150
+                        if (chkRifiloCoda.Checked == false)
                         {
                             AG_sRifiloCodaInit = "0";
                         }

@@ -15,7 +15,6 @@ namespace BeamBoard
     public partial class MainPreview : System.Windows.Forms.UserControl
     {
 
-        // PVCOM-117
         public void ReceiveMxExec5(ref List<MxRecord> NewMx, ref DataGridView grdTagli)
         {
             try
@@ -27,7 +26,6 @@ namespace BeamBoard
                 double xMaxLengthRecord = Math.Abs(_piece.XMax - _piece.XMin);
                 double yMaxLengthRecord = Math.Abs(_piece.YMax - _piece.YMin);
 
-                //CADCNC-805
                 double xLengthRecord = Math.Abs(_piece.XMax - _piece.XMin);
                 double yLengthRecord = Math.Abs(_piece.YMin);
 
@@ -69,7 +67,6 @@ namespace BeamBoard
                     0,
                     xMaxLengthRecord,  
                     yMaxLengthRecord,  
-                    //CADCNC-805 CICLO              
                     AG_dSpessore,
                     xLengthRecord,
                     yLengthRecord,
@@ -78,15 +75,14 @@ namespace BeamBoard
                     AG_sRifiloTrasversale,
                     AG_sRifiloZeta,
                     AG_sSpessoreLama,
-                    _edt.AG_nRifiloCoda,   //PVCOM-153
+                    _edt.AG_nRifiloCoda,
                     GDX_nSpessoreTaglioTrasversaleEscluso,
                     0.0,
                     spessoreTaglioX,
                     spessoreTaglioY,                 
                     _pieceRifiloCodaX,
                     _pieceRifiloCodaY,
-                    //CADCNC-805 END                    
-                    //PVCOM-116 colori
+                    //colori
                     _pieceDumpColor,
                     _pieceDumpEdgeColor,
                     _pieceDumpFontColor,
@@ -113,12 +109,11 @@ namespace BeamBoard
             }
             catch (Exception ex)
             {
-                //CADCNC-1384
                 Funzioni.ScriveDebug("MainPreview" , 1, 0, "ReceiveMxExec5-" + ex.Message.ToString() + ex.StackTrace.ToString(), "", "", 0, _edt.BeamMainForm1.AG_sLingua,false);
             }
         }
 
- #region PVCOM-322     
+ #region ordine tagli
 
         //---------------------------------------------------
 
@@ -130,7 +125,7 @@ namespace BeamBoard
         /// <returns></returns>
         private bool TaglioSuperiore(CuttingType ctTaglio1, CuttingType ctTaglio2)
         {
-            // PVCOM-322 ordine tagli
+            // ordine tagli
 
             switch (ctTaglio1)
             {
@@ -214,7 +209,7 @@ namespace BeamBoard
         /// <returns></returns>
         private bool TaglioInferiore(CuttingType ctTaglio1, CuttingType ctTaglio2)
         {
-            // PVCOM-322 ordine tagli
+            // ordine tagli
 
             switch (ctTaglio1)
             {
@@ -438,7 +433,6 @@ namespace BeamBoard
         #region #### GESTIONE RENDERING ####
 
         //-----------------------------------------
-        //CADCNC-403
         private void GL_Init()
         {
             // Abilita aplha

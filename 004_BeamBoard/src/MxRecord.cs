@@ -1990,7 +1990,7 @@ namespace BeamBoard
 		/// Solo per FW2015
 		/// </summary>
 		internal MxRecord(	MxRecord OrigRecord, MxRecord Prev,
-							string sID, //LSSTIMB-265: parametri della sola FINESTRA a NULL
+							string sID, //parametri della sola FINESTRA a NULL
 							int nSolco5, int nFinestra5, int nEtichetta5,
 							double dLunghezza, double dAltezza, double dSpessore,
 							double dPretaglio, double dLongitudinale,
