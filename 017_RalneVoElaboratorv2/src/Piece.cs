@@ -70,7 +70,7 @@ namespace RalneVo.Elaborator.v2
 
         public bool LoadPieceInfo()
         {
-            int num;
+            int outfit;
             string reslinkpt = string.Empty;
             string cadop = string.Empty;
             string fields = string.Empty;
@@ -90,9 +90,9 @@ namespace RalneVo.Elaborator.v2
                 VariableList variables = new VariableList();
                 int[] npps;
                 string compiledBy;
-                if (Utility.FileEvolutionInfo(this._pgmInfo.pgmName, out this._pgmInfo.comment, out this._pgmInfo.L, out this._pgmInfo.H, out this._pgmInfo.S, out this._pgmInfo.pgmOffsetPiece.X, out this._pgmInfo.pgmOffsetPiece.Y, out this._pgmInfo.pgmOffsetPiece.Z, out num, out this._pgmInfo.unit, variables, out npps, out compiledBy))
+                if (Utility.FileEvolutionInfo(this._pgmInfo.pgmName, out this._pgmInfo.comment, out this._pgmInfo.L, out this._pgmInfo.H, out this._pgmInfo.S, out this._pgmInfo.pgmOffsetPiece.X, out this._pgmInfo.pgmOffsetPiece.Y, out this._pgmInfo.pgmOffsetPiece.Z, out outfit, out this._pgmInfo.unit, variables, out npps, out compiledBy))
                 {
-                    this._pgmInfo.outfit = (short)num;
+                    this._pgmInfo.outfit = (short)outfit;
                     this._pgmInfo.modifyNum = 0;
                     if (npps.Length >= 2)
                     {
