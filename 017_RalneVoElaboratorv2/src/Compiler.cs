@@ -465,12 +465,12 @@ namespace RalneVo.Elaborator.v2
 					|| rec.CodOp == (short) WscVocabulary.OPERA_PROFILE 
 					|| rec.CodOp == (short) WscVocabulary.OPERA_SAW 
 					|| rec.CodOp == (short) WscVocabulary.OPERA_FIVE_AXIS_PROFILE ) {
-					T.Enqueue((int) rec.T[0]);
-					M.Enqueue((int) rec.T[9]);
+					T.Enqueue(rec.T[0]);
+					M.Enqueue(rec.T[9]);
                     if (rec.T[1] > 0)
                     {
-                        T.Enqueue((int)rec.T[1]);
-                        M.Enqueue((int)rec.T[9]);
+                        T.Enqueue(rec.T[1]);
+                        M.Enqueue(rec.T[9]);
                     }
 				}
 			}
@@ -607,7 +607,7 @@ namespace RalneVo.Elaborator.v2
 				Milling.MxPezzoIn = this.mxPezzoIn;
 				FiveAxis.MxPezzoIn = this.mxPezzoIn;
 				for ( int i = 0 ; i < this.mxPezzoIn.Count ;  i ++ ) {
-					RecMxPezzoIn precedente = (RecMxPezzoIn) this.mxPezzoIn[i];
+					RecMxPezzoIn precedente = this.mxPezzoIn[i];
 					if ( precedente.CodOp == (short) WscVocabulary.OPERA_SET_MILL_GENERATRICE) {
 						int nIndexRec = i;
 						if ( FiveAxis.CompileSetMillGeneratrice(precedente, ref i ,  ref this._pgmInfo.compileError) == false ) {
@@ -623,13 +623,13 @@ namespace RalneVo.Elaborator.v2
 				}
 
 				for ( int iMxPezzo = 0 ; iMxPezzo < this.mxPezzoIn.Count ;  iMxPezzo ++ ) {
-					RecMxPezzoIn mxPezzoIn = (RecMxPezzoIn) this.mxPezzoIn[iMxPezzo];
+					RecMxPezzoIn mxPezzoIn = this.mxPezzoIn[iMxPezzo];
 					RecMxPezzoOut recMxPezzoOut = null;
 					RecMxPezzoOut recMxPezzoOutMax = null;
 					RecMxPezzoIn nextRec = null;
 
 					if ( iMxPezzo + 1  < this.mxPezzoIn.Count ) {
-						nextRec = (RecMxPezzoIn) this.mxPezzoIn[iMxPezzo + 1];
+						nextRec = this.mxPezzoIn[iMxPezzo + 1];
 					}
 
 					switch (mxPezzoIn.CodOp) {
