@@ -1604,7 +1604,7 @@ namespace RalneVo.Elaborator.v2
             // insert lock point at the profile star (expire Z is 0, and is for stat)
             profile.StartPointOfProfile(new Point3D(rec.QuotaX, rec.QuotaY, airExpire));
             pointProfile = new Point3D(rec.QuotaX, rec.QuotaY, rec.QuotaZ);
-            profile.AddLinear(pointProfile, (double)_lastFeed, true);
+            profile.AddLinear(pointProfile, _lastFeed, true);
 
             double heightPodWithAngle;
             while (rec1.CodOp == 2412 ||
@@ -1644,7 +1644,7 @@ namespace RalneVo.Elaborator.v2
 
             // add point in air free under pod
             pointProfile = new Point3D(pointProfile.X, pointProfile.Y, airExpire);
-            profile.AddLinear(pointProfile, (double)_lastFeed, true);
+            profile.AddLinear(pointProfile, _lastFeed, true);
             // harmonize profile to working start, distances less 0.001 mm
             bool errorGenerativeRight;
             System.Collections.Generic.List<PointOut> profileProcessed;
@@ -1935,7 +1935,7 @@ namespace RalneVo.Elaborator.v2
             }
             Profile3D prof = new Profile3D();
             _gen = new Generatrice();
-            _gen.Reference = (double)rec.FourAxisNew;
+            _gen.Reference = rec.FourAxisNew;
             _genInX = rec.Side == 4 || rec.Side == 6;
             prof.StartPointOfProfile(new Point3D(rec.QuotaX, rec.QuotaY, rec.QuotaZ));
             Point3D pAttuale;
