@@ -84,7 +84,7 @@ namespace RalneVo.Elaborator.v2
             _pgmOffsetPiece.Z = pgmInfo.pgmOffsetPiece.Z;
             _pgmVariables = pgmInfo.pgmVariables;
             _progParameter = (int)RalneVo.ClassLibraries.PrinefenIni.GetProgParameter();
-            _numRowsPieceIn = (Int32)pezzoIn.Count;
+            _numRowsPieceIn = pezzoIn.Count;
             _numColsPieceIn = 59;
             _numColsPieceOut = 73;
             _numOutfit = pgmInfo.outfit;
@@ -179,10 +179,10 @@ namespace RalneVo.Elaborator.v2
             bw.Write(_pgmOffsetPiece.Y);
             bw.Write(_pgmOffsetPiece.Z);
             byte[] bytesStr = System.Text.Encoding.ASCII.GetBytes(_pgmVariables);
-            bw.Write(bytesStr, 0, Math.Min(bytesStr.Length, (int)DIMSTRING_VARIABLES));
+            bw.Write(bytesStr, 0, Math.Min(bytesStr.Length, DIMSTRING_VARIABLES));
             if (bytesStr.Length < DIMSTRING_VARIABLES)
             {
-                string strFilling = new string(' ', (int)(DIMSTRING_VARIABLES - bytesStr.Length));
+                string strFilling = new string(' ', DIMSTRING_VARIABLES - bytesStr.Length);
                 bw.Write(System.Text.Encoding.ASCII.GetBytes(strFilling));
             }
             bw.Write(_progParameter);
