@@ -54,7 +54,7 @@ namespace RalneVo.Elaborator.v2
 
             public int Compare(WorkInfo x, WorkInfo y)
             {
-                return Decimal.Compare((Decimal)(double)x.Qx, (Decimal)(double)y.Qx);
+                return Decimal.Compare((Decimal)x.Qx, (Decimal)y.Qx);
             }
 
             #endregion
@@ -72,11 +72,11 @@ namespace RalneVo.Elaborator.v2
             {
                 if (x.Qx == y.Qx)
                 {
-                    return Decimal.Compare((Decimal)(double)x.Qy, (Decimal)(double)y.Qy);
+                    return Decimal.Compare((Decimal)x.Qy, (Decimal)y.Qy);
                 }
                 else
                 {
-                    return Decimal.Compare((Decimal)(double)x.Qx, (Decimal)(double)y.Qx);
+                    return Decimal.Compare((Decimal)x.Qx, (Decimal)y.Qx);
                 }
             }
 
@@ -205,10 +205,10 @@ namespace RalneVo.Elaborator.v2
             _mxPezzoIn = _optimize._compiler.mxPezzoIn;
 
             if (_pgmInfo.compileMode == AreaMode.Area_Mirror)
-                _offsetX -= (Double)_pgmInfo.L;
+                _offsetX -= _pgmInfo.L;
 
             if (_pgmInfo.mirrorY)
-                _offsetY -= (Double)_pgmInfo.H;
+                _offsetY -= _pgmInfo.H;
 
             CheckForReloadTecno(machineID);
 
@@ -602,21 +602,21 @@ namespace RalneVo.Elaborator.v2
 
                         WorkInfo wrkLav = new WorkInfo();
                         wrkLav.IdMxPezzoIn = rowIn;
-                        wrkLav.Type = (Int16)wrkIn.ToolType;
+                        wrkLav.Type = wrkIn.ToolType;
                         wrkLav.Diameter = wrkIn.ToolFi;
                         // per foratura orizzontale coordinata x in mxPezzoIn misura quota in quinta all'utensile 
                         // se faccia specchio si aggiusta qx
                         wrkLav.Qx = wrkIn.QuotaX;
                         if ((side == 1 || side == 3 || side == 5) && _pgmInfo.compileMode == AreaMode.Area_Mirror)
-                            wrkLav.Qx = (Double)_pgmInfo.L - wrkIn.QuotaX;
+                            wrkLav.Qx = _pgmInfo.L - wrkIn.QuotaX;
                         wrkLav.Qy = wrkIn.QuotaY;
                         if (side == 1 && _pgmInfo.mirrorY)
-                            wrkLav.Qy = (Double)_pgmInfo.H - wrkIn.QuotaY;
+                            wrkLav.Qy = _pgmInfo.H - wrkIn.QuotaY;
                         // per foratura orizzontale coordinata x in mxPezzoIn misura quota in quinta all'utensile 
                         // se faccia specchio si aggiusta qy
                         if (side == 4 || side == 6 )
                             if (_pgmInfo.mirrorY)
-                                wrkLav.Qx = (Double)_pgmInfo.H - wrkIn.QuotaX;
+                                wrkLav.Qx = _pgmInfo.H - wrkIn.QuotaX;
                         wrkLav.Qz = wrkIn.QuotaZ;
                         wrkLav.QRe = wrkIn.QRe;
                         wrkLav.QRu = wrkIn.QRu;
