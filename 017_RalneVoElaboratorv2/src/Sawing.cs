@@ -853,18 +853,18 @@ namespace RalneVo.Elaborator.v2 {
             double ortBsin = Math.Sin(alfa) * ((double[]) _aggregat.ToolDataInfo.tool["correctorX"].Value)[0] - Math.Cos(alfa) * (((double[]) _aggregat.ToolDataInfo.tool["toolLength"].Value)[0] / 2 + _usedAirQuota) + Math.Cos(alfa) * (double) _aggregat.ToolDataInfo.tool["offsetZ"].Value; //Su Y2
             double ortBcos = -Math.Cos(alfa) * ((double[]) _aggregat.ToolDataInfo.tool["correctorX"].Value)[0] - Math.Abs(Math.Sin(alfa)) * (((double[]) _aggregat.ToolDataInfo.tool["toolLength"].Value)[0] / 2 + _usedAirQuota) + Math.Abs(Math.Sin(alfa)) * (double) _aggregat.ToolDataInfo.tool["offsetZ"].Value; //Su Z
 
-            item.qX = _qxStart + (double) _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X + Offset0.X;
-            item.qY = _qyStart + (double) _aggregat.ToolDataInfo.f_corY + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y + ortBsin;
-            item.qZ = (double) _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + ortBcos;
+            item.qX = _qxStart + _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X + Offset0.X;
+            item.qY = _qyStart + _aggregat.ToolDataInfo.f_corY + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y + ortBsin;
+            item.qZ = _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + ortBcos;
 
             //Modificata f156
-            item.qI = _qxStart + (double) _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X + Offset0.X;
-            item.qJ = _qyStart + (double) _aggregat.ToolDataInfo.f_corY + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y + ortBsin + Math.Cos(alfa) * (Math.Abs(rec.QuotaZ) + _usedAirQuota);
-            item.qK = (double) _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + ortBcos + Math.Sin(alfa) * (Math.Abs(rec.QuotaZ) + _usedAirQuota);
+            item.qI = _qxStart + _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X + Offset0.X;
+            item.qJ = _qyStart + _aggregat.ToolDataInfo.f_corY + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y + ortBsin + Math.Cos(alfa) * (Math.Abs(rec.QuotaZ) + _usedAirQuota);
+            item.qK = _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + ortBcos + Math.Sin(alfa) * (Math.Abs(rec.QuotaZ) + _usedAirQuota);
 
             // assegno a zRitorno il minimo richiesto
             double airExtraface1 = ComputeAirQuoteSide1ForAnuba(rec.QuotaB, 3);
-            item.gDouble4 = airExtraface1 + (double) _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + _usedAirQuota + _pgmInfo.S; //toolLength e/2 -fulcro 
+            item.gDouble4 = airExtraface1 + _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + _usedAirQuota + _pgmInfo.S; //toolLength e/2 -fulcro 
 
             double qTmp = ((double[]) _aggregat.ToolDataInfo.tool["toolLength"].Value)[4] > _aggregat.toolLength / 2 ? ((double[]) _aggregat.ToolDataInfo.tool["toolLength"].Value)[4] : _aggregat.toolLength / 2;
             item.qRu = qTmp + _usedAirQuota + _pgmInfo.H - item.gDouble2 + DEF_QARIALAME; //Al sicuro nel sottopianificato in y
@@ -898,13 +898,13 @@ namespace RalneVo.Elaborator.v2 {
             Offset0.Z=_aggregat.parMachine.ParHead[item.Ngroup-1].Offs0Z+offsetZPistone;
 
             //Calcolo del target in relazione al mirroraggio 
-            item.qZ = _aggregat.toolLength / 2 + _usedAirQuota + _pgmInfo.S + (double) _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + (double)_aggregat.ToolDataInfo.tool["offsetZ"].Value;
+            item.qZ = _aggregat.toolLength / 2 + _usedAirQuota + _pgmInfo.S + _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + (double)_aggregat.ToolDataInfo.tool["offsetZ"].Value;
 
             double tmpQAria = _usedAirQuota;
             if(_pgmInfo.S < _pgmInfo.GetMaxHeightQAria(_aggregat.parMachine.DefaultAir))
                 tmpQAria = _pgmInfo.GetMaxHeightQAria(_aggregat.parMachine.DefaultAir) - _pgmInfo.S + tmpQAria;
 
-            item.gDouble4 = _aggregat.toolLength / 2 + tmpQAria + _pgmInfo.S + (double) _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + (double)_aggregat.ToolDataInfo.tool["offsetZ"].Value;
+            item.gDouble4 = _aggregat.toolLength / 2 + tmpQAria + _pgmInfo.S + _aggregat.ToolDataInfo.f_corZ + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + (double)_aggregat.ToolDataInfo.tool["offsetZ"].Value;
             item.qK = item.qZ - (_usedAirQuota - rec.QuotaZ);
 
             double tickness; //Spessore targhetta (experimental)
@@ -992,7 +992,7 @@ namespace RalneVo.Elaborator.v2 {
                     }
                     trigMove = (_aggregat.toolDiameter / 2 * _correction * mirror) + (double)_aggregat.ToolDataInfo.tool["offsetY"].Value + halfTickness;
 
-                    item.qY = _qyStart + (double)_aggregat.ToolDataInfo.f_corY + trigMove + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y; //Mezza lama di spostamento
+                    item.qY = _qyStart + _aggregat.ToolDataInfo.f_corY + trigMove + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y; //Mezza lama di spostamento
                     item.qY = (_pgmInfo.mirrorY) ? item.qY - _pgmInfo.H : item.qY;
                     item.qJ = item.qY;
                     break;
@@ -1063,12 +1063,12 @@ namespace RalneVo.Elaborator.v2 {
                     }
                     trigMove = (_aggregat.toolDiameter / 2 * _correction * mirror) + (double)_aggregat.ToolDataInfo.tool["offsetX"].Value + halfTickness;
 
-                    item.qX = (_qxStart * (int)_pgmInfo.compileMode) + (double)_aggregat.ToolDataInfo.f_corX + trigMove + _pgmInfo.pgmOffsetTotal.X + Offset0.X; //Mezza lama di spostamento
+                    item.qX = (_qxStart * (int)_pgmInfo.compileMode) + _aggregat.ToolDataInfo.f_corX + trigMove + _pgmInfo.pgmOffsetTotal.X + Offset0.X; //Mezza lama di spostamento
                     item.qI = item.qX;
                     if(_modeNormal)
-                        item.qY = _qyEnd + (double)_aggregat.ToolDataInfo.f_corY;
+                        item.qY = _qyEnd + _aggregat.ToolDataInfo.f_corY;
                     else
-                        item.qY = _qyStart + (double)_aggregat.ToolDataInfo.f_corY;
+                        item.qY = _qyStart + _aggregat.ToolDataInfo.f_corY;
                     item.qY = item.qY + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y;
                     item.qY = (_pgmInfo.mirrorY) ? item.qY - _pgmInfo.H : item.qY;
                     item.qJ = item.qY;
@@ -1169,7 +1169,7 @@ namespace RalneVo.Elaborator.v2 {
 
             item.qZ = z1 * _CosB; //offset di z perchè ha valore negativo
             double z3 = rightMove * _SinB;
-            item.qZ = item.qZ + z3 + (double) _aggregat.ToolDataInfo.f_corZ + (double) _aggregat.ToolDataInfo.tool["offsetZ"].Value + _pgmInfo.S + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z;
+            item.qZ = item.qZ + z3 + _aggregat.ToolDataInfo.f_corZ + (double) _aggregat.ToolDataInfo.tool["offsetZ"].Value + _pgmInfo.S + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z;
             item.gDouble4 = _aggregat.ToolDataInfo.f_corZ + (double) _aggregat.ToolDataInfo.tool["offsetZ"].Value + _pgmInfo.S + _pgmInfo.pgmOffsetTotal.Z + Offset0.Z + _aggregat.toolLength / 2 * _CosB + _aggregat.toolFulcrum * _SinB + tmpQAria + (_SinB * (_aggregat.toolDiameter / 2));
 
             item.qX = z1 * _SinB * _CosC;
@@ -1181,7 +1181,7 @@ namespace RalneVo.Elaborator.v2 {
                 item.qX = item.qX + (_qxStart * ((_pgmInfo.compileMode == 0) ? 1 : (short)_pgmInfo.compileMode));
             }
             z3 = rightMove * _CosB * _CosC;
-            item.qX = item.qX - z3 + (double)_aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X + Offset0.X ;
+            item.qX = item.qX - z3 + _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X + Offset0.X ;
             item.qY = z1 * _SinB * _SinC;
             if(_modeMirror) {
                 item.qY = item.qY + _qyEnd;
@@ -1190,7 +1190,7 @@ namespace RalneVo.Elaborator.v2 {
                 item.qY = item.qY + _qyStart;
             }
             z3 = rightMove * _CosB * _SinC;
-            item.qY = item.qY - z3 + (double)_aggregat.ToolDataInfo.f_corY + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y; //mezza lama
+            item.qY = item.qY - z3 + _aggregat.ToolDataInfo.f_corY + _pgmInfo.pgmOffsetTotal.Y + Offset0.Y; //mezza lama
             if(_pgmInfo.mirrorY)
                 item.qY-= _pgmInfo.H;
             
