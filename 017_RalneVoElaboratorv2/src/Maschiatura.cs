@@ -206,14 +206,14 @@ namespace RalneVo.Elaborator.v2
 			
 			//velocità di ingresso ed uscita se non impostate
 			if((float) aggregat.ToolDataInfo.tool["defaultPenetrationFeed"].Value < 0.001)
-				recPgm.vRe =  recPgm.vLav * (float) sMacchina.Speed.PercRallIn / 100.0f;
+				recPgm.vRe =  recPgm.vLav * sMacchina.Speed.PercRallIn / 100.0f;
 			else
 				recPgm.vRe = (float)aggregat.ToolDataInfo.tool["defaultPenetrationFeed"].Value;
 			
 			if(recPgm.vRe < 0.001) recPgm.vRe = VENINSERT;
 							
 			if((float) aggregat.ToolDataInfo.tool["defaultPenetration2Feed"].Value < 0.001)
-				recPgm.vRu =  recPgm.vLav * (float) sMacchina.Speed.PercRallOut / 100.0f;
+				recPgm.vRu =  recPgm.vLav * sMacchina.Speed.PercRallOut / 100.0f;
 			else
 				recPgm.vRu = (float) aggregat.ToolDataInfo.tool["defaultPenetration2Feed"].Value;
 			
