@@ -127,11 +127,11 @@ namespace RalneVo.Elaborator.v2
 			double VAL_G6_AREA_V5;
 			short VAL_G6_AREA_MatriceCollaUtens;
 
-			Drilling.GetInfoFromTool(aggregat.ToolDataInfo.tool, (int)faccia, _pgmInfo.compileMode, out VAL_G6_AREA_V5, out VAL_G6_AREA_C2, out VAL_G6_AREA_C3, out VAL_G6_AREA_C4,
+			Drilling.GetInfoFromTool(aggregat.ToolDataInfo.tool, faccia, _pgmInfo.compileMode, out VAL_G6_AREA_V5, out VAL_G6_AREA_C2, out VAL_G6_AREA_C3, out VAL_G6_AREA_C4,
 				out VAL_G6_AREA_C4_LungElbo, out VAL_G6_AREA_V2, out VAL_G6_AREA_MatriceCollaUtens);
 
 
-			bool isPossible = BitUtils.IsBitSetInt32((int)VAL_G6_AREA_MatriceCollaUtens, (int)(faccia-1));
+			bool isPossible = BitUtils.IsBitSetInt32(VAL_G6_AREA_MatriceCollaUtens, faccia-1);
 
 			if(!isPossible)
 			{
