@@ -200,7 +200,7 @@ namespace RalneVo.Elaborator.v2
 			lang = new RalneVo.ClassLibraries.PrinefenLanguage();
 			lang.OpenRead("Optim32");
 
-			tecno = new Technology((short)0,lang);
+			tecno = new Technology(0,lang);
 			piece = new Piece(tecno, pgmInfo, 0, lang);
 
 			if(!Directory.Exists(PrinefenIni.GetDirReport()))
@@ -1351,7 +1351,7 @@ namespace RalneVo.Elaborator.v2
 
 			if(!ProcessFictitiusFields (ref nField, execMode, dimL, dimH, ref offsetXfield, ref offsetYfield, ref offsetZfield, fileName))
 			{
-				errorMessage = "Invalid fictitius field [" + (short)(ExeField)nField + "]";
+				errorMessage = "Invalid fictitius field [" + (short)nField + "]";
 				return false;
 			}
 
@@ -1463,7 +1463,7 @@ namespace RalneVo.Elaborator.v2
 
             if (!ProcessFictitiusFields(ref nField, execMode, dimL, dimH, ref offsetXfield, ref offsetYfield, ref offsetZfield, fileName))
             {
-                errorMessage = "Invalid fictitius field [" + (short)(ExeField)nField + "]";
+                errorMessage = "Invalid fictitius field [" + (short)nField + "]";
                 return SaveCompiledError.PgmLoadError;
             }
 
@@ -1633,7 +1633,7 @@ namespace RalneVo.Elaborator.v2
 
 					if (!ProcessFictitiusFields(ref pgmInfo.pgmField, pgmInfo.gplExecutionMode, L, H, ref offsetXfield, ref offsetYfield, ref offsetZfield, pgmInfo.pgmName))
 					{
-						pgmInfo.compileError = "Invalid fictitius field [" + (short)(ExeField)pgmInfo.pgmField + "]";
+						pgmInfo.compileError = "Invalid fictitius field [" + (short)pgmInfo.pgmField + "]";
 
 						Cursor.Current = Cursors.Default;
 						return false;
@@ -1703,7 +1703,7 @@ namespace RalneVo.Elaborator.v2
                     if (!ProcessFictitiusFields(ref pgmInfo.pgmField, pgmInfo.gplExecutionMode, L, H,
                                                 ref offsetXfield, ref offsetYfield, ref offsetZfield, pgmInfo.pgmName))
                     {
-                        errorMessage = "Invalid fictitius field [" + (short)(ExeField)pgmInfo.pgmField + "]";
+                        errorMessage = "Invalid fictitius field [" + (short)pgmInfo.pgmField + "]";
 
                         Cursor.Current = Cursors.Default;
                         return false;
@@ -1721,7 +1721,7 @@ namespace RalneVo.Elaborator.v2
                     pgmInfo.pgmOffsetPiece.Z += offsetZfield;
                 }
 
-                ConvertOffsetY((int)(short)nField, mArrayFields);
+                ConvertOffsetY((short)nField, mArrayFields);
                 result = _compiler.Compile();
 
 
@@ -1750,7 +1750,7 @@ namespace RalneVo.Elaborator.v2
 
 			if(!ProcessFictitiusFields (ref nField, execMode, dimL, dimH, ref offsetXfield, ref offsetYfield, ref offsetZfield, fileName))
 			{
-				errorMessage = "Invalid fictitius field [" + (short)(ExeField)nField + "]";
+				errorMessage = "Invalid fictitius field [" + (short)nField + "]";
 				return false;
 			}
 
@@ -1808,7 +1808,7 @@ namespace RalneVo.Elaborator.v2
 
 			if(!ProcessFictitiusFields (ref nField, execMode, dimL, dimH, ref offsetXfield, ref offsetYfield, ref offsetZfield, fileName))
 			{
-				errorMessage = "Invalid fictitius field [" + (short)(ExeField)nField + "]";
+				errorMessage = "Invalid fictitius field [" + (short)nField + "]";
 				return false;
 			}
 
@@ -1896,7 +1896,7 @@ namespace RalneVo.Elaborator.v2
 
 				if(!ProcessFictitiusFields (ref nField, execMode, pgmInfo.L, pgmInfo.H, ref offsetXfield, ref offsetYfield, ref offsetZfield, fileName))
 				{
-					errorMessage = "Invalid fictitius field [" + (short)(ExeField)nField + "]";
+					errorMessage = "Invalid fictitius field [" + (short)nField + "]";
 					Cursor.Current = Cursors.Default;
 					return false;
 				}
@@ -2018,7 +2018,7 @@ namespace RalneVo.Elaborator.v2
 
                 if (areaType == AreaType.Field_Pull && field.PullingReferences == false)
                     offsetYfield -= heightPanel;
-                else if ((short)areaType == 0 && field.PullingReferences == true)
+                else if (areaType == AreaType.Field_Push && field.PullingReferences == true)
                     offsetYfield += heightPanel;
 
                 if (isInch)
