@@ -360,7 +360,7 @@ namespace RalneVo.Elaborator.v2
                 _deltay = Math.Abs(mypzTop.qY - mypz.qY);
                 _deltaz = 0;
                 _deltaxyz = Math.Sqrt(Math.Pow(_deltax, 2.0) + Math.Pow(_deltay, 2.0) + Math.Pow(_deltaz, 2.0));
-                if ((int)mypz.T[(int)SawProfilesTools.CrossCut] == 1)
+                if (mypz.T[(int)SawProfilesTools.CrossCut] == 1)
                 {
                     _time_xyz = FunDetTimePP(
                         _axisLimit.velMaxInterp,
