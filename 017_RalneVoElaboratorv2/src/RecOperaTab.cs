@@ -119,7 +119,7 @@ namespace RalneVo.Elaborator.v2
 
 			for (i = 0; i < mxPezzoIn.Count; i++)
 			{//CICLO IL MATRICIONE DI INPUT
-				mxInTemp = ((RecMxPezzoIn)(mxPezzoIn[i])); //Codice operazione relativo alla riga corrente
+				mxInTemp = mxPezzoIn[i]; //Codice operazione relativo alla riga corrente
 
 				if (mxInTemp.CodOp == 32000)
                 {
@@ -812,7 +812,7 @@ namespace RalneVo.Elaborator.v2
                     ) {
 
                     for (int i = 0; i < mxPezzoTab.Count; i++) {
-                        RecOperaTab rec = (RecOperaTab)mxPezzoTab[i];
+                        RecOperaTab rec = mxPezzoTab[i];
                         if (rec.FieldSequence == row.S &&
                             rec.FieldSequence1 == row.S1 &&
                             rec.FieldSequence2 == row.S2 &&
@@ -824,7 +824,7 @@ namespace RalneVo.Elaborator.v2
                                 i--;        // re-elabora la prossima riga di mxPezzoTab
 
                                 if (rec.CodOp == RecOperaTab.COPTAB_EFRESA && i + 1 < mxPezzoTab.Count){
-                                    rec = (RecOperaTab)mxPezzoTab[i + 1];
+                                    rec = mxPezzoTab[i + 1];
                                     while (rec.CodOp == RecOperaTab.COPTAB_LINEARE || rec.CodOp == RecOperaTab.COPTAB_CIRCA || rec.CodOp == RecOperaTab.COPTAB_CIRCO) {
                                         rowsTable.Add(rec);
                                         mxPezzoTab.RemoveAt(i + 1);
@@ -833,7 +833,7 @@ namespace RalneVo.Elaborator.v2
                                             break;
                                         }
 
-                                        rec = (RecOperaTab)mxPezzoTab[i + 1];
+                                        rec = mxPezzoTab[i + 1];
                                     }
                                 }
 
