@@ -270,11 +270,11 @@ namespace RalneVo.Elaborator.v2
                         {
                             xlc.QuotaY = this._pgmInfo.H - xlc.QuotaY;
                         }
-                        else if ((xlc.Side == 1) && (xlc.CodOp == 0x5f))
+                        else if ((xlc.Side == 1) && (xlc.CodOp == RecMxPezzoIn.COPIN_SETSAW))
                         {
                             xlc.QuotaY = this._pgmInfo.H - xlc.QuotaY;
                         }
-                        else if (((xlc.Side == 1) && (xlc.CodOp == 2412)) && ((prevxlc != null) && (prevxlc.CodOp == 0x5f)))
+                        else if (((xlc.Side == 1) && (xlc.CodOp == RecMxPezzoIn.COPIN_LINEAR)) && ((prevxlc != null) && (prevxlc.CodOp == RecMxPezzoIn.COPIN_SETSAW)))
                         {
                             xlc.QuotaY = this._pgmInfo.H - xlc.QuotaY;
                         }
@@ -313,14 +313,14 @@ namespace RalneVo.Elaborator.v2
                 {
                     if (disabledWorks.Contains((int)this._mxPezzoIn[x].FieldS))
                     {
-                        bool isToRemove = ((this._mxPezzoIn[x].CodOp == 0xcc) ||
-                                           (this._mxPezzoIn[x].CodOp == 0x59) ||
-                                           (this._mxPezzoIn[x].CodOp == 0x5b) ||
-                                           (this._mxPezzoIn[x].CodOp == 0x5d) ||
-                                           (this._mxPezzoIn[x].CodOp == 0x5c) ||
-                                           (this._mxPezzoIn[x].CodOp == 0xcb) ||
-                                           (this._mxPezzoIn[x].CodOp == 0x60) ||
-                                           (this._mxPezzoIn[x].CodOp == 0xc9));
+                        bool isToRemove = ((this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_SETMILLGENERATRICE) ||
+                                           (this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_SETMILL) ||
+                                           (this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTED) ||
+                                           (this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_POLARSETMILL) ||
+                                           (this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_POLARSETMILLORIENTED) ||
+                                           (this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTED4AX) ||
+                                           (this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTEDSAW) ||
+                                           (this._mxPezzoIn[x].CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTEDSAW_CAD));
                         this._mxPezzoIn.RemoveAt(x);
                         if (isToRemove)
                         {
@@ -346,12 +346,12 @@ namespace RalneVo.Elaborator.v2
             int sawId = 0, mil = 0, centr = 0, lam = 0;
             foreach (RecMxPezzoIn rec in this._mxPezzoIn)
             {
-                if ((rec.CodOp == 0x143) || (rec.CodOp == 60) || (rec.CodOp == 0xcb) || (rec.CodOp == 0xcc))
+                if ((rec.CodOp == RecMxPezzoIn.COPIN_SPLINE5AXIS) || (rec.CodOp == RecMxPezzoIn.COPIN_CURVE5AXIS) || (rec.CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTED4AX) || (rec.CodOp == RecMxPezzoIn.COPIN_SETMILLGENERATRICE))
                 {
-                    this._pgmInfo.compileError = this._lang.GetMessage(0xc9);
+                    this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_NOPIECEROT_IN5AXIS);
                     return false;
                 }
-                if (rec.CodOp == 0x5f)
+                if (rec.CodOp == RecMxPezzoIn.COPIN_SETSAW)
                 {
                     if (!Milling.CheckTools(rec, ref errorString, ref sawId, ref mil, ref centr, ref lam))
                     {
@@ -361,18 +361,18 @@ namespace RalneVo.Elaborator.v2
                     ToolInfo toolinfo = this._tecno.tecnoManager.GetToolInfo(rec.Machine, rec.Group, sawId);
                     if ((toolinfo == null) || (toolinfo.tool == null))
                     {
-                        this._pgmInfo.compileError = this._lang.GetMessage(0x25);
+                        this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_TOOL_NOTFOUND);
                         return false;
                     }
                     if ((toolinfo.type == 3) &&
                          ((toolinfo.subType == 80) || (toolinfo.subType == 0x51)))
                     {
-                        this._pgmInfo.compileError = this._lang.GetMessage(0xcc);
+                        this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_NOPIECEROT_ONFIXEDBLADE);
                         return false;
                     }
                     continue;
                 }
-                if ((rec.CodOp == 0x51) || (rec.CodOp == 0x55))
+                if ((rec.CodOp == RecMxPezzoIn.COPIN_DRILL) || (rec.CodOp == RecMxPezzoIn.COPIN_DRILL_WITHDUMP))
                 {
                     short realSide = rec.Side;
                     if (rec.Side > 6)
@@ -386,19 +386,19 @@ namespace RalneVo.Elaborator.v2
                     }
                     if ((rec.Side <= 6) && (rec.Tool > 0))
                     {
-                        this._pgmInfo.compileError = this._lang.GetMessage(0xca);
+                        this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_NOPIECEROT_ORIZDRILL);
                         return false;
                     }
                     if (rec.Side > 6)
                     {
-                        this._pgmInfo.compileError = this._lang.GetMessage(0xcb);
+                        this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_NOPIECEROT_ORIZDRILL_ONFITSIDE);
                         return false;
                     }
                     continue;
                 }
-                if ((rec.CodOp == 0x68) || (rec.CodOp == 0x69))
+                if ((rec.CodOp == RecMxPezzoIn.COPIN_MISUREL) || (rec.CodOp == RecMxPezzoIn.COPIN_MISUREH))
                 {
-                    this._pgmInfo.compileError = this._lang.GetMessage(0xcd);
+                    this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_NOPIECEROT_MISUREL_MISUREH);
                     return false;
                 }
             }
@@ -754,7 +754,7 @@ namespace RalneVo.Elaborator.v2
             this.RotatePoint(ref rec.QuotaX, ref rec.QuotaY, rec, sideInfoList);
             this.RotatePoint(ref rec.CentreX, ref rec.CentreZ, rec, sideInfoList);
             this.RotatePoint(ref rec.CentreY, ref rec.QX1, rec, sideInfoList);
-            if ((rec.CodOp == 0x5b) || (rec.CodOp == 0x60))
+            if ((rec.CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTED) || (rec.CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTEDSAW))
             {
                 rec.QuotaC = (this._pgmInfo.rotationPiece == PieceRotation.Rotation90Neg) ? (rec.QuotaC - 90.0) : (rec.QuotaC + 90.0);
             }
@@ -858,8 +858,8 @@ namespace RalneVo.Elaborator.v2
             {
                 foreach (RecMxPezzoIn rec in this._mxPezzoIn)
                 {
-                    if ((((rec.CodOp == 0x59) || (rec.CodOp == 0x5b)) || (rec.CodOp == 0xcb)) ||
-                        ((rec.CodOp == 0x5d) || (rec.CodOp == 0x5c)))
+                    if ((((rec.CodOp == RecMxPezzoIn.COPIN_SETMILL) || (rec.CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTED)) || (rec.CodOp == RecMxPezzoIn.COPIN_SETMILLORIENTED4AX)) ||
+                        ((rec.CodOp == RecMxPezzoIn.COPIN_POLARSETMILL) || (rec.CodOp == RecMxPezzoIn.COPIN_POLARSETMILLORIENTED)))
                     {
                         Tool tool = this._tecno.tecnoManager.GetTool(rec.Machine, rec.Group, rec.Tool);
                         if (((tool != null) && tool.ContainsField("mirrorToolID")) && (((tool["mirrorToolID"].Value != null) && (Convert.ToInt32(tool["mirrorToolID"].Value) >= 0x3e8))))
@@ -1122,12 +1122,12 @@ namespace RalneVo.Elaborator.v2
             }
             catch (FileNotFoundException)
             {
-                this._pgmInfo.compileError = this._lang.GetMessage(0x3e8) + " " + fileName;
+                this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_FILE_NOTFOUND) + " " + fileName;
                 return false;
             }
             catch (Exception es)
             {
-                this._pgmInfo.compileError = this._lang.GetMessage(0x3e9) + " " + es.Message;
+                this._pgmInfo.compileError = this._lang.GetMessage(Optimize.ERR_FILE_NOTLOAD) + " " + es.Message;
                 return false;
             }
             return true;
