@@ -93,7 +93,7 @@ namespace BeamBoard {
 
         public int ActiveRow {
             get {
-                return (int)programList.ActiveRow;
+                return programList.ActiveRow;
             }   // Get
         }   // Public ReadOnly Property ActiveRow
 
@@ -105,7 +105,7 @@ namespace BeamBoard {
 
         public bool ListInRun {
             get {
-                return (bool)programList.ListInStart;
+                return programList.ListInStart;
             }   // Get
         }   // Public ReadOnly Property ListInRun()
 
@@ -117,7 +117,7 @@ namespace BeamBoard {
 
         public int Rows {
             get {
-                return (int)programList.ExeRowCount;
+                return programList.ExeRowCount;
             }   // Get
         }   // Public ReadOnly
 
@@ -139,7 +139,7 @@ namespace BeamBoard {
 
         public bool IsModified {
             get {
-                return (bool)programList.Modified;
+                return programList.Modified;
             }   // Get
         }   // Public ReadOnly Property IsModified
 
@@ -221,7 +221,7 @@ namespace BeamBoard {
                 string listName, notifyTable, notifyField;
 
                 string buff = "";
-                if (programList.GetExecRowInfo(row, out parameters, out notifyTable, out notifyField, out listName, false) && (bool)programList.ListInStart) {
+                if (programList.GetExecRowInfo(row, out parameters, out notifyTable, out notifyField, out listName, false) && programList.ListInStart) {
                     foreach (object par in parameters) {
                         if (par == null) {
                             buff += "0;";
@@ -280,7 +280,7 @@ namespace BeamBoard {
         }   // Public Sub CloseWoSave
 
         public int GetExeRow() {
-            if ((bool)programList.ListInStart) {
+            if (programList.ListInStart) {
                 return (int)programList.ExecutionRow;
             }   // If (Me.ListInRun)
 
@@ -492,7 +492,7 @@ namespace BeamBoard {
 
         #region controls events
         private void ListRep_ValueChanged(object sender, EventArgs e) {
-            if (!(bool)programList.ListInStart && !programList.ReadOnly) {
+            if (!programList.ListInStart && !programList.ReadOnly) {
                 programList.LockNotify = true;
                 programList.ListRepetitions = (int)ListRep.Value;
 
@@ -507,7 +507,7 @@ namespace BeamBoard {
         }   // Sub ListRep_ValueChanged
 
         private void ListRep_KeyPress(object sender, KeyPressEventArgs e) {
-            if (!(bool)programList.ListInStart && !programList.ReadOnly) {
+            if (!programList.ListInStart && !programList.ReadOnly) {
                 programList.LockNotify = true;
                 programList.ListRepetitions = (int)ListRep.Value;
 
@@ -894,7 +894,7 @@ namespace BeamBoard {
         internal bool ListClosing(BeamMainForm parent) {
             bool cancel = false;
 
-            if ((bool)programList.ListInStart) {
+            if (programList.ListInStart) {
                 MessageBox.Show(ParentForm, lang.GetMessage(2544), Application.ProductName,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -902,7 +902,7 @@ namespace BeamBoard {
             } else if (!myWoSave) {
                 bool hasToBeSaved = false;
 
-                if ((bool)programList.Modified || hasToBeSaved) {
+                if (programList.Modified || hasToBeSaved) {
                     string nomeListaAttiva;
                     if (programList.FileName == "") {
                         nomeListaAttiva = Text.Trim('*');
@@ -1079,7 +1079,7 @@ namespace BeamBoard {
                                             //' UnloadPiece setta anche  LasOpr.LineaProgrammaEseguita = 0, dunque mun problema di continuazione
                                             if ((taglioinesecuzione > 0) && (pezzoinesecuzione2 != pezzoinesecuzione)) {
                                                 if (BeamMainForm1._simul != null) {
-                                                    if (!(bool)programList.ListInStart && (taglioinesecuzione > 0)) {
+                                                    if (!programList.ListInStart && (taglioinesecuzione > 0)) {
                                                         BeamMainForm1._simul.UnloadPiece();
                                                     }   //End If   'If (Not Me.programList.ListInStart() And taglioinesecuzione > 0) Then
                                                     BeamMainForm1._simul.AG_nRigaSimulazionePrecedente = 0;
@@ -1145,7 +1145,7 @@ namespace BeamBoard {
                         }   //'Next
                     }   // index
 
-                    if (!(bool)programList.ListInStart) {
+                    if (!programList.ListInStart) {
                         cnc.EnableEditButtons(true);
                     }   //' cntrl.programList.ListInStart
 
