@@ -627,7 +627,7 @@ namespace BeamBoard
 						fstream = new FileStream(filepath,FileMode.Create,FileAccess.Write);
 						stream = new BinaryWriter(fstream);
 						stream.Write(FILE_ERR_VERSION);	
-						stream.Write((int)DateTime.Now.Year);
+						stream.Write(DateTime.Now.Year);
 					}
 					fstream.Close();
 					rd.Close();
@@ -639,7 +639,7 @@ namespace BeamBoard
 					fstream = new FileStream(filepath,FileMode.Create,FileAccess.Write);
 					stream = new BinaryWriter(fstream);
 					stream.Write(FILE_ERR_VERSION);	
-					stream.Write((int)DateTime.Now.Year);
+					stream.Write(DateTime.Now.Year);
 				}
 				stream.Write(message.TimeStamp);
 				if (iCommand == 0)
