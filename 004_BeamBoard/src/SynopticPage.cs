@@ -638,8 +638,8 @@ namespace BeamBoard {
 										lineH3[stAsse.nIndice] += 2;
 										lineH3[stAsse.nIndice] += (stAsse.nRiga - 1) * (4 + LCDAxeAssi.Height + 2 + 5 + ac1.Height + 4);
 
-										AG_lblAxis.Left = (int)lineH2[stAsse.nIndice];
-										AG_lblAxis.Top = (int)lineH3[stAsse.nIndice];
+										AG_lblAxis.Left = lineH2[stAsse.nIndice];
+										AG_lblAxis.Top = lineH3[stAsse.nIndice];
 										lineH3[stAsse.nIndice] += 2 + LCDAxeAssi.Height + 5;
 										string msg;
 										BeamMainForm1.Funzioni.RisorsaStringa2(Convert.ToInt32(stAsse.sMsg), BeamMainForm1.AG_sLingua, out msg);
@@ -648,8 +648,8 @@ namespace BeamBoard {
 										System.Drawing.Font nuovofont = new System.Drawing.Font("Microsoft Sans Serif", 20);
 										this.AG_lblAxis.Font = nuovofont;
 
-										ac1.Top = (int)lineH3[stAsse.nIndice];
-										ac1.Left = (int)lineH2[stAsse.nIndice];
+										ac1.Top = lineH3[stAsse.nIndice];
+										ac1.Left = lineH2[stAsse.nIndice];
 										if (BeamMainForm1.AG_bDebug)
 										{
 											BeamMainForm1.Funzioni.ScriveDebug("SynopticPage", 23, 0, "Init", "", "", 1, BeamMainForm1.AG_sLingua, false);
