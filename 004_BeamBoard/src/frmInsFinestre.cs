@@ -127,7 +127,7 @@ namespace BeamBoard
             }
             Gl.glViewport(0, 0, Width, Height);
             _scale = RiduzioneInScala(Width, Height);
-            viewportRect = new RectangleF((float)0f, (float)0f, (float)Width, (float)Height);
+            viewportRect = new RectangleF(0f, 0f, (float)Width, (float)Height);
             ViewportAspect = (float)Width / (float)Height;
             Gl.glMatrixMode(Gl.GL_PROJECTION);
             Gl.glLoadIdentity();
