@@ -39,8 +39,8 @@ namespace BeamBoard
 
         private bool InstantiateSynoptic(ref string errorMsg)
         {
-            string str;
-            if (!this.GetTpaIniDir(out str))
+            string iniPath;
+            if (!this.GetTpaIniDir(out iniPath))
             {
                 errorMsg = "Tpa.ini file not found.";
                 return false;
@@ -60,13 +60,12 @@ namespace BeamBoard
                 this.Controls.Add(this.synViewer);
                 this.synViewer.EndInit();
                 string filePath = TpaIni.GetDirSynoptic() + @"\MAIN.SYN";
-                this.synViewer.OpenSyn(filePath, str);
+                this.synViewer.OpenSyn(filePath, iniPath);
                 return true;
             }
             catch (Exception exception)
             {
-                string str3 = exception.Message;
-                errorMsg = str3;
+                errorMsg = exception.Message;
                 return false;
             }
         }
