@@ -59,15 +59,15 @@ namespace RalneVo.OptiCutterBase
         {
             string directory = TpaIni.GetDirSystem();
             this.Funzioni.AggiungeSep(ref directory);
-            string str2 = directory + "BeamBoard.xmlng";
+            string fileMess = directory + "BeamBoard.xmlng";
             try
             {
                 this._gestLang = new TpaLanguage();
-                this._gestLang.OpenRead(str2);
+                this._gestLang.OpenRead(fileMess);
             }
             catch (Exception exception)
             {
-                this._strErr = exception.Message + " " + str2;
+                this._strErr = exception.Message + " " + fileMess;
                 this._numError = -1;
             }
         }
@@ -76,15 +76,15 @@ namespace RalneVo.OptiCutterBase
         {
             string directory = TpaIni.GetDirSystem();
             this.Funzioni.AggiungeSep(ref directory);
-            string str2 = directory + @"Wsc\DBConf.xmlng";
+            string fileMess = directory + @"Wsc\DBConf.xmlng";
             try
             {
                 this._gestLang = new TpaLanguage();
-                this._gestLang.OpenRead(str2);
+                this._gestLang.OpenRead(fileMess);
             }
             catch (Exception exception)
             {
-                this._strErr = exception.Message + " " + str2;
+                this._strErr = exception.Message + " " + fileMess;
                 this._numError = -1;
             }
         }
@@ -93,15 +93,15 @@ namespace RalneVo.OptiCutterBase
         {
             string dirModule = TpaIni.GetDirModule(0);
             this.Funzioni.AggiungeSep(ref dirModule);
-            string str2 = dirModule + @"Config\PARTEC.xmlng";
+            string fileMess = dirModule + @"Config\PARTEC.xmlng";
             try
             {
                 this._gestLang = new TpaLanguage();
-                this._gestLang.OpenRead(str2);
+                this._gestLang.OpenRead(fileMess);
             }
             catch (Exception exception)
             {
-                this._strErr = exception.Message + " " + str2;
+                this._strErr = exception.Message + " " + fileMess;
                 this._numError = -1;
             }
         }
