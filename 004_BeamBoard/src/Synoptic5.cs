@@ -270,12 +270,12 @@ namespace BeamBoard
 
 		private int GetNumDivices(RalneVo.DBConf.v2.Machine tmac)
 		{
-			int num = 0;
+			int numDevices = 0;
 			foreach (RalneVo.DBConf.v2.Device dev in tmac.Inputs)
 			{
 				if (dev.Visible)
 				{
-					num++;
+					numDevices++;
 				}
 			}
 
@@ -283,7 +283,7 @@ namespace BeamBoard
 			{
 				if (dev.Visible)
 				{
-					num++;
+					numDevices++;
 				}
 			}
 
@@ -291,7 +291,7 @@ namespace BeamBoard
 			{
 				if (dev.Visible)
 				{
-					num++;
+					numDevices++;
 				}
 			}
 
@@ -299,7 +299,7 @@ namespace BeamBoard
 			{
 				if (dev.Visible)
 				{
-					num++;
+					numDevices++;
 				}
 			}
 
@@ -307,11 +307,11 @@ namespace BeamBoard
 			{
 				if (dev.Visible)
 				{
-					num++;
+					numDevices++;
 				}
 			}
 
-			return num;
+			return numDevices;
 		}
 
 		private void loadMachines(ref Panel panelManuale, BeamMainForm BeamMainForm5)
