@@ -184,7 +184,7 @@ namespace BeamBoard
 
 				if (BeamMainForm1.AG_bDebug)
 				{
-					BeamMainForm1.Funzioni.ScriveDebug("IpcComm", MS_SIMULATION_OFF, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);
+					BeamMainForm1.Funzioni.ScriveDebug("IpcComm", 10, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);
 				}
 
 				short[] sIndati = new short[VAL_OLE_ADDROW];
@@ -198,7 +198,7 @@ namespace BeamBoard
 
 				if (BeamMainForm1.AG_bDebug)
 				{
-					BeamMainForm1.Funzioni.ScriveDebug("IpcComm", MS_SIMULATION_ON, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);
+					BeamMainForm1.Funzioni.ScriveDebug("IpcComm", 11, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);
 				}
 				mIPCGplToPC.OnIpc += new OnIpcEventHandler(mIPCGplToPC_OnIpc);
 				mIPCGplMsg.OnIpc += new OnIpcEventHandler(mIPCGplMsg_OnIpc);
@@ -206,7 +206,7 @@ namespace BeamBoard
 
 				if (BeamMainForm1.AG_bDebug)
 				{
-					BeamMainForm1.Funzioni.ScriveDebug("IpcComm", MS_ONLASERRED, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);
+					BeamMainForm1.Funzioni.ScriveDebug("IpcComm", 12, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);
 				}
 				SendGplIPCValueMessage(WM_START, "WM_START");
 
