@@ -187,7 +187,7 @@ namespace BeamBoard
 					BeamMainForm1.Funzioni.ScriveDebug("IpcComm", 10, 0, "", "", "", 1, BeamMainForm1.AG_sLingua, false);
 				}
 
-				short[] sIndati = new short[VAL_OLE_ADDROW];
+				short[] sIndati = new short[512];
 				short[] sIndatiMsg = new short[IPC_STRING_LENGTH];
 
 				mIPCGplToPC.TestData(ref sIndati[0], sIndati.Length);
@@ -504,14 +504,14 @@ namespace BeamBoard
 			}
 			ms = new MemoryStream();
 			bw = new BinaryWriter(ms);
-			foreach (char c in value.ToString().PadRight(VAL_CLEARMESSAGE, '\0'))
+			foreach (char c in value.ToString().PadRight(1024, '\0'))
 			{
 				bw.Write(c);
 			}
 			bw.Seek(0, SeekOrigin.Begin);
 
 			br = new BinaryReader(ms);
-			short[] so = new short[VAL_OLE_ADDROW];
+			short[] so = new short[512];
 			for (int i = 0; i < so.Length; i++)
 			{
 				so[i] = br.ReadInt16();
@@ -560,7 +560,7 @@ namespace BeamBoard
 			bw.Seek(0, SeekOrigin.Begin);
 
 			br = new BinaryReader(ms);
-			short[] so = new short[VAL_OLE_ADDROW];
+			short[] so = new short[512];
 			for (int i = 0; i < so.Length; i++)
 			{
 				so[i] = br.ReadInt16();
@@ -584,7 +584,7 @@ namespace BeamBoard
 			}
 			ms = new MemoryStream();
 			bw = new BinaryWriter(ms);
-			foreach (char c in value.ToString().PadRight(VAL_OLE_ADDROW, '\0'))
+			foreach (char c in value.ToString().PadRight(512, '\0'))
 			{
 				bw.Write(c);
 			}
@@ -601,7 +601,7 @@ namespace BeamBoard
 			bw.Seek(0, SeekOrigin.Begin);
 
 			br = new BinaryReader(ms);
-			short[] so = new short[VAL_OLE_ADDROW];
+			short[] so = new short[512];
 			for (int i = 0; i < so.Length; i++)
 			{
 				so[i] = br.ReadInt16();
@@ -651,7 +651,7 @@ namespace BeamBoard
 			bw.Seek(0, SeekOrigin.Begin);
 
 			br = new BinaryReader(ms);
-			short[] so = new short[VAL_OLE_ADDROW];
+			short[] so = new short[512];
 			for (int i = 0; i < so.Length; i++)
 			{
 				so[i] = br.ReadInt16();
@@ -780,7 +780,7 @@ namespace BeamBoard
 			{
 				bw.Write(c);
 			}
-			mstr = message.PadRight(VAL_OLE_ADDROW, '\0');
+			mstr = message.PadRight(512, '\0');
 			foreach (char c in mstr.ToCharArray())
 			{
 				bw.Write(c);
@@ -789,7 +789,7 @@ namespace BeamBoard
 			bw.Seek(0, SeekOrigin.Begin);
 
 			br = new BinaryReader(ms);
-			short[] so = new short[VAL_OLE_ADDROW];
+			short[] so = new short[512];
 			for (int i = 0; i < so.Length; i++)
 			{
 				so[i] = br.ReadInt16();
@@ -830,13 +830,13 @@ namespace BeamBoard
 			WriteANSIStringToBinaryWriter(pstr, bw);
 			for (int i = 0; i < 7; i++)
 			{
-				if (Vars.Length > MS_GETLISTDATA * (i + 1))
+				if (Vars.Length > 255 * (i + 1))
 				{
-					Var[i] = Vars.Substring(i * MS_GETLISTDATA, MS_GETLISTDATA);
+					Var[i] = Vars.Substring(i * 255, 255);
 				}
-				else if (Vars.Length > MS_GETLISTDATA * i)
+				else if (Vars.Length > 255 * i)
 				{
-					Var[i] = Vars.Substring(i * MS_GETLISTDATA, Vars.Length - i * MS_GETLISTDATA);
+					Var[i] = Vars.Substring(i * 255, Vars.Length - i * 255);
 				}
 				else
 				{
@@ -898,7 +898,7 @@ namespace BeamBoard
 			string mess, machine, mill;
 			int indexMess;
 			ListUserCtrl pList = null;
-			short[] sIndati = new short[VAL_OLE_ADDROW];
+			short[] sIndati = new short[512];
 			string[] AG_MS_GPLTOPC_PARMS = new string[4];
 			mIPCGplToPC.WaitData(ref sIndati[0], sIndati.Length);
 
