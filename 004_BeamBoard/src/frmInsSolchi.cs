@@ -1186,7 +1186,7 @@ namespace BeamBoard
                 }
                 if (fontDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    txtFontFamigliaAlt.Text = fontDialog1.Font.Name.ToString() + ";" + fontDialog1.Font.SizeInPoints;
+                    txtFontFamigliaAlt.Text = fontDialog1.Font.Name + ";" + fontDialog1.Font.SizeInPoints;
                 }
             }
         }
