@@ -1016,7 +1016,7 @@ namespace BeamBoard {
 							nNumRighe = stAsse.nRiga;
 						}
 					}
-					int nHeightAsse = (int)(sp.Height / nNumRighe) - AG_lblAxis.Height - 4 - 4 - 5;
+					int nHeightAsse = (sp.Height / nNumRighe) - AG_lblAxis.Height - 4 - 4 - 5;
 					for (int i = 0; i < panelManuale.Controls.Count; i++)
 					{
 						int nNumAssi = 0;
