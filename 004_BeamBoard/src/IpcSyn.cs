@@ -400,7 +400,7 @@ namespace BeamBoard
 				return;
 			short[] btb = new short[5*128*IPC_DOUBLE_LENGTH];
 			ipcQuote.WaitData(ref btb[0],btb.Length);
-			int	int_tmp;
+			int	axisEnabled;
 			MemoryStream mtb = new MemoryStream();
 			BinaryWriter wtb = new BinaryWriter(mtb);
 			foreach(short st in btb)
@@ -417,8 +417,8 @@ namespace BeamBoard
 					module.axises[i].ea		= rtb.ReadDouble();
 					module.axises[i].stato	= rtb.ReadInt32();
 					module.axises[i].modo	= rtb.ReadInt32();
-					int_tmp = rtb.ReadInt32();
-					if(int_tmp == 1)
+					axisEnabled = rtb.ReadInt32();
+					if(axisEnabled == 1)
 					{
 						if(!module.axises[i].enabled)
 						{
@@ -432,7 +432,7 @@ namespace BeamBoard
 						}
 						module.axises[i].enabled = true;
 					}
-					else if(int_tmp == 0)
+					else if(axisEnabled == 0)
 					{
 						if(module.axises[i].enabled)
 						{
