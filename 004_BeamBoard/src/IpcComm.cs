@@ -883,9 +883,9 @@ namespace BeamBoard
 			{
 				return;
 			}
-			int tmp = 0;
-			mIPCAlive.Wait(out tmp);
-			mIPCAliveResponse.Send(0, tmp);
+			int aliveValue = 0;
+			mIPCAlive.Wait(out aliveValue);
+			mIPCAliveResponse.Send(0, aliveValue);
 		}
 
 		private void mIPCGplToPC_OnIpc()
