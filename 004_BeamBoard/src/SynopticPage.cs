@@ -811,12 +811,12 @@ namespace BeamBoard {
 		/// </summary>
 		/// <param name="id">message key</param>
 		public void removeMessage(int id) {
-			ArrayList tmp = new ArrayList();
+			ArrayList toRemove = new ArrayList();
 			foreach (Message mess in messList) {
 				if (mess.MessId == id)
-					tmp.Add(mess);
+					toRemove.Add(mess);
 			}
-			foreach (Message mess in tmp)
+			foreach (Message mess in toRemove)
 				messList.Remove(mess);
 		}
 		
@@ -825,12 +825,12 @@ namespace BeamBoard {
 		/// </summary>
 		/// <param name="id">cycle errors key </param>
 		public void removeCycleErrors(int id) {
-			ArrayList tmp = new ArrayList();
+			ArrayList toRemove = new ArrayList();
 			foreach (Message mess in cycleList) {
 				if (mess.MessId == id)
-					tmp.Add(mess);
+					toRemove.Add(mess);
 			}
-			foreach (Message mess in tmp)
+			foreach (Message mess in toRemove)
 				cycleList.Remove(mess);
 		}
 		
@@ -876,7 +876,7 @@ namespace BeamBoard {
 		/// </summary>
 		/// <param name="pos">position to clear (0 means all)</param>
 		public void ClearCycleErrors(int pos) {
-			ArrayList tmp = new ArrayList();
+			ArrayList toRemove = new ArrayList();
 			if (pos == 0) {
 				cycleList.Clear();
 				foreach(Label lbl in cycleLabels)
@@ -887,9 +887,9 @@ namespace BeamBoard {
 				pos = 1;
 			foreach (Message mess in cycleList) {
 				if (mess.pos == pos) 
-					tmp.Add(mess);
+					toRemove.Add(mess);
 			}
-			foreach (Message mess in tmp)
+			foreach (Message mess in toRemove)
 				cycleList.Remove(mess);
 			cycleLabels[pos - 1].BeginInvoke(labelDelegate, new object[] {cycleLabels[pos - 1], ""});
 		}
@@ -899,7 +899,7 @@ namespace BeamBoard {
 		/// </summary>
 		/// <param name="pos">position to clear (0 means all)</param>
 		public void ClearMessages(int pos) {
-			ArrayList tmp = new ArrayList();
+			ArrayList toRemove = new ArrayList();
 			if (pos == 0) {
 				messList.Clear();
 				foreach (Label lbl in messLabels)
@@ -910,9 +910,9 @@ namespace BeamBoard {
 				pos = 1;
 			foreach (Message mess in messList) {
 				if (mess.pos == pos) 
-					tmp.Add(mess);
+					toRemove.Add(mess);
 			}
-			foreach (Message mess in tmp)
+			foreach (Message mess in toRemove)
 				messList.Remove(mess);
 			messLabels[pos - 1].BeginInvoke(labelDelegate, new object[] {messLabels[pos - 1], ""});
 		}
