@@ -242,7 +242,7 @@ namespace BeamBoard
                     stato.Text = "-";
                     break;
             }
-            if (axisData.modo == 1)
+            if (axisData.modo == AxisMD.NORM)
             {
                 updating = true;
                 normRb.Checked = true;
