@@ -4,6 +4,7 @@ using Xunit;
 
 namespace RalneVo.Elaborator.v2.Tests
 {
+    [Collection("Example data")]
     public class ProgramInfoTests
     {
         [Fact]
