@@ -212,7 +212,7 @@ namespace Optimizer
                 _command[i] = System.Text.Encoding.GetEncoding(CodePage).GetString(tmpBytes);
                 // Keeps only the text before the first NUL in the field, then trims surrounding
                 // spaces.
-                _command[i] = _command[i].Remove(_command[i].IndexOf('\0'), IPC_STRING_LENGTH - _command[i].IndexOf('\0'));
+                _command[i] = _command[i].Split('\0')[0];
                 _command[i] = _command[i].Trim();
             }
             // The first string is the command code as decimal text; the remaining strings are

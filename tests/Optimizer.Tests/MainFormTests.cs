@@ -37,6 +37,39 @@ public class MainFormTests
         }
     }
 
+    // a field that fills all its 256 bytes (the number padded with spaces, no NUL) is still read
+    [Fact]
+    public void NewProgramWhoseFieldFillsAllItsBytesIsAnswered()
+    {
+        using (var form = new MainForm())
+        {
+            form.Show();
+            var gpl = new GplModule(0);
+            byte[] bytes = new byte[10 * 256];
+            System.Text.Encoding.Default.GetBytes("1".PadRight(256), 0, 256, bytes, 0);
+            System.Text.Encoding.Default.GetBytes("Copy30M", 0, 7, bytes, 256);
+            System.Text.Encoding.Default.GetBytes("lj1", 0, 3, bytes, 512);
+            short[] data = new short[bytes.Length / 2];
+            Buffer.BlockCopy(bytes, 0, data, 0, bytes.Length);
+            var command = new GplIpc(false);
+            command.SetName("0:GplCommand");
+            var state = new GplIpc(false);
+            state.SetName("0:PcCommandState");
+            short[] answer = new short[128];
+            state.TestData(ref answer[0], answer.Length);
+            command.SendData(0, ref data[0], data.Length);
+            bool answered = PumpUntil(Task.Run(() =>
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(15); DateTime.Now < end; System.Threading.Thread.Sleep(5))
+                    if (state.TestData(ref answer[0], answer.Length))
+                        return true;
+                return false;
+            }));
+
+            Assert.True(answered);
+        }
+    }
+
     // behind 010's key check, the first step of a NEWP loads the machine file shipped beside the Optimizer
     [Fact]
     public void NewProgramBehindTheKeyCheckLoadsTheShippedMachine()
