@@ -343,7 +343,7 @@ namespace Optimizer
         }
         /// <summary>
         /// The reply is the number, a semicolon and _msgError, for example "-1;IPC Mx Transfer
-        /// errror", NUL-padded to 256 characters.
+        /// errror", NUL-padded to 256 characters; the first 256 bytes are sent.
         /// </summary>
         private void SendToGplCommandExecuteError(int NumError)
         {
@@ -355,7 +355,7 @@ namespace Optimizer
             WriteANSIStringToBinaryWriter(_commandState, bw);
             bw.Seek(0, SeekOrigin.Begin);
             BinaryReader br = new BinaryReader(stream);
-            for (int i = 0; i < _commandState.Length / 2; i++)
+            for (int i = 0; i < _commandDataState.Length; i++)
                 _commandDataState[i] = br.ReadInt16();
 
             _IPC_PcToGpl_commandState.SendData((short)0, ref _commandDataState[0], _commandDataState.Length);
