@@ -1375,7 +1375,7 @@ namespace RalneVo.StandardOptim.v2
             object[,] matrix = (object[,])arrMatrix;
 
             faces = new List<WorkingFace>();
-            for (int row = 0; row < matrix.GetUpperBound(0); row++)
+            for (int row = 0; row <= matrix.GetUpperBound(0); row++)
             {
                 current = Convert.ToInt32((double)matrix[row, 0]);
                 if (current == CODOP_DEFSIDE)
