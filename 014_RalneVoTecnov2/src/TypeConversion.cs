@@ -79,6 +79,28 @@ namespace RalneVo.Tecno.v2
                         ((int[])value)[i] = int.Parse(values[i]);
                     break;
 
+                // UINT16
+                case "System.UInt16":
+                    value = UInt16.Parse(valueBuffer);
+                    break;
+
+                case "System.UInt16[]":
+                    values = valueBuffer.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                    for (int i = 0; i < ((UInt16[])value).Length; i++)
+                        ((UInt16[])value)[i] = UInt16.Parse(values[i]);
+                    break;
+
+                // UINT32
+                case "System.UInt32":
+                    value = UInt32.Parse(valueBuffer);
+                    break;
+
+                case "System.UInt32[]":
+                    values = valueBuffer.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                    for (int i = 0; i < ((UInt32[])value).Length; i++)
+                        ((UInt32[])value)[i] = UInt32.Parse(values[i]);
+                    break;
+
                 // STRING
                 case "System.String":
                     value = valueBuffer;

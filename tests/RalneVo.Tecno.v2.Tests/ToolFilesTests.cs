@@ -40,4 +40,15 @@ public class ToolFilesTests
         Assert.Equal("80.5", cylinder.GetAttribute("height"));
         Assert.Equal("5", cylinder.GetAttribute("radius"));
     }
+
+    [Fact]
+    public void UnsignedFieldArraysWrittenOutAreReadBack()
+    {
+        System.Type conversion = typeof(ToolField).Assembly.GetType("RalneVo.Tecno.v2.TypeConversion");
+        object[] args = { typeof(uint[]), null, new uint[2] };
+        args[1] = conversion.GetMethod("ValueToString").Invoke(null, new object[] { typeof(uint[]), new uint[] { 7, 4000000000 } });
+        conversion.GetMethod("StringToValue").Invoke(null, args);
+
+        Assert.Equal(new uint[] { 7, 4000000000 }, args[2]);
+    }
 }
