@@ -355,9 +355,9 @@ namespace RalneVo.FieldSelector.v2
                 CreatePlain(XDimHalf,OriginalHeight,false, FirstFieldY, StX[0], true, 0, false, false, (int)(MirrorCount/2),(int)XSeparatorCount,false);
                 CreatePlain(XDimHalf,OriginalHeight,true, FirstFieldY, StA[0], true, 0, false, false, (int)(MirrorCount/2),(int)XSeparatorCount,true);
                 }
-                if(UseAField)
+                if(UseAField && !bOneY)
 				{
-					//angle fields (always if use A)
+					//angle fields (always if use A, but not in the one-Y layout)
                     //+1
 					ButtonCount++;
 					if(ButtonCount>MaxButtonCount)
@@ -657,7 +657,7 @@ namespace RalneVo.FieldSelector.v2
 							}
 
                             //+1
-                            if (UseAField)
+                            if (UseAField && !bOneY)
                             {
                                 ButtonCount++;
                                 if (ButtonCount > MaxButtonCount)
@@ -695,9 +695,12 @@ namespace RalneVo.FieldSelector.v2
                                 ButtonCount = 1;
                                 NewColumn();
                             }
+                            if(!bOneY)
+                            {
                             CreatePlain(XDimHalf, OriginalHeight, false, SecondFieldY, StX[2], true, 1, IsFourFieldsY, false, (int)(MirrorCount / 2), (int)XSeparatorCount, false);
                             CreatePlain(XDimHalf, OriginalHeight, true, SecondFieldY, StA[2], true, 1, IsFourFieldsY, false, (int)(MirrorCount / 2), (int)XSeparatorCount, true);
-                            if (UseAField)
+                            }
+                            if (UseAField && !bOneY)
                             {
                                 //+1
                                 ButtonCount++;
@@ -738,9 +741,12 @@ namespace RalneVo.FieldSelector.v2
                             ButtonCount = 1;
                             NewColumn();
                         }
+                        if(!bOneY)
+                        {
                         CreatePlain(XDimHalf, OriginalHeight, false, SecondFieldY, StX[2], true, 1, IsFourFieldsY, true, MirrorCount / 2, (int)XSeparatorCount, false);
                         CreatePlain(XDimHalf, OriginalHeight, true, SecondFieldY, StA[2], true, 1, IsFourFieldsY, true, MirrorCount / 2, (int)XSeparatorCount, true);
-                        if (UseAField)
+                        }
+                        if (UseAField && !bOneY)
                         {
                             //+1
                             ButtonCount++;
@@ -778,9 +784,12 @@ namespace RalneVo.FieldSelector.v2
                             ButtonCount = 1;
                             NewColumn();
                         }
+                        if(!bOneY)
+                        {
                         CreatePlain(XDimHalf, OriginalHeight, false, SecondFieldY, StX[2], true, 0, IsFourFieldsY, true, MirrorCount / 2, (int)XSeparatorCount, false);
                         CreatePlain(XDimHalf, OriginalHeight, true, SecondFieldY, StA[2], true, 0, IsFourFieldsY, true, MirrorCount / 2, (int)XSeparatorCount, true);
-                        if (UseAField)
+                        }
+                        if (UseAField && !bOneY)
                         {
                             //+1
                             ButtonCount++;

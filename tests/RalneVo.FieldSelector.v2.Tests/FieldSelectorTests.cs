@@ -110,5 +110,20 @@ namespace RalneVo.FieldSelector.v2.Tests
             Assert.False(oneY.IsOkArea("M/"));
             Assert.False(oneY.IsOkArea("S"));
         }
+
+        [Fact]
+        public void TheOneYLayoutWithY1OpensOnAMachineWithAngleFields()
+        {
+            string field = "<Field FieldName=\"{0}\"><OffsetX>{1}</OffsetX><OffsetY>{2}</OffsetY><FieldKind>0</FieldKind></Field>";
+            File.WriteAllText(Path.Combine(PrinefenIni.GetDirTecno(), "TecData.xml"),
+                "<TechnologicalParameters><LineParameters><MachineParameters Machine=\"1\"><MachineFields Index=\"1\" PushingReference=\"0\">"
+                + string.Format(field, "N", 0, 0) + string.Format(field, "T", 1000, 0) + string.Format(field, "A", 2000, 0) + string.Format(field, "M", 3000, 0)
+                + "</MachineFields><MachineFields Index=\"2\" PushingReference=\"0\">" + string.Format(field, "N", 0, 1500) + string.Format(field, "M", 3000, 1500)
+                + "</MachineFields></MachineParameters></LineParameters></TechnologicalParameters>");
+
+            FieldSelector oneY = new FieldSelector(FieldSelector.FieldsType.OneFieldYWithY1);
+            Assert.True(oneY.IsOkArea("M1"));
+            Assert.False(oneY.IsOkArea("A"));
+        }
     }
 }
