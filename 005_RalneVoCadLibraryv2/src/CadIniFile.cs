@@ -1196,7 +1196,7 @@ namespace RalneVo.CadLibrary.v2
                     {
                         // Create new Key
                         if ( string.IsNullOrEmpty( Value ) )
-                            return;
+                            break;
                         try
                         {
                             elem = docXmlIni.CreateElement( Key );

@@ -23,5 +23,18 @@ namespace RalneVo.CadLibrary.v2.Tests
             Assert.Equal(2, again.IniReadValueLong("Tpa", "Editor", 0));
             Assert.Equal("none", again.IniReadValueString("Optimizer", "Missing", "none"));
         }
+
+        [Fact]
+        public void AKeyDeletedFromAnXmlIniIsGoneFromTheFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cadinitest" + System.Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><cadinitest><Tpa><Editor>0</Editor></Tpa></cadinitest>");
+
+            var ini = new CadIniFile(file);
+            ini.IniWriteValueString("Tpa", "Editor", "");
+            Assert.True(ini.IniXmlUpdate());
+
+            Assert.Equal("none", new CadIniFile(file).IniReadValueString("Tpa", "Editor", "none"));
+        }
     }
 }
