@@ -830,8 +830,8 @@ namespace RalneVo.CadLibrary.v2
                 if ( lastXmlTime != File.GetLastWriteTime( path ) )
                 {
                     // Salva file e riapre aggiornato de metto dentro eventuali modifiche
-                    // Trova la sezione modificata
-                    XmlNode xmlSec = this.FindSection( Section, root );
+                    // Tiene la radice in memoria, con le sezioni modificate
+                    XmlNode xmlRoot = root;
                     XmlDocument xmlTemp = new XmlDocument();
                     xmlTemp.XmlResolver = null;
                     if ( ! File.Exists( path ) )
@@ -856,16 +856,20 @@ namespace RalneVo.CadLibrary.v2
                     root = xmlTemp.SelectSingleNode( "//" + rootName );
                     if ( root == null )
                         return false;
-                    // Se esiste elimina questa sezione, se è stata modificata dal sistema
-                    XmlNode xmlSec2 = this.FindSection( Section, root );
-                    if ( xmlSec2 != null )
-                        root.RemoveChild( xmlSec2 );
-                    if ( xmlSec != null )
+                    // Per ogni sezione modificata in memoria: se esiste la elimina, se è stata modificata dal sistema
+                    foreach ( string stSec in stSectionChanged.Split( new char[]{';'}, StringSplitOptions.RemoveEmptyEntries ) )
                     {
-                        // Importa la sezione da eliminare Node
-                        XmlNode importNode = xmlTemp.ImportNode( xmlSec, true );
-                        // Aggiunge la Sezione all'interaXml
-                        xmlTemp.DocumentElement.AppendChild( importNode );
+                        XmlNode xmlSec = this.FindSection( stSec, xmlRoot );
+                        XmlNode xmlSec2 = this.FindSection( stSec, root );
+                        if ( xmlSec2 != null )
+                            root.RemoveChild( xmlSec2 );
+                        if ( xmlSec != null )
+                        {
+                            // Importa la sezione da eliminare Node
+                            XmlNode importNode = xmlTemp.ImportNode( xmlSec, true );
+                            // Aggiunge la Sezione all'interaXml
+                            xmlTemp.DocumentElement.AppendChild( importNode );
+                        }
                     }
                     // Sostituisce il file Xml da Phisical riletto e aggiornato
                     docXmlIni = (XmlDocument)xmlTemp.CloneNode( true );

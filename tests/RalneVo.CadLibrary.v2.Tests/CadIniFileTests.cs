@@ -36,5 +36,26 @@ namespace RalneVo.CadLibrary.v2.Tests
 
             Assert.Equal("none", new CadIniFile(file).IniReadValueString("Tpa", "Editor", "none"));
         }
+
+        [Fact]
+        public void ASectionSavedAfterTheFileChangedKeepsTheOtherSectionsEditsAndTheOtherWritersSection()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cadinitest" + System.Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><cadinitest><Tpa><Editor>0</Editor></Tpa></cadinitest>");
+
+            var ini = new CadIniFile(file);
+            ini.IniWriteValueString("Tpa", "Editor", "2");
+            ini.IniWriteValueString("Optimizer", "CompileForDemo", "1");
+            var other = new CadIniFile(file);
+            other.IniWriteValueString("Cutter", "Blade", "4");
+            Assert.True(other.IniXmlUpdate());
+            File.SetLastWriteTime(file, System.DateTime.Now.AddMinutes(1));
+            Assert.True(ini.IniXmlUpdate("Tpa"));
+
+            var again = new CadIniFile(file);
+            Assert.Equal("2", again.IniReadValueString("Tpa", "Editor", ""));
+            Assert.Equal("1", again.IniReadValueString("Optimizer", "CompileForDemo", ""));
+            Assert.Equal("4", again.IniReadValueString("Cutter", "Blade", ""));
+        }
     }
 }
