@@ -975,8 +975,8 @@ namespace RalneVo.ElabSpline.v2
                                     {
                                         rigaUpdate.PointXYZ.Z = (rigaLetta.PointXYZ.Z * dist1 + rigaAttuale.PointXYZ.Z*dist2) / (dist1 + dist2);
                                         centriFresa[indiceRicerca - spostamento] = rigaUpdate;
-                                        indiceRicerca = indiceRicerca - spostamento - 1;
-                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca + 1);
+                                        indiceRicerca = indiceRicerca - spostamento + 1;
+                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
                                         indiceRead = indiceRicerca;
                                         stoRiducendo = false;
                                         inPuntoInterno = false;
@@ -1048,8 +1048,8 @@ namespace RalneVo.ElabSpline.v2
                                     {
                                         rigaUpdate.PointXYZ.Y = (rigaLetta.PointXYZ.Y * dist1 + rigaAttuale.PointXYZ.Y * dist2) / (dist1 + dist2);
                                         centriFresa[indiceRicerca - spostamento] = rigaUpdate;
-                                        indiceRicerca = indiceRicerca - spostamento - 1;
-                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca + 1);
+                                        indiceRicerca = indiceRicerca - spostamento + 1;
+                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
                                         indiceRead = indiceRicerca;
                                         stoRiducendo = false;
                                         inPuntoInterno = false;
@@ -1119,8 +1119,8 @@ namespace RalneVo.ElabSpline.v2
                                     {
                                         rigaUpdate.PointXYZ.X = (rigaLetta.PointXYZ.X * dist1 + rigaAttuale.PointXYZ.X * dist2) / (dist1 + dist2);
                                         centriFresa[indiceRicerca - spostamento] = rigaUpdate;
-                                        indiceRicerca = indiceRicerca - spostamento - 1;
-                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca + 1);
+                                        indiceRicerca = indiceRicerca - spostamento + 1;
+                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
                                         indiceRead = indiceRicerca;
                                         stoRiducendo = false;
                                         inPuntoInterno = false;

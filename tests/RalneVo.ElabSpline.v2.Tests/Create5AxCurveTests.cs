@@ -156,6 +156,25 @@ namespace RalneVo.ElabSpline.v2.Tests
         }
 
         [Fact]
+        public void LoopOfToolCentresInAnAcuteInnerCornerIsCutWhereItCrosses()
+        {
+            // With G29 a 20 mm tool runs 10 mm off a floor along X (normal +Y) into a 45 degree inner
+            // corner at X 50 and back up the wall X + Y = 50 (normal -X -Y): the centres overshoot the
+            // corner in a loop, cut where they cross at X 25.86, Y 10.
+            const string programma = "G0 X0 Y0 Z20 C0 B0 F30000\nG1 Z0 F6000\nG29\nG1 X0 Y0 P0 Q1 R0\nG1 X50 Y0\n" +
+                "G1 X50 Y0 P-1 Q-1 R0\nG1 X45 Y5\nG1 X40 Y10\nG1 X35 Y15\nG1 X30 Y20\nG1 X20 Y30\nG1 X10 Y40\nG40\nM02\n";
+            Create5AxCurve generatore = NuovoGeneratore(programma);
+            Assert.True(generatore.Create5AxTab(_File));
+            foreach (Punto5Assi p in generatore.TabellaFinale)
+            {
+                // Fulcrum = centre + (0, 10, 150): the centre keeps 10 off the floor and off the wall.
+                double x = p.PointXYZ.X, y = p.PointXYZ.Y - 10;
+                Assert.True(x < 1 || y > 10 - 1e-6, "floor at " + x + ", " + y);
+                Assert.True(x + y < 50 - 10 * Math.Sqrt(2) + 1e-6, "wall at " + x + ", " + y);
+            }
+        }
+
+        [Fact]
         public void LatheHeadLeansTowardsItsCAxisInDegrees()
         {
             Create5AxCurve generatore = NuovoGeneratore("G0 X0 Y0 Z0 A0 B30 F30000\nG1 X10 F6000\nM02\n");
