@@ -974,14 +974,18 @@ namespace RalneVo.ElabSpline.v2
                                     else
                                     {
                                         rigaUpdate.PointXYZ.Z = (rigaLetta.PointXYZ.Z * dist1 + rigaAttuale.PointXYZ.Z*dist2) / (dist1 + dist2);
-                                        centriFresa[indiceRicerca - spostamento] = rigaUpdate;
-                                        indiceRicerca = indiceRicerca - spostamento + 1;
-                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
-                                        indiceRead = indiceRicerca;
-                                        stoRiducendo = false;
-                                        inPuntoInterno = false;
-                                        usciDaCiclo = true;
                                     }
+                                    centriFresa[indiceRicerca - spostamento] = rigaUpdate;
+                                    indiceRicerca = indiceRicerca - spostamento + 1;
+                                    centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
+                                    indiceRead = indiceRicerca;
+                                    stoRiducendo = false;
+                                    inPuntoInterno = false;
+                                    usciDaCiclo = true;
+                                }
+                                else
+                                {
+                                    spostamento += CalculatePosPointRespectSegment(segmentoTrovatoSuProfilo, puntoIntersezione) == EnumPosPointRespectSegment.After ? -1 : 1;
                                 }
                             }
                             else
@@ -1015,6 +1019,10 @@ namespace RalneVo.ElabSpline.v2
                                                 }
                                          
                                             }
+                                            else
+                                            {
+                                                usciDaCiclo = true;
+                                            }
                                         }
                                     }
                                 }
@@ -1047,14 +1055,18 @@ namespace RalneVo.ElabSpline.v2
                                     else
                                     {
                                         rigaUpdate.PointXYZ.Y = (rigaLetta.PointXYZ.Y * dist1 + rigaAttuale.PointXYZ.Y * dist2) / (dist1 + dist2);
-                                        centriFresa[indiceRicerca - spostamento] = rigaUpdate;
-                                        indiceRicerca = indiceRicerca - spostamento + 1;
-                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
-                                        indiceRead = indiceRicerca;
-                                        stoRiducendo = false;
-                                        inPuntoInterno = false;
-                                        usciDaCiclo = true;
                                     }
+                                    centriFresa[indiceRicerca - spostamento] = rigaUpdate;
+                                    indiceRicerca = indiceRicerca - spostamento + 1;
+                                    centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
+                                    indiceRead = indiceRicerca;
+                                    stoRiducendo = false;
+                                    inPuntoInterno = false;
+                                    usciDaCiclo = true;
+                                }
+                                else
+                                {
+                                    spostamento += CalculatePosPointRespectSegment(segmentoTrovatoSuProfilo, puntoIntersezione) == EnumPosPointRespectSegment.After ? -1 : 1;
                                 }
                             }
                             else
@@ -1087,6 +1099,10 @@ namespace RalneVo.ElabSpline.v2
                                                     spostamento++;
                                                 }
                                             }
+                                            else
+                                            {
+                                                usciDaCiclo = true;
+                                            }
                                         }
                                     }
                                 }
@@ -1118,14 +1134,18 @@ namespace RalneVo.ElabSpline.v2
                                     else
                                     {
                                         rigaUpdate.PointXYZ.X = (rigaLetta.PointXYZ.X * dist1 + rigaAttuale.PointXYZ.X * dist2) / (dist1 + dist2);
-                                        centriFresa[indiceRicerca - spostamento] = rigaUpdate;
-                                        indiceRicerca = indiceRicerca - spostamento + 1;
-                                        centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
-                                        indiceRead = indiceRicerca;
-                                        stoRiducendo = false;
-                                        inPuntoInterno = false;
-                                        usciDaCiclo = true;
                                     }
+                                    centriFresa[indiceRicerca - spostamento] = rigaUpdate;
+                                    indiceRicerca = indiceRicerca - spostamento + 1;
+                                    centriFresa.RemoveRange(indiceRicerca, indiceRead - indiceRicerca);
+                                    indiceRead = indiceRicerca;
+                                    stoRiducendo = false;
+                                    inPuntoInterno = false;
+                                    usciDaCiclo = true;
+                                }
+                                else
+                                {
+                                    spostamento += CalculatePosPointRespectSegment(segmentoTrovatoSuProfilo, puntoIntersezione) == EnumPosPointRespectSegment.After ? -1 : 1;
                                 }
                             }
                             else
@@ -1157,6 +1177,10 @@ namespace RalneVo.ElabSpline.v2
                                                 {
                                                     spostamento++;
                                                 }
+                                            }
+                                            else
+                                            {
+                                                usciDaCiclo = true;
                                             }
                                         }
                                     }

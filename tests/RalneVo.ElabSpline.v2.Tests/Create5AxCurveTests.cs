@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Threading;
 using RalneVo.ElabSpline.v2;
 using RalneVo.PrinefenMath;
 using Xunit;
@@ -155,22 +156,31 @@ namespace RalneVo.ElabSpline.v2.Tests
             }
         }
 
-        [Fact]
-        public void LoopOfToolCentresInAnAcuteInnerCornerIsCutWhereItCrosses()
+        private const string Parete = "G1 X50 Y0 P-1 Q-1 R0\nG1 X45 Y5\nG1 X40 Y10\nG1 X35 Y15\nG1 X30 Y20\nG1 X20 Y30\nG1 X10 Y40\n";
+
+        // With G29 a 20 mm tool runs 10 mm off a floor along X (normal +Y) into a 45 degree inner corner
+        // and back up the wall X + Y = corner (normal -X -Y): the centres overshoot the corner in a loop,
+        // cut where they cross the floor's last segment, the one before it, or a floor point that a wall
+        // point meets.
+        [Theory]
+        [InlineData("G1 X50 Y0\n" + Parete, 50)]
+        [InlineData("G1 X30 Y0\nG1 X50 Y0\n" + Parete, 50)]
+        [InlineData("G1 X20 Y0\nG1 X44.14213562 Y0\nG1 X44.14213562 Y0 P-1 Q-1 R0\nG1 X34.14213562 Y10\n" +
+            "G1 X27.07106781 Y17.07106781\nG1 X17.07106781 Y27.07106781\nG1 X7.07106781 Y37.07106781\n", 44.14213562)]
+        public void LoopOfToolCentresInAnAcuteInnerCornerIsCutWhereItCrosses(string profilo, double angolo)
         {
-            // With G29 a 20 mm tool runs 10 mm off a floor along X (normal +Y) into a 45 degree inner
-            // corner at X 50 and back up the wall X + Y = 50 (normal -X -Y): the centres overshoot the
-            // corner in a loop, cut where they cross at X 25.86, Y 10.
-            const string programma = "G0 X0 Y0 Z20 C0 B0 F30000\nG1 Z0 F6000\nG29\nG1 X0 Y0 P0 Q1 R0\nG1 X50 Y0\n" +
-                "G1 X50 Y0 P-1 Q-1 R0\nG1 X45 Y5\nG1 X40 Y10\nG1 X35 Y15\nG1 X30 Y20\nG1 X20 Y30\nG1 X10 Y40\nG40\nM02\n";
-            Create5AxCurve generatore = NuovoGeneratore(programma);
-            Assert.True(generatore.Create5AxTab(_File));
+            Create5AxCurve generatore = NuovoGeneratore("G0 X0 Y0 Z20 C0 B0 F30000\nG1 Z0 F6000\nG29\nG1 X0 Y0 P0 Q1 R0\n" + profilo + "G40\nM02\n");
+            bool fatto = false;
+            Thread calcolo = new Thread(() => fatto = generatore.Create5AxTab(_File));
+            calcolo.IsBackground = true;
+            calcolo.Start();
+            Assert.True(calcolo.Join(10000) && fatto, "no table within 10 s");
             foreach (Punto5Assi p in generatore.TabellaFinale)
             {
                 // Fulcrum = centre + (0, 10, 150): the centre keeps 10 off the floor and off the wall.
                 double x = p.PointXYZ.X, y = p.PointXYZ.Y - 10;
                 Assert.True(x < 1 || y > 10 - 1e-6, "floor at " + x + ", " + y);
-                Assert.True(x + y < 50 - 10 * Math.Sqrt(2) + 1e-6, "wall at " + x + ", " + y);
+                Assert.True(x + y < angolo - 10 * Math.Sqrt(2) + 1e-6, "wall at " + x + ", " + y);
             }
         }
 
