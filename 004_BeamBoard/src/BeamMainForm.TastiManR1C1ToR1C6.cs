@@ -106,10 +106,9 @@ namespace BeamBoard
                                 sPathFile = sPathFile + "CfgMac.Dll";
                                 if (File.Exists(sPathFile)) bIsFilePresent = true;
 
-                                // Decided in one of two ways: if the file exists its lines are
-                                // searched; if it does not, the flag depends only on sDescr being
-                                // non-empty.
-                                Boolean bInformazioneDaMostrare = false;
+                                // Starts from sDescr being non-empty; if the file exists, the last
+                                // of its lines that carries this description decides instead.
+                                Boolean bInformazioneDaMostrare = stDevice.sDescr != "";
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
@@ -132,8 +131,8 @@ namespace BeamBoard
                                                 string[] split = sStringRead.Split(new Char[] { ';' });
                                                 // Lines with fewer than three fields, or whose
                                                 // second field differs from sDescr, leave the flag
-                                                // unchanged; if no line matches, it stays false and
-                                                // no note is written while the file exists.
+                                                // unchanged; if no line matches, a non-empty
+                                                // description gets its note, as without the file.
                                                 if (split.Length > 2 && split[1] == stDevice.sDescr)
                                                 {
                                                     if (split.Length > 3) bInformazioneDaMostrare = true;
@@ -313,7 +312,7 @@ namespace BeamBoard
                                 // test.
                                 if (File.Exists(sPathFile)) bIsFilePresent = true;
 
-                                Boolean bInformazioneDaMostrare = false;
+                                Boolean bInformazioneDaMostrare = stDevice.sDescr != "";
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
@@ -324,10 +323,9 @@ namespace BeamBoard
                                             if (sStringRead.Trim() != "")
                                             {
                                                 string[] split = sStringRead.Split(new Char[] { ';' });
-                                                // The file is shared by all six slots; while it
-                                                // exists, a slot whose description appears on no
-                                                // line gets no note, even if another slot has
-                                                // written one.
+                                                // The file is shared by all six slots; a slot whose
+                                                // description appears on no line gets its note as
+                                                // if the file did not exist.
                                                 if (split.Length > 2 && split[1] == stDevice.sDescr)
                                                 {
                                                     if (split.Length > 3) bInformazioneDaMostrare = true;
@@ -475,7 +473,7 @@ namespace BeamBoard
                                 sPathFile = sPathFile + "CfgMac.Dll";
                                 if (File.Exists(sPathFile)) bIsFilePresent = true;
 
-                                Boolean bInformazioneDaMostrare = false;
+                                Boolean bInformazioneDaMostrare = stDevice.sDescr != "";
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
@@ -636,8 +634,8 @@ namespace BeamBoard
                                 sPathFile = sPathFile + "CfgMac.Dll";
                                 if (File.Exists(sPathFile)) bIsFilePresent = true;
 
-                                Boolean bInformazioneDaMostrare = false;
-                                // When the file exists, sDescr is used only as a search key; an
+                                Boolean bInformazioneDaMostrare = stDevice.sDescr != "";
+                                // When the file exists, sDescr is also its search key; an
                                 // empty description matches lines whose second field is empty.
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
@@ -787,7 +785,7 @@ namespace BeamBoard
                                 // the sDescr branch would be used.
                                 if (File.Exists(sPathFile)) bIsFilePresent = true;
 
-                                Boolean bInformazioneDaMostrare = false;
+                                Boolean bInformazioneDaMostrare = stDevice.sDescr != "";
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";
@@ -936,7 +934,7 @@ namespace BeamBoard
                                 sPathFile = sPathFile + "CfgMac.Dll";
                                 if (File.Exists(sPathFile)) bIsFilePresent = true;
 
-                                Boolean bInformazioneDaMostrare = false;
+                                Boolean bInformazioneDaMostrare = stDevice.sDescr != "";
                                 if (bIsFilePresent) // se il file è presente devo verifyare se è stata already inserita una nota
                                 {
                                     String sStringRead = "";

@@ -62,7 +62,7 @@ namespace BeamBoard
                                     Funzioni.AggiungeSep(ref wfileIni);
                                     wfileIni += "CfgMac.Dll";
                                     if (File.Exists(wfileIni)) bDescrizione = true;
-                                    bool wInserisceDescrizione = false;
+                                    bool wInserisceDescrizione = stManut.sDescr != "";
                                     if (bDescrizione)
                                     {
                                         string sLine = "";
@@ -205,7 +205,7 @@ namespace BeamBoard
                                     Funzioni.AggiungeSep(ref wfileIni);
                                     wfileIni += "CfgMac.Dll";
                                     if (File.Exists(wfileIni)) bDescrizione = true;
-                                    bool wInserisceDescrizione = false;
+                                    bool wInserisceDescrizione = stManut.sDescr != "";
                                     if (bDescrizione)
                                     {
                                         string sLine = "";
@@ -347,7 +347,7 @@ namespace BeamBoard
                                     Funzioni.AggiungeSep(ref wfileIni);
                                     wfileIni += "CfgMac.Dll";
                                     if (File.Exists(wfileIni)) bDescrizione = true;
-                                    bool wInserisceDescrizione = false;
+                                    bool wInserisceDescrizione = stManut.sDescr != "";
                                     if (bDescrizione)
                                     {
                                         string sLine = "";
@@ -489,7 +489,7 @@ namespace BeamBoard
                                     Funzioni.AggiungeSep(ref wfileIni);
                                     wfileIni += "CfgMac.Dll";
                                     if (File.Exists(wfileIni)) bDescrizione = true;
-                                    bool wInserisceDescrizione = false;
+                                    bool wInserisceDescrizione = stManut.sDescr != "";
                                     if (bDescrizione)
                                     {
                                         string sLine = "";
@@ -631,7 +631,7 @@ namespace BeamBoard
                                     Funzioni.AggiungeSep(ref wfileIni);
                                     wfileIni += "CfgMac.Dll";
                                     if (File.Exists(wfileIni)) bDescrizione = true;
-                                    bool wInserisceDescrizione = false;
+                                    bool wInserisceDescrizione = stManut.sDescr != "";
                                     if (bDescrizione)
                                     {
                                         string sLine = "";
@@ -773,7 +773,7 @@ namespace BeamBoard
                                     Funzioni.AggiungeSep(ref wfileIni);
                                     wfileIni += "CfgMac.Dll";
                                     if (File.Exists(wfileIni)) bDescrizione = true;
-                                    bool wInserisceDescrizione = false;
+                                    bool wInserisceDescrizione = stManut.sDescr != "";
                                     if (bDescrizione)
                                     {
                                         string sLine = "";

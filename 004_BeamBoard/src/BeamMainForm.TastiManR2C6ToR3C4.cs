@@ -81,7 +81,7 @@ namespace BeamBoard
 							bFileEsiste = true;
 						}
 
-						bool bScrive = false;
+						bool bScrive = stM.sDescr != "";
 
 						if (bFileEsiste == true)
 						{
@@ -235,7 +235,7 @@ namespace BeamBoard
 							bFileEsiste = true;
 						}
 
-						bool bScrive = false;
+						bool bScrive = stM.sDescr != "";
 
 						if (bFileEsiste == true)
 						{
@@ -387,7 +387,7 @@ namespace BeamBoard
 							bFileEsiste = true;
 						}
 
-						bool bScrive = false;
+						bool bScrive = stM.sDescr != "";
 
 						if (bFileEsiste == true)
 						{
@@ -539,7 +539,7 @@ namespace BeamBoard
 							bFileEsiste = true;
 						}
 
-						bool bScrive = false;
+						bool bScrive = stM.sDescr != "";
 
 						if (bFileEsiste == true)
 						{
@@ -690,7 +690,7 @@ namespace BeamBoard
 							bFileEsiste = true;
 						}
 
-						bool bScrive = false;
+						bool bScrive = stM.sDescr != "";
 
 						if (bFileEsiste == true)
 						{
@@ -842,7 +842,7 @@ namespace BeamBoard
 							bFileEsiste = true;
 						}
 
-						bool bScrive = false;
+						bool bScrive = stM.sDescr != "";
 
 						if (bFileEsiste == true)
 						{

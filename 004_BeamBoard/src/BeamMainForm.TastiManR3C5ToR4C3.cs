@@ -65,7 +65,7 @@ namespace BeamBoard
 								{
 									bExistCfgFile = true;
 								}
-								bool bExistInFile = false;
+								bool bExistInFile = stManut.sDescr != "";
 								if (bExistCfgFile)
 								{
 									// se il file esiste verifica la presenza di questo stato
@@ -226,7 +226,7 @@ namespace BeamBoard
 									bExistCfgFile = true;
 								}
 
-								bool bExistInFile = false;
+								bool bExistInFile = stManut.sDescr != "";
 								if (bExistCfgFile)
 								{
 									// se il file esiste verifica la presenza di questo stato
@@ -388,7 +388,7 @@ namespace BeamBoard
 									bExistCfgFile = true;
 								}
 
-								bool bExistInFile = false;
+								bool bExistInFile = stManut.sDescr != "";
 								if (bExistCfgFile)
 								{
 									// se il file esiste verifica la presenza di questo stato
@@ -548,7 +548,7 @@ namespace BeamBoard
 									bExistCfgFile = true;
 								}
 
-								bool bExistInFile = false;
+								bool bExistInFile = stManut.sDescr != "";
 								if (bExistCfgFile)
 								{
 									// se il file esiste verifica la presenza di questo stato
@@ -710,7 +710,7 @@ namespace BeamBoard
 									bExistCfgFile = true;
 								}
 
-								bool bExistInFile = false;
+								bool bExistInFile = stManut.sDescr != "";
 								if (bExistCfgFile)
 								{
 									// se il file esiste verifica la presenza di questo stato
@@ -871,7 +871,7 @@ namespace BeamBoard
 									bExistCfgFile = true;
 								}
 
-								bool bExistInFile = false;
+								bool bExistInFile = stManut.sDescr != "";
 								if (bExistCfgFile)
 								{
 									// se il file esiste verifica la presenza di questo stato

@@ -62,7 +62,7 @@ namespace BeamBoard
 									{
 										existsFile = true;
 									}
-									bool scriviSuFile = false;
+									bool scriviSuFile = stElem.sDescr != "";
 									if (existsFile)
 									{
 										string sRiga = "";
@@ -215,7 +215,7 @@ namespace BeamBoard
 									{
 										existsFile = true;
 									}
-									bool scriviSuFile = false;
+									bool scriviSuFile = stElem.sDescr != "";
 									if (existsFile)
 									{
 										string sRiga = "";
@@ -369,7 +369,7 @@ namespace BeamBoard
 									{
 										existsFile = true;
 									}
-									bool scriviSuFile = false;
+									bool scriviSuFile = stElem.sDescr != "";
 									if (existsFile)
 									{
 										string sRiga = "";
@@ -522,7 +522,7 @@ namespace BeamBoard
 									{
 										existsFile = true;
 									}
-									bool scriviSuFile = false;
+									bool scriviSuFile = stElem.sDescr != "";
 									if (existsFile)
 									{
 										string sRiga = "";
@@ -675,7 +675,7 @@ namespace BeamBoard
 									{
 										existsFile = true;
 									}
-									bool scriviSuFile = false;
+									bool scriviSuFile = stElem.sDescr != "";
 									if (existsFile)
 									{
 										string sRiga = "";
@@ -828,7 +828,7 @@ namespace BeamBoard
 									{
 										existsFile = true;
 									}
-									bool scriviSuFile = false;
+									bool scriviSuFile = stElem.sDescr != "";
 									if (existsFile)
 									{
 										string sRiga = "";

@@ -74,7 +74,7 @@ namespace BeamBoard
 									{
 										bFileExist = true;
 									}
-									bool bScrivi = false;
+									bool bScrivi = stManuten.sDescr != "";
 									if (bFileExist)
 									{
 										sAppoggio = "";
@@ -232,7 +232,7 @@ namespace BeamBoard
 									{
 										bFileExist = true;
 									}
-									bool bScrivi = false;
+									bool bScrivi = stManuten.sDescr != "";
 									if (bFileExist)
 									{
 										sAppoggio = "";
@@ -389,7 +389,7 @@ namespace BeamBoard
 									{
 										bFileExist = true;
 									}
-									bool bScrivi = false;
+									bool bScrivi = stManuten.sDescr != "";
 									if (bFileExist)
 									{
 										sAppoggio = "";
@@ -546,7 +546,7 @@ namespace BeamBoard
 									{
 										bFileExist = true;
 									}
-									bool bScrivi = false;
+									bool bScrivi = stManuten.sDescr != "";
 									if (bFileExist)
 									{
 										sAppoggio = "";
@@ -703,7 +703,7 @@ namespace BeamBoard
 									{
 										bFileExist = true;
 									}
-									bool bScrivi = false;
+									bool bScrivi = stManuten.sDescr != "";
 									if (bFileExist)
 									{
 										sAppoggio = "";
@@ -860,7 +860,7 @@ namespace BeamBoard
 									{
 										bFileExist = true;
 									}
-									bool bScrivi = false;
+									bool bScrivi = stManuten.sDescr != "";
 									if (bFileExist)
 									{
 										sAppoggio = "";

@@ -78,7 +78,7 @@ namespace BeamBoard
                                 esisteFileParam = true;
                             }
 
-                            Boolean scriveStorico = false;
+                            Boolean scriveStorico = sKey.sDescr != "";
 
                             if (esisteFileParam == true)
                             {
@@ -235,7 +235,7 @@ namespace BeamBoard
                                 esisteFileParam = true;
                             }
 
-                            Boolean scriveStorico = false;
+                            Boolean scriveStorico = sKey.sDescr != "";
 
                             if (esisteFileParam == true)
                             {
@@ -392,7 +392,7 @@ namespace BeamBoard
                                 esisteFileParam = true;
                             }
 
-                            Boolean scriveStorico = false;
+                            Boolean scriveStorico = sKey.sDescr != "";
 
                             if (esisteFileParam == true)
                             {
@@ -549,7 +549,7 @@ namespace BeamBoard
                                 esisteFileParam = true;
                             }
 
-                            Boolean scriveStorico = false;
+                            Boolean scriveStorico = sKey.sDescr != "";
 
                             if (esisteFileParam == true)
                             {
@@ -706,7 +706,7 @@ namespace BeamBoard
                                 esisteFileParam = true;
                             }
 
-                            Boolean scriveStorico = false;
+                            Boolean scriveStorico = sKey.sDescr != "";
 
                             if (esisteFileParam == true)
                             {
@@ -863,7 +863,7 @@ namespace BeamBoard
                                 esisteFileParam = true;
                             }
 
-                            Boolean scriveStorico = false;
+                            Boolean scriveStorico = sKey.sDescr != "";
 
                             if (esisteFileParam == true)
                             {

@@ -72,7 +72,7 @@ namespace BeamBoard
                                     bLocalizzatoFileCfg = true;
 
 
-                                bool bFileEffettivo = false;
+                                bool bFileEffettivo = stManut.sDescr != "";
                                 if (bLocalizzatoFileCfg)
                                 {
                                     string sRiga = "";
@@ -207,7 +207,7 @@ namespace BeamBoard
                         bLocalizzatoFileCfg = true;
 
 
-                    bool bFileEffettivo = false;
+                    bool bFileEffettivo = stManut.sDescr != "";
                     if (bLocalizzatoFileCfg)
                     {
                         string sRiga = "";
@@ -345,7 +345,7 @@ namespace BeamBoard
                         bLocalizzatoFileCfg = true;
 
 
-                    bool bFileEffettivo = false;
+                    bool bFileEffettivo = stManut.sDescr != "";
                     if (bLocalizzatoFileCfg)
                     {
                         string sRiga = "";
@@ -479,7 +479,7 @@ namespace BeamBoard
                         bLocalizzatoFileCfg = true;
 
 
-                    bool bFileEffettivo = false;
+                    bool bFileEffettivo = stManut.sDescr != "";
                     if (bLocalizzatoFileCfg)
                     {
                         string sRiga = "";
@@ -612,7 +612,7 @@ namespace BeamBoard
                         bLocalizzatoFileCfg = true;
 
 
-                    bool bFileEffettivo = false;
+                    bool bFileEffettivo = stManut.sDescr != "";
                     if (bLocalizzatoFileCfg)
                     {
                         string sRiga = "";
@@ -746,7 +746,7 @@ namespace BeamBoard
                         bLocalizzatoFileCfg = true;
 
 
-                    bool bFileEffettivo = false;
+                    bool bFileEffettivo = stManut.sDescr != "";
                     if (bLocalizzatoFileCfg)
                     {
                         string sRiga = "";

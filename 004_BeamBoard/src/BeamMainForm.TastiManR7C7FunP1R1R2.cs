@@ -49,7 +49,7 @@ namespace BeamBoard {
                                 Funzioni.AggiungeSep(ref sFileCfgMac);
                                 sFileCfgMac = sFileCfgMac + "CfgMac.Dll";
                                 if (File.Exists(sFileCfgMac)) bEsisteCfgMac = true;
-                                bool bRaccoltaDati = false;
+                                bool bRaccoltaDati = stManutenzioneProgressivo.sDescr != "";
                                 if (bEsisteCfgMac) {
                                     string sLinea = "";
                                     using (StreamReader srCfgMac = new StreamReader(sFileCfgMac)) {

@@ -342,6 +342,36 @@ namespace BeamBoard.Tests
             Assert.DoesNotContain(";belt checked;", File.Exists(log) ? File.ReadAllText(log).Substring((int)logged) : "");
         }
 
+        // A maintenance that the log file holds no line for yet is logged when the machine raises it, as when there is no file
+        [Fact]
+        public void MaintenanceNotYetInTheLogIsLoggedWhenRaised()
+        {
+            string log = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirBin(), "Bin", "CfgMac.Dll");
+            File.AppendAllText(log, "");
+            string description = "Service " + Guid.NewGuid().ToString("N");
+            int index = -1;
+            BeamMainForm.stManutenzione key = new BeamMainForm.stManutenzione();
+            mBoard.OnUi(() =>
+            {
+                for (index = 0; ((BeamMainForm.stManutenzione)mBoard.Form.AG_aManutenzione[index]).sNomeTasto != "btnTastiManR1C1"; index++) { }
+                key = (BeamMainForm.stManutenzione)mBoard.Form.AG_aManutenzione[index];
+                BeamMainForm.stManutenzione renamed = key;
+                renamed.sDescr = description;
+                mBoard.Form.AG_aManutenzione[index] = renamed;
+                mBoard.Form.AG_dtR1C1 = DateTime.Now.AddHours(-1);
+            });
+            try
+            {
+                MachineSets(71, 1.0);
+                Assert.True(mBoard.WaitFor(() => File.ReadAllText(log).Contains(";" + description + ";"), 40), "the raised maintenance was not logged");
+            }
+            finally
+            {
+                mBoard.OnUi(() => mBoard.Form.AG_aManutenzione[index] = key);
+                MachineSets(71, 0.0);
+            }
+        }
+
         // Without the hardware key the code keeps its 3D bit and tab, and the simulator's own key check refuses to load
         [Fact]
         public void SimulatorRefusesToLoadWithoutKey()
