@@ -1268,94 +1268,94 @@ namespace BeamBoard
 																									// Interr, Corr and AutoCorr.
 																									if (oNodeElemZ1.Name == "GROOVE")//Tag Groove
 																									{
-																										PosNow = oNodeStrip.OuterXml.IndexOf("Num=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("Num=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveID = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
+																												sGroveID = oNodeElemZ1.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("Orient=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("Orient=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Orient=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("Orient=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveOr = oNodeStrip.OuterXml.Substring(PosNow + ("Orient=\"").Length, PosNow1);
+																												sGroveOr = oNodeElemZ1.OuterXml.Substring(PosNow + ("Orient=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("QL=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("QL=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveQL = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
+																												sGroveQL = oNodeElemZ1.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("QR=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("QR=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveQR = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
+																												sGroveQR = oNodeElemZ1.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("QD=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("QD=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveQD = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
+																												sGroveQD = oNodeElemZ1.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("Depth=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("Depth=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Depth=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("Depth=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveProf = oNodeStrip.OuterXml.Substring(PosNow + ("Depth=\"").Length, PosNow1);
+																												sGroveProf = oNodeElemZ1.OuterXml.Substring(PosNow + ("Depth=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("DimY=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("DimY=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveDY = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
+																												sGroveDY = oNodeElemZ1.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("Interr=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("Interr=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Interr=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("Interr=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sSottoPoint = oNodeStrip.OuterXml.Substring(PosNow + ("Interr=\"").Length, PosNow1);
+																												sSottoPoint = oNodeElemZ1.OuterXml.Substring(PosNow + ("Interr=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("Corr=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("Corr=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sCorrectPo = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
+																												sCorrectPo = oNodeElemZ1.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("AutoCorr=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("AutoCorr=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sAutoCorre = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
+																												sAutoCorre = oNodeElemZ1.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
 																											}
 																										}
 
@@ -1399,67 +1399,67 @@ namespace BeamBoard
 																									// sWindowDY, so a groove's DimY is not overwritten.
 																									if (oNodeElemZ1.Name == "WINDOW")//Tag Window
 																									{
-																										PosNow = oNodeStrip.OuterXml.IndexOf("Num=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("Num=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveID = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
+																												sGroveID = oNodeElemZ1.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("QL=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("QL=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveQL = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
+																												sGroveQL = oNodeElemZ1.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("QR=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("QR=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveQR = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
+																												sGroveQR = oNodeElemZ1.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("QD=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("QD=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sGroveQD = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
+																												sGroveQD = oNodeElemZ1.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("DimY=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("DimY=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sWindowDY = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
+																												sWindowDY = oNodeElemZ1.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("Corr=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("Corr=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sCorrectPo = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
+																												sCorrectPo = oNodeElemZ1.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
 																											}
 																										}
-																										PosNow = oNodeStrip.OuterXml.IndexOf("AutoCorr=\"");
+																										PosNow = oNodeElemZ1.OuterXml.IndexOf("AutoCorr=\"");
 																										if (PosNow >= 0)
 																										{
-																											PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
+																											PosNow1 = oNodeElemZ1.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
 																											if (PosNow1 >= 0)
 																											{
-																												sAutoCorre = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
+																												sAutoCorre = oNodeElemZ1.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
 																											}
 																										}
 
@@ -1533,94 +1533,94 @@ namespace BeamBoard
 																						}
 																						if (oNodeElemZ.Name == "GROOVE")//Tag Groove
 																						{
-																							PosNow = oNodeStrip.OuterXml.IndexOf("Num=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("Num=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveID = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
+																									sGroveID = oNodeElemZ.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("Orient=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("Orient=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Orient=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("Orient=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveOr = oNodeStrip.OuterXml.Substring(PosNow + ("Orient=\"").Length, PosNow1);
+																									sGroveOr = oNodeElemZ.OuterXml.Substring(PosNow + ("Orient=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("QL=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("QL=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveQL = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
+																									sGroveQL = oNodeElemZ.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("QR=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("QR=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveQR = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
+																									sGroveQR = oNodeElemZ.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("QD=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("QD=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveQD = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
+																									sGroveQD = oNodeElemZ.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("Depth=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("Depth=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Depth=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("Depth=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveProf = oNodeStrip.OuterXml.Substring(PosNow + ("Depth=\"").Length, PosNow1);
+																									sGroveProf = oNodeElemZ.OuterXml.Substring(PosNow + ("Depth=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("DimY=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("DimY=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveDY = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
+																									sGroveDY = oNodeElemZ.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("Interr=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("Interr=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Interr=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("Interr=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sSottoPoint = oNodeStrip.OuterXml.Substring(PosNow + ("Interr=\"").Length, PosNow1);
+																									sSottoPoint = oNodeElemZ.OuterXml.Substring(PosNow + ("Interr=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("Corr=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("Corr=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sCorrectPo = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
+																									sCorrectPo = oNodeElemZ.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("AutoCorr=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("AutoCorr=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sAutoCorre = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
+																									sAutoCorre = oNodeElemZ.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
 																								}
 																							}
 																							// A groove at this depth is attached under the
@@ -1660,67 +1660,67 @@ namespace BeamBoard
 																						}
 																						if (oNodeElemZ.Name == "WINDOW")//Tag Window
 																						{
-																							PosNow = oNodeStrip.OuterXml.IndexOf("Num=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("Num=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveID = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
+																									sGroveID = oNodeElemZ.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("QL=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("QL=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveQL = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
+																									sGroveQL = oNodeElemZ.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("QR=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("QR=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveQR = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
+																									sGroveQR = oNodeElemZ.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("QD=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("QD=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sGroveQD = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
+																									sGroveQD = oNodeElemZ.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("DimY=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("DimY=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sWindowDY = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
+																									sWindowDY = oNodeElemZ.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("Corr=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("Corr=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sCorrectPo = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
+																									sCorrectPo = oNodeElemZ.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
 																								}
 																							}
-																							PosNow = oNodeStrip.OuterXml.IndexOf("AutoCorr=\"");
+																							PosNow = oNodeElemZ.OuterXml.IndexOf("AutoCorr=\"");
 																							if (PosNow >= 0)
 																							{
-																								PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
+																								PosNow1 = oNodeElemZ.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
 																								if (PosNow1 >= 0)
 																								{
-																									sAutoCorre = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
+																									sAutoCorre = oNodeElemZ.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
 																								}
 																							}
 
@@ -1790,94 +1790,94 @@ namespace BeamBoard
 																			}
 																			if (oNodeElem.Name == "GROOVE")//Tag Groove
 																			{
-																				PosNow = oNodeStrip.OuterXml.IndexOf("Num=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("Num=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveID = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
+																						sGroveID = oNodeElem.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("Orient=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("Orient=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Orient=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("Orient=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveOr = oNodeStrip.OuterXml.Substring(PosNow + ("Orient=\"").Length, PosNow1);
+																						sGroveOr = oNodeElem.OuterXml.Substring(PosNow + ("Orient=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("QL=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("QL=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveQL = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
+																						sGroveQL = oNodeElem.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("QR=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("QR=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveQR = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
+																						sGroveQR = oNodeElem.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("QD=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("QD=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveQD = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
+																						sGroveQD = oNodeElem.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("Depth=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("Depth=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Depth=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("Depth=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveProf = oNodeStrip.OuterXml.Substring(PosNow + ("Depth=\"").Length, PosNow1);
+																						sGroveProf = oNodeElem.OuterXml.Substring(PosNow + ("Depth=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("DimY=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("DimY=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveDY = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
+																						sGroveDY = oNodeElem.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("Interr=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("Interr=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Interr=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("Interr=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sSottoPoint = oNodeStrip.OuterXml.Substring(PosNow + ("Interr=\"").Length, PosNow1);
+																						sSottoPoint = oNodeElem.OuterXml.Substring(PosNow + ("Interr=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("Corr=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("Corr=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sCorrectPo = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
+																						sCorrectPo = oNodeElem.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("AutoCorr=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("AutoCorr=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sAutoCorre = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
+																						sAutoCorre = oNodeElem.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
 																					}
 																				}
 																				// A groove at element level is attached straight to
@@ -1917,67 +1917,67 @@ namespace BeamBoard
 																			}
 																			if (oNodeElem.Name == "WINDOW")//Tag Window
 																			{
-																				PosNow = oNodeStrip.OuterXml.IndexOf("Num=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("Num=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("Num=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveID = oNodeStrip.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
+																						sGroveID = oNodeElem.OuterXml.Substring(PosNow + ("Num=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("QL=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("QL=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("QL=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveQL = oNodeStrip.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
+																						sGroveQL = oNodeElem.OuterXml.Substring(PosNow + ("QL=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("QR=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("QR=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("QR=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveQR = oNodeStrip.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
+																						sGroveQR = oNodeElem.OuterXml.Substring(PosNow + ("QR=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("QD=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("QD=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("QD=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sGroveQD = oNodeStrip.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
+																						sGroveQD = oNodeElem.OuterXml.Substring(PosNow + ("QD=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("DimY=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("DimY=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("DimY=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sWindowDY = oNodeStrip.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
+																						sWindowDY = oNodeElem.OuterXml.Substring(PosNow + ("DimY=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("Corr=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("Corr=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("Corr=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sCorrectPo = oNodeStrip.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
+																						sCorrectPo = oNodeElem.OuterXml.Substring(PosNow + ("Corr=\"").Length, PosNow1);
 																					}
 																				}
-																				PosNow = oNodeStrip.OuterXml.IndexOf("AutoCorr=\"");
+																				PosNow = oNodeElem.OuterXml.IndexOf("AutoCorr=\"");
 																				if (PosNow >= 0)
 																				{
-																					PosNow1 = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
+																					PosNow1 = oNodeElem.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length).IndexOf("\"");
 																					if (PosNow1 >= 0)
 																					{
-																						sAutoCorre = oNodeStrip.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
+																						sAutoCorre = oNodeElem.OuterXml.Substring(PosNow + ("AutoCorr=\"").Length, PosNow1);
 																					}
 																				}
 

@@ -217,6 +217,24 @@ namespace BeamBoard.Tests
             Assert.Equal(new[] { "WA", "WB" }, cuts.Select(w => w.SelectSingleNode("LABEL") is XmlElement label ? label.GetAttribute("Code") : "").ToArray());
         }
 
+        // Grooves and windows under an ELEMENTW, an ELEMENTZ and an ELEMENT keep each its own values when a panel program
+        // read again gets its leftover panel added
+        [Fact]
+        public void GroovesAndWindowsKeepTheirOwnValuesWhenThePreCutsAreAdjusted()
+        {
+            string file = Path.Combine(ProgramJobsTests.TempDir(), "Grooves.Xml");
+            string Two(string tag, int num) => "<" + tag + " Num=\"" + num + "\" QD=\"" + num * 10 + "\" /><" + tag + " Num=\"" + (num + 1) + "\" QD=\"" + (num + 1) * 10 + "\" />";
+            File.WriteAllText(file, "<MAIN><DIM L=\"2000\" H=\"1000\" T=\"18\" /><DRAW><PANEL ID=\"01\" REP=\"2\" L=\"600\" H=\"1000\"><STRIPE ID=\"0101\" REP=\"1\" L=\"600\" H=\"300\">"
+                + "<ELEMENT ID=\"010101\" REP=\"1\" L=\"500\" H=\"300\"><ELEMENTZ ID=\"01010101\" REP=\"1\" L=\"500\" H=\"100\">"
+                + "<ELEMENTW ID=\"0101010101\" REP=\"1\" L=\"200\" H=\"100\">" + Two("GROOVE", 1) + "</ELEMENTW>" + Two("WINDOW", 3) + "</ELEMENTZ>"
+                + Two("GROOVE", 5) + "</ELEMENT></STRIPE></PANEL></DRAW></MAIN>");
+            mBoard.OnUi(() => Form._edt.AggiustaPretagli(file));
+            XmlDocument panel = new XmlDocument();
+            panel.Load(file);
+            Assert.Equal(new[] { "1 10", "2 20", "3 30", "4 40", "5 50", "6 60" },
+                panel.SelectNodes("//GROOVE|//WINDOW").Cast<XmlElement>().Select(g => g.GetAttribute("Num") + " " + g.GetAttribute("QD")).ToArray());
+        }
+
         /// <summary>A panel program of 2000 x 1000 (the given top elements, then a drawing of the given strips) opened as the
         /// Editor's Open does after its file dialog, then saved as the Editor's Save writes it; gives the saved XML</summary>
         private XmlDocument OpenAndSave(string top, string strips)
