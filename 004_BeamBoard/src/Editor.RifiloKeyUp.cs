@@ -614,7 +614,7 @@ namespace BeamBoard
                                 {
                                     System.Windows.Forms.MessageBox.Show(sMessaggioLarg + dAcc, "BeamBoard", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
                                     AG_bEnter = true;
-                                    AG_bRifiloTrasversale = true;
+                                    AG_bRifiloZeta = true;
                                     return;
                                 }
                             }

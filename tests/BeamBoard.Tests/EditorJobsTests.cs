@@ -235,6 +235,45 @@ namespace BeamBoard.Tests
                 panel.SelectNodes("//GROOVE|//WINDOW").Cast<XmlElement>().Select(g => g.GetAttribute("Num") + " " + g.GetAttribute("QD")).ToArray());
         }
 
+        // A depth trim given with Enter that leaves no room for the W cuts of a Z cut is refused with its message, and the
+        // depth trim is marked wrong, not the transverse one
+        [Fact]
+        public void DepthTrimWithNoRoomForTheWCutsIsRefused()
+        {
+            string file = Path.Combine(ProgramJobsTests.TempDir(), "DepthTrim.Xml");
+            File.WriteAllText(file, "<MAIN><DIM L=\"2000\" H=\"1000\" T=\"18\" /><DRAW><DIM L=\"2000\" H=\"1000\" T=\"18\" /><DIMTRIMS PreCut=\"8\" LongCut=\"10\" TransvCut=\"5\" ZCut=\"2\" />"
+                + "<DATA NumRepPan=\"1\" RepCuts=\"0\" /><PANEL ID=\"01\" REP=\"1\" L=\"2000\" H=\"1000\"><STRIPE ID=\"0101\" REP=\"1\" L=\"2000\" H=\"300\"><ELEMENT ID=\"010101\" REP=\"1\" L=\"500\" H=\"300\">"
+                + "<ELEMENTZ ID=\"01010101\" REP=\"1\" L=\"500\" H=\"100\"><ELEMENTW ID=\"0101010101\" REP=\"3\" L=\"200\" H=\"100\" /></ELEMENTZ></ELEMENT></STRIPE></PANEL></DRAW></MAIN>");
+            bool depth = false, transverse = true;
+            int boxes = 0;
+            mBoard.OnUi(() =>
+            {
+                string thickness = "", repetitions = "", optimised = "";
+                bool groovesWindows = false;
+                Form.ribbonControl1.SelectedRibbonTabItem = Form.TabEditor;
+                try
+                {
+                    Assert.True(Form._edt.LeggePannelloXml(file, true, false, false, false, ref thickness, ref repetitions, ref optimised, ref groovesWindows));
+                    ((TextBox)MachineHarness.Field(Form._edt, "txtRifiloZeta")).Text = "2";
+                    boxes = mBoard.Boxes;
+                    MachineHarness.Call(Form._edt, "txtRifiloZeta_KeyUp", null, new KeyEventArgs(Keys.Return));
+                    boxes = mBoard.Boxes - boxes;
+                    depth = Form._edt.AG_bRifiloZeta;
+                    transverse = Form._edt.AG_bRifiloTrasversale;
+                }
+                finally
+                {
+                    Form._edt.AG_bEnter = false;
+                    Form._edt.AG_bModificaEditor = false;
+                    MachineHarness.Call(Form, "btnNew_Click", null, null);
+                    Form.ribbonControl1.SelectedRibbonTabItem = Form.TabMachine;
+                }
+            });
+            Assert.Equal(1, boxes);
+            Assert.True(depth, "the depth trim is not marked wrong");
+            Assert.False(transverse, "the transverse trim is marked wrong");
+        }
+
         /// <summary>A panel program of 2000 x 1000 (the given top elements, then a drawing of the given strips) opened as the
         /// Editor's Open does after its file dialog, then saved as the Editor's Save writes it; gives the saved XML</summary>
         private XmlDocument OpenAndSave(string top, string strips)
