@@ -666,7 +666,7 @@ namespace BeamBoard
                                         GestMul(x, y1, out x);
                                         break;
                                     case "/":
-                                        if (!(GestDiv(x, numeroStack, out x))) return false;
+                                        if (!(GestDiv(x, y1, out x))) return false;
                                         break;
                                 }
                                 bOperatorePrecedente = false;
@@ -733,7 +733,7 @@ namespace BeamBoard
                                         GestMul(x, y1, out x);
                                         break;
                                     case "/":
-                                        if (!(GestDiv(x, numeroStack, out x))) return false;
+                                        if (!(GestDiv(x, y1, out x))) return false;
                                         break;
                                 }
                                 bOperatorePrecedente = false;

@@ -735,7 +735,7 @@ namespace CheckOptimKey
                                         GestMul(dRisTmp, dOper_2, out dRisTmp);
                                         break;
                                     case "/":
-                                        if (!GestDiv(dRisTmp, dOper_1, out dRisTmp))
+                                        if (!GestDiv(dRisTmp, dOper_2, out dRisTmp))
                                         {
                                             return false;
                                         }
@@ -810,7 +810,7 @@ namespace CheckOptimKey
                                         GestMul(dRisTmp, dOper_2, out dRisTmp);
                                         break;
                                     case "/":
-                                        if (!GestDiv(dRisTmp, dOper_1, out dRisTmp))
+                                        if (!GestDiv(dRisTmp, dOper_2, out dRisTmp))
                                         {
                                             return false;
                                         }
