@@ -245,6 +245,54 @@ namespace BeamBoard
 
             } while (nPosCerca >= 0 && nPosCerca < sValore.Length);           
 
+            nPos = 0;
+            nPosCerca = 0;
+            do
+            {
+                nPosCerca = sFormula.Substring(nPos).IndexOf("F");
+                if (nPosCerca >= 0)
+                {
+                    if (Delimita(sValore.Substring(nPos), "F", nPosCerca))
+                    {
+                        sValore = sValore.Substring(0, nPos) + sValore.Substring(nPos, nPosCerca) + sParamF + sValore.Substring(nPos + nPosCerca + "F".Length);
+                        sFormula = sValore.ToUpperInvariant();
+                    }
+                    nPos += nPosCerca + 1;
+                }
+            } while (nPosCerca >= 0 && nPosCerca < sValore.Length);
+
+            nPos = 0;
+            nPosCerca = 0;
+            do
+            {
+                nPosCerca = sFormula.Substring(nPos).IndexOf("G");
+                if (nPosCerca >= 0)
+                {
+                    if (Delimita(sValore.Substring(nPos), "G", nPosCerca))
+                    {
+                        sValore = sValore.Substring(0, nPos) + sValore.Substring(nPos, nPosCerca) + sParamG + sValore.Substring(nPos + nPosCerca + "G".Length);
+                        sFormula = sValore.ToUpperInvariant();
+                    }
+                    nPos += nPosCerca + 1;
+                }
+            } while (nPosCerca >= 0 && nPosCerca < sValore.Length);
+
+            nPos = 0;
+            nPosCerca = 0;
+            do
+            {
+                nPosCerca = sFormula.Substring(nPos).IndexOf("I");
+                if (nPosCerca >= 0)
+                {
+                    if (Delimita(sValore.Substring(nPos), "I", nPosCerca))
+                    {
+                        sValore = sValore.Substring(0, nPos) + sValore.Substring(nPos, nPosCerca) + sParamI + sValore.Substring(nPos + nPosCerca + "I".Length);
+                        sFormula = sValore.ToUpperInvariant();
+                    }
+                    nPos += nPosCerca + 1;
+                }
+            } while (nPosCerca >= 0 && nPosCerca < sValore.Length);
+
             return true;
         }
 

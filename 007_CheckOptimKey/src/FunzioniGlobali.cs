@@ -287,6 +287,60 @@ namespace CheckOptimKey
                 }
             } while (nPos1 >= 0 && nPos1 < sValore.Length);
 
+            nPos = 0;
+            do
+            {
+                nPos1 = sValoreStr.Substring(nPos).IndexOf("F");
+                if (nPos1 >= 0)
+                {
+                    if (Delimita(sValore.Substring(nPos)
+                        , "F", nPos1))
+                    {
+                        sValore = sValore.Substring(0, nPos)
+                            + sValore.Substring(nPos, nPos1)
+                            + sParamF + sValore.Substring(nPos + nPos1 + "F".Length);
+                        sValoreStr = sValore.ToUpperInvariant();
+                    }
+                    nPos = nPos + nPos1 + 1;
+                }
+            } while (nPos1 >= 0 && nPos1 < sValore.Length);
+
+            nPos = 0;
+            do
+            {
+                nPos1 = sValoreStr.Substring(nPos).IndexOf("G");
+                if (nPos1 >= 0)
+                {
+                    if (Delimita(sValore.Substring(nPos)
+                        , "G", nPos1))
+                    {
+                        sValore = sValore.Substring(0, nPos)
+                            + sValore.Substring(nPos, nPos1)
+                            + sParamG + sValore.Substring(nPos + nPos1 + "G".Length);
+                        sValoreStr = sValore.ToUpperInvariant();
+                    }
+                    nPos = nPos + nPos1 + 1;
+                }
+            } while (nPos1 >= 0 && nPos1 < sValore.Length);
+
+            nPos = 0;
+            do
+            {
+                nPos1 = sValoreStr.Substring(nPos).IndexOf("I");
+                if (nPos1 >= 0)
+                {
+                    if (Delimita(sValore.Substring(nPos)
+                        , "I", nPos1))
+                    {
+                        sValore = sValore.Substring(0, nPos)
+                            + sValore.Substring(nPos, nPos1)
+                            + sParamI + sValore.Substring(nPos + nPos1 + "I".Length);
+                        sValoreStr = sValore.ToUpperInvariant();
+                    }
+                    nPos = nPos + nPos1 + 1;
+                }
+            } while (nPos1 >= 0 && nPos1 < sValore.Length);
+
             return true;
         }
 

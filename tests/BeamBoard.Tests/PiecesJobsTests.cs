@@ -161,6 +161,17 @@ namespace BeamBoard.Tests
             Assert.Equal("600", length);
         }
 
+        // A formula of a piece's nine parameters A to I takes each of them, F, G and I as well as the others
+        [Fact]
+        public void FormulaTakesEveryParameterOfThePiece()
+        {
+            string formula = "A+F+G*I";
+            double value;
+            Assert.True(Program.Funzioni.VariabiliFormula(ref formula, "2000", "1000", "0", "0", "1", "2", "3", "4", "5", "6", "7", "8", "9"));
+            Assert.True(Program.Funzioni.CalcolaFunzione(formula, out value), formula);
+            Assert.Equal(70, value);
+        }
+
         // The selected piece's label is printed once: the print file is the template filled for that piece
         [Fact]
         public void LabelOfTheSelectedPieceFillsThePrintFile()
