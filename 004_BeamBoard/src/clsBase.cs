@@ -527,7 +527,7 @@ namespace BeamBoard
             bool bMenosUnario = false;
             bool bFattore = false;
 
-            pstrIso = pstrIso.Replace(" ", "");
+            pstrIso = pstrIso.Replace(" ", "").Replace("--", "+").Replace("+-", "-");
             x = 0;
             y1 = 0;
             pszOperatoreAttuale = "+";

@@ -606,7 +606,7 @@ namespace CheckOptimKey
             bool bFindOP = false;
             double dRisTmp = 0;
 
-            pstrIso = pstrIso.Replace(" ", "");
+            pstrIso = pstrIso.Replace(" ", "").Replace("--", "+").Replace("+-", "-");
             Prisultato = 0;
 
             pstrIso = pstrIso.Trim();

@@ -172,6 +172,20 @@ namespace BeamBoard.Tests
             Assert.Equal(70, value);
         }
 
+        // A bracket whose value is negative keeps its sign after a plus or a minus, as after a times
+        [Fact]
+        public void FormulaKeepsTheSignOfANegativeBracket()
+        {
+            foreach (string[] pair in new[] { new[] { "10-(3-5)", "12" }, new[] { "1+6*(7-9)", "-11" } })
+            {
+                string formula = pair[0];
+                double value;
+                Assert.True(Program.Funzioni.CercaParentesi(ref formula));
+                Assert.True(Program.Funzioni.CalcolaFunzione(formula, out value), formula);
+                Assert.Equal(double.Parse(pair[1]), value);
+            }
+        }
+
         // The selected piece's label is printed once: the print file is the template filled for that piece
         [Fact]
         public void LabelOfTheSelectedPieceFillsThePrintFile()

@@ -14,4 +14,19 @@ public class FunzioniGlobaliTests
         Assert.True(funzioni.CalcolaFunzione(formula, out value), formula);
         Assert.Equal(70, value);
     }
+
+    // A bracket whose value is negative keeps its sign after a plus or a minus, as after a times
+    [Fact]
+    public void FormulaKeepsTheSignOfANegativeBracket()
+    {
+        var funzioni = new FunzioniGlobali();
+        foreach (string[] pair in new[] { new[] { "10-(3-5)", "12" }, new[] { "1+6*(7-9)", "-11" } })
+        {
+            string formula = pair[0];
+            double value;
+            Assert.True(funzioni.CercaParentesi(ref formula));
+            Assert.True(funzioni.CalcolaFunzione(formula, out value), formula);
+            Assert.Equal(double.Parse(pair[1]), value);
+        }
+    }
 }
