@@ -914,14 +914,14 @@ namespace BeamBoard
 			// setta al loro posto i valori passati
 
 			mess = new string(br.ReadChars(IPC_STRING_LENGTH));
-			AG_MS_GPLTOPC_PARMS[0] = mess.Remove(mess.IndexOf('\0'), IPC_STRING_LENGTH - mess.IndexOf('\0'));
+			AG_MS_GPLTOPC_PARMS[0] = mess.Split('\0')[0];
 
 			mess = new string(br.ReadChars(IPC_STRING_LENGTH));
-			AG_MS_GPLTOPC_PARMS[1] = mess.Remove(mess.IndexOf('\0'), IPC_STRING_LENGTH - mess.IndexOf('\0'));
+			AG_MS_GPLTOPC_PARMS[1] = mess.Split('\0')[0];
 			mess = new string(br.ReadChars(IPC_STRING_LENGTH));
-			AG_MS_GPLTOPC_PARMS[2] = mess.Remove(mess.IndexOf('\0'), IPC_STRING_LENGTH - mess.IndexOf('\0'));
+			AG_MS_GPLTOPC_PARMS[2] = mess.Split('\0')[0];
 			mess = new string(br.ReadChars(IPC_STRING_LENGTH));
-			AG_MS_GPLTOPC_PARMS[3] = mess.Remove(mess.IndexOf('\0'), IPC_STRING_LENGTH - mess.IndexOf('\0'));
+			AG_MS_GPLTOPC_PARMS[3] = mess.Split('\0')[0];
 
 			// compone dalla prima variabile, separata da ';',
 			// le nuove variabili (macchina, comando)
@@ -1190,14 +1190,14 @@ namespace BeamBoard
 			byte[] Data;
 			Data = br.ReadBytes(IPC_STRING_LENGTH);
 			mess = Encoding.GetEncoding(ANSICodePage).GetString(Data);
-			mess = mess.Remove(mess.IndexOf('\0'), IPC_STRING_LENGTH - mess.IndexOf('\0'));
+			mess = mess.Split('\0')[0];
 			mess = mess.Trim();
 			AG_MS_GPLMSGBOXPC_PARMS = mess;
 
 			// decodifica messaggio in formato ANSI (prima char[] poi string)
 			Data = br.ReadBytes(IPC_STRING_LENGTH);
 			mess = Encoding.GetEncoding(ANSICodePage).GetString(Data);
-			mess = mess.Remove(mess.IndexOf('\0'), IPC_STRING_LENGTH - mess.IndexOf('\0'));
+			mess = mess.Split('\0')[0];
 			mess = mess.Trim();
 
 			if (AG_MS_GPLMSGBOXPC_PARMS == "")

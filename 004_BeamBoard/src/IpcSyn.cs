@@ -487,13 +487,13 @@ namespace BeamBoard
 			BinaryReader rtb = new BinaryReader(mtb);
 			
 			st = new String(rtb.ReadChars(IPC_STRING_LENGTH));
-			stringhe[0] = st.Remove(st.IndexOf('\0'),IPC_STRING_LENGTH-st.IndexOf('\0'));
+			stringhe[0] = st.Split('\0')[0];
 			st = new String(rtb.ReadChars(IPC_STRING_LENGTH));
-			stringhe[1] = st.Remove(st.IndexOf('\0'),IPC_STRING_LENGTH-st.IndexOf('\0'));
+			stringhe[1] = st.Split('\0')[0];
 			st = new String(rtb.ReadChars(IPC_STRING_LENGTH));
-			stringhe[2] = st.Remove(st.IndexOf('\0'),IPC_STRING_LENGTH-st.IndexOf('\0'));
+			stringhe[2] = st.Split('\0')[0];
 			st = new String(rtb.ReadChars(IPC_STRING_LENGTH));
-			stringhe[3] = st.Remove(st.IndexOf('\0'),IPC_STRING_LENGTH-st.IndexOf('\0'));
+			stringhe[3] = st.Split('\0')[0];
 
 			iCommand		= int.Parse(stringhe[0].Split(';')[0]);
 			iTaskNo			= int.Parse(stringhe[0].Split(';')[1]);

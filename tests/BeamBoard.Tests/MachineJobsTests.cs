@@ -240,6 +240,24 @@ namespace BeamBoard.Tests
             Assert.True(mBoard.WaitFor(() => rows[0].Text == "" && Page.messList.Count == 0));
         }
 
+        // A message of the machine on IpcMessage whose last field fills all its bytes, with no NUL, still reaches the synoptic
+        [Fact]
+        public void MachineMessageWithAFullFieldReachesTheSynoptic()
+        {
+            byte[] fields = new byte[4 * 256];
+            System.Text.Encoding.ASCII.GetBytes("0;13;0;0;1;0").CopyTo(fields, 0);
+            System.Text.Encoding.ASCII.GetBytes("T1").CopyTo(fields, 256);
+            System.Text.Encoding.ASCII.GetBytes("-1").CopyTo(fields, 512);
+            System.Text.Encoding.ASCII.GetBytes(new string('x', 256)).CopyTo(fields, 768);
+            short[] write = new short[fields.Length / 2];
+            Buffer.BlockCopy(fields, 0, write, 0, fields.Length);
+            RalneVo.ClassLibraries.GplIpc machine = new RalneVo.ClassLibraries.GplIpc(false);
+            machine.SetName("0:IpcMessage");
+            machine.SendData(1, ref write[0], write.Length);
+            Assert.True(mBoard.WaitFor(() => Page.messList.Cast<Message>().Any(m => m.messNum == 13 && m.task == "T1")), "the message did not arrive");
+            mBoard.OnUi(() => Page.ClearMessages(0));
+        }
+
         // The CNC button shows and hides the CNC program's window
         [Fact]
         public void CncButtonShowsAndHidesTheCncProgram()
