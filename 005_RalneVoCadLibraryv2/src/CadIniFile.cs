@@ -629,9 +629,9 @@ namespace RalneVo.CadLibrary.v2
                 fs.Close();
                 // Parse the list of nodes.
                 root = xmlIni.FirstChild;
-                if ( root != null && root.NodeType == XmlNodeType.XmlDeclaration )
+                if ( root != null )
                 {
-                    while ( (root = root.NextSibling) != null )
+                    for ( ; root != null; root = root.NextSibling )
                     {
                         if ( root.NodeType != XmlNodeType.Element )
                             continue;
@@ -1296,9 +1296,9 @@ namespace RalneVo.CadLibrary.v2
                     xmlDoc.Load( fs );
                     fs.Close();
                     XmlNode nodeXmlCN1 = xmlDoc.FirstChild;
-                    if ( nodeXmlCN1 == null || nodeXmlCN1.NodeType != XmlNodeType.XmlDeclaration )
+                    if ( nodeXmlCN1 == null )
                         return Default;
-                    while ( (nodeXmlCN1 = nodeXmlCN1.NextSibling) != null )
+                    for ( ; nodeXmlCN1 != null; nodeXmlCN1 = nodeXmlCN1.NextSibling )
                     {
                         if ( nodeXmlCN1.NodeType != XmlNodeType.Element )
                             continue;
@@ -1628,9 +1628,9 @@ namespace RalneVo.CadLibrary.v2
                         fs = null;
                         lastXmlTime = File.GetLastWriteTime( path );
                         root = docXmlIni.FirstChild;
-                        if ( root != null && root.NodeType == XmlNodeType.XmlDeclaration )
+                        if ( root != null )
                         {
-                            while ( (root = root.NextSibling) != null )
+                            for ( ; root != null; root = root.NextSibling )
                             {
                                 if ( root.NodeType != XmlNodeType.Element )
                                     continue;

@@ -57,5 +57,15 @@ namespace RalneVo.CadLibrary.v2.Tests
             Assert.Equal("1", again.IniReadValueString("Optimizer", "CompileForDemo", ""));
             Assert.Equal("4", again.IniReadValueString("Cutter", "Blade", ""));
         }
+
+        [Fact]
+        public void AnXmlIniWithoutDeclarationIsReadAndKeptWhenRecoveryIsOn()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cadinitest" + System.Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<cadinitest><Tpa><Editor>0</Editor></Tpa></cadinitest>");
+
+            Assert.Equal("0", new CadIniFile(file, true).IniReadValueString("Tpa", "Editor", "x"));
+            Assert.Contains("<Editor>0</Editor>", File.ReadAllText(file));
+        }
     }
 }
