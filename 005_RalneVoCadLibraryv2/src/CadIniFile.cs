@@ -162,7 +162,7 @@ namespace RalneVo.CadLibrary.v2
                 // FullPath
                 string filePath = Path.GetDirectoryName(path);
                 // name file without path and extension
-                rootName = Path.GetFileNameWithoutExtension( path ).ToLowerInvariant();
+                rootName = XmlConvert.EncodeLocalName( Path.GetFileNameWithoutExtension( path ).ToLowerInvariant() );
                 // extension
                 if ( Path.GetExtension( path ).ToLowerInvariant() == ".xml" )
                 {
@@ -427,7 +427,7 @@ namespace RalneVo.CadLibrary.v2
             // Obtain the name who root element
             try
             {
-                nameRoot = Path.GetFileNameWithoutExtension( xmlFile ).ToLowerInvariant();
+                nameRoot = XmlConvert.EncodeLocalName( Path.GetFileNameWithoutExtension( xmlFile ).ToLowerInvariant() );
             }
             catch ( Exception e )
             {

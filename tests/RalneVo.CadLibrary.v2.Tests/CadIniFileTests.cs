@@ -67,5 +67,16 @@ namespace RalneVo.CadLibrary.v2.Tests
             Assert.Equal("0", new CadIniFile(file, true).IniReadValueString("Tpa", "Editor", "x"));
             Assert.Contains("<Editor>0</Editor>", File.ReadAllText(file));
         }
+
+        [Fact]
+        public void ANewXmlIniWhoseNameHasASpaceIsWritten()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cadini test" + System.Guid.NewGuid().ToString("N") + ".xml");
+
+            var ini = new CadIniFile(file);
+            ini.IniWriteValueString("Tpa", "Editor", "2");
+            Assert.True(ini.IniXmlUpdate());
+            Assert.Contains("<Editor>2</Editor>", File.ReadAllText(file));
+        }
     }
 }
