@@ -1042,6 +1042,8 @@ namespace RalneVo.CadLibrary.v2
                         }
                     }
                 }
+                // Solo gli elementi, senza i commenti
+                Array.Resize( ref arrKeys, iCount );
             }
             catch
             {

@@ -78,5 +78,16 @@ namespace RalneVo.CadLibrary.v2.Tests
             Assert.True(ini.IniXmlUpdate());
             Assert.Contains("<Editor>2</Editor>", File.ReadAllText(file));
         }
+
+        [Fact]
+        public void SectionsAndKeysOfAnXmlIniWithCommentsAreListedWithoutEmptyEntries()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cadinitest" + System.Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><cadinitest><!--a--><Tpa><!--b--><Editor>0</Editor></Tpa></cadinitest>");
+
+            var ini = new CadIniFile(file);
+            Assert.Equal(new[] { "Tpa" }, ini.IniReadNamesSection());
+            Assert.Equal(new[] { "Editor=0" }, ini.IniReadOneSection("Tpa", false));
+        }
     }
 }
