@@ -353,7 +353,7 @@ namespace RalneVo.CadLibrary.v2
             try
             {
                 CadUtily.RinominaFile( srcFile, filedest );
-                StreamReader srcReader = new StreamReader( filedest );
+                StreamReader srcReader = new StreamReader( filedest, readEnc );
                 StreamWriter srcWriter;
                 if ( enc == Encoding.Unicode )
                     srcWriter = new StreamWriter( srcFile, false, Encoding.Unicode );
@@ -456,7 +456,7 @@ namespace RalneVo.CadLibrary.v2
             {
                 try
                 {
-                    using ( StreamReader readerIni = File.OpenText( iniFile ) )
+                    using ( StreamReader readerIni = new StreamReader( iniFile, GetFileEncoding( iniFile ) ) )
                     {
                         UTF8Encoding encoding = new UTF8Encoding();    // Base encoding Xml file
                         
