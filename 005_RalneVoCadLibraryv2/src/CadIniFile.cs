@@ -962,14 +962,14 @@ namespace RalneVo.CadLibrary.v2
                 if ( string.IsNullOrEmpty( Section ) )
                 {
                     if ( encPath == Encoding.Unicode )
-                        iCount = NativeMethods.GetPrivateProfileSectionNamesW( pszReturnCount, 2048, path );
+                        iCount = NativeMethods.GetPrivateProfileSectionNamesW( pszReturnCount, 1024, path );
                     else
                         iCount = NativeMethods.GetPrivateProfileSectionNames( pszReturnCount, 2048, path );
                 }
                 else
                 {
                     if ( encPath == Encoding.Unicode )
-                        iCount = NativeMethods.GetPrivateProfileSectionW( Section, pszReturnCount, 2048, path );
+                        iCount = NativeMethods.GetPrivateProfileSectionW( Section, pszReturnCount, 1024, path );
                     else
                         iCount = NativeMethods.GetPrivateProfileSection( Section, pszReturnCount, 2048, path );
                 }
