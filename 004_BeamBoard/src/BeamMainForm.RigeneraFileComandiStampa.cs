@@ -1104,6 +1104,7 @@ namespace BeamBoard
             }
             catch (Exception ex)
             {
+                sErrore = ex.Message;
                 Funzioni.ScriveDebug("BeamMainForm", 1, 0, "RigeneraFileComandiStampa-" + ex.Message.ToString() + ex.StackTrace.ToString(), "", "", 0, AG_sLingua, false);
             }
         }

@@ -517,7 +517,7 @@ namespace BeamBoard
                 sFileBat = sTemplateFileLay + "Stampa.Bat";
               }
 
-              if (File.Exists(sFileBat))
+              if (smystr == "" && File.Exists(sFileBat))
               {
                 ProcessStartInfo psi = new ProcessStartInfo(sFileBat);
                 psi.CreateNoWindow = true;
@@ -599,7 +599,7 @@ namespace BeamBoard
                       sFileBat = sTemplateFileLay + "Stampa.Bat";
                     }
 
-                    if (File.Exists(sFileBat))
+                    if (smystr == "" && File.Exists(sFileBat))
                     {
                       ProcessStartInfo psi = new ProcessStartInfo(sFileBat);
                       psi.CreateNoWindow = true;
@@ -744,7 +744,7 @@ namespace BeamBoard
                 sFileBat = sTemplateFileLay + "Stampa.Bat";
               }
 
-              if (File.Exists(sFileBat))
+              if (smystr == "" && File.Exists(sFileBat))
               {
                 ProcessStartInfo psi = new ProcessStartInfo(sFileBat);
                 psi.CreateNoWindow = true;
@@ -967,7 +967,7 @@ namespace BeamBoard
               sFileBat = sTemplateFileLay + "Stampa.Bat";
             }
 
-            if (File.Exists(sFileBat))
+            if (smystr == "" && File.Exists(sFileBat))
             {
               ProcessStartInfo psi = new ProcessStartInfo(sFileBat);
               psi.CreateNoWindow = true;
@@ -1051,7 +1051,7 @@ namespace BeamBoard
                     sFileBat = sTemplateFileLay + "Stampa.Bat";
                   }
 
-                  if (File.Exists(sFileBat))
+                  if (smystr == "" && File.Exists(sFileBat))
                   {
                     ProcessStartInfo psi = new ProcessStartInfo(sFileBat);
                     psi.CreateNoWindow = true;

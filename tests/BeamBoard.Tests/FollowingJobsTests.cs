@@ -51,6 +51,19 @@ namespace BeamBoard.Tests
             Assert.Contains(label, line => line.EndsWith(" Door"));
         }
 
+        // A label whose edge is no number (its material alone) cannot fill the print file, and its regeneration says so,
+        // so that the label printing does not print the file of the label before it
+        [Fact]
+        public void LabelWithAnEdgeThatIsNoNumberReportsThatItsPrintFileFailed()
+        {
+            string template = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirSystem(), "Print", "Print_Layout.Txt");
+            string print = Path.Combine(ProgramJobsTests.TempDir(), "STAMPA.TXT"), error = null;
+            System.Collections.ArrayList pieces = new System.Collections.ArrayList();
+            mBoard.OnUi(() => mBoard.Form.RigeneraFileComandiStampa(print, template, "P1", "2000", "400", "18", "Door", "", "ABS", "", "", "", "", "",
+                "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "Panel", ref pieces, out error));
+            Assert.NotEqual("", error);
+        }
+
         // Under the machine's power, the program that the cut line starts gets, for the piece whose cut the machine
         // reports, a Piece entry in the day's report with its size and repetitions
         [Fact]
