@@ -240,6 +240,8 @@ namespace BeamBoard
             }
             catch (Exception ex)
             {
+                // no list: the caller keeps the cut's labels as they were instead of a list cut short at the failing row
+                AG_aEtichette = null;
                 Funzioni.ScriveDebug("btnOk_Click", 1, 0, ex.Message.ToString() + ex.StackTrace.ToString(), "", "", 0, BeamMainForm1.AG_sLingua, false);
             }
         }

@@ -98,15 +98,18 @@ namespace BeamBoard.Tests
         }
 
         // Labels given through frmInsEtichette to the two strips of a repeated cut land in the panel XML, each as its own
-        // piece's LABEL (two codes of one size stay two), and in its pieces list
+        // piece's LABEL (two codes of one size stay two), and in its pieces list; labels given again with a count that is
+        // no number leave the cut's labels as they were
         [Fact]
         public void LabelsAreGivenToPiecesAndSavedInThePanel()
         {
-            XmlDocument[] panels = OnPanelWithCut("Label.Xml", "txtQuota=380", "txtRipetizioni=2", new[] { "cmsEtichette", "grdEtichette=SHELF-A,SHELF-B" });
+            XmlDocument[] panels = OnPanelWithCut("Label.Xml", "txtQuota=380", "txtRipetizioni=2", new[] { "cmsEtichette", "grdEtichette=SHELF-A,SHELF-B" },
+                new[] { "cmsEtichette", "grdEtichette=SHELF-C,SHELF-D*two" });
             Assert.Equal("SHELF-A", ((XmlElement)panels[1].SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0101']/LABEL")).GetAttribute("Code"));
             Assert.Equal("SHELF-B", ((XmlElement)panels[1].SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0102']/LABEL")).GetAttribute("Code"));
             Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='SHELF-A']"));
             Assert.NotNull(panels[1].SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='SHELF-B']"));
+            Assert.Equal(new[] { "SHELF-A", "SHELF-B" }, panels[2].SelectNodes("/MAIN/PANEL/STRIPE/LABEL").Cast<XmlElement>().Select(l => l.GetAttribute("Code")).ToArray());
         }
 
         // A panel saved with a repeated pre-cut is read again when the Editor tab opens on it, and its pre-cuts are adjusted
@@ -446,7 +449,8 @@ namespace BeamBoard.Tests
         }
 
         /// <summary>Fills a dialog's fields (given after the menu item as "field=text"; a grid takes the texts, split at ',',
-        /// in its first column) and presses its OK; a dialog that stays open is given up with its cancel button</summary>
+        /// in its first column, each with its count after a '*') and presses its OK; a dialog that stays open is given up with
+        /// its cancel button</summary>
         private void Answer(Form dialog, string[] step)
         {
             for (int i = 1; i < step.Length; i++)
@@ -455,7 +459,11 @@ namespace BeamBoard.Tests
                 string[] texts = step[i].Split('=')[1].Split(',');
                 if (field is DataGridView grid)
                     for (int row = 0; row < texts.Length; row++)
-                        grid.Rows[row].Cells[0].Value = texts[row];
+                    {
+                        grid.Rows[row].Cells[0].Value = texts[row].Split('*')[0];
+                        if (texts[row].Contains("*"))
+                            grid.Rows[row].Cells[2].Value = texts[row].Split('*')[1];
+                    }
                 else
                     field.Text = step[i].Split('=')[1];
             }
