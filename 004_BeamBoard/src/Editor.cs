@@ -289,7 +289,6 @@ namespace BeamBoard
                     stPezzo stPzNuovo = new stPezzo();
                     stPzNuovo.Resetta();
                     bool bSovraScrivi = false;
-                    bool bNuovoCod = false;
                     for (int grdRow = 0; grdRow < grdTagli.Rows.Count - 1; grdRow++)
                     {
                         if (grdTagli.Rows[grdRow].Cells[3].Tag != null)
@@ -378,7 +377,15 @@ namespace BeamBoard
                                         if (bSovraScrivi == false)
                                         {
                                             sCod += "P" + (pzProgr_max + 1).ToString() + ";" + vCod[1 + nP * 3] + ";" + vCod[2 + nP * 3] + ";";
-                                            bNuovoCod = true;
+                                            // AGGIUNGO NUOVO PEZZO ALLA LISTA PEZZI, so that the next missing piece takes the next code
+                                            stPezzo st = new stPezzo();
+                                            st.Resetta();
+                                            st.AG_sCodice = "P" + (pzProgr_max + 1).ToString();
+                                            st.AG_sLunghezza = sLun;
+                                            st.AG_sAltezza = sH;
+                                            AG_aPezzi.Add(st);
+                                            pzProgr_max += 1;
+                                            bRitorno = true;
                                         }
                                         else
                                         {
@@ -398,18 +405,6 @@ namespace BeamBoard
 
                             }
                         }
-                    }
-                    // AGGIUNGO NUOVO PEZZO ALLA LISTA PEZZI
-                    if (bModificato2 && bNuovoCod)
-                    {
-                        stPezzo st = new stPezzo();
-                        st.Resetta();
-                        st.AG_sCodice = "P" + (pzProgr_max + 1).ToString();
-                        st.AG_sLunghezza = sLun;
-                        st.AG_sAltezza = sH;
-                        AG_aPezzi.Add(st);
-                        pzProgr_max += 1;
-                        bRitorno = true;
                     }
                 }
             }

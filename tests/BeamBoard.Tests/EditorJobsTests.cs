@@ -205,6 +205,20 @@ namespace BeamBoard.Tests
             Assert.Equal("SHELF", ((XmlElement)panel.SelectSingleNode("/MAIN/PANEL/STRIPE[@ID='0102']/LABEL")).GetAttribute("Code"));
         }
 
+        // Labels whose piece the list holds in another size only get a new piece for each size, each with its own code
+        [Fact]
+        public void LabelsOfSizesThatThePiecesListLacksGetAPieceEach()
+        {
+            string Strip(string id, string height) => "<STRIPE ID=\"" + id + "\" REP=\"1\" L=\"2000\" H=\"" + height + "\"><LABEL Code=\"DOOR\" Rep=\"1\" /></STRIPE>";
+            string strips = Strip("0101", "300") + Strip("0102", "400") + Strip("0103", "200");
+            XmlDocument panel = OpenAndSave("<PIECESLIST><PIECE Code=\"DOOR\" L=\"2000\" H=\"300\" /></PIECESLIST><PANEL ID=\"01\" L=\"2000\" H=\"1000\">" + strips + "</PANEL>", strips);
+            foreach (XmlElement strip in panel.SelectNodes("/MAIN/PANEL/STRIPE").Cast<XmlElement>())
+            {
+                string code = ((XmlElement)strip.SelectSingleNode("LABEL")).GetAttribute("Code");
+                Assert.Equal(strip.GetAttribute("H"), ((XmlElement)panel.SelectSingleNode("/MAIN/PIECESLIST/PIECE[@Code='" + code + "']")).GetAttribute("H"));
+            }
+        }
+
         // The two W cuts of a Z cut, each with its label, keep their numbers and their own labels when the panel program
         // is opened and saved again
         [Fact]
