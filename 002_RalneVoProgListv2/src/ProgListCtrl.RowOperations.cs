@@ -693,9 +693,8 @@ namespace RalneVo.ProgList.v2
                 {
                     if (!temp.isChild && !temp.islist)
                     {
-                        if (ColumnData.Field2ColKey != -1)
                         {
-                            if (temp.cells[ColumnData.Field2ColKey].value.ToString() == "True")
+                            if (ColumnData.Field2ColKey != -1 && temp.cells[ColumnData.Field2ColKey].value.ToString() == "True")
                             {
                                 if (temp.cells[ColumnData.FieldColKey].value.ToString().StartsWith("S") ||
                                     temp.cells[ColumnData.FieldColKey].value.ToString().StartsWith("N"))

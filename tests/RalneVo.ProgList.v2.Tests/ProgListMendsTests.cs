@@ -64,6 +64,20 @@ namespace RalneVo.ProgList.v2.Tests
         }
 
         [Fact]
+        public void TheFieldsInUseAreReportedOnAListWithoutAFieldReductionColumn()
+        {
+            ListFixture.Program("field.tcn");
+            ProgList list = new ProgList();
+            List<int> used = new List<int>();
+            list.OnModifiedFields += (field, field2, val) => { if (val && !field2) used.Add(field); };
+            Assert.True(list.AddRow("#161=field.tcn"));
+            // the field's name, as the list language gives it
+            ((RowData)list.Rows[0]).cells[ColumnData.FieldColKey].value = "S";
+            list.CheckField();
+            Assert.Equal(2, Assert.Single(used));
+        }
+
+        [Fact]
         public void TheDevicesStoredInAListAreReadBackToTheirOwnIds()
         {
             ListFixture.Program("first.tcn");
