@@ -1716,7 +1716,7 @@ namespace RalneVo.Elaborator.v2
                 theUnivOffX = aggregat.toolFulcrum - aggregat.toolLength;
                 theUnivOffZ = (double)aggregat.ToolDataInfo.tool["offsetZ"].Value;
                 theUnivAlpha = 90 - aggregat.toolAlfaOffset;
-                theUnivBeta = item.qB;
+                theUnivBeta = rec.QuotaB;
                 if (!CalcMinMaxFiveAxis(mxCentersPoint, datiUtensile,
                                     theTech, true, out Header.MinX, out Header.MaxX,
                                     out Header.MinY, out Header.MaxY, out Header.MinZ, out Header.MaxZ,
